@@ -1,0 +1,14 @@
+using System.Web;
+
+namespace ElteTec.Models
+{
+    public enum TipoRefeicoes
+    {
+        /// <summary>
+        /// Zero is the default, so an unset value reads as SIGE.
+        /// </summary>
+        SIGE = 0,
+        SIGA = 1, 
+        VendaDinheiro = 2 
+    }
+}

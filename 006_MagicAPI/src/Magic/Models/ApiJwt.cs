@@ -1,0 +1,8 @@
+namespace Magic.Models
+{
+    public class ApiJwt
+    {
+        public string Token { get; set; }
+        public string RefreshToken { get; set; }
+    }
+}

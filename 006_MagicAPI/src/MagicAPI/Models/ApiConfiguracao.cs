@@ -1,0 +1,13 @@
+using System.Web;
+using Magic.IMS;
+
+namespace MagicAPI.Models
+{
+	public class ApiConfiguracao
+	{
+		public string Versao{ get; set; }
+		public string Escola{ get; set; }
+		public ApiContactoEscola Contacto{ get; set; }
+		public bool LoginNumeroCartao{ get; set; }
+	}
+}

@@ -1,0 +1,129 @@
+namespace SIGEPorteiro.Views.WizardSaidaAcompanhada {
+    using System.Data.SqlTypes;
+    using System.Security.Principal;
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Optimization;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.UI;
+    using System.Web.WebPages;
+    using QuabeLor.Pages.MVC.Attributes;
+    using QuabeLor.Pages.MVC.Controls;
+    using QuabeLor.Pages.MVC.Extensions;
+    using QuabeLor.Pages.MVC.Filters;
+    using QuabeLor.Pages.MVC.Models.UI;
+    using QuabeLor.Pages.MVC.Security;
+    using QuabeLor.Pages.MVC.Views;
+    using SIGE.Business.Config;
+    using SIGE.Business.Crypto;
+    using SIGE.Business.Data2.Projections;
+    using SIGE.Business.Events;
+    using SIGE.Business.Exceptions;
+    using SIGE.Business.Extensions;
+    using SIGE.Business.Helpers;
+    using SIGE.Pages;
+    using SIGE.Pages.Attributes;
+    using SIGE.Pages.Controllers;
+    using SIGE.Pages.Controls.ChartBarRazao;
+    using SIGE.Pages.Controls.Datatable;
+    using SIGE.Pages.Controls.WidgetPainelDados;
+    using SIGE.Pages.Controls.WizardGenerico;
+    using SIGE.Pages.Helpers;
+    using SIGE.Pages.Resources.CSS;
+    using SIGE.Pages.Resources.JS;
+    using SIGE.Pages.ViewModels;
+    using SIGE.Pages.ViewModels.PainelControloViewModel;
+    using SIGE.Pages.Views;
+    using SIGEPorteiro.ViewModels;
+    using Kendo.Mvc.UI;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/WizardSaidaAcompanhada/_Step3.cshtml")]
+    public class _Step3 : QuabeLor.Pages.MVC.Views.ExtensibleViewPage<SIGEPorteiro.ViewModels.SaidaAcompanhadaViewModel> {
+        public _Step3() {
+        }
+
+        public override void Execute() {
+WriteLiteral("<div");
+
+WriteLiteral(" class=\"saida-acompanhada-wizard-step-container wizard-step-container-generic\"");
+
+WriteLiteral(">\r\n    <div");
+
+WriteLiteral(" class=\"wizard-step-title k-header\"");
+
+WriteLiteral("><span");
+
+WriteLiteral(" class=\"center\"");
+
+WriteLiteral(">");
+
+Write(QuabeLor.Pages.MVC.Extensions.MvcExtensions.Raw(CalleNor.Strings.Selecionar_acompanhado));
+
+WriteLiteral("</span></div>\r\n    <ol");
+
+WriteLiteral(" class=\"wizard-step-inner-container\"");
+
+WriteLiteral(" style=\"padding-bottom: 0; padding-top: 0;\"");
+
+WriteLiteral(">\r\n        <li>\r\n\r\n            ");
+
+WriteLiteral("\r\n");
+
+            
+            
+            #line 20 "..\..\Views\WizardSaidaAcompanhada\_Step3.cshtml"
+             var gridModel = new GridProcuraGenericaViewModel<Acompanhado>
+                {
+                    GridId = "acompanhados-grid",
+                    SelectedId = "WizardUserAcompanhadoId",
+                    ControllerName = "Grids",
+                    ActionName = "GridProcuraAcompanhados_Read"
+                };
+
+            
+            #line default
+            #line hidden
+            
+            #line 27 "..\..\Views\WizardSaidaAcompanhada\_Step3.cshtml"
+       Html.RenderPartial("_GridProcuraAcompanhados", gridModel);
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n        </li>\r\n        <li");
+
+WriteLiteral(" class=\"k-error-colored\"");
+
+WriteLiteral(">\r\n");
+
+WriteLiteral("            ");
+
+            
+            #line 30 "..\..\Views\WizardSaidaAcompanhada\_Step3.cshtml"
+       Write(Html.HiddenFor(m => m.WizardUserAcompanhadoId));
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n");
+
+WriteLiteral("            ");
+
+            
+            #line 31 "..\..\Views\WizardSaidaAcompanhada\_Step3.cshtml"
+       Write(Html.ValidationMessageFor(m => m.WizardUserAcompanhadoId));
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n        </li>\r\n    </ol>\r\n</div>\r\n");
+
+        }
+    }
+}
+#pragma warning restore 1591

@@ -1,0 +1,147 @@
+namespace SIGEPorteiro.Views.WizardVisitantes
+{
+    #line 1 "..\..\Views\WizardVisitantes\_Step6.cshtml"
+    
+    #line default
+    #line hidden
+    using System.EnterpriseServices;
+    using System.Transactions;
+    using System.Web.Configuration;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Html;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    using QuabeLor.Pages.Enumerations;
+    using QuabeLor.Pages.MVC.Attributes;
+    using QuabeLor.Pages.MVC.ClientResources;
+    using QuabeLor.Pages.MVC.Extensions;
+    
+    #line default
+    #line hidden
+    using Kendo.Mvc.Extensions;
+    using QuabeLor;
+    using QuabeLor.Extensions;
+    using QuabeLor.Pages;
+    using QuabeLor.Pages.MVC;
+    using QuabeLor.Pages.MVC.Views;
+    using CalteviaResources;
+    using CalteviaResources.Properties;
+    using SIGEPorteiro;
+    using SIGEPorteiro.Controllers;
+    using SIGEPorteiro.Repositories;
+    using SIGEPorteiro.ViewModels;
+    using SIGE.Business.Data;
+    using SIGE.Business.Data.Entities;
+    using SIGE.Business.Data.Projections;
+    using SIGE.Business.Filters;
+    using SIGE.Business.Repositories;
+    using SIGE.Pages;
+    using SIGE.Pages.Core.Repositories;
+    using SIGE.Pages.Extensions;
+    using SIGE.Pages.KendoBindings;
+    using SIGE.Pages.Managers;
+    using SIGE.Pages.MVC;
+    using SIGE.Pages.MVC.ClientResources;
+    using SIGE.Pages.MVC.ClientResources.Javascript;
+    
+    #line 2 "..\..\Views\WizardVisitantes\_Step6.cshtml"
+    using ViewStrings = CalteviaResources.Strings;
+
+#line default
+#line hidden
+
+    
+    #line 1 "..\..\Views\WizardVisitantes\_Step6.cshtml"
+    [System.CodeDom.Compiler.GeneratedCode("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/WizardVisitantes/_Step6.cshtml")]
+    #line default
+    #line hidden
+    public class _Step6 : QuabeLor.Pages.MVC.Views.ExtensibleViewPage<SIGEPorteiro.ViewModels.VisitantesViewModel>
+    {
+        public _Step6()
+        {
+        }
+        public override void Execute()
+        {
+
+
+WriteLiteral("<div");
+
+WriteLiteral(" class=\"visitantes-wizard-step-container\"");
+
+WriteLiteral(" style=\"height:100%;\"");
+
+WriteLiteral(">\r\n    <div");
+
+WriteLiteral(" class=\"wizard-step-title k-header\"");
+
+WriteLiteral("><span");
+
+WriteLiteral(" class=\"center\"");
+
+WriteLiteral(">");
+
+            
+            #line 4 "..\..\Views\WizardVisitantes\_Step6.cshtml"
+                                           Write(ViewStrings.Atribuir_cartao.Raw());
+
+            
+            #line default
+            #line hidden
+WriteLiteral("</span></div>\r\n    <ol");
+
+WriteLiteral(" class=\"wizard-step-inner-container\"");
+
+WriteLiteral(" style=\"padding-bottom: 0; padding-top: 0;\"");
+
+WriteLiteral(">\r\n        <li>\r\n");
+
+            
+            #line 6 "..\..\Views\WizardVisitantes\_Step6.cshtml"
+            
+            
+            #line default
+            #line hidden
+            
+            #line 6 "..\..\Views\WizardVisitantes\_Step6.cshtml"
+             Html.RenderAction("GridProcuraVisitantesAtribuirCartao", "Grids", new { gridName = "gridProcuraVisitantesAtribuirCartao", fieldId = Html.IdFor(m => m.UnassignedCardId) });
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n        </li>\r\n        <li");
+
+WriteLiteral(" class=\"k-error-colored\"");
+
+WriteLiteral(">\r\n");
+
+WriteLiteral("            ");
+
+            
+            #line 10 "..\..\Views\WizardVisitantes\_Step6.cshtml"
+       Write(Html.HiddenFor(m => m.UnassignedCardId));
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n");
+
+WriteLiteral("            ");
+
+            
+            #line 12 "..\..\Views\WizardVisitantes\_Step6.cshtml"
+       Write(Html.ValidationMessageFor(m => m.UnassignedCardId));
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n        </li>\r\n    </ol>\r\n</div>\r\n");
+
+        }
+    }
+}
+#pragma warning restore 1591
