@@ -1,0 +1,297 @@
+// Stand-in for the HTML helpers of Kendo UI for ASP.NET MVC (not served here). Own code with only the
+// builders this project's views call: each widget writes plain HTML (a list, a select, nested lists
+// of links) carrying its name, attributes, data and event handler names as data- attributes; the
+// Kendo client scripts are not part of this stand-in, so no initialisation script is written.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using Kendo.Mvc.UI.Fluent;
+
+namespace Kendo.Mvc.UI
+{
+    public enum PanelBarExpandMode { Single, Multiple }
+
+    public static class HtmlHelperExtension
+    {
+        public static WidgetFactory<TModel> Kendo<TModel>(this HtmlHelper<TModel> helper)
+        {
+            return new WidgetFactory<TModel>(helper);
+        }
+    }
+
+    public class WidgetFactory<TModel>
+    {
+        private readonly HtmlHelper<TModel> _html;
+
+        public WidgetFactory(HtmlHelper<TModel> html) { _html = html; }
+
+        public ListViewBuilder<T> ListView<T>() { return new ListViewBuilder<T>(); }
+
+        public DropDownListBuilder DropDownList() { return new DropDownListBuilder(); }
+
+        /// <summary>A select named after the model member, its value the member's current value.</summary>
+        public DropDownListBuilder DropDownListFor<TValue>(Expression<Func<TModel, TValue>> expression)
+        {
+            var name = _html.ViewData.TemplateInfo.GetFullHtmlFieldName(ExpressionHelper.GetExpressionText(expression));
+            var value = ModelMetadata.FromLambdaExpression(expression, _html.ViewData).Model;
+            return new DropDownListBuilder().Name(name).Value(value == null ? null : Convert.ToString(value));
+        }
+
+        public PanelBarBuilder PanelBar() { return new PanelBarBuilder(); }
+
+        public MenuBuilder Menu() { return new MenuBuilder(); }
+
+        /// <summary>The initialisation scripts of the widgets built with Deferred(): this stand-in writes none.</summary>
+        public MvcHtmlString DeferredScripts(bool renderScriptTags)
+        {
+            return MvcHtmlString.Empty;
+        }
+    }
+}
+
+namespace Kendo.Mvc.UI.Fluent
+{
+    public abstract class WidgetBuilder<TBuilder> : IHtmlString where TBuilder : WidgetBuilder<TBuilder>
+    {
+        protected string WidgetName;
+        protected readonly IDictionary<string, object> Attributes = new Dictionary<string, object>();
+        protected readonly IDictionary<string, string> EventHandlers = new Dictionary<string, string>();
+
+        public TBuilder Name(string name) { WidgetName = name; return (TBuilder)this; }
+
+        public TBuilder HtmlAttributes(object attributes)
+        {
+            foreach (var a in attributes as IDictionary<string, object> ?? HtmlHelper.AnonymousObjectToHtmlAttributes(attributes))
+                Attributes[a.Key] = a.Value;
+            return (TBuilder)this;
+        }
+
+        protected TagBuilder Tag(string tagName, string role)
+        {
+            var tag = new TagBuilder(tagName);
+            tag.MergeAttributes(Attributes);
+            if (WidgetName != null)
+            {
+                tag.MergeAttribute("id", TagBuilder.CreateSanitizedId(WidgetName) ?? WidgetName);
+                tag.MergeAttribute("name", WidgetName);
+            }
+            tag.MergeAttribute("data-role", role);
+            foreach (var e in EventHandlers) tag.MergeAttribute("data-" + e.Key, e.Value);
+            return tag;
+        }
+
+        public abstract string ToHtmlString();
+
+        public override string ToString() { return ToHtmlString(); }
+    }
+
+    public class EventBuilder
+    {
+        private readonly IDictionary<string, string> _handlers;
+        public EventBuilder(IDictionary<string, string> handlers) { _handlers = handlers; }
+        protected EventBuilder Handler(string name, string handler) { _handlers[name] = handler; return this; }
+    }
+
+    public class ListViewEventBuilder : EventBuilder
+    {
+        public ListViewEventBuilder(IDictionary<string, string> h) : base(h) { }
+        public ListViewEventBuilder DataBound(string handler) { Handler("databound", handler); return this; }
+    }
+
+    public class DropDownListEventBuilder : EventBuilder
+    {
+        public DropDownListEventBuilder(IDictionary<string, string> h) : base(h) { }
+        public DropDownListEventBuilder Change(string handler) { Handler("change", handler); return this; }
+    }
+
+    public class PanelBarEventBuilder : EventBuilder
+    {
+        public PanelBarEventBuilder(IDictionary<string, string> h) : base(h) { }
+        public PanelBarEventBuilder Select(string handler) { Handler("select", handler); return this; }
+        public PanelBarEventBuilder Expand(string handler) { Handler("expand", handler); return this; }
+    }
+
+    public class MenuEventBuilder : EventBuilder
+    {
+        public MenuEventBuilder(IDictionary<string, string> h) : base(h) { }
+        public MenuEventBuilder Open(string handler) { Handler("open", handler); return this; }
+    }
+
+    public class CrudOperationBuilder
+    {
+        internal string ReadUrl;
+        public CrudOperationBuilder Url(string url) { ReadUrl = url; return this; }
+    }
+
+    public class DataSourceBuilder
+    {
+        internal readonly CrudOperationBuilder ReadOperation = new CrudOperationBuilder();
+        internal int Size;
+        public DataSourceBuilder Read(Action<CrudOperationBuilder> configurator) { configurator(ReadOperation); return this; }
+        public DataSourceBuilder PageSize(int pageSize) { Size = pageSize; return this; }
+    }
+
+    /// <summary>An empty list element that the client fills from the read URL with the named template.</summary>
+    public class ListViewBuilder<T> : WidgetBuilder<ListViewBuilder<T>>
+    {
+        private string _tagName = "div", _templateId;
+        private readonly DataSourceBuilder _dataSource = new DataSourceBuilder();
+
+        public ListViewBuilder<T> TagName(string tagName) { _tagName = tagName; return this; }
+        public ListViewBuilder<T> ClientTemplateId(string id) { _templateId = id; return this; }
+        public ListViewBuilder<T> DataSource(Action<DataSourceBuilder> configurator) { configurator(_dataSource); return this; }
+        public ListViewBuilder<T> Events(Action<ListViewEventBuilder> configurator) { configurator(new ListViewEventBuilder(EventHandlers)); return this; }
+
+        public override string ToHtmlString()
+        {
+            var tag = Tag(_tagName, "listview");
+            tag.MergeAttribute("data-template", _templateId ?? "");
+            tag.MergeAttribute("data-read-url", _dataSource.ReadOperation.ReadUrl ?? "");
+            if (_dataSource.Size > 0) tag.MergeAttribute("data-page-size", _dataSource.Size.ToString());
+            return tag.ToString();
+        }
+    }
+
+    /// <summary>A select with the bound items; the item whose value equals Value() is selected.</summary>
+    public class DropDownListBuilder : WidgetBuilder<DropDownListBuilder>
+    {
+        private IEnumerable<SelectListItem> _items = Enumerable.Empty<SelectListItem>();
+        private string _value;
+        private bool _valuePrimitive;
+
+        public DropDownListBuilder BindTo(IEnumerable<SelectListItem> items) { _items = items; return this; }
+        public DropDownListBuilder Value(string value) { _value = value; return this; }
+        public DropDownListBuilder ValuePrimitive(bool valuePrimitive) { _valuePrimitive = valuePrimitive; return this; }
+        public DropDownListBuilder Events(Action<DropDownListEventBuilder> configurator) { configurator(new DropDownListEventBuilder(EventHandlers)); return this; }
+        /// <summary>Defers the initialisation script to DeferredScripts; the HTML is still written where the builder is.</summary>
+        public DropDownListBuilder Deferred() { return this; }
+
+        public override string ToHtmlString()
+        {
+            var tag = Tag("select", "dropdownlist");
+            if (_valuePrimitive) tag.MergeAttribute("data-value-primitive", "true");
+            var options = new System.Text.StringBuilder();
+            foreach (var item in _items)
+            {
+                var option = new TagBuilder("option");
+                option.MergeAttribute("value", item.Value ?? item.Text ?? "");
+                if (_value != null ? (item.Value ?? item.Text) == _value : item.Selected) option.MergeAttribute("selected", "selected");
+                option.SetInnerText(item.Text ?? "");
+                options.Append(option.ToString());
+            }
+            tag.InnerHtml = options.ToString();
+            return tag.ToString();
+        }
+    }
+
+    public abstract class NavigationItemBuilder<TBuilder> where TBuilder : NavigationItemBuilder<TBuilder>
+    {
+        internal string ItemText = "", ItemUrl;
+        internal bool IsEncoded = true;
+        internal readonly IDictionary<string, object> ItemAttributes = new Dictionary<string, object>();
+        internal readonly IDictionary<string, object> LinkAttributes = new Dictionary<string, object>();
+
+        public TBuilder Text(string text) { ItemText = text; return (TBuilder)this; }
+        public TBuilder Encoded(bool encoded) { IsEncoded = encoded; return (TBuilder)this; }
+        public TBuilder Url(string url) { ItemUrl = url; return (TBuilder)this; }
+        public TBuilder HtmlAttributes(IDictionary<string, object> attributes) { Merge(ItemAttributes, attributes); return (TBuilder)this; }
+        public TBuilder LinkHtmlAttributes(IDictionary<string, object> attributes) { Merge(LinkAttributes, attributes); return (TBuilder)this; }
+
+        private static void Merge(IDictionary<string, object> to, IDictionary<string, object> from)
+        {
+            foreach (var a in from) to[a.Key] = a.Value;
+        }
+
+        /// <summary>li holding the text (a link when the item has a URL) and then the inner HTML.</summary>
+        internal string Render(string innerHtml)
+        {
+            var li = new TagBuilder("li");
+            li.MergeAttributes(ItemAttributes);
+            var text = IsEncoded ? HttpUtility.HtmlEncode(ItemText) : ItemText;
+            var link = new TagBuilder(ItemUrl == null ? "span" : "a");
+            link.MergeAttributes(LinkAttributes);
+            if (ItemUrl != null) link.MergeAttribute("href", ItemUrl);
+            link.InnerHtml = text;
+            li.InnerHtml = link.ToString() + innerHtml;
+            return li.ToString();
+        }
+    }
+
+    public class PanelBarItemBuilder : NavigationItemBuilder<PanelBarItemBuilder>
+    {
+        internal readonly PanelBarItemFactory Children = new PanelBarItemFactory();
+        internal bool IsExpanded;
+
+        public PanelBarItemBuilder Expanded(bool expanded) { IsExpanded = expanded; return this; }
+        public PanelBarItemBuilder Items(Action<PanelBarItemFactory> configurator) { configurator(Children); return this; }
+
+        internal string ToHtml()
+        {
+            if (IsExpanded) ItemAttributes["data-expanded"] = "true";
+            return Render(Children.Items.Count == 0 ? "" : "<ul>" + Children.ToHtml() + "</ul>");
+        }
+    }
+
+    public class PanelBarItemFactory
+    {
+        internal readonly List<PanelBarItemBuilder> Items = new List<PanelBarItemBuilder>();
+        public PanelBarItemBuilder Add() { var item = new PanelBarItemBuilder(); Items.Add(item); return item; }
+        internal string ToHtml() { return string.Concat(Items.Select(i => i.ToHtml())); }
+    }
+
+    public class PanelBarBuilder : WidgetBuilder<PanelBarBuilder>
+    {
+        private readonly PanelBarItemFactory _items = new PanelBarItemFactory();
+        private bool _expandAll, _animation = true;
+        private PanelBarExpandMode _expandMode = PanelBarExpandMode.Multiple;
+
+        public PanelBarBuilder ExpandAll(bool expandAll) { _expandAll = expandAll; return this; }
+        public PanelBarBuilder Items(Action<PanelBarItemFactory> configurator) { configurator(_items); return this; }
+        public PanelBarBuilder ExpandMode(PanelBarExpandMode mode) { _expandMode = mode; return this; }
+        public PanelBarBuilder Events(Action<PanelBarEventBuilder> configurator) { configurator(new PanelBarEventBuilder(EventHandlers)); return this; }
+        public PanelBarBuilder Animation(bool enable) { _animation = enable; return this; }
+
+        public override string ToHtmlString()
+        {
+            var tag = Tag("ul", "panelbar");
+            tag.MergeAttribute("data-expand-mode", _expandMode.ToString().ToLowerInvariant());
+            if (_expandAll) tag.MergeAttribute("data-expand-all", "true");
+            if (!_animation) tag.MergeAttribute("data-animation", "false");
+            tag.InnerHtml = _items.ToHtml();
+            return tag.ToString();
+        }
+    }
+
+    public class MenuItemBuilder : NavigationItemBuilder<MenuItemBuilder>
+    {
+        internal string ItemContent;
+        /// <summary>HTML shown in the item's drop-down.</summary>
+        public MenuItemBuilder Content(string html) { ItemContent = html; return this; }
+        internal string ToHtml() { return Render(ItemContent == null ? "" : "<div class=\"k-content\">" + ItemContent + "</div>"); }
+    }
+
+    public class MenuItemFactory
+    {
+        internal readonly List<MenuItemBuilder> Items = new List<MenuItemBuilder>();
+        public MenuItemBuilder Add() { var item = new MenuItemBuilder(); Items.Add(item); return item; }
+    }
+
+    public class MenuBuilder : WidgetBuilder<MenuBuilder>
+    {
+        private readonly MenuItemFactory _items = new MenuItemFactory();
+
+        public MenuBuilder Items(Action<MenuItemFactory> configurator) { configurator(_items); return this; }
+        public MenuBuilder Events(Action<MenuEventBuilder> configurator) { configurator(new MenuEventBuilder(EventHandlers)); return this; }
+
+        public override string ToHtmlString()
+        {
+            var tag = Tag("ul", "menu");
+            tag.InnerHtml = string.Concat(_items.Items.Select(i => i.ToHtml()));
+            return tag.ToString();
+        }
+    }
+}
