@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.ComponentModel.Composition.ReflectionModel;
+using System.Linq;
+using System.Web.Mvc;
+using System.Web.Routing;
+using QuabeLor.Pages.MVC.Views;
+
+namespace QuabeLor.Core.Plugins.MVC
+{
+    /// <summary>
+    /// Controller factory of the plug-in DLLs: <see cref="Start"/> reads the <c>[Export(typeof(IController))]</c>
+    /// controllers of <see cref="PluginEngine"/>'s assemblies through MEF, installs itself as the MVC controller
+    /// factory and registers the view engine of their precompiled views. A controller name that no plug-in
+    /// exports is looked up the default way.
+    /// </summary>
+    public class CompositeControllerFactory : DefaultControllerFactory
+    {
+        private readonly ILookup<string, Type> _controllers;
+
+        private CompositeControllerFactory(IEnumerable<Type> controllerTypes)
+        {
+            _controllers = controllerTypes.ToLookup(t => t.Name.EndsWith("Controller") ? t.Name.Substring(0, t.Name.Length - 10) : t.Name,
+                                                    StringComparer.OrdinalIgnoreCase);
+        }
+
+        public static void Start()
+        {
+            var assemblies = PluginEngine.LoadedAssemblies();
+            var contract = AttributedModelServices.GetContractName(typeof(IController));
+            using (var catalog = new AggregateCatalog(assemblies.Select(a => new AssemblyCatalog(a))))
+            {
+                var types = catalog.Parts
+                    .Where(p => p.ExportDefinitions.Any(e => e.ContractName == contract))
+                    .Select(p => ReflectionModelServices.GetPartType(p).Value)
+                    .ToList();
+                ControllerBuilder.Current.SetControllerFactory(new CompositeControllerFactory(types));
+            }
+            PrecompiledViewEngine.Register(assemblies);
+        }
+
+        /// <summary>The exported controller of that name; of several, the one in the route's namespaces.</summary>
+        protected override Type GetControllerType(RequestContext requestContext, string controllerName)
+        {
+            var candidates = _controllers[controllerName ?? ""].ToList();
+            if (candidates.Count > 1)
+            {
+                var namespaces = requestContext.RouteData.DataTokens["Namespaces"] as IEnumerable<string>;
+                var inRoute = candidates.Where(t => namespaces != null && namespaces.Any(n => t.Namespace != null &&
+                    (t.Namespace == n.TrimEnd('*', '.') || t.Namespace.StartsWith(n.TrimEnd('*', '.') + ".")))).ToList();
+                if (inRoute.Count > 0) candidates = inRoute;
+            }
+            return candidates.FirstOrDefault() ?? base.GetControllerType(requestContext, controllerName);
+        }
+    }
+}
