@@ -46,6 +46,17 @@ do $$ begin
   end if;
 end $$;
 
+-- CAST(bigint AS BIT), e.g. CAST(COALESCE(refX, 0) AS BIT) (the builder writes "as boolean"); a cast between
+-- built-in types needs the superuser
+reset role;
+create or replace function sige_int8_bool(a bigint) returns boolean language sql immutable strict as $$ select a <> 0 $$;
+do $$ begin
+  if not exists (select 1 from pg_cast where castsource = 'bigint'::regtype and casttarget = 'boolean'::regtype) then
+    create cast (bigint as boolean) with function sige_int8_bool(bigint);
+  end if;
+end $$;
+set role sige;
+
 -- a COLLATE Latin1_general_CI_AI like b COLLATE Latin1_general_CI_AI: the builder writes a ~~~ b
 create or replace function sige_like_ci_ai(a text, b text) returns boolean language sql stable strict as $$
   select unaccent(lower(a)) like unaccent(lower(b)) $$;

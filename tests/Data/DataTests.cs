@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
@@ -15,12 +16,6 @@ namespace SIGE.Tests.Data
         {
             public string Nome { get; set; }
             public int Marcadas { get; set; }
-        }
-
-        public class Total
-        {
-            public long refProduto { get; set; }
-            public long Soma { get; set; }
         }
 
         public class TSqlRow
@@ -73,19 +68,20 @@ namespace SIGE.Tests.Data
         }
 
         [Fact]
-        public void GroupByKeepsTheGroupsThatHavingAllows()
+        public void GroupByKeepsTheGroupsThatHavingAllowsAlsoAsAJoinedSubquery()
         {
-            var user = NewUser();
-            NewMeal(user, 1, 10);
-            NewMeal(user, 1, 20);
-            NewMeal(user, 2, 20);
+            DOUtilizador two = NewUser(), one = NewUser(), other = NewUser();
+            NewMeal(two, 1);
+            NewMeal(two, 2);
+            NewMeal(one, 1);
+            NewMeal(other, 5);
+            var totals = App.DB2.Query<DORefeicao>().GroupBy("refUtilizador").Columns("refUtilizador", "sum(RefeicoesMarcadas) as Soma")
+                .Having("sum(RefeicoesMarcadas) > @min").Parameters(new { min = 1 });
 
-            var totals = App.DB2.Query<DORefeicao>().Where("refUtilizador = @id").Parameters(new { id = user.ID })
-                .Columns("refProduto", "sum(RefeicoesMarcadas) as Soma").GroupBy("refProduto").Having("sum(RefeicoesMarcadas) > 1")
-                .ToList<Total>();
+            var sums = App.DB2.Query<DOUtilizador>().InnerJoin(totals, "totals", "totals.refUtilizador = tblUtilizador.UtilizadorID")
+                .In("tblUtilizador.UtilizadorID", new List<long> { two.ID, one.ID }).Columns("totals.Soma").ToValueList<long>("");
 
-            Assert.Equal(20, totals.Single().refProduto);
-            Assert.Equal(3, totals.Single().Soma);
+            Assert.Equal(new long?[] { 3 }, sums);
         }
 
         [Fact]
@@ -151,7 +147,7 @@ namespace SIGE.Tests.Data
             var row = App.DB2.Query<DOUtilizador>()
                 .InnerJoin<DORefeicao>("tblRefeicao.refUtilizador = tblUtilizador.UtilizadorID and tblRefeicao.Restricoes is null")
                 .Where("tblUtilizador.UtilizadorID = @id and tblUtilizador.deleted = 0 and tblRefeicao.IsMulta = 0 and tblRefeicao.DataRefeicao < GETDATE()")
-                .Where("(tblUtilizador.NomeCompleto COLLATE Latin1_general_CI_AI like @text COLLATE Latin1_general_CI_AI)")
+                .Where("cast(coalesce(tblUtilizador.Processo, 1) as bit) = 1 and (tblUtilizador.NomeCompleto COLLATE Latin1_general_CI_AI like @text COLLATE Latin1_general_CI_AI)")
                 .Parameters(new { id = user.ID, text = "%joao CONCEICAO%" })
                 .Columns("LEN(tblUtilizador.Nome) as Len", "YEAR(tblRefeicao.DataRefeicao) as Ano",
                     "DATEADD(d, 20, tblRefeicao.DataRefeicao) as Mais20", "dateadd(d, -1, cast(tblRefeicao.DataRefeicao as date)) as DiaAnterior",
