@@ -12,9 +12,24 @@ namespace QuabeLor.Core.Types
             return new Result { Ok = true, Value = value, Message = message };
         }
 
+        public static Result<T> NewOk<T>(T value, string message = null)
+        {
+            return Result<T>.NewOk(value, message);
+        }
+
         public static Result Error(string message)
         {
             return new Result { Ok = false, Message = message };
+        }
+
+        public static Result<T> Error<T>(string message)
+        {
+            return Result<T>.Error(message);
+        }
+
+        public static Result<T> Error<T>(T value, string message)
+        {
+            return new Result<T> { Ok = false, Value = value, Message = message };
         }
 
         public override string ToString()
@@ -23,26 +38,23 @@ namespace QuabeLor.Core.Types
         }
     }
 
-    /// <summary>The outcome of an operation that gives a value of type T.</summary>
-    public class Result<T>
+    /// <summary>The outcome of an operation that gives a value of type T (also a Result, whose Value is the same value).</summary>
+    public class Result<T> : Result
     {
-        public bool Ok { get; set; }
-        public string Message { get; set; }
-        public T Value { get; set; }
+        public new T Value
+        {
+            get { return base.Value is T ? (T)base.Value : default(T); }
+            set { base.Value = value; }
+        }
 
         public static Result<T> NewOk(T value, string message = null)
         {
             return new Result<T> { Ok = true, Value = value, Message = message };
         }
 
-        public static Result<T> Error(string message)
+        public new static Result<T> Error(string message)
         {
             return new Result<T> { Ok = false, Message = message };
-        }
-
-        public override string ToString()
-        {
-            return (Ok ? "Ok" : "Error") + (string.IsNullOrEmpty(Message) ? "" : ": " + Message) + (Value == null ? "" : " (" + Value + ")");
         }
     }
 }
