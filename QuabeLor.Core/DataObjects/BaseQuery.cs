@@ -58,9 +58,12 @@ namespace QuabeLor.Core.DataObjects
             foreach (var v in other.Values) Values[v.Key] = v.Value;
         }
 
+        static int parameterCount;
+
+        /// <summary>Adds value under a name no other query uses (queries join each other's values) and returns "@name".</summary>
         internal string NewParameter(object value)
         {
-            var name = "__p" + Values.Count;
+            var name = "__p" + System.Threading.Interlocked.Increment(ref parameterCount);
             Values[name] = value;
             return "@" + name;
         }
