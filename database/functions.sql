@@ -27,6 +27,8 @@ create or replace function year(x date) returns integer language sql immutable a
 
 -- ISNULL(a, b)
 create or replace function isnull(a anycompatible, b anycompatible) returns anycompatible language sql immutable as $$ select coalesce(a, b) $$;
+-- ISNULL(bit column, 0/1), also for COALESCE(bit column, 0/1), which the builder writes as ISNULL
+create or replace function isnull(a boolean, b integer) returns boolean language sql immutable as $$ select coalesce(a, b <> 0) $$;
 
 -- '+' between strings
 create or replace function sige_concat(a text, b text) returns text language sql immutable strict as $$ select a || b $$;

@@ -5,7 +5,8 @@ namespace QuabeLor.Core.DataObjects
     /// <summary>
     /// The few T-SQL forms of the code that PostgreSQL functions and operators (database/functions.sql) can't take
     /// as they are, rewritten in the SQL text just before it runs:
-    /// DATEADD(d, ...) quotes its datepart; CAST(... AS BIT) casts to boolean;
+    /// DATEADD(d, ...) quotes its datepart; CAST(... AS BIT) casts to boolean; COALESCE(column, 0 or 1) is ISNULL
+    /// (which also takes a bit column with 0/1);
     /// "a COLLATE Latin1_general_CI_AI like b COLLATE Latin1_general_CI_AI" becomes "a ~~~ b" (like, ignoring case and accents);
     /// "(SELECT [distinct] x FROM ... FOR XML PATH(''))" becomes "(SELECT string_agg([distinct] x, '') FROM ...)".
     /// </summary>
@@ -13,6 +14,7 @@ namespace QuabeLor.Core.DataObjects
     {
         const RegexOptions Options = RegexOptions.IgnoreCase | RegexOptions.CultureInvariant;
         static readonly Regex DateAdd = new Regex(@"\bdateadd\s*\(\s*([a-z]+)\s*,", Options);
+        static readonly Regex CoalesceBit = new Regex(@"\bcoalesce\s*\(([^(),]+),\s*([01])\s*\)", Options);
         static readonly Regex AsBit = new Regex(@"\bas\s+bit\b", Options);
         static readonly Regex CollateLike = new Regex(@"\s+collate\s+latin1_general_ci_ai\s+like\s+", Options);
         static readonly Regex Collate = new Regex(@"\s+collate\s+latin1_general_ci_ai\b", Options);
@@ -22,6 +24,7 @@ namespace QuabeLor.Core.DataObjects
         public static string Rewrite(string sql)
         {
             sql = DateAdd.Replace(sql, "dateadd('$1',");
+            sql = CoalesceBit.Replace(sql, "isnull($1, $2)");
             sql = AsBit.Replace(sql, "as boolean");
             sql = Collate.Replace(CollateLike.Replace(sql, " ~~~ "), "");
             for (var m = ForXml.Match(sql); m.Success; m = ForXml.Match(sql))

@@ -146,7 +146,7 @@ namespace SIGE.Tests.Data
 
             var row = App.DB2.Query<DOUtilizador>()
                 .InnerJoin<DORefeicao>("tblRefeicao.refUtilizador = tblUtilizador.UtilizadorID and tblRefeicao.Restricoes is null")
-                .Where("tblUtilizador.UtilizadorID = @id and tblUtilizador.deleted = 0 and tblRefeicao.IsMulta = 0 and tblRefeicao.DataRefeicao < GETDATE()")
+                .Where("tblUtilizador.UtilizadorID = @id and tblUtilizador.deleted = 0 and Coalesce(tblRefeicao.IsMulta,0) = 0 and tblRefeicao.DataRefeicao < GETDATE()")
                 .Where("cast(coalesce(tblUtilizador.Processo, 1) as bit) = 1 and (tblUtilizador.NomeCompleto COLLATE Latin1_general_CI_AI like @text COLLATE Latin1_general_CI_AI)")
                 .Parameters(new { id = user.ID, text = "%joao CONCEICAO%" })
                 .Columns("LEN(tblUtilizador.Nome) as Len", "YEAR(tblRefeicao.DataRefeicao) as Ano",
