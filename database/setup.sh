@@ -3,6 +3,7 @@
 # (password "sige") and applies functions.sql and schema.sql. Safe to run again: the scripts are idempotent.
 set -euo pipefail
 cd "$(dirname "$0")"
+exec 9>/tmp/sige-database-setup.lock && flock 9   # one setup at a time on a shared machine
 pg_lsclusters -h 15 main 2>/dev/null | grep -q online || pg_ctlcluster 15 main start
 for i in $(seq 1 30); do su postgres -c "pg_isready -q" && break; sleep 1; done
 psql_pg() { su postgres -c "psql -v ON_ERROR_STOP=1 -qAtX $*"; }
