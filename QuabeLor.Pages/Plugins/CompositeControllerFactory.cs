@@ -14,7 +14,7 @@ namespace QuabeLor.Core.Plugins.MVC
     /// Controller factory of the plug-in DLLs: <see cref="Start"/> reads the <c>[Export(typeof(IController))]</c>
     /// controllers of <see cref="PluginEngine"/>'s assemblies through MEF, installs itself as the MVC controller
     /// factory and registers the view engine of their precompiled views. A controller name that no plug-in
-    /// exports is looked up the default way.
+    /// exports is looked up the default way. Types that cannot be loaded (their dependencies are absent) are left out.
     /// </summary>
     public class CompositeControllerFactory : DefaultControllerFactory
     {
@@ -30,7 +30,7 @@ namespace QuabeLor.Core.Plugins.MVC
         {
             var assemblies = PluginEngine.LoadedAssemblies();
             var contract = AttributedModelServices.GetContractName(typeof(IController));
-            using (var catalog = new AggregateCatalog(assemblies.Select(a => new AssemblyCatalog(a))))
+            using (var catalog = new TypeCatalog(assemblies.SelectMany(PrecompiledViewEngine.LoadableTypes)))
             {
                 var types = catalog.Parts
                     .Where(p => p.ExportDefinitions.Any(e => e.ContractName == contract))

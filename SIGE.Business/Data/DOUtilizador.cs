@@ -3,7 +3,7 @@ using QuabeLor.Core.DataObjects;
 namespace SIGE.Business.Data
 {
     [Table("tblUtilizador")]
-    public class DOUtilizador : DataObject
+    public partial class DOUtilizador : DataObject
     {
         [Key]
         public long UtilizadorID { get; set; }

@@ -1,14 +1,10 @@
 using QuabeLor.Core;
-using QuabeLor.Core.Interfaces;
 using QuabeLor.Core.Models;
 using QuabeLor.Core.Plugins;
 using QuabeLor.Core.Plugins.MVC;
-using QuabeLor.Core.Validation;
 using QuabeLor.Pages.Validation;
 using QuabeLor.Pages.MVC;
 using SIGE.Business.Apps;
-using SIGE.Business.Models;
-using SIGE.Pages.Interface;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,7 +32,7 @@ using System.Net.Http.Formatting;
 using QuabeLor.Core.Types;
 using Microsoft.AspNet.SignalR.Hubs;
 using Microsoft.AspNet.SignalR;
-using SIGE.TaskScheduler;
+using ExceptionContext = System.Web.Mvc.ExceptionContext;
 
 namespace SIGEPortal
 {

@@ -40,7 +40,7 @@ namespace QuabeLor.Pages.MVC.Views
             VirtualPathFactoryManager.RegisterVirtualPathFactory(engine);
         }
 
-        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        internal static IEnumerable<Type> LoadableTypes(Assembly assembly)
         {
             try { return assembly.GetTypes(); }
             catch (ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null); }

@@ -1,5 +1,4 @@
 using QuabeLor.Core;
-using QuabeLor.Core.Controllers;
 using QuabeLor.Core.Types;
 using SIGE.Business;
 using System;
@@ -35,9 +34,9 @@ namespace SIGEPortal.Controllers
         public ActionResult SemLicencaValida(string message)
         {
             if (Request.IsAjaxRequest())
-                return PartialView("~/Shared/SemLicencaValida.cshtml", message);
+                return PartialView("~/Views/Shared/SemLicencaValida.cshtml", message);
             else
-                return View("~/Shared/SemLicencaValida.cshtml", message);
+                return View("~/Views/Shared/SemLicencaValida.cshtml", message);
         }
 
         public ActionResult Check()

@@ -1,5 +1,4 @@
 using QuabeLor.Core;
-using QuabeLor.Core.Controllers;
 using SIGE.Business;
 using SIGE.Business.Enums;
 using SIGE.Pages;

@@ -1,13 +1,10 @@
 using System.ComponentModel.Composition;
  using System.Web.Mvc;
  using SIGE.Business.Apps;
- using SIGE.Business.ERP;
- using SIGEDataObjects;
  using NLog;
  using System.Web;
 using QuabeLor.Core.Utils;
 using QuabeLor.Core.Types;
-using SIGEService.Controllers;
 using M = MioResources.Strings;
 
 namespace SIGEPortal.Controllers

@@ -1,4 +1,3 @@
-using QuabeLor.Configurations;
 using NLog;
 
 namespace QuabeLor.Pages.DynamicForms

@@ -19,13 +19,11 @@ namespace SIGEPortal.Views.Shared
 
 #line 4 "..\..\Web.config"
     
-        using Resources.Attributes;
 
 #line default
 #line hidden
 
 #line 5 "D:\Projectos\SigeWeb.Git\PortalMatriculas\Views\_ViewImports.cshtml"
-using MiniProfiler.Mvc4;
 
 #line default
 #line hidden

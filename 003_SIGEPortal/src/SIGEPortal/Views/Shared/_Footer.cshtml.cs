@@ -17,15 +17,12 @@ namespace SIGEPortal.Views.Shared
     using System.Web.WebPages;
     
     #line 7 "..\..\Views\Shared\_Footer.cshtml"
-    using QuabeLor.CRM;
     
     #line default
     #line hidden
-    using QuabeLor.Pages.Mvc.Controllers;
     using QuabeLor.Pages.MVC;
     using QuabeLor.Pages.MVC.Views;
     using SIGE.Business;
-    using SIGE.Business.CacheManager;
     using SIGE.Business.Data;
     
     

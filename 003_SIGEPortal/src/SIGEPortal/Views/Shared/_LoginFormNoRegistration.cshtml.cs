@@ -15,7 +15,6 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 6 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using QuabeLor.Core.Logger;
     
     #line default
     #line hidden
@@ -71,13 +70,11 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 15 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using QuabeLor.Pages.MVC.Controls;
     
     #line default
     #line hidden
     
     #line 16 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using QuabeLor.Pages.MVC.Helpers;
     
     #line default
     #line hidden
@@ -108,25 +105,21 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 22 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Pages.Controls;
     
     #line default
     #line hidden
     
     #line 23 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Pages.Helpers;
     
     #line default
     #line hidden
     
     #line 24 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Pages.Controls.ReCaptcha;
     
     #line default
     #line hidden
     
     #line 25 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Pages.Resources.Language;
     
     #line default
     #line hidden
@@ -138,7 +131,6 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 27 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGEPortal.Helpers;
     
     #line default
     #line hidden
@@ -156,7 +148,6 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 30 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Pages.Resources;
     
     #line default
     #line hidden
@@ -174,7 +165,6 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 33 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using MioResources.Resources;
     
     #line default
     #line hidden
@@ -191,7 +181,6 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 36 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGEPortal.Controllers.GestaoAcademica;
     
     #line default
     #line hidden
@@ -209,13 +198,11 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 39 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.TaskScheduler;
     
     #line default
     #line hidden
     
     #line 40 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using IntegracoesDeDados.Websie;
     
     #line default
     #line hidden
@@ -233,7 +220,6 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 43 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using System.IdentityModel.Tokens;
     
     #line default
     #line hidden
@@ -250,61 +236,51 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 46 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using QuabeLor.Core.Data;
     
     #line default
     #line hidden
     
     #line 47 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Business.Core;
     
     #line default
     #line hidden
     
     #line 48 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Business.Core.Data;
     
     #line default
     #line hidden
     
     #line 49 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGEPortal.Apps.CRM;
     
     #line default
     #line hidden
     
     #line 50 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGEPortal.Controllers.CRM;
     
     #line default
     #line hidden
     
     #line 51 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Business.Security;
     
     #line default
     #line hidden
     
     #line 52 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Business.Helpers;
     
     #line default
     #line hidden
     
     #line 53 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGEPortal.Helpers.Extensions;
     
     #line default
     #line hidden
     
     #line 54 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Business.Exceptions;
     
     #line default
     #line hidden
     
     #line 55 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGEPortal.Interface;
     
     #line default
     #line hidden
@@ -316,55 +292,46 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 57 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Business.Data.Exceptions;
     
     #line default
     #line hidden
     
     #line 58 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Business.Data.Entidades;
     
     #line default
     #line hidden
     
     #line 59 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using System.Data.Entity.Migrations;
     
     #line default
     #line hidden
     
     #line 60 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Business.Data.GestaoAcademica;
     
     #line default
     #line hidden
     
     #line 61 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Business.Data.GestaoAcademica.Exceptions;
     
     #line default
     #line hidden
     
     #line 62 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Hardware;
     
     #line default
     #line hidden
     
     #line 63 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using System.Data.Entity;
     
     #line default
     #line hidden
     
     #line 64 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using QuabeLor.Pages.MVC.Controls.Grid;
     
     #line default
     #line hidden
     
     #line 65 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using SIGE.Business.Data.Validacao;
     
     #line default
     #line hidden
@@ -398,7 +365,6 @@ namespace SIGEPortal.Views.Shared
     #line hidden
     
     #line 71 "C:\Users\builder\SIGEPortal\Views\Shared\_LoginFormNoRegistration.cshtml"
-    using System.IdentityModel.Selectors;
     
     #line default
     #line hidden

@@ -23,19 +23,14 @@ namespace SIGEPortal.Views.Shared
     using Kendo.Mvc.UI.Fluent;
     using SIGE.Business.Enums;
     using QuabeLor.Pages.Menus;
-    using System.Data.Entity.Core.Objects;
     using System.Linq;
     using System.Web.Mvc;
-    using Telerik.Reporting.Processing;
     using QuabeLor.Pages.Enums;
     using QuabeLor.Pages;
-    using QuabeLor.Pages.Reports;
     using Telerik.Reporting;
     using System.Xml.Xsl;
     using System.Xml.XPath;
     using SIGE.Pages;
-    using SIGE.Pages.Classes;
-    using SIGE.Pages.UserControls.CommonUserControls;
     using CalleNor;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -14,15 +14,12 @@ namespace SIGEPortal.Views.Shared
     using System.Web.WebPages;
     
     #line 7 "..\..\Views\Shared\_SessionStorage.cshtml"
-    using QuabeLor.CRM;
     
     #line default
     #line hidden
-    using QuabeLor.Pages.Mvc.Controllers;
     using QuabeLor.Pages.MVC;
     using QuabeLor.Pages.MVC.Views;
     using SIGE.Business;
-    using SIGE.Business.CacheManager;
     using SIGE.Business.Data;
     using SIGE.Business.Enums;
     

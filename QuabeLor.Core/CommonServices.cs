@@ -1,0 +1,14 @@
+namespace QuabeLor.Core
+{
+    /// <summary>The database the reports read (its connection string).</summary>
+    public interface IReportDB
+    {
+        string ConnectionString { get; }
+    }
+
+    /// <summary>Services that the host sets at start-up for the shared libraries.</summary>
+    public static class CommonServices
+    {
+        public static IReportDB InstanceReportDB { get; set; }
+    }
+}

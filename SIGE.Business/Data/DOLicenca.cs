@@ -1,0 +1,39 @@
+using System;
+using SIGE.Business.Enums;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>
+    /// The installation's licence. No licence is installed with this build and none is made here, so this always
+    /// answers as an installation without one: no application has a usage key (GetChaveUtilizacao is null), the
+    /// installation is of no licensed brand, and it has no licensee name. Its system ID is the machine's name.
+    /// </summary>
+    public static class DOLicenca
+    {
+        /// <summary>The usage key of the application under the licence; null when it is not licensed.</summary>
+        public static string GetChaveUtilizacao(AppIDs app)
+        {
+            return null;
+        }
+
+        public static bool IsValnotra()
+        {
+            return false;
+        }
+
+        public static string getNome()
+        {
+            return "";
+        }
+
+        public static string SysID()
+        {
+            return Environment.MachineName;
+        }
+
+        public static string SysIDSemEspacos()
+        {
+            return SysID().Replace(" ", "");
+        }
+    }
+}

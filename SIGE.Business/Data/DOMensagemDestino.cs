@@ -1,0 +1,41 @@
+using System;
+using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
+using SIGE.Business.Data2.Projections;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A message (its subject, text, sender and date of sending).</summary>
+    [Table("tblMensagem")]
+    public class DOMensagem : DataObject
+    {
+        public string Assunto { get; set; }
+        public string Texto { get; set; }
+        public DateTime DataEnvio { get; set; }
+        public long? refRemetente { get; set; }
+        public int? Tipo { get; set; }
+        public long? refMensagemOrigem { get; set; }
+    }
+
+    /// <summary>A message as one recipient received it (read when DataLeitura is set).</summary>
+    [Table("tblMensagemDestino")]
+    public class DOMensagemDestino : DataObject
+    {
+        public long refMensagem { get; set; }
+        public long refUtilizador { get; set; }
+        public DateTime? DataLeitura { get; set; }
+
+        /// <summary>The messages a user received, with their sender; callers add conditions on tblMensagemDestino and tblMensagem.</summary>
+        public static BaseQuery<MensagemDestinoDetails> GetMensagensRecebidasByUtilizadorID(long utilizadorID)
+        {
+            return App.DB2.Query<MensagemDestinoDetails>()
+                .InnerJoin<DOMensagem>("tblMensagem.ID = tblMensagemDestino.refMensagem")
+                .LeftJoin<DOUtilizador>("tblUtilizador.UtilizadorID = tblMensagem.refRemetente", "")
+                .Columns("tblMensagemDestino.ID as MensagemDestinoID", "tblMensagem.Assunto", "tblMensagem.Texto", "tblMensagem.DataEnvio",
+                         "tblMensagem.Tipo", "tblUtilizador.Nome as NomeRemetente", "tblUtilizador.refImagem as refImagemUtilizador",
+                         "(tblMensagemDestino.DataLeitura is not null) as FlagLida", "tblMensagem.refMensagemOrigem as MensagemOrigemID")
+                .Where("tblMensagemDestino.deleted = false and tblMensagemDestino.refUtilizador = @UtilizadorID")
+                .Parameters(new { UtilizadorID = utilizadorID });
+        }
+    }
+}

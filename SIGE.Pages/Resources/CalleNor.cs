@@ -1,0 +1,21 @@
+using System.Globalization;
+using System.Resources;
+
+namespace CalleNor
+{
+    /// <summary>UI strings (Resources/CalleNor.resx, embedded as CalleNor.Strings.resources).</summary>
+    public class Strings
+    {
+        private static ResourceManager _resourceManager;
+
+        public static ResourceManager ResourceManager
+        {
+            get { return _resourceManager ?? (_resourceManager = new ResourceManager("CalleNor.Strings", typeof(Strings).Assembly)); }
+        }
+
+        public static CultureInfo Culture { get; set; }
+
+        public static string A_executar_pedido { get { return ResourceManager.GetString("A_executar_pedido", Culture); } }
+        public static string Relatorios { get { return ResourceManager.GetString("Relatorios", Culture); } }
+    }
+}

@@ -1,0 +1,40 @@
+using System.Globalization;
+using System.Resources;
+
+namespace MioResources
+{
+    /// <summary>UI strings (Resources/MioResources.resx, embedded as MioResources.Strings.resources).</summary>
+    public class Strings
+    {
+        private static ResourceManager _resourceManager;
+
+        public static ResourceManager ResourceManager
+        {
+            get { return _resourceManager ?? (_resourceManager = new ResourceManager("MioResources.Strings", typeof(Strings).Assembly)); }
+        }
+
+        public static CultureInfo Culture { get; set; }
+
+        public static string Alertas { get { return ResourceManager.GetString("Alertas", Culture); } }
+        public static string ChamadaAcompanhada { get { return ResourceManager.GetString("ChamadaAcompanhada", Culture); } }
+        public static string Concluido { get { return ResourceManager.GetString("Concluido", Culture); } }
+        public static string EmAtualizacao { get { return ResourceManager.GetString("EmAtualizacao", Culture); } }
+        public static string ENecessarioConfigurarPostoServidor { get { return ResourceManager.GetString("ENecessarioConfigurarPostoServidor", Culture); } }
+        public static string Entrar { get { return ResourceManager.GetString("Entrar", Culture); } }
+        public static string Faturacao { get { return ResourceManager.GetString("Faturacao", Culture); } }
+        public static string GestorDescricao { get { return ResourceManager.GetString("GestorDescricao", Culture); } }
+        public static string Login { get { return ResourceManager.GetString("Login", Culture); } }
+        public static string Menu { get { return ResourceManager.GetString("Menu", Culture); } }
+        public static string N_cartao { get { return ResourceManager.GetString("N_cartao", Culture); } }
+        public static string PasswordExpirada { get { return ResourceManager.GetString("PasswordExpirada", Culture); } }
+        public static string PorFavorAguarde { get { return ResourceManager.GetString("PorFavorAguarde", Culture); } }
+        public static string PorteiroDescricao { get { return ResourceManager.GetString("PorteiroDescricao", Culture); } }
+        public static string POSDescricao { get { return ResourceManager.GetString("POSDescricao", Culture); } }
+        public static string QuiosqueDescricao { get { return ResourceManager.GetString("QuiosqueDescricao", Culture); } }
+        public static string RefeitorioDescricao { get { return ResourceManager.GetString("RefeitorioDescricao", Culture); } }
+        public static string SemAplicacoes { get { return ResourceManager.GetString("SemAplicacoes", Culture); } }
+        public static string Senha { get { return ResourceManager.GetString("Senha", Culture); } }
+        public static string VerMais { get { return ResourceManager.GetString("VerMais", Culture); } }
+        public static string VerMenus { get { return ResourceManager.GetString("VerMenus", Culture); } }
+    }
+}

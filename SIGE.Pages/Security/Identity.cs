@@ -1,0 +1,51 @@
+using System.Globalization;
+using System.Security.Principal;
+using System.Web.Security;
+using QuabeLor.Core.Models;
+
+namespace SIGE.Pages
+{
+    /// <summary>The identity of a user signed in through the AUTH cookie, with the user's data.</summary>
+    public class SigeWebIdentity : IIdentity
+    {
+        public SigeWebIdentity(string name, UserInfo userInfo)
+        {
+            Name = name;
+            UserInfo = userInfo;
+        }
+
+        public string Name { get; private set; }
+        public UserInfo UserInfo { get; private set; }
+        public string AuthenticationType { get { return "Forms"; } }
+        public bool IsAuthenticated { get { return true; } }
+    }
+
+    public class SigeWebPrincipal : IPrincipal
+    {
+        public SigeWebPrincipal(SigeWebIdentity identity) { Identity = identity; }
+
+        public IIdentity Identity { get; private set; }
+
+        public bool IsInRole(string role) { return false; }
+    }
+
+    /// <summary>A user of the users' portal (not an operator of the back office).</summary>
+    public class PortalUserInfo : UserInfo
+    {
+    }
+
+    /// <summary>Reads the forms-authentication ticket that the AUTH cookie holds (encrypted with the site's machine key).</summary>
+    public static class FormsAuthenticationTicketFactory
+    {
+        public static FormsAuthenticationTicket Create(string cookieValue)
+        {
+            return FormsAuthentication.Decrypt(cookieValue);
+        }
+    }
+
+    /// <summary>The culture a session works in (the setting Language, or the user's choice).</summary>
+    public class SIGECultureInfo : CultureInfo
+    {
+        public SIGECultureInfo(string name) : base(name) { }
+    }
+}
