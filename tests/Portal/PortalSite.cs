@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.Mvc;
+using System.Web.Security;
+using Npgsql;
+using SIGE.Business.Apps;
+
+namespace SIGE.Tests.Portal
+{
+    /// <summary>
+    /// The portal's site folder (003_SIGEPortal/Site, as the build leaves it) copied to a temporary folder and hosted in
+    /// its own application domain; requests go through HttpRuntime as the web server hands them on. The portal's tables
+    /// (database/portal.sql) are applied first.
+    /// </summary>
+    public class PortalSite : IDisposable
+    {
+        public readonly string Root;
+        readonly SiteHost _host;
+
+        public PortalSite(bool withLicenseFilter)
+        {
+            var repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(repo.FullName, "SIGE.sln"))) repo = repo.Parent;
+            using (var connection = new NpgsqlConnection(App.DefaultConnectionString))
+            using (var command = new NpgsqlCommand(File.ReadAllText(Path.Combine(repo.FullName, "database", "portal.sql")), connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+            Root = TestUtil.TempDir();
+            Copy(Path.Combine(repo.FullName, "003_SIGEPortal", "Site"), Root);
+            File.Copy(typeof(PortalSite).Assembly.Location, Path.Combine(Root, "bin", Path.GetFileName(typeof(PortalSite).Assembly.Location)), true);
+            _host = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", Root);
+            _host.Start(withLicenseFilter);
+        }
+
+        static void Copy(string from, string to)
+        {
+            foreach (var dir in Directory.GetDirectories(from, "*", SearchOption.AllDirectories))
+                Directory.CreateDirectory(dir.Replace(from, to));
+            foreach (var file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+                File.Copy(file, file.Replace(from, to), true);
+        }
+
+        public Response Get(string url, bool ajax = false, bool signedIn = false)
+        {
+            return _host.Send("GET", url, null, ajax, signedIn);
+        }
+
+        public Response Post(string url, string form, bool signedIn = false)
+        {
+            return _host.Send("POST", url, form, false, signedIn);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Root, true); } catch (IOException) { }
+        }
+    }
+
+    [Serializable]
+    public class Response
+    {
+        public int Status;
+        public string Body;
+        public override string ToString() { return Status + " " + Body; }
+    }
+
+    /// <summary>Lives in the site's application domain.</summary>
+    public class SiteHost : MarshalByRefObject
+    {
+        string _authCookie;
+
+        public override object InitializeLifetimeService() { return null; }
+
+        /// <summary>Runs the application's start (the first request), then, for tests of the jobs the licence check
+        /// guards, removes that one global filter.</summary>
+        public void Start(bool withLicenseFilter)
+        {
+            Send("GET", "/Home/GetVersion", null, false, false);
+            if (!withLicenseFilter)
+                foreach (var filter in GlobalFilters.Filters.Where(f => f.Instance is SIGE.Pages.CheckLicenseAttribute).ToList())
+                    GlobalFilters.Filters.Remove(filter.Instance);
+            var ticket = new FormsAuthenticationTicket(1, "teste", DateTime.Now, DateTime.Now.AddHours(1), false,
+                                                       "{\"UserId\":1,\"OperadorId\":null,\"Name\":\"teste\"}");
+            _authCookie = "AUTH=" + FormsAuthentication.Encrypt(ticket);
+        }
+
+        public Response Send(string method, string url, string form, bool ajax, bool signedIn)
+        {
+            var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            if (ajax) headers["X-Requested-With"] = "XMLHttpRequest";
+            if (signedIn) headers["Cookie"] = _authCookie;
+            if (form != null) headers["Content-Type"] = "application/x-www-form-urlencoded";
+            var worker = new Worker(method, url, form == null ? null : Encoding.UTF8.GetBytes(form), headers);
+            HttpRuntime.ProcessRequest(worker);
+            worker.Done.Wait(TimeSpan.FromSeconds(60));
+            return new Response { Status = worker.Status, Body = Encoding.UTF8.GetString(worker.Output.ToArray()) };
+        }
+    }
+
+    /// <summary>One request as the web server hands it to ASP.NET, and its answer.</summary>
+    class Worker : HttpWorkerRequest
+    {
+        readonly string _method, _path, _query;
+        readonly byte[] _body;
+        readonly Dictionary<string, string> _headers;
+        public readonly MemoryStream Output = new MemoryStream();
+        public readonly ManualResetEventSlim Done = new ManualResetEventSlim();
+        public int Status = 200;
+
+        public Worker(string method, string url, byte[] body, Dictionary<string, string> headers)
+        {
+            _method = method;
+            var q = url.IndexOf('?');
+            _path = q < 0 ? url : url.Substring(0, q);
+            _query = q < 0 ? "" : url.Substring(q + 1);
+            _body = body;
+            _headers = headers;
+            if (body != null) _headers["Content-Length"] = body.Length.ToString();
+        }
+
+        public override string GetUriPath() { return _path; }
+        public override string GetQueryString() { return _query; }
+        public override byte[] GetQueryStringRawBytes() { return Encoding.ASCII.GetBytes(_query); }
+        public override string GetRawUrl() { return _query.Length == 0 ? _path : _path + "?" + _query; }
+        public override string GetHttpVerbName() { return _method; }
+        public override string GetHttpVersion() { return "HTTP/1.1"; }
+        public override string GetRemoteAddress() { return "127.0.0.1"; }
+        public override int GetRemotePort() { return 50000; }
+        public override string GetLocalAddress() { return "127.0.0.1"; }
+        public override int GetLocalPort() { return 80; }
+        public override string GetServerName() { return "localhost"; }
+        public override string GetAppPath() { return HttpRuntime.AppDomainAppVirtualPath; }
+        public override string GetAppPathTranslated() { return HttpRuntime.AppDomainAppPath; }
+        public override string GetFilePath() { return _path; }
+        public override string GetFilePathTranslated() { return Path.Combine(HttpRuntime.AppDomainAppPath, _path.TrimStart('/')); }
+        public override string GetPathInfo() { return ""; }
+        public override string MapPath(string virtualPath) { return Path.Combine(HttpRuntime.AppDomainAppPath, virtualPath.TrimStart('~', '/')); }
+        public override string GetKnownRequestHeader(int index) { return GetUnknownRequestHeader(GetKnownRequestHeaderName(index)); }
+        public override string GetUnknownRequestHeader(string name) { string v; return _headers.TryGetValue(name, out v) ? v : null; }
+        public override string[][] GetUnknownRequestHeaders()
+        {
+            return _headers.Where(h => GetKnownRequestHeaderIndex(h.Key) < 0).Select(h => new[] { h.Key, h.Value }).ToArray();
+        }
+        public override byte[] GetPreloadedEntityBody() { return _body; }
+        public override bool IsEntireEntityBodyIsPreloaded() { return true; }
+        public override int GetTotalEntityBodyLength() { return _body == null ? 0 : _body.Length; }
+        public override int GetPreloadedEntityBodyLength() { return GetTotalEntityBodyLength(); }
+        public override void SendStatus(int statusCode, string statusDescription) { Status = statusCode; }
+        public override void SendKnownResponseHeader(int index, string value) { }
+        public override void SendUnknownResponseHeader(string name, string value) { }
+        public override void SendResponseFromMemory(byte[] data, int length) { Output.Write(data, 0, length); }
+        public override void SendResponseFromFile(string filename, long offset, long length)
+        {
+            var bytes = File.ReadAllBytes(filename);
+            Output.Write(bytes, (int)offset, (int)(length < 0 ? bytes.Length - offset : length));
+        }
+        public override void SendResponseFromFile(IntPtr handle, long offset, long length) { }
+        public override void FlushResponse(bool finalFlush) { }
+        public override void EndOfRequest() { Done.Set(); }
+    }
+}
