@@ -43,6 +43,10 @@ namespace SIGE.Tests.Portal
             var partial = _site.Get("/ServerInfo/GetTime", ajax: true);
             Assert.Contains(HttpUtility.HtmlEncode(LicenseChecker.MensagemSemLicenca), partial.Body);
             Assert.DoesNotContain("<html>", partial.Body);
+
+            var action = _site.Get("/Administration/SemLicencaValida?message=Licenca+expirada");
+            Assert.Contains("<html>", action.Body);
+            Assert.Contains("<p>Licenca expirada</p>", action.Body);
         }
 
         [Fact]

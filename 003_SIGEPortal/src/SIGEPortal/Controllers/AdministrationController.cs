@@ -36,7 +36,7 @@ namespace SIGEPortal.Controllers
             if (Request.IsAjaxRequest())
                 return PartialView("~/Views/Shared/SemLicencaValida.cshtml", message);
             else
-                return View("~/Views/Shared/SemLicencaValida.cshtml", message);
+                return View("~/Views/Shared/SemLicencaValida.cshtml", (object)message);
         }
 
         public ActionResult Check()
