@@ -6,18 +6,13 @@ using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Reflection;
-using System.ServiceModel;
-using System.ServiceModel.Configuration;
 using System.Timers;
-using System.Web.Http;
-using System.Web.Http.SelfHost;
 using QuabeLor.Core;
 using QuabeLor.Core.Services;
 using QuabeLor.Core.Types;
 using QuabeLor.Core.Utils;
 using NLog;
 using Microsoft.Owin.Hosting;
-using System.Web;
 
 namespace HardwareInterface
 {
@@ -274,8 +269,8 @@ namespace HardwareInterface
                 return;
 
             // Apagar ficheiros mais antigos de 15 dias na pasta de logs.
-            Log.Debug("Correr o apagar ficheiros antigos do Log: " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs"));
-            IOUtils.ClearOldFiles(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs"),
+            Log.Debug("Correr o apagar ficheiros antigos do Log: " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logs"));
+            IOUtils.ClearOldFiles(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logs"),
                                   15,
                                   new List<string> { "Moedeiro", "Noteiro" }); 
 

@@ -2,8 +2,6 @@ using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Security.Authentication;
-using WebSocket4Net;
 
 namespace HardwareInterface
 {

@@ -1,23 +1,13 @@
 using HardwareInterface.Pages;
 using Microsoft.Owin.Cors;
 using Microsoft.Owin.StaticFiles;
-using QuabeLor.Core.Utils;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Serialization;
 using Owin;
 using System;
 using System.Net.Http.Formatting;
-using System.Net.Http.Headers;
 using System.Web.Http;
 using WebApiContrib.Formatting.Jsonp;
-using System.Net.Http;
-using Microsoft.Owin;
 using Microsoft.Owin.FileSystems;
-using System.IO.Compression;
 using System.IO;
-using System.Configuration;
-using System.ServiceProcess;
-using System.Security.Authentication;
 
 namespace HardwareInterface {
     public class OwinSelfHostConfig

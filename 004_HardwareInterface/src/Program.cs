@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.ExceptionServices;
-using System.ServiceProcess;
-using QuabeLor.Core;
 using QuabeLor.Core.Services;
 using NLog;
 

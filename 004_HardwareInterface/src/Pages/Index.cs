@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.ServiceProcess;
 using NLog.Fluent;
 using QuabeLor.Core.Hardware;
 using QuabeLor.Core.Enums;
@@ -33,13 +32,13 @@ namespace HardwareInterface.Pages
         {
             // File.ReadAllText throws if the asset is missing, so a missing header.html fails the
             // whole page.
-            string content = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets\\page\\header.html"));
+            string content = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets/page/header.html"));
 
             return content;
         }
         public override string Content()
         {
-            string HtmlPage = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets\\page\\body.html"));
+            string HtmlPage = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets/page/body.html"));
 
             // Each Replace works on the text built so far and replaces every occurrence. A value
             // inserted earlier that contains a later token, such as a log file or printer name,
@@ -100,7 +99,7 @@ namespace HardwareInterface.Pages
             string filebrowser = "";
             string filebrowserlist = "";
 
-            var directory = new DirectoryInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logs\\"));
+            var directory = new DirectoryInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logs/"));
 
             // A missing logs folder gives an empty list rather than an error.
             if (!directory.Exists) return "";
@@ -115,7 +114,7 @@ namespace HardwareInterface.Pages
                 var file = item.Name;
                 filebrowser = "<div class=\"doc col-md-4 col-lg-3\">\r\n" +
                   "                  <img src=\"img/file.svg\" class=\"file-img\" alt=\"log\" />\r\n" +
-                "                <a class=\"doc-filename\" href =\"/logs/" + file + " \" download=\"\"> " + file + "</a></div>";
+                "                <a class=\"doc-filename\" href =\"/logs/" + file + "\" download=\"\"> " + file + "</a></div>";
 
                 filebrowserlist += filebrowser;
             }
@@ -127,7 +126,7 @@ namespace HardwareInterface.Pages
             string filebrowser = "";
             string filebrowserlist = "";
 
-            var directory = new DirectoryInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logs\\"));
+            var directory = new DirectoryInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logs/"));
 
             if (!directory.Exists) return "";
 
@@ -140,7 +139,7 @@ namespace HardwareInterface.Pages
 
                 filebrowser = "<div class=\"browser-doc col-lg-2\">\r\n" +
                         "\t\t\t\t\t\t\t<img src=\"img/file.svg\" class=\"browser-doc-icon\" alt=\"log\" />\r\n" +
-                        "\t\t\t\t\t\t\t<a class=\"doc-filename\" href =\"/logs/" + file + " \" download=\"\"> " + file + "</a></div> ";
+                        "\t\t\t\t\t\t\t<a class=\"doc-filename\" href =\"/logs/" + file + "\" download=\"\"> " + file + "</a></div> ";
 
                 filebrowserlist += filebrowser;
             }
@@ -249,7 +248,7 @@ namespace HardwareInterface.Pages
         }
         private string GetFooter()
         {
-            return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets\\page\\footer.html"));
+            return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets/page/footer.html"));
         }
 
         private string GetLogo()
