@@ -52,8 +52,9 @@ namespace HardwareInterface
                 {
                     await connection.Start();
                     LocalInfoController.UpdateUID = await hub.Invoke<string>("RequestEstabelecimentoUID");
-                    HardwareLista = await hub.Invoke<List<HardwareConfig>>("RequestHardwareList", Dns.GetHostName());
-                    Log.Info("HardwareHub {0}: ligado, {1} dispositivos", Url, ((List<HardwareConfig>)HardwareLista).Count);
+                    List<HardwareConfig> hardware = await hub.Invoke<List<HardwareConfig>>("RequestHardwareList", Dns.GetHostName());
+                    HardwareLista = hardware;
+                    Log.Info("HardwareHub {0}: ligado, {1} dispositivos", Url, hardware.Count);
                     break;
                 }
                 catch (Exception ex)
