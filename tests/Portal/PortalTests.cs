@@ -93,7 +93,9 @@ namespace SIGE.Tests.Portal
         [Fact]
         public void AdministrationSetsUpTheDatabaseReportsDashboardAndMigrations()
         {
+            Scalar("drop table if exists tblDashboardAlunos");
             Assert.True((bool)Json(_site.Get("/Administration/InitSystem"))["Ok"]);
+            Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from information_schema.tables where table_name = 'tbldashboardalunos'")));
 
             var report = "Relatorio" + Guid.NewGuid().ToString("N");
             Directory.CreateDirectory(Path.Combine(_site.Root, "Reports"));
