@@ -119,7 +119,7 @@ namespace SIGE.Business.Data
 
     /// <summary>A card.</summary>
     [Table("tblCartao")]
-    public class DOCartao : DataObject
+    public partial class DOCartao : DataObject
     {
         [Key]
         public long CartaoID { get; set; }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
 
@@ -6,7 +8,7 @@ namespace SIGE.Business.Data
 {
     /// <summary>An operator of the back office: a user with permissions (security keys) to functions.</summary>
     [Table("tblOperador")]
-    public class DOOperador : DataObject
+    public partial class DOOperador : DataObject
     {
         [Key]
         public long OperadorID { get; set; }
@@ -30,12 +32,28 @@ namespace SIGE.Business.Data
             get { return refUtilizador.HasValue ? App.DB2.FindByKey<DOUtilizador>(refUtilizador.Value) : null; }
         }
 
-        /// <summary>An administrator may do everything; another operator what tblOperadorPermissao grants.</summary>
+        /// <summary>
+        /// An administrator may do everything; another operator what the security profiles given to it grant
+        /// (tblSecurityOperatorProfile -> tblSecurityProfileKey, keys that tblSecurityKey makes available). The operator's
+        /// keys are read once and kept in the cache scope "Security{ID}" (dropped when the session ends).
+        /// </summary>
         public bool CanExecute(string securityKey)
         {
-            return OperadorAdmin == true
-                || App.DB2.Query<DOOperadorPermissao>().Where("refOperador = @Operador and Chave = @Chave")
-                       .Parameters(new { Operador = OperadorID, Chave = securityKey }).Any();
+            if (OperadorAdmin == true) return true;
+            var cached = CacheLogic.Cache.Get<List<string>>("Security" + ID, "Keys");
+            var keys = cached.Ok ? cached.Value : App.DB2.Query<DOSecurityProfileKey>()
+                .InnerJoin<DOSecurityKey>("tblSecurityProfileKey.SecurityKey = tblSecurityKey.Value AND Disponivel=1")
+                .InnerJoin<DOSecurityOperatorProfile>("tblSecurityOperatorProfile.refSecurityProfile = tblSecurityProfileKey.refSecurityProfile AND tblSecurityOperatorProfile.refOperador = @Operador")
+                .Parameters(new { Operador = ID })
+                .Columns("tblSecurityProfileKey.SecurityKey").ToList().Select(k => k.SecurityKey).ToList();
+            if (!cached.Ok) CacheLogic.Cache.AddOrUpdate("Security" + ID, "Keys", keys);
+            return keys.Contains(securityKey);
+        }
+
+        /// <summary>The operator of a user, or null.</summary>
+        public static DOOperador GetOperador(long utilizadorID)
+        {
+            return App.DB2.Query<DOOperador>().Where("refUtilizador = @Utilizador").Parameters(new { Utilizador = utilizadorID }).FirstOrDefault();
         }
 
         /// <summary>The operator of a user; 0 when the user is no operator.</summary>
@@ -55,11 +73,27 @@ namespace SIGE.Business.Data
         }
     }
 
-    /// <summary>A security key granted to an operator.</summary>
-    [Table("tblOperadorPermissao")]
-    public class DOOperadorPermissao : DataObject
+    /// <summary>A security key (a function that permissions name) and whether it is available.</summary>
+    [Table("tblSecurityKey")]
+    public class DOSecurityKey : DataObject
     {
+        public string Value { get; set; }
+        public bool Disponivel { get; set; }
+    }
+
+    /// <summary>A key a security profile grants.</summary>
+    [Table("tblSecurityProfileKey")]
+    public class DOSecurityProfileKey : DataObject
+    {
+        public long refSecurityProfile { get; set; }
+        public string SecurityKey { get; set; }
+    }
+
+    /// <summary>A security profile given to an operator.</summary>
+    [Table("tblSecurityOperatorProfile")]
+    public class DOSecurityOperatorProfile : DataObject
+    {
+        public long refSecurityProfile { get; set; }
         public long refOperador { get; set; }
-        public string Chave { get; set; }
     }
 }

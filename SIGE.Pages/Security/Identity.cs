@@ -1,5 +1,8 @@
+using System;
 using System.Globalization;
 using System.Security.Principal;
+using System.Web;
+using System.Web.Script.Serialization;
 using System.Web.Security;
 using QuabeLor.Core.Models;
 
@@ -34,12 +37,23 @@ namespace SIGE.Pages
     {
     }
 
-    /// <summary>Reads the forms-authentication ticket that the AUTH cookie holds (encrypted with the site's machine key).</summary>
+    /// <summary>The forms-authentication ticket of the AUTH cookie (encrypted with the site's machine key), whose data is the
+    /// signed-in user's <see cref="UserInfo"/> as JSON.</summary>
     public static class FormsAuthenticationTicketFactory
     {
+        public const string CookieName = "AUTH";
+
         public static FormsAuthenticationTicket Create(string cookieValue)
         {
             return FormsAuthentication.Decrypt(cookieValue);
+        }
+
+        /// <summary>The AUTH cookie of a sign-in: a session cookie whose ticket lasts the forms timeout.</summary>
+        public static HttpCookie CreateCookie(UserInfo userInfo)
+        {
+            var ticket = new FormsAuthenticationTicket(1, userInfo.Name ?? "", DateTime.Now, DateTime.Now.Add(FormsAuthentication.Timeout), false,
+                                                       new JavaScriptSerializer().Serialize(userInfo));
+            return new HttpCookie(CookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true };
         }
     }
 

@@ -48,14 +48,15 @@ namespace SIGE.Tests.Portal
                 File.Copy(file, file.Replace(from, to), true);
         }
 
-        public Response Get(string url, bool ajax = false, bool signedIn = false)
+        /// <summary>A request; <paramref name="cookie"/> is a Cookie header to send (e.g. one a former answer set).</summary>
+        public Response Get(string url, bool ajax = false, bool signedIn = false, string cookie = null)
         {
-            return _host.Send("GET", url, null, ajax, signedIn);
+            return _host.Send("GET", url, null, ajax, signedIn, cookie);
         }
 
-        public Response Post(string url, string form, bool signedIn = false)
+        public Response Post(string url, string form, bool signedIn = false, string cookie = null)
         {
-            return _host.Send("POST", url, form, false, signedIn);
+            return _host.Send("POST", url, form, false, signedIn, cookie);
         }
 
         public void Dispose()
@@ -69,6 +70,8 @@ namespace SIGE.Tests.Portal
     {
         public int Status;
         public string Body;
+        /// <summary>The answer's headers, one "Name: value" a line.</summary>
+        public string Headers;
         public override string ToString() { return Status + " " + Body; }
     }
 
@@ -83,7 +86,7 @@ namespace SIGE.Tests.Portal
         /// guards, removes that one global filter.</summary>
         public void Start(bool withLicenseFilter)
         {
-            Send("GET", "/Home/GetVersion", null, false, false);
+            Send("GET", "/Home/GetVersion", null, false, false, null);
             if (!withLicenseFilter)
                 foreach (var filter in GlobalFilters.Filters.Where(f => f.Instance is SIGE.Pages.CheckLicenseAttribute).ToList())
                     GlobalFilters.Filters.Remove(filter.Instance);
@@ -92,16 +95,16 @@ namespace SIGE.Tests.Portal
             _authCookie = "AUTH=" + FormsAuthentication.Encrypt(ticket);
         }
 
-        public Response Send(string method, string url, string form, bool ajax, bool signedIn)
+        public Response Send(string method, string url, string form, bool ajax, bool signedIn, string cookie)
         {
             var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             if (ajax) headers["X-Requested-With"] = "XMLHttpRequest";
-            if (signedIn) headers["Cookie"] = _authCookie;
+            if (signedIn || cookie != null) headers["Cookie"] = cookie ?? _authCookie;
             if (form != null) headers["Content-Type"] = "application/x-www-form-urlencoded";
             var worker = new Worker(method, url, form == null ? null : Encoding.UTF8.GetBytes(form), headers);
             HttpRuntime.ProcessRequest(worker);
             worker.Done.Wait(TimeSpan.FromSeconds(60));
-            return new Response { Status = worker.Status, Body = Encoding.UTF8.GetString(worker.Output.ToArray()) };
+            return new Response { Status = worker.Status, Body = Encoding.UTF8.GetString(worker.Output.ToArray()), Headers = worker.Headers.ToString() };
         }
     }
 
@@ -114,6 +117,7 @@ namespace SIGE.Tests.Portal
         public readonly MemoryStream Output = new MemoryStream();
         public readonly ManualResetEventSlim Done = new ManualResetEventSlim();
         public int Status = 200;
+        public readonly StringBuilder Headers = new StringBuilder();
 
         public Worker(string method, string url, byte[] body, Dictionary<string, string> headers)
         {
@@ -154,8 +158,8 @@ namespace SIGE.Tests.Portal
         public override int GetTotalEntityBodyLength() { return _body == null ? 0 : _body.Length; }
         public override int GetPreloadedEntityBodyLength() { return GetTotalEntityBodyLength(); }
         public override void SendStatus(int statusCode, string statusDescription) { Status = statusCode; }
-        public override void SendKnownResponseHeader(int index, string value) { }
-        public override void SendUnknownResponseHeader(string name, string value) { }
+        public override void SendKnownResponseHeader(int index, string value) { SendUnknownResponseHeader(GetKnownResponseHeaderName(index), value); }
+        public override void SendUnknownResponseHeader(string name, string value) { Headers.Append(name).Append(": ").Append(value).Append('\n'); }
         public override void SendResponseFromMemory(byte[] data, int length) { Output.Write(data, 0, length); }
         public override void SendResponseFromFile(string filename, long offset, long length)
         {

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Web;
-using System.Web.Mvc;
 using Newtonsoft.Json.Linq;
 using Npgsql;
 using SIGE.Business;
@@ -13,16 +12,6 @@ using Xunit;
 
 namespace SIGE.Tests.Portal
 {
-    /// <summary>Stands in for the AccountController that 003 lacks (the sign-in issue brings it): it shows the Login view.</summary>
-    public class AccountController : Controller
-    {
-        [AllowAnonymous]
-        public ActionResult Login()
-        {
-            return View(new SIGEPortal.Models.LoginModel());
-        }
-    }
-
     /// <summary>The site as it runs here: no licence, so the licence check answers in place of the guarded actions.</summary>
     [Collection("Database")]
     public class PortalLicenceTests : IClassFixture<PortalLicenceTests.Site>

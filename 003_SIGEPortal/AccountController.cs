@@ -1,0 +1,128 @@
+using System;
+using System.ComponentModel.Composition;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Security;
+using Ldap;
+using NLog;
+using QuabeLor.Core.Models;
+using QuabeLor.Core.Types;
+using QuabeLor.Core.Utils;
+using SIGE.Business.Apps;
+using SIGE.Business.Data;
+using SIGE.Pages;
+using SIGEPortal.Models;
+using AMA.Services.OAuth;
+
+namespace SIGEPortal.Controllers
+{
+    /// <summary>
+    /// The back office's sign-in: an operator signs in with a card number and PIN (or, with UsaAutenticacaoLDAP, a directory
+    /// user name and password) and an entity; the AUTH cookie then carries its <see cref="UserInfo"/>, which
+    /// Application_AuthenticateRequest reads on each request.
+    /// </summary>
+    [Export(typeof(IController))]
+    [Authorize]
+    public class AccountController : Controller
+    {
+        private static readonly Logger Log = LogManager.GetCurrentClassLogger();
+
+        [AllowAnonymous]
+        public ActionResult Login(string returnUrl)
+        {
+            ViewBag.ReturnUrl = returnUrl;
+            return View(new LoginModel());
+        }
+
+        [HttpPost]
+        [AllowAnonymous]
+        public ActionResult Login(LoginModel model, string returnUrl)
+        {
+            var ldap = App.Parametros.Gerais.UsaAutenticacaoLDAP;
+            DOUtilizador utilizador = null;
+            if (ldap)
+            {
+                if (LdapAuthentication.Autenticar(model.UserName, model.Pin))
+                    utilizador = DOUtilizador.GetByCodigo(model.UserName);
+            }
+            else
+            {
+                long cardNumber;
+                var cartao = long.TryParse((model.CardNumber ?? "").Trim(), out cardNumber) ? DOCartao.GetValidoByCardNumber(cardNumber) : null;
+                utilizador = cartao == null ? null : cartao.Utilizador;
+            }
+
+            var operador = utilizador == null ? null : DOOperador.GetOperador(utilizador.ID);
+            if (operador == null || (!ldap && !utilizador.ValidaPassword(model.Pin)))
+            {
+                Log.Info("Login refused: " + (ldap ? model.UserName : model.CardNumber));
+                ModelState.AddModelError("", ldap ? MioResources.Strings.CredenciaisDeAcessoInvalidas : MioResources.Strings.NumeroDeCartaoOuPinErrado);
+                ViewBag.ReturnUrl = returnUrl;
+                return View(model);
+            }
+
+            SignIn(utilizador, operador, ldap, model.EntidadeID);
+            return Url.IsLocalUrl(returnUrl) ? (ActionResult)Redirect(returnUrl) : RedirectToAction("Index", "Home", new { area = "" });
+        }
+
+        /// <summary>The reply of the AMA sign-in window ("access_token=...&amp;..." or "error=..."): the operator whose tax number AMA gives.</summary>
+        [HttpPost]
+        [AllowAnonymous]
+        public ActionResult VerificaAMA(string dados, string returnUrl, long entity = 0)
+        {
+            if (string.IsNullOrWhiteSpace(dados))
+                return Json(Result.Error("Token vazio"));
+
+            var token = HttpUtility.ParseQueryString(dados);
+            if (token["error"] != null)
+                return Json(Result.Error(token["error"]));
+
+            var nif = OAuthService.GetNIF(token["access_token"]);
+            if (!nif.Ok)
+                return Json(nif);
+
+            var utilizador = App.DB2.Query<DOUtilizador>().Where("NContribuinte = @NIF").Parameters(new { NIF = nif.Value }).FirstOrDefault();
+            var operador = utilizador == null ? null : DOOperador.GetOperador(utilizador.ID);
+            if (operador == null)
+                return Json(Result.Error(MioResources.Strings.CredenciaisDeAcessoInvalidas));
+
+            SignIn(utilizador, operador, false, entity);
+            return Json(Result.NewOk(""));
+        }
+
+        [AllowAnonymous]
+        public ActionResult Logout()
+        {
+            FormsAuthentication.SignOut();
+            if (Session != null)
+                Session.Abandon();
+            Response.Cookies.Add(new HttpCookie(FormsAuthenticationTicketFactory.CookieName) { Expires = DateTime.Now.AddDays(-1) });
+            return RedirectToAction("Login", "Account", new { area = "" });
+        }
+
+        /// <summary>Where the applications that run on a workstation send a browser whose "hostname" names no known posto.</summary>
+        public ActionResult SemPostoConfigurado()
+        {
+            return View();
+        }
+
+        private void SignIn(DOUtilizador utilizador, DOOperador operador, bool ldap, long entidadeID)
+        {
+            if (entidadeID == 0)
+                entidadeID = ConfigUtils.GetValue<long>("DefaultEntidade", 0L);
+            var userInfo = new UserInfo
+            {
+                UserId = utilizador.ID,
+                OperadorId = operador.ID,
+                Name = utilizador.Nome,
+                LDAPLogin = ldap,
+                EntidadeID = entidadeID == 0 ? DOEntidade.GetEntidadePorDefeito() : entidadeID,
+                HostName = Request.Cookies["hostname"] == null ? null : Request.Cookies["hostname"].Value
+            };
+            Response.Cookies.Add(FormsAuthenticationTicketFactory.CreateCookie(userInfo));
+            Session["SIGECultureInfo"] = new SIGECultureInfo(ConfigUtils.GetValue("Language", "pt-PT"));
+            App.SessionProvider.SetOperador(userInfo);
+            Log.Info("Login: operator " + operador.ID + " (user " + utilizador.ID + ")");
+        }
+    }
+}

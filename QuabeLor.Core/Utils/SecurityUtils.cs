@@ -1,0 +1,27 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using QuabeLor.Core.Enums;
+
+namespace QuabeLor.Core.Utils
+{
+    /// <summary>Salted hashes of passwords and PINs.</summary>
+    public static class SecurityUtils
+    {
+        /// <summary>A random salt of that many bytes, as Base64.</summary>
+        public static string GenerateSalt(int saltByteSize)
+        {
+            var salt = new byte[saltByteSize];
+            using (var random = RandomNumberGenerator.Create())
+                random.GetBytes(salt);
+            return Convert.ToBase64String(salt);
+        }
+
+        /// <summary>The hash of the text followed by the salt (UTF-8), as Base64.</summary>
+        public static string CalculateSha(SHA sha, string text, string salt)
+        {
+            using (HashAlgorithm algorithm = sha == SHA.Sha512 ? (HashAlgorithm)SHA512.Create() : SHA1.Create())
+                return Convert.ToBase64String(algorithm.ComputeHash(Encoding.UTF8.GetBytes((text ?? "") + (salt ?? ""))));
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using QuabeLor.Core.DataObjects;
+using QuabeLor.Core.Enums;
+using QuabeLor.Core.Utils;
+using SIGE.Business.Apps;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>The user's credentials: a PIN (card sign-in) or a password, each stored as a salted SHA-1 or SHA-512 hash.</summary>
+    public partial class DOUtilizador
+    {
+        /// <summary>The user name (directory sign-in).</summary>
+        public string Codigo { get; set; }
+        public string Pin { get; set; }
+        public string Password { get; set; }
+        public string Salt { get; set; }
+        public DateTime? DataAlteracaoPassword { get; set; }
+
+        public static DOUtilizador GetByCodigo(string codigo)
+        {
+            return App.DB2.Query<DOUtilizador>().Where("Codigo = @Codigo").Parameters(new { Codigo = codigo }).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Whether the password (or, for a user without one, the PIN) is the user's. A PIN still kept as plain text is
+        /// first stored hashed (SHA-512 with a new salt).
+        /// </summary>
+        public bool ValidaPassword(string password)
+        {
+            if (string.IsNullOrEmpty(Password) && !string.IsNullOrEmpty(password) && password == Pin)
+            {
+                if (string.IsNullOrEmpty(Salt))
+                    Salt = SecurityUtils.GenerateSalt(saltByteSize: 16);
+                Pin = SecurityUtils.CalculateSha(SHA.Sha512, password, Salt);
+                App.DB2.UpdateProperties<DOUtilizador>(new { Pin, Salt }, ID);
+            }
+
+            var stored = string.IsNullOrEmpty(Password) ? Pin : Password;
+            return !string.IsNullOrEmpty(stored)
+                   && (SecurityUtils.CalculateSha(SHA.Sha1, password, Salt) == stored || SecurityUtils.CalculateSha(SHA.Sha512, password, Salt) == stored);
+        }
+    }
+
+    public partial class DOCartao
+    {
+        public long? CardNumber { get; set; }
+
+        public DOUtilizador Utilizador
+        {
+            get { return refUtilizador.HasValue ? App.DB2.FindByKey<DOUtilizador>(refUtilizador.Value) : null; }
+        }
+
+        /// <summary>The card of that number whose validity has not ended, or null.</summary>
+        public static DOCartao GetValidoByCardNumber(long cardNumber)
+        {
+            return App.DB2.Query<DOCartao>().Where("CardNumber = @CardNumber and (Validade is null or Validade >= localtimestamp)")
+                .Parameters(new { CardNumber = cardNumber }).FirstOrDefault();
+        }
+    }
+}
