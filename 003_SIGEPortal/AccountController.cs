@@ -1,5 +1,8 @@
 using System;
 using System.ComponentModel.Composition;
+using System.Linq;
+using System.Net.Mail;
+using System.Security.Cryptography;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Security;
@@ -88,6 +91,60 @@ namespace SIGEPortal.Controllers
 
             SignIn(utilizador, operador, false, entity);
             return Json(Result.NewOk(""));
+        }
+
+        /// <summary>The window of the sign-in page that asks for the e-mail address to send a new password to.</summary>
+        [AllowAnonymous]
+        public ActionResult RecuperarPasswordWindow()
+        {
+            return PartialView();
+        }
+
+        /// <summary>
+        /// Sends the operator with that e-mail address a new password (a new PIN when it signs in with its PIN) through the
+        /// configured mail server, and stores it once sent.
+        /// </summary>
+        [HttpPost]
+        [AllowAnonymous]
+        public ActionResult RecuperarPassword(string email)
+        {
+            var servidor = DOConfigEmailServer.GetDefault();
+            var utilizador = servidor == null || string.IsNullOrWhiteSpace(email) ? null
+                : App.DB2.Query<DOUtilizador>().Where("lower(Email) = lower(@Email)").Parameters(new { Email = email.Trim() }).FirstOrDefault();
+            if (utilizador == null || DOOperador.GetOperador(utilizador.ID) == null)
+                return Json(Result.Error(MioResources.Strings.EmailDesconhecido));
+
+            var digitos = new byte[App.Parametros.Gerais.NumeroDeAlgarismosDoPin];
+            using (var random = RandomNumberGenerator.Create())
+                random.GetBytes(digitos);
+            var nova = string.Concat(digitos.Select(d => (char)('0' + d % 10)));
+            try
+            {
+                using (var smtp = new SmtpClient(servidor.Servidor, servidor.Porta))
+                using (var mensagem = new MailMessage(servidor.Utilizador, utilizador.Email, "Recuperar password", "A sua nova senha: " + nova))
+                    smtp.Send(mensagem);
+            }
+            catch (SmtpException ex)
+            {
+                Log.Error(ex, "RecuperarPassword");
+                return Json(Result.Error(ex.Message));
+            }
+            var result = utilizador.DefinePassword(nova);
+            return Json(result.Ok ? Result.NewOk(message: MioResources.Strings.NovaPasswordEnviada) : result);
+        }
+
+        /// <summary>The signed-in operator's panel of the top menu bar.</summary>
+        [ChildActionOnly]
+        public ActionResult UserPanel()
+        {
+            return PartialView(App.Operador);
+        }
+
+        /// <summary>The top menu bar's messages panel: how many messages the signed-in user has not read.</summary>
+        [ChildActionOnly]
+        public ActionResult MessagePanel()
+        {
+            return PartialView(DOMensagemDestino.GetMensagensRecebidasByUtilizadorID(App.UtilizadorID).Where("tblMensagemDestino.DataLeitura is null").Count());
         }
 
         [AllowAnonymous]

@@ -1,6 +1,7 @@
 using System;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Enums;
+using QuabeLor.Core.Types;
 using QuabeLor.Core.Utils;
 using SIGE.Business.Apps;
 
@@ -38,6 +39,17 @@ namespace SIGE.Business.Data
             var stored = string.IsNullOrEmpty(Password) ? Pin : Password;
             return !string.IsNullOrEmpty(stored)
                    && (SecurityUtils.CalculateSha(SHA.Sha1, password, Salt) == stored || SecurityUtils.CalculateSha(SHA.Sha512, password, Salt) == stored);
+        }
+
+        /// <summary>Stores a new secret (SHA-512 with the user's salt): the password of a user that has one, else the PIN.</summary>
+        public Result DefinePassword(string nova)
+        {
+            if (string.IsNullOrEmpty(Salt))
+                Salt = SecurityUtils.GenerateSalt(saltByteSize: 16);
+            var hash = SecurityUtils.CalculateSha(SHA.Sha512, nova, Salt);
+            return string.IsNullOrEmpty(Password)
+                ? App.DB2.UpdateProperties<DOUtilizador>(new { Pin = hash, Salt }, ID)
+                : App.DB2.UpdateProperties<DOUtilizador>(new { Password = hash, Salt }, ID);
         }
     }
 

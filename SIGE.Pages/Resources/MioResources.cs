@@ -19,6 +19,7 @@ namespace MioResources
         public static string ChamadaAcompanhada { get { return ResourceManager.GetString("ChamadaAcompanhada", Culture); } }
         public static string Concluido { get { return ResourceManager.GetString("Concluido", Culture); } }
         public static string CredenciaisDeAcessoInvalidas { get { return ResourceManager.GetString("CredenciaisDeAcessoInvalidas", Culture); } }
+        public static string EmailDesconhecido { get { return ResourceManager.GetString("EmailDesconhecido", Culture); } }
         public static string EmAtualizacao { get { return ResourceManager.GetString("EmAtualizacao", Culture); } }
         public static string ENecessarioConfigurarPostoServidor { get { return ResourceManager.GetString("ENecessarioConfigurarPostoServidor", Culture); } }
         public static string Entrar { get { return ResourceManager.GetString("Entrar", Culture); } }
@@ -27,6 +28,7 @@ namespace MioResources
         public static string Login { get { return ResourceManager.GetString("Login", Culture); } }
         public static string Menu { get { return ResourceManager.GetString("Menu", Culture); } }
         public static string N_cartao { get { return ResourceManager.GetString("N_cartao", Culture); } }
+        public static string NovaPasswordEnviada { get { return ResourceManager.GetString("NovaPasswordEnviada", Culture); } }
         public static string NumeroDeCartaoOuPinErrado { get { return ResourceManager.GetString("NumeroDeCartaoOuPinErrado", Culture); } }
         public static string PasswordExpirada { get { return ResourceManager.GetString("PasswordExpirada", Culture); } }
         public static string PorFavorAguarde { get { return ResourceManager.GetString("PorFavorAguarde", Culture); } }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
@@ -135,6 +136,40 @@ namespace SIGE.Tests.Portal
             stored.Password = SecurityUtils.CalculateSha(SHA.Sha1, "segredo", stored.Salt);
             Assert.False(stored.ValidaPassword("1111"));
             Assert.True(stored.ValidaPassword("segredo"));
+        }
+
+        [Fact]
+        public void PasswordRecoveryMailsANewPinThatSignsIn()
+        {
+            var folder = TestUtil.TempDir();
+            using (var mailServer = new MailServer.SmtpServer(0, folder))
+            {
+                using (var connection = new Npgsql.NpgsqlConnection(App.DefaultConnectionString))
+                using (var command = new Npgsql.NpgsqlCommand("update tblConfigEmailServer set deleted = true", connection))
+                {
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                }
+                Assert.True(App.DB2.Insert(new DOConfigEmailServer { Servidor = "127.0.0.1", Porta = mailServer.Port, Utilizador = "escola@localhost", PorDefeito = true }).Ok);
+                DOOperador operador;
+                var card = Operador("4040", out operador);
+                var email = Guid.NewGuid().ToString("N") + "@localhost";
+                Assert.True(App.DB2.UpdateProperties<DOUtilizador>(new { Email = email }, operador.refUtilizador.Value).Ok);
+
+                Assert.Contains("recuperarPasswordWindow()", _site.Get("/Account/Login").Body);
+                Assert.Contains("name=\"email\"", _site.Get("/Account/RecuperarPasswordWindow", ajax: true).Body);
+                Assert.False((bool)JObject.Parse(_site.Post("/Account/RecuperarPassword", "email=ninguem@localhost").Body)["Ok"]);
+                var sent = JObject.Parse(_site.Post("/Account/RecuperarPassword", "email=" + HttpUtility.UrlEncode(email)).Body);
+                Assert.True((bool)sent["Ok"]);
+                Assert.Equal(MioResources.Strings.NovaPasswordEnviada, (string)sent["Message"]);
+
+                var mail = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(folder, "*.eml").Single());
+                Assert.Contains(email, mail);
+                var pin = Regex.Match(mail, "senha: (\\d+)").Groups[1].Value;
+                Assert.Equal(4, pin.Length);
+                Assert.NotNull(AuthCookie(Login(card, pin)));
+                Assert.Null(AuthCookie(Login(card, "4040")));
+            }
         }
 
         [Fact]
