@@ -22,11 +22,11 @@ namespace SIGE.Tests.Portal
     {
         public const string Chave = "ProvaSignIn";
 
-        /// <summary>The signed-in operator, the culture and whether Session_Start ran.</summary>
+        /// <summary>The signed-in operator and entity, the culture and whether Session_Start ran.</summary>
         [Authorize]
         public ActionResult Operador()
         {
-            return Content(App.OperadorID + " " + Thread.CurrentThread.CurrentCulture.Name + " " + (Session["__MyAppSession"] != null));
+            return Content(App.OperadorID + " " + App.GetEntidadeID() + " " + Thread.CurrentThread.CurrentCulture.Name + " " + (Session["__MyAppSession"] != null));
         }
 
         [Secure(Chave)]
@@ -77,9 +77,9 @@ namespace SIGE.Tests.Portal
             return match.Success ? match.Groups[1].Value : null;
         }
 
-        Response Login(long cardNumber, string pin)
+        Response Login(long cardNumber, string pin, long entidadeID = 0)
         {
-            return _site.Post("/Apps/Account/Login?returnUrl=", "CardNumber=" + cardNumber + "&Pin=" + pin + "&EntidadeID=0");
+            return _site.Post("/Apps/Account/Login?returnUrl=", "CardNumber=" + cardNumber + "&Pin=" + pin + "&EntidadeID=" + entidadeID);
         }
 
         [Fact]
@@ -88,12 +88,12 @@ namespace SIGE.Tests.Portal
             DOOperador operador;
             var card = Operador("2468", out operador);
 
-            var login = Login(card, "2468");
+            var login = Login(card, "2468", 42);
             Assert.Equal(302, login.Status);
             var cookie = AuthCookie(login);
             Assert.NotNull(cookie);
 
-            Assert.Equal(operador.ID + " pt-PT True", _site.Get("/SignInProbe/Operador", cookie: cookie).Body);
+            Assert.Equal(operador.ID + " 42 pt-PT True", _site.Get("/SignInProbe/Operador", cookie: cookie).Body);
             Assert.Equal(302, _site.Get("/SignInProbe/Operador").Status);
             Assert.Equal(401, _site.Get("/SignInProbe/Operador", ajax: true).Status);
 
