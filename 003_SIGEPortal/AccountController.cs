@@ -71,7 +71,7 @@ namespace SIGEPortal.Controllers
         /// <summary>The reply of the AMA sign-in window ("access_token=...&amp;..." or "error=..."): the operator whose tax number AMA gives.</summary>
         [HttpPost]
         [AllowAnonymous]
-        public ActionResult VerificaAMA(string dados, string returnUrl, long entity = 0)
+        public ActionResult VerificaAMA(string dados, long entity = 0)
         {
             if (string.IsNullOrWhiteSpace(dados))
                 return Json(Result.Error("Token vazio"));
