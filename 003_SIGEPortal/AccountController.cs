@@ -11,6 +11,7 @@ using NLog;
 using QuabeLor.Core.Models;
 using QuabeLor.Core.Types;
 using QuabeLor.Core.Utils;
+using QuabeLor.Pages.ReCaptcha;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Pages;
@@ -42,6 +43,26 @@ namespace SIGEPortal.Controllers
         public ActionResult Login(LoginModel model, string returnUrl)
         {
             var ldap = App.Parametros.Gerais.UsaAutenticacaoLDAP;
+            var login = ldap ? model.UserName : model.CardNumber;
+            ViewBag.ReturnUrl = returnUrl;
+            var bloqueio = DOAcessoPortalInvalido.CheckTemLoginBloqueadoComRecaptcha(login, Request.UserHostName);
+            ViewBag.ShowReCaptcha = bloqueio.ShowRecaptcha;
+            ViewBag.ReCaptchaKey = bloqueio.ReCaptchaPublicKey;
+            if (bloqueio.Bloqueado)
+            {
+                if (!bloqueio.ShowRecaptcha)
+                {
+                    ModelState.AddModelError("", string.Format(CalleNor.Strings.PassErradaDemasidasVezes_minutos, bloqueio.MinutosBloqueio));
+                    return View(model);
+                }
+                var validate = ReCaptcha.Verify(bloqueio.ReCaptchaSecretKey, Request.Form["g-recaptcha-response"]);
+                if (!validate.IsValid)
+                {
+                    ModelState.AddModelError("ReCaptcha", validate.GetErrorMessage());
+                    return View(model);
+                }
+            }
+
             DOUtilizador utilizador = null;
             if (ldap)
             {
@@ -58,9 +79,8 @@ namespace SIGEPortal.Controllers
             var operador = utilizador == null ? null : DOOperador.GetOperador(utilizador.ID);
             if (operador == null || (!ldap && !utilizador.ValidaPassword(model.Pin)))
             {
-                Log.Info("Login refused: " + (ldap ? model.UserName : model.CardNumber));
+                DOAcessoPortalInvalido.AddAcessoPortalInvalidoWithLog(login, Request.UserHostName, MvcApplication.AppName);
                 ModelState.AddModelError("", ldap ? MioResources.Strings.CredenciaisDeAcessoInvalidas : MioResources.Strings.NumeroDeCartaoOuPinErrado);
-                ViewBag.ReturnUrl = returnUrl;
                 return View(model);
             }
 

@@ -154,6 +154,8 @@ namespace SIGE.Business.Apps
     public class ParametrosWeb
     {
         public bool DocumentosMultiportal { get { return Parametros.Get("DocumentosMultiportal", false); } }
+        public string ReCaptchaPublicKey { get { return Parametros.Get("ReCaptchaPublicKey", ""); } }
+        public string ReCaptchaSecretKey { get { return Parametros.Get("ReCaptchaSecretKey", ""); } }
         public bool WebPermiteMudarPrato { get { return Parametros.Get("WebPermiteMudarPrato", false); } }
         public bool WebMenuAcessos { get { return Parametros.Get("WebMenuAcessos", false); } }
         public bool WebMenuCandidaturas { get { return Parametros.Get("WebMenuCandidaturas", false); } }

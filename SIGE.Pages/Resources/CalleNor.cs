@@ -16,6 +16,7 @@ namespace CalleNor
         public static CultureInfo Culture { get; set; }
 
         public static string A_executar_pedido { get { return ResourceManager.GetString("A_executar_pedido", Culture); } }
+        public static string PassErradaDemasidasVezes_minutos { get { return ResourceManager.GetString("PassErradaDemasidasVezes_minutos", Culture); } }
         public static string Relatorios { get { return ResourceManager.GetString("Relatorios", Culture); } }
     }
 }

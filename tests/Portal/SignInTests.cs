@@ -104,7 +104,7 @@ namespace SIGE.Tests.Portal
         }
 
         [Fact]
-        public void WrongPinUnknownCardAndNonOperatorAreRefused()
+        public void WrongPinUnknownCardAndNonOperatorAreRefusedAndRepeatedRefusalsBlockTheCard()
         {
             DOOperador operador;
             var card = Operador("1357", out operador);
@@ -116,6 +116,12 @@ namespace SIGE.Tests.Portal
             Assert.Null(AuthCookie(Login(card + 1, "1357")));
             var user = Operador("1357", out operador, isOperador: false);
             Assert.Null(AuthCookie(Login(user, "1357")));
+
+            for (var i = 1; i < DOAcessoPortalInvalido.Tentativas; i++)
+                Assert.Null(AuthCookie(Login(card, "7531")));
+            var blocked = Login(card, "1357");
+            Assert.Null(AuthCookie(blocked));
+            Assert.Contains(HttpUtility.HtmlEncode(string.Format(CalleNor.Strings.PassErradaDemasidasVezes_minutos, DOAcessoPortalInvalido.MinutosBloqueio)), blocked.Body);
         }
 
         [Fact]
