@@ -1,5 +1,4 @@
 using System;
-using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Enums;
 using QuabeLor.Core.Types;
 using QuabeLor.Core.Utils;
