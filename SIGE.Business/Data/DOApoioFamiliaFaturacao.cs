@@ -35,6 +35,8 @@ namespace SIGE.Business.Data
         public decimal? Total { get; set; }
         public string Descricao { get; set; }
         public long? refUtilizadorConta { get; set; }
+        /// <summary>The buyer (a sale of the users' portal).</summary>
+        public long? refUtilizador { get; set; }
     }
 
     /// <summary>A user's account; the normal one (Tipo 0) carries the user's balance in its ledger account (refPlano).</summary>
@@ -62,10 +64,10 @@ namespace SIGE.Business.Data
     {
         public string Descricao { get; set; }
 
-        /// <summary>Credits less debits of the account's movements up to the date.</summary>
+        /// <summary>Debits less credits of the account's movements up to the date: a user's account in credit has a negative balance.</summary>
         public static decimal GetSaldoAData(long planoID, DateTime data)
         {
-            return App.DB2.Query<DOPlanoCCMovimento>().Columns("coalesce(sum(Credito - Debito), 0)")
+            return App.DB2.Query<DOPlanoCCMovimento>().Columns("coalesce(sum(Debito - Credito), 0)")
                 .Where("refPlano = @Plano and Data <= @Data").Parameters(new { Plano = planoID, Data = data }).Scalar<decimal>();
         }
     }

@@ -58,6 +58,12 @@ namespace SIGE.Tests.Portal
             return _host.Send("POST", url, form, false, signedIn);
         }
 
+        /// <summary>Later signed-in requests carry a ticket of this user (the UserInfo JSON the sign-in writes).</summary>
+        public void SignIn(string name, string userInfoJson)
+        {
+            _host.SignIn(name, userInfoJson);
+        }
+
         public void Dispose()
         {
             try { Directory.Delete(Root, true); } catch (IOException) { }
@@ -87,8 +93,12 @@ namespace SIGE.Tests.Portal
             if (!withLicenseFilter)
                 foreach (var filter in GlobalFilters.Filters.Where(f => f.Instance is SIGE.Pages.CheckLicenseAttribute).ToList())
                     GlobalFilters.Filters.Remove(filter.Instance);
-            var ticket = new FormsAuthenticationTicket(1, "teste", DateTime.Now, DateTime.Now.AddHours(1), false,
-                                                       "{\"UserId\":1,\"OperadorId\":null,\"Name\":\"teste\"}");
+            SignIn("teste", "{\"UserId\":1,\"OperadorId\":null,\"Name\":\"teste\"}");
+        }
+
+        public void SignIn(string name, string userInfoJson)
+        {
+            var ticket = new FormsAuthenticationTicket(1, name, DateTime.Now, DateTime.Now.AddHours(1), false, userInfoJson);
             _authCookie = "AUTH=" + FormsAuthentication.Encrypt(ticket);
         }
 

@@ -151,9 +151,9 @@ WriteLiteral(@"@media (max-width: 1360px) {
   
     Result licenseStatus = LicenseChecker.GetLicenseStatus();
 
-    bool hostExists = App.Postos.GetByName(SystemUtils.GetHostName()) != null;
+    bool hostExists = SIGE.Business.Apps.App.Postos.GetByName(SystemUtils.GetHostName()) != null;
 
-    bool hasChamadaAcompanhadaLicense = App.CheckSecurity("AppChamadaAcompanhada") && DOLicenca.GetChaveUtilizacao(AppIDs.ChamadaAcompanhada) != null;
+    bool hasChamadaAcompanhadaLicense = SIGE.Business.Apps.App.CheckSecurity("AppChamadaAcompanhada") && DOLicenca.GetChaveUtilizacao(AppIDs.ChamadaAcompanhada) != null;
 
             
             #line default
@@ -162,42 +162,42 @@ WriteLiteral("\r\n\r\n");
             
             #line 128 "..\..\Views\Home\MenuPrincipal.cshtml"
   
-    if (App.DOOperador != null)
+    if (SIGE.Business.Apps.App.DOOperador != null)
     {
         bool showPasswordWarning = false;
         bool showPasswordExpiresIn = false;
         double expiresInDays = 0;
 
-        if (!App.Operador.LDAPLogin && App.DOOperador.OperadorGeral != true)
+        if (!SIGE.Business.Apps.App.Operador.LDAPLogin && SIGE.Business.Apps.App.DOOperador.OperadorGeral != true)
         {
-            if (App.DOOperador.OperadorAdmin == true)
+            if (SIGE.Business.Apps.App.DOOperador.OperadorAdmin == true)
             {
-                showPasswordWarning = App.DOOperador.DataAlteracaoPassword.GetValueOrDefault().Date.AddDays(180) < App.DB2.Now.Date;
+                showPasswordWarning = SIGE.Business.Apps.App.DOOperador.DataAlteracaoPassword.GetValueOrDefault().Date.AddDays(180) < SIGE.Business.Apps.App.DB2.Now.Date;
             }
             else
             {
-                var changePasswordDate = App.DOOperador.Utilizador.DataAlteracaoPassword.GetValueOrDefault().Date;
+                var changePasswordDate = SIGE.Business.Apps.App.DOOperador.Utilizador.DataAlteracaoPassword.GetValueOrDefault().Date;
 
-                showPasswordWarning = changePasswordDate.AddDays(180) < App.DB2.Now.Date
-                                      || string.IsNullOrEmpty(App.DOOperador.Utilizador.Password);
+                showPasswordWarning = changePasswordDate.AddDays(180) < SIGE.Business.Apps.App.DB2.Now.Date
+                                      || string.IsNullOrEmpty(SIGE.Business.Apps.App.DOOperador.Utilizador.Password);
 
             }
-            if (App.DOOperador.Utilizador != null
-                && App.DOOperador.Utilizador.DataAlteracaoPassword.GetValueOrDefault().Date.AddDays(173) < App.DB2.Now.Date
-                && App.DOOperador.Utilizador.DataAlteracaoPassword.GetValueOrDefault().Date.AddDays(180) >= App.DB2.Now.Date
-                && !string.IsNullOrEmpty(App.DOOperador.Utilizador.Password)
-                && !App.Parametros.Gerais.LDAPUsa)
+            if (SIGE.Business.Apps.App.DOOperador.Utilizador != null
+                && SIGE.Business.Apps.App.DOOperador.Utilizador.DataAlteracaoPassword.GetValueOrDefault().Date.AddDays(173) < SIGE.Business.Apps.App.DB2.Now.Date
+                && SIGE.Business.Apps.App.DOOperador.Utilizador.DataAlteracaoPassword.GetValueOrDefault().Date.AddDays(180) >= SIGE.Business.Apps.App.DB2.Now.Date
+                && !string.IsNullOrEmpty(SIGE.Business.Apps.App.DOOperador.Utilizador.Password)
+                && !SIGE.Business.Apps.App.Parametros.Gerais.LDAPUsa)
             {
-                var changePasswordDate = App.DOOperador.Utilizador.DataAlteracaoPassword.GetValueOrDefault().Date;
+                var changePasswordDate = SIGE.Business.Apps.App.DOOperador.Utilizador.DataAlteracaoPassword.GetValueOrDefault().Date;
 
                 showPasswordExpiresIn = true;
-                expiresInDays = (changePasswordDate.AddDays(180) - App.DB2.Now.Date).TotalDays;
+                expiresInDays = (changePasswordDate.AddDays(180) - SIGE.Business.Apps.App.DB2.Now.Date).TotalDays;
             }
         }
 
         var ivm = new IvAlterarPassword
         {
-            UtilizadorID = App.DOOperador.refUtilizador.GetValueOrDefault()
+            UtilizadorID = SIGE.Business.Apps.App.DOOperador.refUtilizador.GetValueOrDefault()
         };
 
         if (showPasswordWarning)
@@ -237,7 +237,7 @@ WriteLiteral(";\r\n\r\n        if (showPasswordExpiresIn && diasExpirarPassword 
 WriteLiteral(") {\r\n            quabelor.widget.showWindowAskAlterarPassword(");
             
             #line 192 "..\..\Views\Home\MenuPrincipal.cshtml"
-                                                   Write(App.DOOperador.refUtilizador.GetValueOrDefault());
+                                                   Write(SIGE.Business.Apps.App.DOOperador.refUtilizador.GetValueOrDefault());
 
             
             #line default
@@ -253,7 +253,7 @@ WriteLiteral(", true);\r\n        }\r\n        else {\r\n            if (");
 WriteLiteral(")\r\n            {\r\n                quabelor.widget.showWindowAlterarPassword(");
             
             #line 197 "..\..\Views\Home\MenuPrincipal.cshtml"
-                                                   Write(App.DOOperador.refUtilizador.GetValueOrDefault());
+                                                   Write(SIGE.Business.Apps.App.DOOperador.refUtilizador.GetValueOrDefault());
 
             
             #line default
@@ -273,7 +273,7 @@ WriteLiteral("\r\n");
         HttpCookie cookieHostname = System.Web.HttpContext.Current.Request.Cookies["hostname"];
 
     bool posExists = false;
-    bool operadorPostoExists = !string.IsNullOrWhiteSpace(DOOperador.GetDefaultPostoName(App.DOOperador.ID));
+    bool operadorPostoExists = !string.IsNullOrWhiteSpace(DOOperador.GetDefaultPostoName(SIGE.Business.Apps.App.DOOperador.ID));
 
     if (cookieHostname != null)
     {
@@ -365,7 +365,7 @@ WriteLiteral("\" />\r\n        </div>\r\n        <div class=\"col-md-4 d-none d-
                 
                 #line 265 "..\..\Views\Home\MenuPrincipal.cshtml"
                 
-                    if (App.CheckSecurity("AppGestor"))
+                    if (SIGE.Business.Apps.App.CheckSecurity("AppGestor"))
                     {
                         appBoxShown = true;
 
@@ -387,7 +387,7 @@ WriteLiteral("\r\n                        </div>\r\n");
                         ++numAppsShown;
                     }
 
-                    if (App.CheckSecurity("AppPorteiro"))
+                    if (SIGE.Business.Apps.App.CheckSecurity("AppPorteiro"))
                     {
                         appBoxShown = true;
 
@@ -467,7 +467,7 @@ WriteLiteral("</h2>\r\n");
             #line 295 "..\..\Views\Home\MenuPrincipal.cshtml"
                     }
 
-                    if (App.CheckSecurity("AppPOS"))
+                    if (SIGE.Business.Apps.App.CheckSecurity("AppPOS"))
                     {
             
             #line default
@@ -487,7 +487,7 @@ WriteLiteral("\r\n                        </div>\r\n");
                         ++numAppsShown;
                     }
 
-                    if (App.CheckSecurity("AppRefeitorio"))
+                    if (SIGE.Business.Apps.App.CheckSecurity("AppRefeitorio"))
                     {
             
             #line default
@@ -507,7 +507,7 @@ WriteLiteral("\r\n                        </div>\r\n");
                         ++numAppsShown;
                     }
 
-                    if (App.CheckSecurity("AppQuiosque"))
+                    if (SIGE.Business.Apps.App.CheckSecurity("AppQuiosque"))
                     {
             
             #line default
@@ -526,7 +526,7 @@ WriteLiteral("\r\n                        </div>\r\n");
             #line 313 "..\..\Views\Home\MenuPrincipal.cshtml"
                     }
 
-                    if (App.DOOperador.OperadorGeral == true)
+                    if (SIGE.Business.Apps.App.DOOperador.OperadorGeral == true)
                     {
             
             #line default

@@ -1,0 +1,283 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using Newtonsoft.Json.Linq;
+using Npgsql;
+using QuabeLor.Pages.Menus;
+using SIGE.Business;
+using SIGE.Business.Apps;
+using SIGE.Business.Data;
+using SIGE.Business.Enums;
+using Xunit;
+
+namespace SIGE.Tests.Portal
+{
+    /// <summary>Renders the shared partials the way the apps' controllers do (008's Porteiro: PartialView("_MenuModuleLeft", menu)).</summary>
+    public class HomePartialsController : Controller
+    {
+        public ActionResult MenuModuleLeft()
+        {
+            var menu = new CMenu { Name = "Teste.LeftMenu" };
+            var acessos = new MenuItemData { Text = "Acessos", IconClass = "icon-acessos", Action = "Index", Controller = "Acessos" };
+            acessos.ChildItems.Add(new MenuItemData { Text = "Consultar acessos", Action = "Consultar", Controller = "Acessos", AjaxRequest = true });
+            menu.Items.Add(acessos);
+            return PartialView("_MenuModuleLeft", menu);
+        }
+
+        public ActionResult PorteiroContainers()
+        {
+            return PartialView("_AllMenuPorteiroOptionContainers");
+        }
+    }
+
+    /// <summary>Without a licence (none is made) the Home jobs answer the licence page, signed in or not.</summary>
+    [Collection("Database")]
+    public class HomeLicenceTests : IClassFixture<PortalLicenceTests.Site>
+    {
+        readonly PortalSite _site;
+        public HomeLicenceTests(PortalLicenceTests.Site site) { _site = site; }
+
+        [Fact]
+        public void HomeJobsAnswerTheSemLicencaValidaPage()
+        {
+            var menu = _site.Get("/Home/MenuPrincipal", signedIn: true);
+            Assert.Contains(HttpUtility.HtmlEncode(LicenseChecker.MensagemSemLicenca), menu.Body);
+            Assert.DoesNotContain("TopBarMenu", menu.Body);
+            var feed = _site.Get("/Home/MensagensNovas_Read", ajax: true, signedIn: true);
+            Assert.Contains(HttpUtility.HtmlEncode(LicenseChecker.MensagemSemLicenca), feed.Body);
+            Assert.DoesNotContain("\"Data\"", feed.Body);
+        }
+    }
+
+    /// <summary>The Home jobs behind the licence check (the test removes that one filter), signed in as an operator the test makes.</summary>
+    [Collection("Database")]
+    public class HomeTests : IClassFixture<PortalJobTests.Site>
+    {
+        readonly PortalSite _site;
+        public HomeTests(PortalJobTests.Site site) { _site = site; }
+
+        static JObject Json(Response response)
+        {
+            Assert.True(response.Status == 200, response.ToString());
+            return JObject.Parse(response.Body);
+        }
+
+        /// <summary>A user and its operator, with the security keys given; the next signed-in requests are its.</summary>
+        DOOperador SignIn(string nome, bool admin, string[] keys = null, long entidadeID = 0)
+        {
+            var utilizador = new DOUtilizador { Nome = nome };
+            Assert.True(App.DB2.Insert(utilizador).Ok);
+            var operador = new DOOperador { Nome = nome, refUtilizador = utilizador.ID, OperadorAdmin = admin };
+            Assert.True(App.DB2.Insert(operador).Ok);
+            foreach (var key in keys ?? new string[0])
+                Assert.True(App.DB2.Insert(new DOOperadorPermissao { refOperador = operador.ID, Chave = key }).Ok);
+            _site.SignIn(nome, "{\"UserId\":" + utilizador.ID + ",\"OperadorId\":" + operador.ID + ",\"Name\":\"" + nome + "\",\"EntidadeID\":" + entidadeID + "}");
+            return operador;
+        }
+
+        static void Sql(string sql)
+        {
+            using (var connection = new NpgsqlConnection(App.DefaultConnectionString))
+            using (var command = new NpgsqlCommand(sql, connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        static long Mensagem(string assunto, long paraUtilizador, DateTime enviada)
+        {
+            var mensagem = new DOMensagem { Assunto = assunto, Texto = "Texto de " + assunto, DataEnvio = enviada };
+            Assert.True(App.DB2.Insert(mensagem).Ok);
+            var destino = new DOMensagemDestino { refMensagem = mensagem.ID, refUtilizador = paraUtilizador };
+            Assert.True(App.DB2.Insert(destino).Ok);
+            return destino.ID;
+        }
+
+        [Fact]
+        public void IndexRedirectsToTheAppsMenu()
+        {
+            SignIn("Index Operador", true);
+            var index = _site.Get("/Home/Index", signedIn: true);
+            Assert.Equal(302, index.Status);
+            Assert.Contains("/Home/MenuPrincipal", index.Body);
+            Assert.Equal(302, _site.Get("/Home/Index").Status);
+        }
+
+        [Fact]
+        public void MenuPrincipalShowsTheOperatorsAppsInTheLayoutWithItsPartials()
+        {
+            var operador = SignIn("Rita Sousa Lopes", false, new[] { "AppGestor", "AppPOS" });
+            App.DB2.UpdateProperties<DOUtilizador>(new { Password = "x", DataAlteracaoPassword = DateTime.Today.AddDays(-176) }, operador.refUtilizador.Value);
+
+            var page = _site.Get("/Home/MenuPrincipal", signedIn: true);
+            Assert.True(page.Status == 200, page.ToString());
+            Assert.Contains("logo-gestor background-gestor", page.Body);
+            Assert.Contains("logo-pos", page.Body);
+            Assert.DoesNotContain("logo-porteiro", page.Body);
+            // password expiring in 4 days; no licence; the footer
+            Assert.Contains("var showPasswordExpiresIn = true;", page.Body);
+            Assert.Contains("var diasExpirarPassword = 4;", page.Body);
+            Assert.Contains("quabelor.showAlertWarning(\"" + LicenseChecker.MensagemSemLicenca + "\")", page.Body);
+            Assert.Contains("Apoio ao Cliente", page.Body);
+            // the layout: session storage, top menu bar with the apps button, user panel, hardware panel, alerts and module operations
+            Assert.Contains("<title>Menu</title>", page.Body);
+            Assert.Contains("sessionStorage.setItem(\"SYSID\"", page.Body);
+            Assert.Contains("id=\"TopBarMenu\"", page.Body);
+            Assert.Contains("Rita Lopes</span>", page.Body);
+            Assert.Contains("<span class=\"user-panel-name\">Rita Sousa Lopes</span>", page.Body);
+            Assert.Contains("id=\"estadoLigacao\"", page.Body);
+            Assert.Contains("id=\"lvTopMenuAlertas\"", page.Body);
+            Assert.Contains("id=\"top-bar-menu-operations-menu\"", page.Body);
+        }
+
+        [Fact]
+        public void MenuPrincipalRedirectsWhenTheOperatorMayOpenOnlyOneApp()
+        {
+            SignIn("Porteiro Operador", false, new[] { "AppPorteiro" });
+            var menu = _site.Get("/Home/MenuPrincipal", signedIn: true);
+            Assert.Equal(302, menu.Status);
+            Assert.Contains("Porteiro", menu.Body);
+
+            SignIn("Gestor Operador", false, new[] { "AppGestor" });
+            Assert.Contains("Main", _site.Get("/Home/MenuPrincipal", signedIn: true).Body);
+        }
+
+        [Fact]
+        public void FeedListsUnreadMessagesAndSystemAlertsAndDropsAMessageOnceRead()
+        {
+            var entidade = new DOEntidade { Nome = "Escola" };
+            Assert.True(App.DB2.Insert(entidade).Ok);
+            var operador = SignIn("Feed Operador", false, entidadeID: entidade.ID);
+            var utilizadorID = operador.refUtilizador.Value;
+            var destino = Mensagem("Reunião de pais", utilizadorID, DateTime.Now);
+            Assert.True(App.DB2.Insert(new DOSIGACartaoSegundaVia { refUtilizador = utilizadorID }).Ok);
+            var terminal = new DOBioActualizarUPD { refTerminalID = 900000 + operador.ID };
+            Assert.True(App.DB2.Insert(terminal).Ok);
+            Sql("insert into tblBioTerminalInfo2 (refTerminal, IsOnline) values (" + terminal.refTerminalID + ", false)");
+            var tipo = new DOTipoDocumento { Descricao = "Fatura", Tipo = 2 };
+            Assert.True(App.DB2.Insert(tipo).Ok);
+            Assert.True(App.DB2.Insert(new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, refEntidade = entidade.ID, Activa = true, CodigoValidacao = "ABC" }).Ok);
+            Assert.True(App.DB2.Insert(new DOProduto { Nome = "Caderno", Stock = 1, StockMinimo = 5 }).Ok);
+            Assert.True(App.DB2.Insert(new DOOperadorAlerta { refOperador = operador.ID, Tipo = OperadorAlertaTipos.ProdutosComStockMinimoDefinidoIgualOuInferiorAoActual, Visual = true }).Ok);
+
+            var feed = Json(_site.Get("/Home/MensagensNovas_Read", signedIn: true))["Data"];
+            var mensagem = feed.Single(m => (long)m["ID"] == destino);
+            Assert.Equal("Reunião de pais", (string)mensagem["Assunto"]);
+            Assert.False((bool)mensagem["Lida"]);
+            Assert.Equal((int)MensagemTipo.Normal, (int)mensagem["Tipo"]);
+            var sistema = feed.Where(m => (long)m["ID"] == 0).ToDictionary(m => (int)m["Tipo"], m => (string)m["Assunto"]);
+            Assert.Equal("Cartões pendentes EE", sistema[(int)MensagemTipo.CartoesPendetesEE]);
+            Assert.Equal("Série(s) sem código de validação configurado", sistema[(int)MensagemTipo.SemCodigoDeValidacao]);
+            Assert.EndsWith("offline.", sistema[(int)MensagemTipo.LeitoresBioOffline]);
+            Assert.True(sistema.ContainsKey((int)MensagemTipo.ProdutosComStockMinimoDefinidoIgualOuInferiorAoActual));
+            Assert.Equal(1, (int)Json(_site.Get("/Home/MensagensNovas_Count?userId=" + utilizadorID, signedIn: true))["Value"]);
+
+            Assert.True((bool)Json(_site.Post("/Home/SetMensagemLida", "id=" + destino, signedIn: true))["Ok"]);
+            Assert.DoesNotContain(Json(_site.Get("/Home/MensagensNovas_Read", signedIn: true))["Data"], m => (long)m["ID"] == destino);
+            Assert.Equal(0, (int)Json(_site.Get("/Home/MensagensNovas_Count?userId=" + utilizadorID, signedIn: true))["Value"]);
+        }
+
+        [Fact]
+        public void KioskListsAUsersMessagesNewestFirstAndReadsOne()
+        {
+            SignIn("Quiosque Operador", false);
+            var aluno = new DOUtilizador { Nome = "Aluno Quiosque" };
+            Assert.True(App.DB2.Insert(aluno).Ok);
+            var antiga = Mensagem("Antiga", aluno.ID, DateTime.Now.AddDays(-2));
+            var nova = Mensagem("Nova", aluno.ID, DateTime.Now.AddDays(-1));
+            App.DB2.UpdateProperties<DOMensagemDestino>(new { DataLeitura = DateTime.Now }, antiga);
+
+            var lista = Json(_site.Get("/Home/MensagensQuiosque_Read?userId=" + aluno.ID, signedIn: true))["Data"];
+            Assert.Equal(new[] { nova, antiga }, lista.Select(m => (long)m["ID"]));
+            Assert.Equal(new[] { false, true }, lista.Select(m => (bool)m["Lida"]));
+
+            var lida = Json(_site.Get("/Home/Mensagem_Read?mid=" + nova + "&userId=" + aluno.ID, signedIn: true));
+            Assert.True((bool)lida["Ok"]);
+            Assert.Equal("Texto de Nova", (string)lida["Value"]["Texto"]);
+            var alheia = Json(_site.Get("/Home/Mensagem_Read?mid=" + nova, signedIn: true));
+            Assert.False((bool)alheia["Ok"]);
+            Assert.Equal("Mensagem não encontrada", (string)alheia["Message"]);
+        }
+
+        [Fact]
+        public void PointOfSaleListsThePendingPortalSales()
+        {
+            SignIn("POS Operador", false);
+            var comprador = new DOUtilizador { Nome = "Comprador Portal" };
+            Assert.True(App.DB2.Insert(comprador).Ok);
+            var documento = new DODocumento { Data = DateTime.Now, Total = 3, refUtilizador = comprador.ID };
+            Assert.True(App.DB2.Insert(documento).Ok);
+            var linha = new DODocumentoLinha { refDocumento = documento.ID, Descricao = "Senha de almoço", Quant = 2 };
+            Assert.True(App.DB2.Insert(linha).Ok);
+            Assert.True(App.DB2.Insert(new DOVendaPortalEstado { refDocumentoLinha = linha.ID }).Ok);
+
+            var venda = Json(_site.Get("/Home/Mensagens_Read_POS", signedIn: true))["Data"].Single(m => (long)m["ID"] == linha.ID);
+            Assert.Equal("Comprador Portal", (string)venda["NomeRemetente"]);
+            Assert.Equal("Venda Portal", (string)venda["Assunto"]);
+            Assert.StartsWith("Senha de almoço : 2", (string)venda["Mensagem"]);
+        }
+
+        [Fact]
+        public void UpdateAAAFPagosMarksAnInvoicePaidOnlyWhenTheBalanceCoversIt()
+        {
+            SignIn("AAAF Operador", true);
+            var data = DateTime.Today.AddDays(-10);
+            Func<decimal, decimal, DOApoioFamiliaFaturacao> fatura = (credito, total) =>
+            {
+                var utilizador = new DOUtilizador { Nome = "Aluno AAAF" };
+                Assert.True(App.DB2.Insert(utilizador).Ok);
+                var plano = new DOPlanoCC { Descricao = "Conta" };
+                Assert.True(App.DB2.Insert(plano).Ok);
+                var conta = new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID };
+                Assert.True(App.DB2.Insert(conta).Ok);
+                Assert.True(App.DB2.Insert(new DOPlanoCCMovimento { refPlano = plano.ID, Data = data.AddDays(-1), Credito = credito }).Ok);
+                var documento = new DODocumento { Data = data, Total = total, refUtilizadorConta = conta.ID };
+                Assert.True(App.DB2.Insert(documento).Ok);
+                var item = new DOApoioFamiliaFaturacao { refUtilizador = utilizador.ID, refDocumento = documento.ID };
+                Assert.True(App.DB2.Insert(item).Ok);
+                return item;
+            };
+            var coberta = fatura(50, 30);
+            var descoberta = fatura(20, 30);
+            var pagaDepois = fatura(20, 30);
+            var carregamento = new DODocumento { Data = data.AddDays(2), Total = 15, refUtilizadorConta = App.DB2.FindByKey<DODocumento>(pagaDepois.refDocumento).refUtilizadorConta };
+            Assert.True(App.DB2.Insert(carregamento).Ok);
+
+            var result = Json(_site.Get("/Home/UpdateAAAFPagos", signedIn: true));
+            Assert.True((bool)result["Ok"], result.ToString());
+            var paga = App.DB2.FindByKey<DOApoioFamiliaFaturacao>(coberta.ID);
+            Assert.True(paga.Pago);
+            Assert.Equal(data, paga.DataPagamento);
+            Assert.False(App.DB2.FindByKey<DOApoioFamiliaFaturacao>(descoberta.ID).Pago);
+            var depois = App.DB2.FindByKey<DOApoioFamiliaFaturacao>(pagaDepois.ID);
+            Assert.True(depois.Pago);
+            Assert.Equal(data.AddDays(2), depois.DataPagamento);
+        }
+
+        [Fact]
+        public void ModuleMenusTasksAndErrorAnswer()
+        {
+            SignIn("Modulos Operador", true);
+            var modulos = _site.Get("/Home/ListaModulos", signedIn: true);
+            Assert.Contains("<a href=\"/Home/MenuPrincipal\"><img src=\"/Content/icons/Modulos/home_gestor_temp.svg\"", modulos.Body);
+            Assert.Contains("data-url=\"/Home/ListaModulos\"", _site.Get("/Home/MenuOperacoesModulo", signedIn: true).Body);
+            Assert.True((bool)Json(_site.Post("/Home/RunTasks", "", signedIn: true))["Ok"]);
+            var error = _site.Get("/Home/Error");
+            Assert.Equal(200, error.Status);
+            Assert.Contains("<h2>Erro</h2>", error.Body);
+        }
+
+        [Fact]
+        public void AppsRenderTheLeftMenuAndThePorteiroContainers()
+        {
+            SignIn("Menu Operador", true);
+            var menu = _site.Get("/HomePartials/MenuModuleLeft", signedIn: true);
+            Assert.True(menu.Status == 200, menu.ToString());
+            Assert.Contains("id=\"left-menu-module\"", menu.Body);
+            Assert.Contains("Consultar acessos", menu.Body);
+            Assert.Contains("id=\"saidas-acompanhadas-target\"", _site.Get("/HomePartials/PorteiroContainers", signedIn: true).Body);
+        }
+    }
+}
