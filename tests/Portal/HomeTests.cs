@@ -121,6 +121,7 @@ namespace SIGE.Tests.Portal
             Assert.Contains("var diasExpirarPassword = 4;", page.Body);
             Assert.Contains("quabelor.showAlertWarning(\"" + LicenseChecker.MensagemSemLicenca + "\")", page.Body);
             Assert.Contains("Apoio ao Cliente", page.Body);
+            Assert.Contains("Este posto não se encontra registado no sistema", page.Body);
             // the layout: session storage, top menu bar with the apps button, user panel, hardware panel, alerts and module operations
             Assert.Contains("<title>Menu</title>", page.Body);
             Assert.Contains("sessionStorage.setItem(\"SYSID\"", page.Body);
