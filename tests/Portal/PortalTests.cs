@@ -22,7 +22,7 @@ namespace SIGE.Tests.Portal
             return View(new SIGEPortal.Models.LoginModel());
         }
         [ChildActionOnly] public ActionResult UserPanel() { return PartialView(); }
-        [ChildActionOnly] public ActionResult MessagePanel() { return PartialView("_AlertSideBar"); }
+        [ChildActionOnly] public ActionResult MessagePanel() { return Content(""); }
     }
 
     /// <summary>The site as it runs here: no licence, so the licence check answers in place of the guarded actions.</summary>
