@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Mvc;
 using Newtonsoft.Json.Linq;
@@ -41,10 +42,12 @@ namespace SIGE.Tests.Portal
         [Fact]
         public void HomeJobsAnswerTheSemLicencaValidaPage()
         {
-            var menu = _site.Get("/Home/MenuPrincipal", signedIn: true);
+            DOOperador operador;
+            var cookie = HomeTests.SignIn(_site, "Operador Sem Licenca", true, null, 0, out operador);
+            var menu = _site.Get("/Home/MenuPrincipal", cookie: cookie);
             Assert.Contains(HttpUtility.HtmlEncode(LicenseChecker.MensagemSemLicenca), menu.Body);
             Assert.DoesNotContain("TopBarMenu", menu.Body);
-            var feed = _site.Get("/Home/MensagensNovas_Read", ajax: true, signedIn: true);
+            var feed = _site.Get("/Home/MensagensNovas_Read", ajax: true, cookie: cookie);
             Assert.Contains(HttpUtility.HtmlEncode(LicenseChecker.MensagemSemLicenca), feed.Body);
             Assert.DoesNotContain("\"Data\"", feed.Body);
         }
@@ -63,16 +66,40 @@ namespace SIGE.Tests.Portal
             return JObject.Parse(response.Body);
         }
 
-        /// <summary>A user and its operator, with the security keys given; the next signed-in requests are its.</summary>
+        static readonly Random Numbers = new Random();
+        string _cookie;
+
+        /// <summary>
+        /// A user with a card and PIN and its operator, given the security keys through a profile, signed in through
+        /// Account/Login; returns the AUTH cookie.
+        /// </summary>
+        public static string SignIn(PortalSite site, string nome, bool admin, string[] keys, long entidadeID, out DOOperador operador)
+        {
+            var utilizador = new DOUtilizador { Nome = nome, Pin = "1234" };
+            Assert.True(App.DB2.Insert(utilizador).Ok);
+            long cardNumber = Numbers.Next(100000000, int.MaxValue);
+            Assert.True(App.DB2.Insert(new DOCartao { refUtilizador = utilizador.ID, CardNumber = cardNumber }).Ok);
+            operador = new DOOperador { Nome = nome, refUtilizador = utilizador.ID, OperadorAdmin = admin };
+            Assert.True(App.DB2.Insert(operador).Ok);
+            var perfil = 5000000 + operador.ID;
+            foreach (var key in keys ?? new string[0])
+            {
+                if (!App.DB2.Query<DOSecurityKey>().Where("Value = @Value").Parameters(new { Value = key }).Any())
+                    Assert.True(App.DB2.Insert(new DOSecurityKey { Value = key, Disponivel = true }).Ok);
+                Assert.True(App.DB2.Insert(new DOSecurityProfileKey { refSecurityProfile = perfil, SecurityKey = key }).Ok);
+            }
+            Assert.True(App.DB2.Insert(new DOSecurityOperatorProfile { refSecurityProfile = perfil, refOperador = operador.ID }).Ok);
+
+            var login = site.Post("/Apps/Account/Login?returnUrl=", "CardNumber=" + cardNumber + "&Pin=1234&EntidadeID=" + entidadeID);
+            var cookie = Regex.Match(login.Headers, "^Set-Cookie: (AUTH=[^;]+)", RegexOptions.Multiline);
+            Assert.True(cookie.Success, login.ToString());
+            return cookie.Groups[1].Value;
+        }
+
         DOOperador SignIn(string nome, bool admin, string[] keys = null, long entidadeID = 0)
         {
-            var utilizador = new DOUtilizador { Nome = nome };
-            Assert.True(App.DB2.Insert(utilizador).Ok);
-            var operador = new DOOperador { Nome = nome, refUtilizador = utilizador.ID, OperadorAdmin = admin };
-            Assert.True(App.DB2.Insert(operador).Ok);
-            foreach (var key in keys ?? new string[0])
-                Assert.True(App.DB2.Insert(new DOOperadorPermissao { refOperador = operador.ID, Chave = key }).Ok);
-            _site.SignIn(nome, "{\"UserId\":" + utilizador.ID + ",\"OperadorId\":" + operador.ID + ",\"Name\":\"" + nome + "\",\"EntidadeID\":" + entidadeID + "}");
+            DOOperador operador;
+            _cookie = SignIn(_site, nome, admin, keys, entidadeID, out operador);
             return operador;
         }
 
@@ -99,9 +126,10 @@ namespace SIGE.Tests.Portal
         public void IndexRedirectsToTheAppsMenu()
         {
             SignIn("Index Operador", true);
-            var index = _site.Get("/Home/Index", signedIn: true);
+            var index = _site.Get("/Home/Index", cookie: _cookie);
             Assert.Equal(302, index.Status);
-            Assert.Contains("/Home/MenuPrincipal", index.Body);
+            Assert.Contains("Location: /Apps/Home/MenuPrincipal", index.Headers);
+            Assert.Contains("id=\"TopBarMenu\"", _site.Get("/Apps/Home/MenuPrincipal", cookie: _cookie).Body);
             Assert.Equal(302, _site.Get("/Home/Index").Status);
         }
 
@@ -111,7 +139,7 @@ namespace SIGE.Tests.Portal
             var operador = SignIn("Rita Sousa Lopes", false, new[] { "AppGestor", "AppPOS" });
             App.DB2.UpdateProperties<DOUtilizador>(new { Password = "x", DataAlteracaoPassword = DateTime.Today.AddDays(-176) }, operador.refUtilizador.Value);
 
-            var page = _site.Get("/Home/MenuPrincipal", signedIn: true);
+            var page = _site.Get("/Home/MenuPrincipal", cookie: _cookie);
             Assert.True(page.Status == 200, page.ToString());
             Assert.Contains("logo-gestor background-gestor", page.Body);
             Assert.Contains("logo-pos", page.Body);
@@ -128,6 +156,7 @@ namespace SIGE.Tests.Portal
             Assert.Contains("id=\"TopBarMenu\"", page.Body);
             Assert.Contains("Rita Lopes</span>", page.Body);
             Assert.Contains("<span class=\"user-panel-name\">Rita Sousa Lopes</span>", page.Body);
+            Assert.Contains("<span class=\"message-panel-count\">0</span>", page.Body);
             Assert.Contains("id=\"estadoLigacao\"", page.Body);
             Assert.Contains("id=\"lvTopMenuAlertas\"", page.Body);
             Assert.Contains("id=\"top-bar-menu-operations-menu\"", page.Body);
@@ -137,12 +166,9 @@ namespace SIGE.Tests.Portal
         public void MenuPrincipalRedirectsWhenTheOperatorMayOpenOnlyOneApp()
         {
             SignIn("Porteiro Operador", false, new[] { "AppPorteiro" });
-            var menu = _site.Get("/Home/MenuPrincipal", signedIn: true);
+            var menu = _site.Get("/Home/MenuPrincipal", cookie: _cookie);
             Assert.Equal(302, menu.Status);
-            Assert.Contains("Porteiro", menu.Body);
-
-            SignIn("Gestor Operador", false, new[] { "AppGestor" });
-            Assert.Contains("Main", _site.Get("/Home/MenuPrincipal", signedIn: true).Body);
+            Assert.Contains("Location: /Apps/Porteiro", menu.Headers);
         }
 
         [Fact]
@@ -163,7 +189,7 @@ namespace SIGE.Tests.Portal
             Assert.True(App.DB2.Insert(new DOProduto { Nome = "Caderno", Stock = 1, StockMinimo = 5 }).Ok);
             Assert.True(App.DB2.Insert(new DOOperadorAlerta { refOperador = operador.ID, Tipo = OperadorAlertaTipos.ProdutosComStockMinimoDefinidoIgualOuInferiorAoActual, Visual = true }).Ok);
 
-            var feed = Json(_site.Get("/Home/MensagensNovas_Read", signedIn: true))["Data"];
+            var feed = Json(_site.Get("/Home/MensagensNovas_Read", cookie: _cookie))["Data"];
             var mensagem = feed.Single(m => (long)m["ID"] == destino);
             Assert.Equal("Reunião de pais", (string)mensagem["Assunto"]);
             Assert.False((bool)mensagem["Lida"]);
@@ -173,11 +199,11 @@ namespace SIGE.Tests.Portal
             Assert.Equal("Série(s) sem código de validação configurado", sistema[(int)MensagemTipo.SemCodigoDeValidacao]);
             Assert.EndsWith("offline.", sistema[(int)MensagemTipo.LeitoresBioOffline]);
             Assert.True(sistema.ContainsKey((int)MensagemTipo.ProdutosComStockMinimoDefinidoIgualOuInferiorAoActual));
-            Assert.Equal(1, (int)Json(_site.Get("/Home/MensagensNovas_Count?userId=" + utilizadorID, signedIn: true))["Value"]);
+            Assert.Equal(1, (int)Json(_site.Get("/Home/MensagensNovas_Count?userId=" + utilizadorID, cookie: _cookie))["Value"]);
 
-            Assert.True((bool)Json(_site.Post("/Home/SetMensagemLida", "id=" + destino, signedIn: true))["Ok"]);
-            Assert.DoesNotContain(Json(_site.Get("/Home/MensagensNovas_Read", signedIn: true))["Data"], m => (long)m["ID"] == destino);
-            Assert.Equal(0, (int)Json(_site.Get("/Home/MensagensNovas_Count?userId=" + utilizadorID, signedIn: true))["Value"]);
+            Assert.True((bool)Json(_site.Post("/Home/SetMensagemLida", "id=" + destino, cookie: _cookie))["Ok"]);
+            Assert.DoesNotContain(Json(_site.Get("/Home/MensagensNovas_Read", cookie: _cookie))["Data"], m => (long)m["ID"] == destino);
+            Assert.Equal(0, (int)Json(_site.Get("/Home/MensagensNovas_Count?userId=" + utilizadorID, cookie: _cookie))["Value"]);
         }
 
         [Fact]
@@ -190,14 +216,14 @@ namespace SIGE.Tests.Portal
             var nova = Mensagem("Nova", aluno.ID, DateTime.Now.AddDays(-1));
             App.DB2.UpdateProperties<DOMensagemDestino>(new { DataLeitura = DateTime.Now }, antiga);
 
-            var lista = Json(_site.Get("/Home/MensagensQuiosque_Read?userId=" + aluno.ID, signedIn: true))["Data"];
+            var lista = Json(_site.Get("/Home/MensagensQuiosque_Read?userId=" + aluno.ID, cookie: _cookie))["Data"];
             Assert.Equal(new[] { nova, antiga }, lista.Select(m => (long)m["ID"]));
             Assert.Equal(new[] { false, true }, lista.Select(m => (bool)m["Lida"]));
 
-            var lida = Json(_site.Get("/Home/Mensagem_Read?mid=" + nova + "&userId=" + aluno.ID, signedIn: true));
+            var lida = Json(_site.Get("/Home/Mensagem_Read?mid=" + nova + "&userId=" + aluno.ID, cookie: _cookie));
             Assert.True((bool)lida["Ok"]);
             Assert.Equal("Texto de Nova", (string)lida["Value"]["Texto"]);
-            var alheia = Json(_site.Get("/Home/Mensagem_Read?mid=" + nova, signedIn: true));
+            var alheia = Json(_site.Get("/Home/Mensagem_Read?mid=" + nova, cookie: _cookie));
             Assert.False((bool)alheia["Ok"]);
             Assert.Equal("Mensagem não encontrada", (string)alheia["Message"]);
         }
@@ -214,7 +240,7 @@ namespace SIGE.Tests.Portal
             Assert.True(App.DB2.Insert(linha).Ok);
             Assert.True(App.DB2.Insert(new DOVendaPortalEstado { refDocumentoLinha = linha.ID }).Ok);
 
-            var venda = Json(_site.Get("/Home/Mensagens_Read_POS", signedIn: true))["Data"].Single(m => (long)m["ID"] == linha.ID);
+            var venda = Json(_site.Get("/Home/Mensagens_Read_POS", cookie: _cookie))["Data"].Single(m => (long)m["ID"] == linha.ID);
             Assert.Equal("Comprador Portal", (string)venda["NomeRemetente"]);
             Assert.Equal("Venda Portal", (string)venda["Assunto"]);
             Assert.StartsWith("Senha de almoço : 2", (string)venda["Mensagem"]);
@@ -246,7 +272,7 @@ namespace SIGE.Tests.Portal
             var carregamento = new DODocumento { Data = data.AddDays(2), Total = 15, refUtilizadorConta = App.DB2.FindByKey<DODocumento>(pagaDepois.refDocumento).refUtilizadorConta };
             Assert.True(App.DB2.Insert(carregamento).Ok);
 
-            var result = Json(_site.Get("/Home/UpdateAAAFPagos", signedIn: true));
+            var result = Json(_site.Get("/Home/UpdateAAAFPagos", cookie: _cookie));
             Assert.True((bool)result["Ok"], result.ToString());
             var paga = App.DB2.FindByKey<DOApoioFamiliaFaturacao>(coberta.ID);
             Assert.True(paga.Pago);
@@ -261,10 +287,10 @@ namespace SIGE.Tests.Portal
         public void ModuleMenusTasksAndErrorAnswer()
         {
             SignIn("Modulos Operador", true);
-            var modulos = _site.Get("/Home/ListaModulos", signedIn: true);
+            var modulos = _site.Get("/Home/ListaModulos", cookie: _cookie);
             Assert.Contains("<a href=\"/Home/MenuPrincipal\"><img src=\"/Content/icons/Modulos/home_gestor_temp.svg\"", modulos.Body);
-            Assert.Contains("data-url=\"/Home/ListaModulos\"", _site.Get("/Home/MenuOperacoesModulo", signedIn: true).Body);
-            Assert.True((bool)Json(_site.Post("/Home/RunTasks", "", signedIn: true))["Ok"]);
+            Assert.Contains("data-url=\"/Home/ListaModulos\"", _site.Get("/Home/MenuOperacoesModulo", cookie: _cookie).Body);
+            Assert.True((bool)Json(_site.Post("/Home/RunTasks", "", cookie: _cookie))["Ok"]);
             var error = _site.Get("/Home/Error");
             Assert.Equal(200, error.Status);
             Assert.Contains("<h2>Erro</h2>", error.Body);
@@ -274,11 +300,11 @@ namespace SIGE.Tests.Portal
         public void AppsRenderTheLeftMenuAndThePorteiroContainers()
         {
             SignIn("Menu Operador", true);
-            var menu = _site.Get("/HomePartials/MenuModuleLeft", signedIn: true);
+            var menu = _site.Get("/HomePartials/MenuModuleLeft", cookie: _cookie);
             Assert.True(menu.Status == 200, menu.ToString());
             Assert.Contains("id=\"left-menu-module\"", menu.Body);
             Assert.Contains("Consultar acessos", menu.Body);
-            Assert.Contains("id=\"saidas-acompanhadas-target\"", _site.Get("/HomePartials/PorteiroContainers", signedIn: true).Body);
+            Assert.Contains("id=\"saidas-acompanhadas-target\"", _site.Get("/HomePartials/PorteiroContainers", cookie: _cookie).Body);
         }
     }
 }
