@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web;
 using System.Web.Mvc;
 using SIGEPortal.Models;
 using SIGE.Business.Apps;
@@ -10,10 +9,8 @@ using CalteviaResources;
 using System.ComponentModel.Composition;
 using SIGE.Pages.ViewModels;
 using Kendo.Mvc.UI;
-using System.Web.UI;
 using Kendo.Mvc.Extensions;
 using SIGE.Pages;
-using NLog;
 using SIGE.Business;
 using QuabeLor.Core.Models;
 using QuabeLor.Core.DataObjects;

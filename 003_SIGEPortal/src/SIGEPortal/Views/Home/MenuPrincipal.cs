@@ -1,14 +1,12 @@
 namespace SIGEPortal.Views.Home
 {
     using System;
-    using System.Collections.Generic;
     
     #line 1 "..\..\Views\Home\MenuPrincipal.cshtml"
     using System.Web;
     
     #line default
     #line hidden
-    using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     
     #line 2 "..\..\Views\Home\MenuPrincipal.cshtml"
@@ -17,7 +15,6 @@ namespace SIGEPortal.Views.Home
     #line default
     #line hidden
     using System.Web.Mvc.Html;
-    using System.Web.Routing;
     
     #line 3 "..\..\Views\Home\MenuPrincipal.cshtml"
     using QuabeLor.Core.Types;
@@ -50,7 +47,6 @@ namespace SIGEPortal.Views.Home
     #line hidden
     
     #line 8 "..\..\Views\Home\MenuPrincipal.cshtml"
-    using SIGE.Business.Apps;
     
     #line default
     #line hidden

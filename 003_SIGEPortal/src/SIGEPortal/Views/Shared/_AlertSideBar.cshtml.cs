@@ -3,7 +3,6 @@
 namespace SIGEPortal.Views.Shared
 {
     #line hidden
-    using System;
     using System.Data.SqlClient;
     using System.Net.Http;
     using System.Transactions;
@@ -20,7 +19,6 @@ namespace SIGEPortal.Views.Shared
     using SIGE.Business.ViewModels;
     using QuabeLor.Pages.MVC.Views;
     using Kendo.Mvc.UI;
-    using Kendo.Mvc.UI.Fluent;
 
     using System.Linq.Expressions;
 

@@ -1,7 +1,6 @@
 namespace SIGEPortal.Views.Shared
 {
     #line 1 "..\..\Views\Shared\_AllMenuPorteiroOptionContainers.cshtml"
-    using System.Dynamic;
     using System.Web.Script.Serialization;
 
     #line default

@@ -8,7 +8,6 @@ namespace SIGEPortal.Views.Shared
     
     #line default
     #line hidden
-    using System.IO;
     using System.Web;
     using System.Web.Helpers;
     using System.Web.Mvc;

@@ -2,16 +2,12 @@
 
 namespace SIGEPortal.Views.Shared
 {
-    using System;
     using System.Collections.Generic;
-    using System.Data;
     using System.Dynamic;
     using System.Linq;
-    using System.Xml.Serialization;
     using System.Web;
     using System.Web.Helpers;
     using System.Web.Mvc;
-    using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
     using System.Web.Optimization;
     using System.Web.Routing;
@@ -23,8 +19,6 @@ namespace SIGEPortal.Views.Shared
     using Kendo.Mvc.UI.Fluent;
     using SIGE.Business.Enums;
     using QuabeLor.Pages.Menus;
-    using System.Linq;
-    using System.Web.Mvc;
     using QuabeLor.Pages.Enums;
     using QuabeLor.Pages;
     using Telerik.Reporting;

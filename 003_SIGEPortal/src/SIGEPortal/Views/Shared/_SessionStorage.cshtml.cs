@@ -6,7 +6,6 @@ namespace SIGEPortal.Views.Shared
     
     #line default
     #line hidden
-    using System.Web;
     using System.Web.Helpers;
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
@@ -21,7 +20,6 @@ namespace SIGEPortal.Views.Shared
     using QuabeLor.Pages.MVC.Views;
     using SIGE.Business;
     using SIGE.Business.Data;
-    using SIGE.Business.Enums;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/_SessionStorage.cshtml")]

@@ -5,14 +5,9 @@ namespace SIGEPortal.Views.Shared
 
     #line default
     #line hidden
-    using System;
-    using System;
     using System.Web;
-    using System.Web.Helpers;
     using System.Web.Mvc;
-    using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.Security;
     using System.Web.UI;
