@@ -32,7 +32,7 @@ namespace SIGE.Tests.Portal
         }
     }
 
-    /// <summary>Without a licence (none is made) the Home jobs answer the licence page, signed in or not.</summary>
+    /// <summary>Without a licence (none is made) the Home jobs answer a signed-in operator with the licence page (its partial for AJAX).</summary>
     [Collection("Database")]
     public class HomeLicenceTests : IClassFixture<PortalLicenceTests.Site>
     {
@@ -150,6 +150,9 @@ namespace SIGE.Tests.Portal
             Assert.Contains("quabelor.showAlertWarning(\"" + LicenseChecker.MensagemSemLicenca + "\")", page.Body);
             Assert.Contains("Apoio ao Cliente", page.Body);
             Assert.Contains("Este posto não se encontra registado no sistema", page.Body);
+            var posto = new DOPosto { Nome = "posto-" + Guid.NewGuid().ToString("N") };
+            Assert.True(App.DB2.Insert(posto).Ok);
+            Assert.DoesNotContain("Este posto não se encontra registado no sistema", _site.Get("/Home/MenuPrincipal", cookie: _cookie + "; hostname=" + posto.Nome).Body);
             // the layout: session storage, top menu bar with the apps button, user panel, hardware panel, alerts and module operations
             Assert.Contains("<title>Menu</title>", page.Body);
             Assert.Contains("sessionStorage.setItem(\"SYSID\"", page.Body);
