@@ -217,3 +217,8 @@ alter table tblAcessoPortalInvalido
   add column if not exists Host varchar(200),
   add column if not exists Data timestamp not null default localtimestamp,
   add column if not exists Aplicacao varchar(100);
+
+-- home (branch home): what the Home jobs read besides the tables above: the buyer of a document (the point of sale's
+-- pending portal sales).
+alter table tblDocumento
+  add column if not exists refUtilizador bigint;

@@ -147,9 +147,14 @@ namespace SIGE.Tests.Portal
         [Fact]
         public void PasswordRecoveryMailsANewPinThatSignsIn()
         {
+            DOOperador operador;
+            var card = Operador("4040", out operador);
+            var email = Guid.NewGuid().ToString("N") + "@localhost";
+            Assert.True(App.DB2.UpdateProperties<DOUtilizador>(new { Email = email }, operador.refUtilizador.Value).Ok);
             var folder = TestUtil.TempDir();
             using (var mailServer = new MailServer.SmtpServer(0, folder))
             {
+                // The installation's mail server is this one (the default row; rows other runs left are dropped).
                 using (var connection = new Npgsql.NpgsqlConnection(App.DefaultConnectionString))
                 using (var command = new Npgsql.NpgsqlCommand("update tblConfigEmailServer set deleted = true", connection))
                 {
@@ -157,17 +162,12 @@ namespace SIGE.Tests.Portal
                     command.ExecuteNonQuery();
                 }
                 Assert.True(App.DB2.Insert(new DOConfigEmailServer { Servidor = "127.0.0.1", Porta = mailServer.Port, Utilizador = "escola@localhost", PorDefeito = true }).Ok);
-                DOOperador operador;
-                var card = Operador("4040", out operador);
-                var email = Guid.NewGuid().ToString("N") + "@localhost";
-                Assert.True(App.DB2.UpdateProperties<DOUtilizador>(new { Email = email }, operador.refUtilizador.Value).Ok);
-
-                Assert.Contains("recuperarPasswordWindow()", _site.Get("/Account/Login").Body);
-                Assert.Contains("name=\"email\"", _site.Get("/Account/RecuperarPasswordWindow", ajax: true).Body);
-                Assert.False((bool)JObject.Parse(_site.Post("/Account/RecuperarPassword", "email=ninguem@localhost").Body)["Ok"]);
                 var sent = JObject.Parse(_site.Post("/Account/RecuperarPassword", "email=" + HttpUtility.UrlEncode(email)).Body);
                 Assert.True((bool)sent["Ok"]);
                 Assert.Equal(MioResources.Strings.NovaPasswordEnviada, (string)sent["Message"]);
+                Assert.False((bool)JObject.Parse(_site.Post("/Account/RecuperarPassword", "email=ninguem@localhost").Body)["Ok"]);
+                Assert.Contains("recuperarPasswordWindow()", _site.Get("/Account/Login").Body);
+                Assert.Contains("name=\"email\"", _site.Get("/Account/RecuperarPasswordWindow", ajax: true).Body);
 
                 var mail = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(folder, "*.eml").Single());
                 Assert.Contains(email, mail);
