@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 exec 9>/tmp/sige-database-setup.lock && flock 9   # one setup at a time on a shared machine
-pg_lsclusters -h 15 main 2>/dev/null | grep -q online || pg_ctlcluster 15 main start
+pg_lsclusters -h 15 main 2>/dev/null | grep -q online || pg_ctlcluster 15 main start 9>&-   # the server must not keep the lock
 for i in $(seq 1 30); do su postgres -c "pg_isready -q" && break; sleep 1; done
 psql_pg() { su postgres -c "psql -v ON_ERROR_STOP=1 -qAtX $*"; }
 [ "$(psql_pg "-c \"select 1 from pg_roles where rolname='sige'\"")" = 1 ] || psql_pg "-c \"create role sige login password 'sige'\""
