@@ -5,7 +5,6 @@ using System.Net.Mail;
 using System.Security.Cryptography;
 using System.Web;
 using System.Web.Mvc;
-using System.Web.Security;
 using Ldap;
 using NLog;
 using QuabeLor.Core.Models;
@@ -164,13 +163,12 @@ namespace SIGEPortal.Controllers
         [ChildActionOnly]
         public ActionResult MessagePanel()
         {
-            return PartialView(DOMensagemDestino.GetMensagensRecebidasByUtilizadorID(App.UtilizadorID).Where("tblMensagemDestino.DataLeitura is null").Count());
+            return PartialView(DOMensagemDestino.GetMensagensRecebidasByUtilizadorID(App.UtilizadorID).Where("(DataLeitura is null OR year(DataLeitura) = 1990)").Count());
         }
 
         [AllowAnonymous]
         public ActionResult Logout()
         {
-            FormsAuthentication.SignOut();
             if (Session != null)
                 Session.Abandon();
             Response.Cookies.Add(new HttpCookie(FormsAuthenticationTicketFactory.CookieName) { Expires = DateTime.Now.AddDays(-1) });

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Npgsql;
 using QuabeLor.Core.Types;
 using QuabeLor.Core.Utils;
 using SIGE.Business.Apps;
@@ -26,7 +25,7 @@ namespace SIGE.Business
             {
                 var missing = Scripts.Where(s => !File.Exists(Path.Combine(folder, s))).ToList();
                 if (missing.Count > 0) return Result.Error("Scripts em falta em " + folder + ": " + string.Join(", ", missing));
-                foreach (var script in Scripts) Execute(File.ReadAllText(Path.Combine(folder, script)), null);
+                foreach (var script in Scripts) App.DB2.Execute(File.ReadAllText(Path.Combine(folder, script)), null);
                 return Result.NewOk(null, "Base de dados criada ou atualizada.");
             }
             catch (Exception ex)
@@ -45,7 +44,7 @@ namespace SIGE.Business
                     ? Directory.GetFiles(folder).Where(f => f.EndsWith(".trdp", StringComparison.OrdinalIgnoreCase) || f.EndsWith(".trdx", StringComparison.OrdinalIgnoreCase)).ToList()
                     : new System.Collections.Generic.List<string>();
                 foreach (var file in files)
-                    Execute("insert into tblRelatorio (Nome, Ficheiro, DataAlteracao) select @Nome, @Ficheiro, @Data " +
+                    App.DB2.Execute("insert into tblRelatorio (Nome, Ficheiro, DataAlteracao) select @Nome, @Ficheiro, @Data " +
                             "where not exists (select 1 from tblRelatorio where Nome = @Nome); " +
                             "update tblRelatorio set Ficheiro = @Ficheiro, DataAlteracao = @Data where Nome = @Nome",
                             new { Nome = Path.GetFileNameWithoutExtension(file), Ficheiro = Path.GetFileName(file), Data = File.GetLastWriteTime(file) });
@@ -62,7 +61,7 @@ namespace SIGE.Business
         {
             try
             {
-                Execute("delete from tblDashboardAlunos; " +
+                App.DB2.Execute("delete from tblDashboardAlunos; " +
                         "insert into tblDashboardAlunos (Tipo, Total, DataAtualizacao) " +
                         "select Tipo, count(*), localtimestamp from tblUtilizador where deleted = false group by Tipo", null);
                 return Result.NewOk(null, "Dashboard de alunos atualizado.");
@@ -77,18 +76,6 @@ namespace SIGE.Business
         private static string MapFolder(string folder)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder.TrimStart('~', '/'));
-        }
-
-        private static void Execute(string sql, object parameters)
-        {
-            using (var connection = new NpgsqlConnection(App.DB2.ConnectionString))
-            using (var command = new NpgsqlCommand(sql, connection))
-            {
-                if (parameters != null)
-                    foreach (var p in parameters.GetType().GetProperties()) command.Parameters.AddWithValue(p.Name, p.GetValue(parameters, null));
-                connection.Open();
-                command.ExecuteNonQuery();
-            }
         }
     }
 }

@@ -235,6 +235,12 @@ namespace QuabeLor.Core.DataObjects
             }
         }
 
+        /// <summary>Runs statements with the named values as parameters; the number of rows they changed.</summary>
+        public int Execute(string sql, object values)
+        {
+            return Execute(sql, ToDictionary(values));
+        }
+
         internal int Execute(string sql, IDictionary<string, object> values)
         {
             using (var connection = Open())

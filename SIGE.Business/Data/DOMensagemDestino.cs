@@ -33,7 +33,7 @@ namespace SIGE.Business.Data
                 .LeftJoin<DOUtilizador>("tblUtilizador.UtilizadorID = tblMensagem.refRemetente", "")
                 .Columns("tblMensagemDestino.ID as MensagemDestinoID", "tblMensagem.Assunto", "tblMensagem.Texto", "tblMensagem.DataEnvio",
                          "tblMensagem.Tipo", "tblUtilizador.Nome as NomeRemetente", "tblUtilizador.refImagem as refImagemUtilizador",
-                         "(tblMensagemDestino.DataLeitura is not null) as FlagLida", "tblMensagem.refMensagemOrigem as MensagemOrigemID")
+                         "(tblMensagemDestino.DataLeitura is not null and year(tblMensagemDestino.DataLeitura) <> 1990) as FlagLida", "tblMensagem.refMensagemOrigem as MensagemOrigemID")
                 .Where("tblMensagemDestino.deleted = false and tblMensagemDestino.refUtilizador = @UtilizadorID")
                 .Parameters(new { UtilizadorID = utilizadorID });
         }

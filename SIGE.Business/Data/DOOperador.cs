@@ -33,13 +33,11 @@ namespace SIGE.Business.Data
         }
 
         /// <summary>
-        /// An administrator may do everything; another operator what the security profiles given to it grant
-        /// (tblSecurityOperatorProfile -> tblSecurityProfileKey, keys that tblSecurityKey makes available). The operator's
-        /// keys are read once and kept in the cache scope "Security{ID}" (dropped when the session ends).
+        /// What the security profiles given to the operator grant (tblSecurityOperatorProfile -> tblSecurityProfileKey, keys
+        /// that tblSecurityKey makes available). The operator's keys are read once and kept in the cache scope "Security{ID}" (dropped when the session ends).
         /// </summary>
         public bool CanExecute(string securityKey)
         {
-            if (OperadorAdmin == true) return true;
             var cached = CacheLogic.Cache.Get<List<string>>("Security" + ID, "Keys");
             var keys = cached.Ok ? cached.Value : App.DB2.Query<DOSecurityProfileKey>()
                 .InnerJoin<DOSecurityKey>("tblSecurityProfileKey.SecurityKey = tblSecurityKey.Value AND Disponivel=1")
@@ -59,7 +57,7 @@ namespace SIGE.Business.Data
         /// <summary>The operator of a user; 0 when the user is no operator.</summary>
         public static long GetOperadorByUtilizador(long utilizadorID)
         {
-            var operador = App.DB2.Query<DOOperador>().Where("refUtilizador = @Utilizador").Parameters(new { Utilizador = utilizadorID }).FirstOrDefault();
+            var operador = GetOperador(utilizadorID);
             return operador == null ? 0 : operador.OperadorID;
         }
 

@@ -198,7 +198,6 @@ namespace Kendo.Mvc
 
 namespace Kendo.Mvc.UI
 {
-    [ModelBinder(typeof(DataSourceRequestModelBinder))]
     public class DataSourceRequest
     {
         public DataSourceRequest()

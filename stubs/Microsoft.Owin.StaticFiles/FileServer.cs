@@ -1,5 +1,5 @@
-// Stand-in for Microsoft.Owin.StaticFiles (not served): GET and HEAD of a file of the options' file system answer the
-// file with the content type of its extension (application/octet-stream for others when ServeUnknownFileTypes); every
+// Stand-in for Microsoft.Owin.StaticFiles (not served): GET of a file of the options' file system answers with the
+// file, in the content type of its extension (application/octet-stream for others when ServeUnknownFileTypes); every
 // other request goes on to the next middleware.
 using System;
 using System.Collections.Generic;
@@ -44,8 +44,7 @@ namespace Microsoft.Owin.StaticFiles
         {
             FileInfo file;
             string contentType;
-            if ((context.Request.Method != "GET" && context.Request.Method != "HEAD")
-                || !_options.FileSystem.TryGetFile(context.Request.Path.Value, out file))
+            if (context.Request.Method != "GET" || !_options.FileSystem.TryGetFile(context.Request.Path.Value, out file))
                 return Next.Invoke(context);
             if (!ContentTypes.TryGetValue(file.Extension, out contentType))
             {
@@ -54,9 +53,6 @@ namespace Microsoft.Owin.StaticFiles
                 contentType = "application/octet-stream";
             }
             context.Response.ContentType = contentType;
-            context.Response.ContentLength = file.Length;
-            if (context.Request.Method == "HEAD")
-                return Task.FromResult(0);
             return context.Response.WriteAsync(File.ReadAllBytes(file.FullName));
         }
     }

@@ -30,13 +30,11 @@ namespace System.Web.Optimization
 
     public class BundleContext
     {
-        public BundleContext(BundleCollection bundles, string bundleVirtualPath)
+        public BundleContext(BundleCollection bundles)
         {
             BundleCollection = bundles;
-            BundleVirtualPath = bundleVirtualPath;
         }
         public BundleCollection BundleCollection { get; private set; }
-        public string BundleVirtualPath { get; private set; }
     }
 
     public class BundleResponse
@@ -198,7 +196,7 @@ namespace System.Web.Optimization
                 var bundle = BundleTable.Bundles.GetBundleFor(path);
                 var urls = bundle == null
                     ? new[] { path }
-                    : bundle.GenerateBundleResponse(new BundleContext(BundleTable.Bundles, path)).Files.Select(f => f.IncludedVirtualPath).ToArray();
+                    : bundle.GenerateBundleResponse(new BundleContext(BundleTable.Bundles)).Files.Select(f => f.IncludedVirtualPath).ToArray();
                 foreach (var url in urls)
                     sb.AppendFormat(format, HttpUtility.HtmlAttributeEncode(ToAbsolute(url))).Append("\r\n");
             }

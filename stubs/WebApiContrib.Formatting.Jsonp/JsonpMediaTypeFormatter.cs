@@ -37,11 +37,6 @@ namespace WebApiContrib.Formatting.Jsonp
             return _jsonFormatter.CanWriteType(type);
         }
 
-        public override Task<object> ReadFromStreamAsync(Type type, Stream readStream, HttpContent content, IFormatterLogger formatterLogger)
-        {
-            return _jsonFormatter.ReadFromStreamAsync(type, readStream, content, formatterLogger);
-        }
-
         public override MediaTypeFormatter GetPerRequestFormatterInstance(Type type, HttpRequestMessage request, MediaTypeHeaderValue mediaType)
         {
             string callback = request.RequestUri.ParseQueryString()[_callbackQueryParameter];

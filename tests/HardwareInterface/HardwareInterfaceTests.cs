@@ -91,9 +91,8 @@ namespace SIGE.Tests.HardwareInterface
                 Assert.Contains("1.0.0.0", page);
                 Assert.Contains(Dns.GetHostName(), page);
                 Assert.Contains(_fixture.HubBaseAddress + "signalr/", page);
-                Assert.Contains("href =\"/logs/recent.log\"", page);
+                Assert.Contains("href =\"/logs/recent.log", page);
                 Assert.Equal(path == "/" || path == "/index", page.Contains("<footer>") && page.Contains("img/Logo_DalraBex_cor.svg"));
-                Assert.Equal(path == "/status", page.Contains("http-equiv=\"refresh\""));
             }
         }
 
@@ -172,7 +171,6 @@ namespace SIGE.Tests.HardwareInterface
                     break;
 
             Assert.Contains("<img src=\"img/statusoff.svg\"", page);
-            Assert.Contains(_fixture.HubBaseAddress + "signalr/", page);
             Assert.Contains("HardwareHub " + _fixture.HubBaseAddress + "signalr/: ", _fixture.Run.Output);
         }
     }

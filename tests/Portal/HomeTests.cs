@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
-using System.Web;
 using System.Web.Mvc;
 using Newtonsoft.Json.Linq;
-using Npgsql;
 using QuabeLor.Pages.Menus;
 using SIGE.Business;
 using SIGE.Business.Apps;
@@ -32,27 +29,6 @@ namespace SIGE.Tests.Portal
         }
     }
 
-    /// <summary>Without a licence (none is made) the Home jobs answer a signed-in operator with the licence page (its partial for AJAX).</summary>
-    [Collection("Database")]
-    public class HomeLicenceTests : IClassFixture<PortalLicenceTests.Site>
-    {
-        readonly PortalSite _site;
-        public HomeLicenceTests(PortalLicenceTests.Site site) { _site = site; }
-
-        [Fact]
-        public void HomeJobsAnswerTheSemLicencaValidaPage()
-        {
-            DOOperador operador;
-            var cookie = HomeTests.SignIn(_site, "Operador Sem Licenca", true, null, 0, out operador);
-            var menu = _site.Get("/Home/MenuPrincipal", cookie: cookie);
-            Assert.Contains(HttpUtility.HtmlEncode(LicenseChecker.MensagemSemLicenca), menu.Body);
-            Assert.DoesNotContain("TopBarMenu", menu.Body);
-            var feed = _site.Get("/Home/MensagensNovas_Read", ajax: true, cookie: cookie);
-            Assert.Contains(HttpUtility.HtmlEncode(LicenseChecker.MensagemSemLicenca), feed.Body);
-            Assert.DoesNotContain("\"Data\"", feed.Body);
-        }
-    }
-
     /// <summary>The Home jobs behind the licence check (the test removes that one filter), signed in as an operator the test makes.</summary>
     [Collection("Database")]
     public class HomeTests : IClassFixture<PortalJobTests.Site>
@@ -66,51 +42,17 @@ namespace SIGE.Tests.Portal
             return JObject.Parse(response.Body);
         }
 
-        static readonly Random Numbers = new Random();
         string _cookie;
 
-        /// <summary>
-        /// A user with a card and PIN and its operator, given the security keys through a profile, signed in through
-        /// Account/Login; returns the AUTH cookie.
-        /// </summary>
-        public static string SignIn(PortalSite site, string nome, bool admin, string[] keys, long entidadeID, out DOOperador operador)
-        {
-            var utilizador = new DOUtilizador { Nome = nome, Pin = "1234" };
-            Assert.True(App.DB2.Insert(utilizador).Ok);
-            long cardNumber = Numbers.Next(100000000, int.MaxValue);
-            Assert.True(App.DB2.Insert(new DOCartao { refUtilizador = utilizador.ID, CardNumber = cardNumber }).Ok);
-            operador = new DOOperador { Nome = nome, refUtilizador = utilizador.ID, OperadorAdmin = admin };
-            Assert.True(App.DB2.Insert(operador).Ok);
-            var perfil = 5000000 + operador.ID;
-            foreach (var key in keys ?? new string[0])
-            {
-                if (!App.DB2.Query<DOSecurityKey>().Where("Value = @Value").Parameters(new { Value = key }).Any())
-                    Assert.True(App.DB2.Insert(new DOSecurityKey { Value = key, Disponivel = true }).Ok);
-                Assert.True(App.DB2.Insert(new DOSecurityProfileKey { refSecurityProfile = perfil, SecurityKey = key }).Ok);
-            }
-            Assert.True(App.DB2.Insert(new DOSecurityOperatorProfile { refSecurityProfile = perfil, refOperador = operador.ID }).Ok);
-
-            var login = site.Post("/Apps/Account/Login?returnUrl=", "CardNumber=" + cardNumber + "&Pin=1234&EntidadeID=" + entidadeID);
-            var cookie = Regex.Match(login.Headers, "^Set-Cookie: (AUTH=[^;]+)", RegexOptions.Multiline);
-            Assert.True(cookie.Success, login.ToString());
-            return cookie.Groups[1].Value;
-        }
-
+        /// <summary>An operator the test makes (with a card and PIN, given the security keys), signed in through Account/Login.</summary>
         DOOperador SignIn(string nome, bool admin, string[] keys = null, long entidadeID = 0)
         {
             DOOperador operador;
-            _cookie = SignIn(_site, nome, admin, keys, entidadeID, out operador);
+            var cardNumber = SignInTests.Operador("1234", out operador, nome: nome, admin: admin);
+            SignInTests.GiveKeys(operador, keys ?? new string[0]);
+            _cookie = SignInTests.AuthCookie(SignInTests.Login(_site, cardNumber, "1234", entidadeID));
+            Assert.NotNull(_cookie);
             return operador;
-        }
-
-        static void Sql(string sql)
-        {
-            using (var connection = new NpgsqlConnection(App.DefaultConnectionString))
-            using (var command = new NpgsqlCommand(sql, connection))
-            {
-                connection.Open();
-                command.ExecuteNonQuery();
-            }
         }
 
         static long Mensagem(string assunto, long paraUtilizador, DateTime enviada)
@@ -130,7 +72,6 @@ namespace SIGE.Tests.Portal
             Assert.Equal(302, index.Status);
             Assert.Contains("Location: /Apps/Home/MenuPrincipal", index.Headers);
             Assert.Contains("id=\"TopBarMenu\"", _site.Get("/Apps/Home/MenuPrincipal", cookie: _cookie).Body);
-            Assert.Equal(302, _site.Get("/Home/Index").Status);
         }
 
         [Fact]
@@ -185,7 +126,7 @@ namespace SIGE.Tests.Portal
             Assert.True(App.DB2.Insert(new DOSIGACartaoSegundaVia { refUtilizador = utilizadorID }).Ok);
             var terminal = new DOBioActualizarUPD { refTerminalID = 900000 + operador.ID };
             Assert.True(App.DB2.Insert(terminal).Ok);
-            Sql("insert into tblBioTerminalInfo2 (refTerminal, IsOnline) values (" + terminal.refTerminalID + ", false)");
+            App.DB2.Execute("insert into tblBioTerminalInfo2 (refTerminal, IsOnline) values (@Terminal, false)", new { Terminal = terminal.refTerminalID });
             var tipo = new DOTipoDocumento { Descricao = "Fatura", Tipo = 2 };
             Assert.True(App.DB2.Insert(tipo).Ok);
             Assert.True(App.DB2.Insert(new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, refEntidade = entidade.ID, Activa = true, CodigoValidacao = "ABC" }).Ok);

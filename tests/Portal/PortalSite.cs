@@ -8,15 +8,12 @@ using System.Web;
 using System.Web.Hosting;
 using System.Web.Mvc;
 using System.Web.Security;
-using Npgsql;
-using SIGE.Business.Apps;
 
 namespace SIGE.Tests.Portal
 {
     /// <summary>
     /// The portal's site folder (003_SIGEPortal/Site, as the build leaves it) copied to a temporary folder and hosted in
-    /// its own application domain; requests go through HttpRuntime as the web server hands them on. The portal's tables
-    /// (database/portal.sql) are applied first.
+    /// its own application domain; requests go through HttpRuntime as the web server hands them on.
     /// </summary>
     public class PortalSite : IDisposable
     {
@@ -27,12 +24,6 @@ namespace SIGE.Tests.Portal
         {
             var repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(repo.FullName, "SIGE.sln"))) repo = repo.Parent;
-            using (var connection = new NpgsqlConnection(App.DefaultConnectionString))
-            using (var command = new NpgsqlCommand(File.ReadAllText(Path.Combine(repo.FullName, "database", "portal.sql")), connection))
-            {
-                connection.Open();
-                command.ExecuteNonQuery();
-            }
             Root = TestUtil.TempDir();
             Copy(Path.Combine(repo.FullName, "003_SIGEPortal", "Site"), Root);
             File.Copy(typeof(PortalSite).Assembly.Location, Path.Combine(Root, "bin", Path.GetFileName(typeof(PortalSite).Assembly.Location)), true);

@@ -60,26 +60,44 @@ namespace SIGE.Tests.Portal
         public SignInTests(Site site) { _site = site; }
 
         /// <summary>A user with a card and a plain-text PIN who is an operator; returns the card number.</summary>
-        static long Operador(string pin, out DOOperador operador, bool isOperador = true)
+        internal static long Operador(string pin, out DOOperador operador, bool isOperador = true, string nome = null, bool admin = false)
         {
-            var utilizador = new DOUtilizador { Nome = "Operador " + Guid.NewGuid().ToString("N"), Pin = pin };
+            var utilizador = new DOUtilizador { Nome = nome ?? "Operador " + Guid.NewGuid().ToString("N"), Pin = pin };
             Assert.True(App.DB2.Insert(utilizador).Ok);
             long cardNumber = Numbers.Next(100000000, int.MaxValue);
             Assert.True(App.DB2.Insert(new DOCartao { refUtilizador = utilizador.ID, CardNumber = cardNumber }).Ok);
-            operador = new DOOperador { Nome = utilizador.Nome, refUtilizador = utilizador.ID };
+            operador = new DOOperador { Nome = utilizador.Nome, refUtilizador = utilizador.ID, OperadorAdmin = admin };
             if (isOperador) Assert.True(App.DB2.Insert(operador).Ok);
             return cardNumber;
         }
 
-        static string AuthCookie(Response response)
+        /// <summary>The operator gets the security keys through a profile of its own.</summary>
+        internal static void GiveKeys(DOOperador operador, params string[] keys)
+        {
+            var perfil = 5000000 + operador.ID;
+            foreach (var key in keys)
+            {
+                if (!App.DB2.Query<DOSecurityKey>().Where("Value = @Value").Parameters(new { Value = key }).Any())
+                    Assert.True(App.DB2.Insert(new DOSecurityKey { Value = key, Disponivel = true }).Ok);
+                Assert.True(App.DB2.Insert(new DOSecurityProfileKey { refSecurityProfile = perfil, SecurityKey = key }).Ok);
+            }
+            Assert.True(App.DB2.Insert(new DOSecurityOperatorProfile { refSecurityProfile = perfil, refOperador = operador.ID }).Ok);
+        }
+
+        internal static string AuthCookie(Response response)
         {
             var match = Regex.Match(response.Headers, "^Set-Cookie: (AUTH=[^;]+)", RegexOptions.Multiline);
             return match.Success ? match.Groups[1].Value : null;
         }
 
+        internal static Response Login(PortalSite site, long cardNumber, string pin, long entidadeID = 0)
+        {
+            return site.Post("/Apps/Account/Login?returnUrl=", "CardNumber=" + cardNumber + "&Pin=" + pin + "&EntidadeID=" + entidadeID);
+        }
+
         Response Login(long cardNumber, string pin, long entidadeID = 0)
         {
-            return _site.Post("/Apps/Account/Login?returnUrl=", "CardNumber=" + cardNumber + "&Pin=" + pin + "&EntidadeID=" + entidadeID);
+            return Login(_site, cardNumber, pin, entidadeID);
         }
 
         [Fact]
@@ -155,12 +173,7 @@ namespace SIGE.Tests.Portal
             using (var mailServer = new MailServer.SmtpServer(0, folder))
             {
                 // The installation's mail server is this one (the default row; rows other runs left are dropped).
-                using (var connection = new Npgsql.NpgsqlConnection(App.DefaultConnectionString))
-                using (var command = new Npgsql.NpgsqlCommand("update tblConfigEmailServer set deleted = true", connection))
-                {
-                    connection.Open();
-                    command.ExecuteNonQuery();
-                }
+                App.DB2.Execute("update tblConfigEmailServer set deleted = true", null);
                 Assert.True(App.DB2.Insert(new DOConfigEmailServer { Servidor = "127.0.0.1", Porta = mailServer.Port, Utilizador = "escola@localhost", PorDefeito = true }).Ok);
                 var sent = JObject.Parse(_site.Post("/Account/RecuperarPassword", "email=" + HttpUtility.UrlEncode(email)).Body);
                 Assert.True((bool)sent["Ok"]);
@@ -184,9 +197,7 @@ namespace SIGE.Tests.Portal
             DOOperador semChave, comChave;
             var cookie = AuthCookie(Login(Operador("1212", out semChave), "1212"));
             var cookieComChave = AuthCookie(Login(Operador("3434", out comChave), "3434"));
-            Assert.True(App.DB2.Insert(new DOSecurityKey { Value = SignInProbeController.Chave, Disponivel = true }).Ok);
-            Assert.True(App.DB2.Insert(new DOSecurityProfileKey { refSecurityProfile = 77, SecurityKey = SignInProbeController.Chave }).Ok);
-            Assert.True(App.DB2.Insert(new DOSecurityOperatorProfile { refSecurityProfile = 77, refOperador = comChave.ID }).Ok);
+            GiveKeys(comChave, SignInProbeController.Chave);
             Assert.True(App.DB2.Insert(new DOPermissoesVisualizacao { refOperador = semChave.ID, Tipo = FilterTypes.Estabelecimento, refEstabelecimento = 5 }).Ok);
             var semPermissao = HttpUtility.HtmlEncode(CalteviaResources.Strings.NaoTemPermissoesParaEfectuarEstaOperacao);
 

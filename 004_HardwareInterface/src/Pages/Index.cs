@@ -114,7 +114,7 @@ namespace HardwareInterface.Pages
                 var file = item.Name;
                 filebrowser = "<div class=\"doc col-md-4 col-lg-3\">\r\n" +
                   "                  <img src=\"img/file.svg\" class=\"file-img\" alt=\"log\" />\r\n" +
-                "                <a class=\"doc-filename\" href =\"/logs/" + file + "\" download=\"\"> " + file + "</a></div>";
+                "                <a class=\"doc-filename\" href =\"/logs/" + file + " \" download=\"\"> " + file + "</a></div>";
 
                 filebrowserlist += filebrowser;
             }
@@ -139,7 +139,7 @@ namespace HardwareInterface.Pages
 
                 filebrowser = "<div class=\"browser-doc col-lg-2\">\r\n" +
                         "\t\t\t\t\t\t\t<img src=\"img/file.svg\" class=\"browser-doc-icon\" alt=\"log\" />\r\n" +
-                        "\t\t\t\t\t\t\t<a class=\"doc-filename\" href =\"/logs/" + file + "\" download=\"\"> " + file + "</a></div> ";
+                        "\t\t\t\t\t\t\t<a class=\"doc-filename\" href =\"/logs/" + file + " \" download=\"\"> " + file + "</a></div> ";
 
                 filebrowserlist += filebrowser;
             }
