@@ -9,6 +9,10 @@ namespace QuabeLor.Core.DataObjects
         Fornecedor,
         Usergroup,
         Numero,
-        IN
+        IN,
+        /// <summary>Kinds that only describe a value (an ID, a number greater than 0, a text): no permission restricts them.</summary>
+        ID,
+        GreaterThan,
+        String
     }
 }

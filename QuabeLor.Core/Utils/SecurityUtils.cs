@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using QuabeLor.Core.Enums;
@@ -22,6 +23,18 @@ namespace QuabeLor.Core.Utils
         {
             using (HashAlgorithm algorithm = sha == SHA.Sha512 ? (HashAlgorithm)SHA512.Create() : SHA1.Create())
                 return Convert.ToBase64String(algorithm.ComputeHash(Encoding.UTF8.GetBytes((text ?? "") + (salt ?? ""))));
+        }
+
+        /// <summary>
+        /// The digits a printed barcode (a meal ticket: the zero-padded ID followed by a check digit) carries. The codes are
+        /// printed as plain digits, so this is the code itself; anything else is not a barcode of the application.
+        /// </summary>
+        public static string DecodeCB(string code)
+        {
+            code = (code ?? "").Trim();
+            if (code.Length == 0 || !code.All(char.IsDigit))
+                throw new FormatException("Código de barras inválido");
+            return code;
         }
     }
 }

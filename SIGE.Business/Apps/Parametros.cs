@@ -29,6 +29,7 @@ namespace SIGE.Business.Apps
             var row = App.DB2.Query<DOConfigParam>().Where("Chave = @chave and refPosto is null").Parameters(new { chave }).FirstOrDefault();
             if (row == null || row.Valor == null) return defaultValue;
             if (typeof(T) == typeof(bool)) return (T)(object)(row.Valor == "1" || row.Valor.Equals("true", StringComparison.OrdinalIgnoreCase));
+            if (typeof(T).IsEnum) return (T)Enum.Parse(typeof(T), row.Valor.Trim(), true);
             return (T)Convert.ChangeType(row.Valor.Trim(), typeof(T), CultureInfo.InvariantCulture);
         }
     }
@@ -73,6 +74,7 @@ namespace SIGE.Business.Apps
         public long ProdutoSegundaViaCartao { get { return Parametros.Get("ProdutoSegundaViaCartao", 0); } }
         public bool QRCodeValnotraSIGE { get { return Parametros.Get("QRCodeValnotraSIGE", false); } }
         public bool SigeBox { get { return Parametros.Get("SigeBox", false); } }
+        public SIGEBusiness.Enums.TipoRefeicoes TipoDeRefeicoes { get { return Parametros.Get("TipoDeRefeicoes", SIGEBusiness.Enums.TipoRefeicoes.Simples); } }
         public string UrlSistemaSSO { get { return Parametros.Get("UrlSistemaSSO", ""); } }
         public bool UsaAAAF { get { return Parametros.Get("UsaAAAF", false); } }
         public bool UsaAutenticacaoLDAP { get { return Parametros.Get("UsaAutenticacaoLDAP", false); } }
@@ -81,6 +83,13 @@ namespace SIGE.Business.Apps
 
     public class ParametrosIntegracao
     {
+        /// <summary>The key Inovar sends in the apikey header (Integracao/Activate saves it).</summary>
+        public string ApiKeyInovar { get { return Parametros.Get("ApiKeyInovar", ""); } }
+        /// <summary>The keys the other partners of the integration API send in the apikey header; empty refuses every call.</summary>
+        public string ApiKeyGalmelio { get { return Parametros.Get("ApiKeyGalmelio", ""); } }
+        public string ApiKeyOperadorVending { get { return Parametros.Get("ApiKeyOperadorVending", ""); } }
+        public string ApiKeyPedidoCartao { get { return Parametros.Get("ApiKeyPedidoCartao", ""); } }
+        public string ApiKeyDGESTE { get { return Parametros.Get("ApiKeyDGESTE", ""); } }
         public bool AutenticacaoShibboleth { get { return Parametros.Get("AutenticacaoShibboleth", false); } }
         public bool CarregamentoSocial { get { return Parametros.Get("CarregamentoSocial", false); } }
         public string GefAPIUrl { get { return Parametros.Get("GefAPIUrl", ""); } }
@@ -88,11 +97,16 @@ namespace SIGE.Business.Apps
         public bool IntegracaoSIGAActiva { get { return Parametros.Get("IntegracaoSIGAActiva", false); } }
         public string MagicApiSecretKey { get { return Parametros.Get("MagicApiSecretKey", ""); } }
         public string UrlApiInovar { get { return Parametros.Get("UrlApiInovar", ""); } }
+        public string UrlSIGA { get { return Parametros.Get("UrlSIGA", ""); } }
         public bool VendeProdutosPelaContaSIGA { get { return Parametros.Get("VendeProdutosPelaContaSIGA", false); } }
     }
 
     public class ParametrosMultibanco
     {
+        public SIGE.Business.Enums.APIPagamentoTipos APIPagamentoTipos { get { return Parametros.Get("APIPagamentoTipos", SIGE.Business.Enums.APIPagamentoTipos.ValnotraWallet); } }
+        /// <summary>The document series and the ledger account of a credit authorisation.</summary>
+        public long SerieAutorizacaoDeCredito { get { return Parametros.Get("SerieAutorizacaoDeCredito", 0L); } }
+        public long PlanoAutorizacaoDeCredito { get { return Parametros.Get("PlanoAutorizacaoDeCredito", 0L); } }
         public string EasypayCode { get { return Parametros.Get("EasypayCode", ""); } }
         public int MBWayTimeoutTransacao { get { return Parametros.Get("MBWayTimeoutTransacao", 0); } }
         public decimal MontanteMinimo { get { return Parametros.Get("MontanteMinimo", 0m); } }
@@ -101,6 +115,8 @@ namespace SIGE.Business.Apps
         public string SIBSEntidade { get { return Parametros.Get("SIBSEntidade", ""); } }
         public string SIBSGatewayEntityId { get { return Parametros.Get("SIBSGatewayEntityId", ""); } }
         public string WalletApiKey { get { return Parametros.Get("WalletApiKey", ""); } }
+        public string TermosCondicoesWallet { get { return Parametros.Get("TermosCondicoesWallet", ""); } }
+        public string TermosCondicoesWalletPdf { get { return Parametros.Get("TermosCondicoesWalletPdf", ""); } }
         public string WalletBaseUrl { get { return Parametros.Get("WalletBaseUrl", ""); } }
     }
 
@@ -118,6 +134,7 @@ namespace SIGE.Business.Apps
 
     public class ParametrosQuabeLor
     {
+        public SIGE.Business.Enums.ImprimePreVendaTipos ImprimePreVenda { get { return Parametros.Get("ImprimePreVenda", (SIGE.Business.Enums.ImprimePreVendaTipos)0); } }
         public bool PerguntaImpressao { get { return Parametros.Get("PerguntaImpressao", false); } }
         public string PrinterDefaultName { get { return Parametros.Get("PrinterDefaultName", ""); } }
         public bool SenhaImprime { get { return Parametros.Get("SenhaImprime", false); } }
@@ -141,6 +158,7 @@ namespace SIGE.Business.Apps
 
     public class ParametrosRefeitorio
     {
+        public QuabeLor.Core.Enums.RefeicaoVendaDinheiro RefeicaoVendaDinheiro { get { return Parametros.Get("RefeicaoVendaDinheiro", QuabeLor.Core.Enums.RefeicaoVendaDinheiro.No); } }
         public bool MostraQRCodeRefeitorio { get { return Parametros.Get("MostraQRCodeRefeitorio", false); } }
         public int NumeroDeBebidas { get { return Parametros.Get("NumeroDeBebidas", 0); } }
         public int NumerodePratos { get { return Parametros.Get("NumerodePratos", 0); } }

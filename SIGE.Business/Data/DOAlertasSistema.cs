@@ -77,7 +77,23 @@ namespace SIGE.Business.Data
     [Table("tblProduto")]
     public class DOProduto : DataObject
     {
+        [Key]
+        public long ProdutoID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return ProdutoID; }
+            set { ProdutoID = value; }
+        }
+
         public string Nome { get; set; }
+        public string Descricao { get; set; }
+        /// <summary>The product's kind (2: a meal).</summary>
+        public int Tipo { get; set; }
+        public long? refFamilia { get; set; }
+        /// <summary>The days a pre-sold product stays valid.</summary>
+        public int ValidadeDias { get; set; }
         public decimal Stock { get; set; }
         public decimal? StockMinimo { get; set; }
 
@@ -114,7 +130,23 @@ namespace SIGE.Business.Data
     [Table("tblEscaloes")]
     public class DOEscaloes : DataObject
     {
-        public string Descricao { get; set; }
+        [Key]
+        public long EscalaoID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return EscalaoID; }
+            set { EscalaoID = value; }
+        }
+
+        public string Nome { get; set; }
+        public string ExternalID { get; set; }
+
+        public static DOEscaloes ByID(long id)
+        {
+            return App.DB2.FindByKey<DOEscaloes>(id);
+        }
     }
 
     /// <summary>A card.</summary>
@@ -132,12 +164,14 @@ namespace SIGE.Business.Data
         }
 
         public long? refUtilizador { get; set; }
-        public System.DateTime? Validade { get; set; }
+        /// <summary>Whether the card has an end of validity (DataValidade).</summary>
+        public bool? ValidadeActiva { get; set; }
+        public System.DateTime? DataValidade { get; set; }
 
         /// <summary>Cards whose validity ends within 30 days.</summary>
         public static BaseQuery<DOCartao> GetCartoesComValidadeAExpirar()
         {
-            return App.DB2.Query<DOCartao>().Where("Validade is not null and Validade between localtimestamp and localtimestamp + interval '30 days'");
+            return App.DB2.Query<DOCartao>().Where("ValidadeActiva = true and DataValidade between localtimestamp and localtimestamp + interval '30 days'");
         }
     }
 
@@ -168,8 +202,15 @@ namespace SIGE.Business.Data
     public class DODocumentoLinha : DataObject
     {
         public long refDocumento { get; set; }
+        public long? refProduto { get; set; }
+        public string Referencia { get; set; }
         public string Descricao { get; set; }
         public decimal Quant { get; set; }
+        public decimal PrecoUnitario { get; set; }
+        public decimal TotalSemIva { get; set; }
+        /// <summary>The discount, without VAT.</summary>
+        public decimal Total2SemIva { get; set; }
+        public decimal TotalIva { get; set; }
     }
 
     /// <summary>What an operator may see: per filter kind, the group, establishment, canteen, supplier or user group.</summary>
@@ -187,6 +228,12 @@ namespace SIGE.Business.Data
         public static List<DOPermissoesVisualizacao> GetPermissoesByOperador(long operadorID)
         {
             return App.DB2.Query<DOPermissoesVisualizacao>().Where("refOperador = @Operador").Parameters(new { Operador = operadorID }).ToList();
+        }
+
+        /// <summary>The operator's permissions of that kind.</summary>
+        public static BaseQuery<DOPermissoesVisualizacao> GetByOperadorAndTipo(long operadorID, PermissoesVisualizacaoOperador tipo)
+        {
+            return App.DB2.Query<DOPermissoesVisualizacao>().Where("refOperador = @Operador and Tipo = @Tipo").Parameters(new { Operador = operadorID, Tipo = (int)tipo });
         }
     }
 }

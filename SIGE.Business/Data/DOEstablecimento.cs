@@ -6,10 +6,12 @@ using SIGE.Business.Apps;
 namespace SIGE.Business.Data
 {
     /// <summary>An establishment (school) of the installation; one is the current one (Atual).</summary>
-    [Table("tblEstabelecimento")]
+    [Table("tblEstablecimento")]
     public class DOEstablecimento : DataObject
     {
         public string Nome { get; set; }
+        /// <summary>The school's code in the ministry's (MISI) records.</summary>
+        public int? IDMISI { get; set; }
         public bool Atual { get; set; }
         /// <summary>The establishment's identifier for the updater.</summary>
         public string UpdateUID { get; set; }

@@ -16,6 +16,23 @@ namespace SIGE.Business.Data
             return null;
         }
 
+        /// <summary>The installation's usage key; null, as there is no licence.</summary>
+        public static ChaveUtilizacao GetChaveUtilizacao()
+        {
+            return null;
+        }
+
+        /// <summary>A usage key of the licence.</summary>
+        public class ChaveUtilizacao
+        {
+            public string Utilizacao { get; set; }
+        }
+
+        public static bool IsPRINEBEX()
+        {
+            return false;
+        }
+
         public static bool IsValnotra()
         {
             return false;

@@ -1,6 +1,7 @@
 using System;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
+using SIGE.Business.Data.Projections;
 using SIGE.Business.Data2.Projections;
 
 namespace SIGE.Business.Data
@@ -36,6 +37,24 @@ namespace SIGE.Business.Data
                          "(tblMensagemDestino.DataLeitura is not null and year(tblMensagemDestino.DataLeitura) <> 1990) as FlagLida", "tblMensagem.refMensagemOrigem as MensagemOrigemID")
                 .Where("tblMensagemDestino.deleted = false and tblMensagemDestino.refUtilizador = @UtilizadorID")
                 .Parameters(new { UtilizadorID = utilizadorID });
+        }
+
+        /// <summary>The messages a user received, newest first (a guardian reads its own, as any user).</summary>
+        public static BaseQuery<MensagemRecebida> GetMensagensRecebidasByUtilizadorID(long utilizadorID, bool encarregado)
+        {
+            return GetMensagensRecebidasByUtilizadorID(utilizadorID)
+                .Columns("coalesce(tblMensagem.refMensagemOrigem, tblMensagem.ID) as MensagemOrigemID", "tblMensagemDestino.ID as MensagemDestinoID",
+                         "tblMensagem.DataEnvio", "tblUtilizador.Nome as NomeRemetente", "tblMensagem.Assunto", "tblMensagem.Texto",
+                         "(tblMensagemDestino.DataLeitura is not null and year(tblMensagemDestino.DataLeitura) <> 1990) as FlagLida")
+                .OrderByDescending("tblMensagem.DataEnvio")
+                .Convert<MensagemRecebida>();
+        }
+
+        /// <summary>Marks read the user's copy of a message (its tblMensagemDestino ID, which the app holds as MensagemOrigemId); false when it is not the user's.</summary>
+        public static bool SetMensagemLidaByMensagemId(long mensagemDestinoID, long utilizadorID)
+        {
+            return App.DB2.Execute("update tblMensagemDestino set DataLeitura = localtimestamp where deleted = false and ID = @Destino and refUtilizador = @Utilizador",
+                new { Destino = mensagemDestinoID, Utilizador = utilizadorID }) > 0;
         }
     }
 }

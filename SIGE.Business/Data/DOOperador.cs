@@ -48,6 +48,11 @@ namespace SIGE.Business.Data
             return keys.Contains(securityKey);
         }
 
+        public static DOOperador GetOperadorById(long operadorID)
+        {
+            return App.DB2.FindByKey<DOOperador>(operadorID);
+        }
+
         /// <summary>The operator of a user, or null.</summary>
         public static DOOperador GetOperador(long utilizadorID)
         {

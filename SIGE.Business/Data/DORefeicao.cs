@@ -1,24 +1,48 @@
 using System;
 using QuabeLor.Core.DataObjects;
+using QuabeLor.Core.Types;
+using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A booked meal of a user: a product on a day, period and canteen.</summary>
+    /// <summary>A booked meal of a user: a product on a day, period and canteen; consumed as it is served.</summary>
     [Table("tblRefeicao")]
     public class DORefeicao : DataObject
     {
-        public long refUtilizador { get; set; }
+        public long? refUtilizador { get; set; }
         public long? refProduto { get; set; }
         public long? refPeriodo { get; set; }
         public long? refRefeitorio { get; set; }
         public long? refRefeicaoHistorico { get; set; }
         public long? refEscalao { get; set; }
-        public DateTime DataRefeicao { get; set; }
+        public DateTime? DataRefeicao { get; set; }
         public string Restricoes { get; set; }
         public int RefeicoesMarcadas { get; set; }
         public int RefeicoesConsumidas { get; set; }
         public decimal CustoRefeicao { get; set; }
         public decimal ValorMulta { get; set; }
         public bool IsMulta { get; set; }
+
+        public DOProduto Produto
+        {
+            get { return refProduto.HasValue ? App.DB2.FindByKey<DOProduto>(refProduto.Value) : null; }
+        }
+
+        /// <summary>The meals of the days from inicio to fim.</summary>
+        public static BaseQuery<DORefeicao> GetRefeicoes(DateTime inicio, DateTime fim)
+        {
+            return App.DB2.Query<DORefeicao>().Where("tblRefeicao.DataRefeicao >= @Inicio and tblRefeicao.DataRefeicao < @Fim")
+                .Parameters(new { Inicio = inicio.Date, Fim = fim.Date.AddDays(1) });
+        }
+
+        /// <summary>Serves <paramref name="quantidade"/> of the booked meal; refused when fewer are left to serve.</summary>
+        public static Result ConsomeRefeicao(DORefeicao refeicao, int quantidade, DOProdTurno turno, DOUtilizador utilizador)
+        {
+            if (refeicao.RefeicoesConsumidas + quantidade > refeicao.RefeicoesMarcadas)
+                return Result.Error("Refeição já consumida!");
+            refeicao.RefeicoesConsumidas += quantidade;
+            var r = App.DB2.UpdateProperties<DORefeicao>(new { refeicao.RefeicoesConsumidas }, refeicao.ID);
+            return r.Ok ? Result.NewOk(refeicao) : r;
+        }
     }
 }

@@ -5,10 +5,10 @@ namespace SIGE.Business.Data
 {
     public partial class DOUtilizador
     {
-        /// <summary>The user's normal account (Tipo 0), or null.</summary>
+        /// <summary>The user's normal account, or null.</summary>
         public DOUtilizadorConta GetUtilizadorContaNormal()
         {
-            return App.DB2.Query<DOUtilizadorConta>().Where("refUtilizador = @Utilizador and Tipo = 0").Parameters(new { Utilizador = UtilizadorID }).FirstOrDefault();
+            return DOUtilizadorConta.GetByUserAndTipo(UtilizadorID, Enums.UtilizadorContaTipos.Normal);
         }
 
         /// <summary>Users of the fee band with more than <paramref name="n"/> booked meals of past days not eaten.</summary>

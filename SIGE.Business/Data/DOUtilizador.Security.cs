@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using QuabeLor.Core.Enums;
 using QuabeLor.Core.Types;
 using QuabeLor.Core.Utils;
@@ -55,6 +56,11 @@ namespace SIGE.Business.Data
     public partial class DOCartao
     {
         public long? CardNumber { get; set; }
+        public string Serial { get; set; }
+        public string NorlaRioValidade { get; set; }
+        public string NorlaRioCargo { get; set; }
+        public long? NorlaRioPerfil { get; set; }
+        public int? NorlaRioEstado { get; set; }
 
         public DOUtilizador Utilizador
         {
@@ -64,8 +70,23 @@ namespace SIGE.Business.Data
         /// <summary>The card of that number whose validity has not ended, or null.</summary>
         public static DOCartao GetValidoByCardNumber(long cardNumber)
         {
-            return App.DB2.Query<DOCartao>().Where("CardNumber = @CardNumber and (Validade is null or Validade >= localtimestamp)")
+            return App.DB2.Query<DOCartao>().Where("CardNumber = @CardNumber and (ValidadeActiva is not true or DataValidade >= localtimestamp)")
                 .Parameters(new { CardNumber = cardNumber }).FirstOrDefault();
+        }
+
+        public static DOCartao GetBySerial(string serial)
+        {
+            return App.DB2.Query<DOCartao>().Where("Serial = @Serial").Parameters(new { Serial = serial }).OrderByDescending("CartaoID").FirstOrDefault();
+        }
+
+        public static DOCartao GetByCardNumber(long cardNumber)
+        {
+            return App.DB2.Query<DOCartao>().Where("CardNumber = @CardNumber").Parameters(new { CardNumber = cardNumber }).OrderByDescending("CartaoID").FirstOrDefault();
+        }
+
+        public static List<DOCartao> GetCardsByUsersIDs(long[] utilizadores)
+        {
+            return App.DB2.Query<DOCartao>().In("refUtilizador", utilizadores).ToList();
         }
     }
 }

@@ -1,4 +1,5 @@
 using QuabeLor.Core.DataObjects;
+using SIGE.Business.Enums;
 
 namespace SIGE.Business.Data
 {
@@ -21,7 +22,26 @@ namespace SIGE.Business.Data
         public string NomeCompleto { get; set; }
         public string BI { get; set; }
         public string Email { get; set; }
-        public int Tipo { get; set; }
+        /// <summary>The user's kind (0 until one is given, as the column's default).</summary>
+        public UtilizadorGrupoTipos? Tipo { get; set; } = 0;
         public long? refImagem { get; set; }
+        /// <summary>The tax number.</summary>
+        public string NContribuinte { get; set; }
+        public string Sexo { get; set; }
+        public string Telemovel { get; set; }
+        public string WindowsUserName { get; set; }
+        /// <summary>Whether the user may book more than one meal a day.</summary>
+        public bool RefeicoesMultiplas { get; set; }
+        /// <summary>Whether the school's access rule (refAcessoRegraEscolar) applies to the user.</summary>
+        public bool? UsaAcessoEscolar { get; set; }
+        public long? refAcessoRegraEscolar { get; set; }
+
+        /// <summary>The user's e-mail address (Email).</summary>
+        [NotMapped]
+        public string EmailUtilizador
+        {
+            get { return Email; }
+            set { Email = value; }
+        }
     }
 }

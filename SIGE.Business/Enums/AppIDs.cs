@@ -45,6 +45,12 @@ namespace SIGE.Business.Enums
     /// <summary>What a QR code of the application is for.</summary>
     public enum QRCodeTipos
     {
-        Login = 1
+        Login = 1,
+        Posto = 2,
+        Carregamento = 3,
+        CartaoApp = 4,
+        CartaoExtra = 5,
+        PostoDadosExtra = 6,
+        Refeicao = 7
     }
 }

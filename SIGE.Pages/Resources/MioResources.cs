@@ -40,5 +40,12 @@ namespace MioResources
         public static string Senha { get { return ResourceManager.GetString("Senha", Culture); } }
         public static string VerMais { get { return ResourceManager.GetString("VerMais", Culture); } }
         public static string VerMenus { get { return ResourceManager.GetString("VerMenus", Culture); } }
+        public static string ARefeicaoNaoEstaMarcadaParaHoje { get { return ResourceManager.GetString("ARefeicaoNaoEstaMarcadaParaHoje", Culture); } }
+        public static string Entre { get { return ResourceManager.GetString("Entre", Culture); } }
+        public static string ErroInserirTerceiro { get { return ResourceManager.GetString("ErroInserirTerceiro", Culture); } }
+        public static string Local_invalido { get { return ResourceManager.GetString("Local_invalido", Culture); } }
+        public static string Ocorreu_um_erro_ao_realizar_a_operacao { get { return ResourceManager.GetString("Ocorreu_um_erro_ao_realizar_a_operacao", Culture); } }
+        public static string Utilizador_nao_encontrado { get { return ResourceManager.GetString("Utilizador_nao_encontrado", Culture); } }
+        public static string e { get { return ResourceManager.GetString("e", Culture); } }
     }
 }

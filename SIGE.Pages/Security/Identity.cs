@@ -5,8 +5,9 @@ using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.Security;
 using QuabeLor.Core.Models;
+using SIGE.Business.Enums;
 
-namespace SIGE.Pages
+namespace SIGE.Business.Apps
 {
     /// <summary>The identity of a user signed in through the AUTH cookie, with the user's data.</summary>
     public class SigeWebIdentity : IIdentity
@@ -31,12 +32,20 @@ namespace SIGE.Pages
 
         public bool IsInRole(string role) { return false; }
     }
+}
 
+namespace SIGE.Business.Logica.Autenticacao
+{
     /// <summary>A user of the users' portal (not an operator of the back office).</summary>
     public class PortalUserInfo : UserInfo
     {
+        /// <summary>How the user signed in (e.g. as a guardian).</summary>
+        public AuthenticationTypes AccountType { get; set; }
     }
+}
 
+namespace SIGE.Pages
+{
     /// <summary>The forms-authentication ticket of the AUTH cookie (encrypted with the site's machine key), whose data is the
     /// signed-in user's <see cref="UserInfo"/> as JSON.</summary>
     public static class FormsAuthenticationTicketFactory

@@ -199,11 +199,11 @@ namespace SIGE.Tests.Portal
             {
                 var utilizador = new DOUtilizador { Nome = "Aluno AAAF" };
                 Assert.True(App.DB2.Insert(utilizador).Ok);
-                var plano = new DOPlanoCC { Descricao = "Conta" };
+                var plano = new DOPlano { Descricao = "Conta" };
                 Assert.True(App.DB2.Insert(plano).Ok);
-                var conta = new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID };
+                var conta = new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID, Tipo = (int)SIGE.Business.Enums.UtilizadorContaTipos.Normal };
                 Assert.True(App.DB2.Insert(conta).Ok);
-                Assert.True(App.DB2.Insert(new DOPlanoCCMovimento { refPlano = plano.ID, Data = data.AddDays(-1), Credito = credito }).Ok);
+                Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = plano.ID, Data = data.AddDays(-1), Valor = -credito }).Ok);
                 var documento = new DODocumento { Data = data, Total = total, refUtilizadorConta = conta.ID };
                 Assert.True(App.DB2.Insert(documento).Ok);
                 var item = new DOApoioFamiliaFaturacao { refUtilizador = utilizador.ID, refDocumento = documento.ID };

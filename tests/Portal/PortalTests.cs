@@ -92,7 +92,7 @@ namespace SIGE.Tests.Portal
             Assert.True((bool)Json(_site.Get("/Administration/SyncReports"))["Ok"]);
             Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from tblRelatorio where Nome = '" + report + "'")));
 
-            Assert.True(App.DB2.Insert(new DOUtilizador { Nome = "Dashboard", Tipo = 7 }).Ok);
+            Assert.True(App.DB2.Insert(new DOUtilizador { Nome = "Dashboard", Tipo = (SIGE.Business.Enums.UtilizadorGrupoTipos)7 }).Ok);
             Assert.True((bool)Json(_site.Get("/Administration/RefreshDashboardAlunos"))["Ok"]);
             Assert.Equal(Convert.ToInt64(Scalar("select count(*) from tblUtilizador where deleted = false and Tipo = 7")),
                          Convert.ToInt64(Scalar("select Total from tblDashboardAlunos where Tipo = 7")));

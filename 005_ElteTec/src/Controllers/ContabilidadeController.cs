@@ -1,12 +1,10 @@
 using ElteTec.Enums;
 using ElteTec.Models;
-using IntegracoesDeDados.Logica.SIGA.Models;
 using QuabeLor.Core.Types;
 using Newtonsoft.Json;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
-using SIGE.Reports.Operations;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using NLog;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
-using SIGE.Business.Extensions.Local;
 using SIGE.Business.Logica.Cartoes;
 using System;
 using System.Collections.Generic;

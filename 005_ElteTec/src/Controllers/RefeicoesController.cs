@@ -1,10 +1,8 @@
-using ElteTec.Security;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Types;
 using QuabeLor.Core.WebApi;
 using SIGE.Business.Apps;
 using SIGE.Business.Apps.Security;
-using SIGE.Business.Core;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
 using SIGE.Business.Logica.Inovar;

@@ -1,5 +1,4 @@
 using ElteTec.Models;
-using IntegracoesDeDados.Logica.CodeBase;
 using IntegracoesDeDados.Logica.Inovar;
 using IntegracoesDeDados.Logica.Inovar.Models;
 using QuabeLor.Core.Types;

@@ -9,6 +9,10 @@ namespace ElteTec.Models
         /// </summary>
         SIGE = 0,
         SIGA = 1, 
-        VendaDinheiro = 2 
+        VendaDinheiro = 2,
+        /// <summary>The app shows the menus by meal type (SIGA books the meals).</summary>
+        EmentasPorTipoRefeicao = 3,
+        /// <summary>The app shows the menus by canteen.</summary>
+        EmentasPorRefeitorio = 4
     }
 }

@@ -18,6 +18,7 @@ using QuabeLor.Pages.Enums;
 using NLog;
 using SIGE.Business.Apps;
 using SIGE.Business.Apps.Security;
+using SIGE.Business.Logica.Autenticacao;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
 using SIGE.Pages;

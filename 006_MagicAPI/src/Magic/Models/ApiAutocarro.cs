@@ -1,4 +1,3 @@
-using Magic.Controllers;
 using SIGE.Business.Data;
 
 namespace Magic.Models

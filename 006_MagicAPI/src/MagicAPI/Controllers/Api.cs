@@ -12,7 +12,6 @@ using System.Web;
 using System.Web.Http;
 using MagicAPI.Models;
 using QuabeLor.Core.DataObjects;
-using QuabeLor.Core.Database;
 using QuabeLor.Core.Types;
 using QuabeLor.Core.Utils;
 using QuabeLor.Pages;
@@ -23,9 +22,7 @@ using NLog;
 using SIGE.Business;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
-using SIGE.Business.Entities;
 using SIGE.Business.Enums;
-using SIGE.Business.Model;
 using SIGE.Business.QRCode;
 using SIGE.Business.SignalR;
 using Newtonsoft.Json;
@@ -64,7 +61,7 @@ namespace MagicAPI.Controllers
         [HttpGet]
         public Result<int> ConfiguracaoTipoRefeicoes()
         {
-            TipoRefeicoes tipoRefeicoes = App.Parametros.Integracao.IntegracaoSIGAActiva ? TipoRefeicoes.Refeicoes : TipoRefeicoes.Pedidos;
+            TipoRefeicoes tipoRefeicoes = App.Parametros.Integracao.IntegracaoSIGAActiva ? TipoRefeicoes.SIGA : TipoRefeicoes.SIGE;
 
             if (App.Parametros.Refeitorio.RefeicaoVendaDinheiro != 0)
                 tipoRefeicoes = TipoRefeicoes.VendaDinheiro;
@@ -368,9 +365,9 @@ namespace MagicAPI.Controllers
         }
 
         [Magic.ApiSecurity]
-        public List<Logica.Inovar.Utilizadores.ApiUtilizadorConta> GetContasByUtilizadorID(long utilizadorID)
+        public List<SIGE.Business.Logica.Inovar.Utilizadores.ApiUtilizadorConta> GetContasByUtilizadorID(long utilizadorID)
         {
-            return Logica.Inovar.Utilizadores.GetUtilizadorContas(utilizadorID).Value;
+            return SIGE.Business.Logica.Inovar.Utilizadores.GetUtilizadorContas(utilizadorID).Value;
         }
 
         [Magic.ApiSecurity]

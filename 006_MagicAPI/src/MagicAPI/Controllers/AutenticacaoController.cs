@@ -310,7 +310,7 @@ namespace MagicAPI.Controllers
 
                 if (SIGE.Business.Apps.App.Parametros.Integracao.IntegracaoSIGAActiva)
                     tipoRefeicoes = TipoRefeicoes.SIGA;
-                else if (SIGE.Business.Apps.App.Parametros.Refeitorio.RefeicaoVendaDinheiro != SIGE.Business.Enums.MetodoRefeicaoVendaDinheiro.Desactivado)
+                else if (SIGE.Business.Apps.App.Parametros.Refeitorio.RefeicaoVendaDinheiro != QuabeLor.Core.Enums.RefeicaoVendaDinheiro.No)
                     tipoRefeicoes = TipoRefeicoes.VendaDinheiro;
 
                 var dtNow = DateTime.UtcNow.Ticks;

@@ -1,7 +1,6 @@
 using Magic;
 using Magic.Models;
 using MagicAPI.Models;
-using QuabeLor.Core.Common;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;

@@ -3,12 +3,8 @@ using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
 using MagicAPI.Models;
-using Magic.IMS;
-using Magic.MagicRef;
 using SIGE.Business.Apps;
-using SIGE.Business.Helpers;
 using QuabeLor.Core.DataObjects;
-using Magic.Base.Models;
 using SIGE.Business.Data;
 using Newtonsoft.Json;
 

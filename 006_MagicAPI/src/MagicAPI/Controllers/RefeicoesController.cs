@@ -80,7 +80,7 @@ namespace MagicAPI.Controllers
                 NotaDesmarcarRefeicao = nota
             };
 
-            if (App.Parametros.Gerais.TipoDeRefeicoes == TipoRefeicoes.Simples)
+            if (App.Parametros.Gerais.TipoDeRefeicoes == SIGEBusiness.Enums.TipoRefeicoes.Simples)
             {
                 myApiEmenta.Prato1 = DOagenda.GetPrato1();
                 myApiEmenta.Prato2 = DOagenda.GetPrato2();
@@ -88,7 +88,7 @@ namespace MagicAPI.Controllers
                 myApiEmenta.Sopa = DOagenda.GetSopa();
                 myApiEmenta.Outro = DOagenda.GetOutros();
             }
-            else if (App.Parametros.Gerais.TipoDeRefeicoes == TipoRefeicoes.Complexas)
+            else if (App.Parametros.Gerais.TipoDeRefeicoes == SIGEBusiness.Enums.TipoRefeicoes.Complexas)
             {
 
                 List<DOMenuAgendaComponente> agendaComponente = App.DB2.Query<DOMenuAgendaComponente>()

@@ -1,5 +1,4 @@
 using System.Web;
-using Magic.IMS;
 
 namespace MagicAPI.Models
 {

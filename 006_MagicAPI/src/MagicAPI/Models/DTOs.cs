@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using Magic.IMS;
-using Magic.MagicRef;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Enums;
-using QuabeLor.Core.JSON;
 using SIGE.Business.Data;
-using SIGE.Business.Helpers;
 
 namespace MagicAPI.Models
 {

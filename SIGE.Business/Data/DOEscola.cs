@@ -1,0 +1,27 @@
+using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>The school the installation serves (its name, contacts and tax number); the principal one when there are several.</summary>
+    [Table("tblEscola")]
+    public class DOEscola : DataObject
+    {
+        public string Nome { get; set; }
+        public string Email { get; set; }
+        public string Telefone { get; set; }
+        public string NIF { get; set; }
+        public bool Principal { get; set; }
+
+        /// <summary>The principal school (else the first), or null when none is configured.</summary>
+        public static DOEscola Get()
+        {
+            return App.DB2.Query<DOEscola>().OrderByDescending("Principal").OrderBy("ID").FirstOrDefault();
+        }
+
+        public static DOEscola GetPricipal()
+        {
+            return Get();
+        }
+    }
+}

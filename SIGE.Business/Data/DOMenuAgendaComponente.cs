@@ -1,0 +1,14 @@
+using QuabeLor.Core.DataObjects;
+using SIGE.Business.Enums;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A component (dish, soup, dessert, other) of a menu on a schedule.</summary>
+    [Table("tblMenuAgendaComponente")]
+    public class DOMenuAgendaComponente : DataObject
+    {
+        public long refMenuAgenda { get; set; }
+        public MenuComponenteTipos Tipo { get; set; }
+        public string NomeProduto { get; set; }
+    }
+}

@@ -1,0 +1,30 @@
+using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A third party (customer or supplier) of the accounting, known by its tax number.</summary>
+    [Table("tblTerceiro")]
+    public class DOTerceiro : DataObject
+    {
+        public string Nome { get; set; }
+        public string NIF { get; set; }
+        public string Morada { get; set; }
+        public string CodigoPostal { get; set; }
+        public string Localidade { get; set; }
+        public bool Cliente { get; set; }
+
+        /// <summary>The customer with that tax number, or null.</summary>
+        public static DOTerceiro GetClienteByNIF(string nif)
+        {
+            return App.DB2.Query<DOTerceiro>().Where("Cliente = true and NIF = @NIF").Parameters(new { NIF = (nif ?? "").Trim() }).FirstOrDefault();
+        }
+
+        /// <summary>Adds a customer; null when it could not be saved.</summary>
+        public static DOTerceiro CriarCliente(string nome, string nif, string morada, string codigoPostal, string localidade)
+        {
+            var terceiro = new DOTerceiro { Nome = nome, NIF = (nif ?? "").Trim(), Morada = morada, CodigoPostal = codigoPostal, Localidade = localidade, Cliente = true };
+            return App.DB2.Insert(terceiro).Ok ? terceiro : null;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using QuabeLor.Core.DataObjects;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A class of a school year, with its cycle and regime.</summary>
+    [Table("tblTurma")]
+    public class DOTurma : DataObject
+    {
+        public string Nome { get; set; }
+        public string Ano { get; set; }
+        public long? refCiclo { get; set; }
+        public long? refRegime { get; set; }
+        public long? refAnoLectivo { get; set; }
+    }
+}

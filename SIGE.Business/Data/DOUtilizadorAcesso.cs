@@ -1,0 +1,38 @@
+using System;
+using QuabeLor.Core.DataObjects;
+using QuabeLor.Core.Enums;
+using SIGE.Business.Enums;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>An access of a user at an access point: when, which way, and whether it was allowed (TipoAcesso 0) and why.</summary>
+    [Table("tblUtilizadorAcesso")]
+    public class DOUtilizadorAcesso : DataObject
+    {
+        [Key]
+        public long UtilizadorAcessoID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return UtilizadorAcessoID; }
+            set { UtilizadorAcessoID = value; }
+        }
+
+        public long? refUtilizador { get; set; }
+        public long? refPontoAcesso { get; set; }
+        public long? refLocal { get; set; }
+        public long? refCartao { get; set; }
+        public long? refAcessoRegra { get; set; }
+        public long? refGrupoUtilizador { get; set; }
+        public DateTime Data { get; set; }
+        public DateTime? Hora { get; set; }
+        public AcessoTipos InOut { get; set; }
+        public AccessValidation TipoAcesso { get; set; }
+        public string Motivo { get; set; }
+        public string Operador { get; set; }
+        public bool Manual { get; set; }
+        public string Obs { get; set; }
+        public bool ContaLotacao { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace SIGE.Business.Data.Projections
+{
+    /// <summary>A received message as the mobile app lists it (DOMensagemDestino.GetMensagensRecebidasByUtilizadorID).</summary>
+    public class MensagemRecebida
+    {
+        /// <summary>The first message of the conversation (the message itself when it starts one).</summary>
+        public long MensagemOrigemID { get; set; }
+        public long MensagemDestinoID { get; set; }
+        public DateTime DataEnvio { get; set; }
+        public string NomeRemetente { get; set; }
+        public string Assunto { get; set; }
+        public string Texto { get; set; }
+        public bool FlagLida { get; set; }
+    }
+}
