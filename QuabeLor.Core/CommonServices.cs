@@ -10,5 +10,7 @@ namespace QuabeLor.Core
     public static class CommonServices
     {
         public static IReportDB InstanceReportDB { get; set; }
+        /// <summary>Whether the host checks the operators' permissions (the web sites do).</summary>
+        public static bool CheckPermission { get; set; }
     }
 }

@@ -1,9 +1,8 @@
 using System;
 using System.Web;
 using QuabeLor.Core.Models;
-using SIGE.Business.Apps;
 
-namespace SIGE.Pages
+namespace SIGE.Business.Apps
 {
     /// <summary>Keeps the operator and the selected application in the ASP.NET session, and per-request values in HttpContext.Items.</summary>
     public class HttpSessionProvider : ISessionProvider
@@ -22,6 +21,11 @@ namespace SIGE.Pages
             var context = HttpContext.Current;
             context.Items[OperadorKey] = operador;
             if (context.Session != null) context.Session[OperadorKey] = operador;
+        }
+
+        public void SetUser(UserInfo user)
+        {
+            SetOperador(user);
         }
 
         public int GetAppID()

@@ -90,10 +90,13 @@ namespace QuabeLor.Core.DataObjects
             return result.Ok ? Result<long>.NewOk(id) : Result<long>.Error(result.Message);
         }
 
-        /// <summary>Insert when obj has no key yet, else Update.</summary>
+        /// <summary>Insert when obj has no key yet (or no row has its key: a key the caller gives, e.g. a user's ID), else Update.</summary>
         public Result<long> Save<T>(T obj) where T : class, new()
         {
-            return System.Convert.ToInt64(KeyOf<T>().GetValue(obj)) == 0 ? Insert(obj) : Update(obj);
+            var key = System.Convert.ToInt64(KeyOf<T>().GetValue(obj));
+            if (key == 0) return Insert(obj);
+            var updated = Update(obj);
+            return updated.Ok || Query<T>().Where(TableMap.Get(typeof(T)).Table + "." + KeyOf<T>().Name + " = @__key").Parameters(new { __key = key }).Any() ? updated : Insert(obj);
         }
 
         /// <summary>Sets the columns named by the properties of values on the row whose key is key.</summary>

@@ -4,6 +4,7 @@ namespace QuabeLor.Core.Enums
     public enum SHA
     {
         Sha1,
-        Sha512
+        Sha512,
+        SHA1 = Sha1
     }
 }

@@ -13,6 +13,12 @@ namespace QuabeLor.Core.Extensions
             return result;
         }
 
+        /// <summary>"utilizador" → "Utilizador": the text with its first letter in upper case.</summary>
+        public static string ToUpperCaseFirstLetter(this string text)
+        {
+            return string.IsNullOrEmpty(text) ? text : char.ToUpperInvariant(text[0]) + text.Substring(1);
+        }
+
         /// <summary>"True" → "true": the text with its first letter in lower case.</summary>
         public static string ToLowerCaseFirstLetter(this string text)
         {

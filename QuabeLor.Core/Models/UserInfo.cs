@@ -6,6 +6,7 @@ namespace QuabeLor.Core.Models
         public long UserId { get; set; }
         public long? OperadorId { get; set; }
         public string Name { get; set; }
+        public string Email { get; set; }
         /// <summary>Signed in with a directory (LDAP) user name and password rather than a card and PIN.</summary>
         public bool LDAPLogin { get; set; }
         public long EntidadeID { get; set; }

@@ -25,6 +25,18 @@ namespace QuabeLor.Core.Utils
                 return Convert.ToBase64String(algorithm.ComputeHash(Encoding.UTF8.GetBytes((text ?? "") + (salt ?? ""))));
         }
 
+        /// <summary>The hash of the password with the salt (as CalculateSha).</summary>
+        public static string GenerateSHAWithSalt(SHA sha, string password, string salt)
+        {
+            return CalculateSha(sha, password, salt);
+        }
+
+        /// <summary>A password of a user: at least 8 characters, with letters and digits.</summary>
+        public static bool CheckPassComplexityNormalUser(string password)
+        {
+            return password != null && password.Length >= 8 && password.Any(char.IsLetter) && password.Any(char.IsDigit);
+        }
+
         /// <summary>
         /// The digits a printed barcode (a meal ticket: the zero-padded ID followed by a check digit) carries. The codes are
         /// printed as plain digits, so this is the code itself; anything else is not a barcode of the application.

@@ -41,16 +41,31 @@ namespace QuabeLor.Core.Plugins.MVC
             PrecompiledViewEngine.Register(assemblies);
         }
 
-        /// <summary>The exported controller of that name; of several, the one in the route's namespaces.</summary>
+        /// <summary>
+        /// The controller of that name in the route's namespaces: an exported one, else one the default look-up finds there
+        /// (the host's own controllers need no export); without namespaces, or none there, an exported one of that name (in an
+        /// area, a plug-in's before the host's).
+        /// </summary>
         protected override Type GetControllerType(RequestContext requestContext, string controllerName)
         {
             var candidates = _controllers[controllerName ?? ""].ToList();
-            if (candidates.Count > 1)
+            var namespaces = (requestContext.RouteData.DataTokens["Namespaces"] as IEnumerable<string> ?? new string[0]).ToList();
+            Func<Type, bool> inRoute = t => namespaces.Any(n => t.Namespace != null &&
+                (t.Namespace == n.TrimEnd('*', '.') || t.Namespace.StartsWith(n.TrimEnd('*', '.') + ".")));
+            if (namespaces.Count > 0)
             {
-                var namespaces = requestContext.RouteData.DataTokens["Namespaces"] as IEnumerable<string>;
-                var inRoute = candidates.Where(t => namespaces != null && namespaces.Any(n => t.Namespace != null &&
-                    (t.Namespace == n.TrimEnd('*', '.') || t.Namespace.StartsWith(n.TrimEnd('*', '.') + ".")))).ToList();
-                if (inRoute.Count > 0) candidates = inRoute;
+                var exported = candidates.FirstOrDefault(inRoute);
+                if (exported != null) return exported;
+                Type found = null;
+                try { found = base.GetControllerType(requestContext, controllerName); }
+                catch (InvalidOperationException) { }
+                if (found != null && inRoute(found)) return found;
+            }
+            if (candidates.Count > 1 && requestContext.RouteData.DataTokens["area"] != null && requestContext.HttpContext.ApplicationInstance != null)
+            {
+                // an area of the plug-ins (e.g. /Apps) reaches a plug-in's controller before the host's own of the same name
+                var host = requestContext.HttpContext.ApplicationInstance.GetType().BaseType.Assembly;
+                candidates = candidates.OrderBy(t => t.Assembly == host).ToList();
             }
             return candidates.FirstOrDefault() ?? base.GetControllerType(requestContext, controllerName);
         }

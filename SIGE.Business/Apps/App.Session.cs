@@ -8,6 +8,8 @@ namespace SIGE.Business.Apps
     {
         UserInfo GetOperador();
         void SetOperador(UserInfo operador);
+        /// <summary>The signed-in user of the users' portal (held where the operator is).</summary>
+        void SetUser(UserInfo user);
         int GetAppID();
         void SetAppID(int appId);
         /// <summary>Per-request state (the operator's and posto's rows read for this request) is dropped.</summary>
@@ -24,9 +26,13 @@ namespace SIGE.Business.Apps
         /// <summary>True when the host is the web site (not a service or a desktop program).</summary>
         public static bool IsIIS { get; set; }
 
+        /// <summary>True in the users' portal (not the back office).</summary>
+        public static bool IsPortal { get; set; }
+
         public static UserInfo Operador
         {
             get { return SessionProvider == null ? null : SessionProvider.GetOperador(); }
+            set { SessionProvider.SetOperador(value); }
         }
 
         public static long OperadorID

@@ -158,6 +158,10 @@ namespace SIGE.Business.Apps
 
     public class ParametrosRefeitorio
     {
+        /// <summary>Until when (hour) take-away and menu bookings are taken; whether menus are offered at the weekend.</summary>
+        public TimeSpan HoraFimMarcacaoTakeAway { get { return TimeSpan.Parse(Parametros.Get("HoraFimMarcacaoTakeAway", "10:00"), CultureInfo.InvariantCulture); } }
+        public TimeSpan HoraFimMarcacaoMenuMeals { get { return TimeSpan.Parse(Parametros.Get("HoraFimMarcacaoMenuMeals", "10:00"), CultureInfo.InvariantCulture); } }
+        public bool MenusDisponiveisAoFimDeSemana { get { return Parametros.Get("MenusDisponiveisAoFimDeSemana", false); } }
         public QuabeLor.Core.Enums.RefeicaoVendaDinheiro RefeicaoVendaDinheiro { get { return Parametros.Get("RefeicaoVendaDinheiro", QuabeLor.Core.Enums.RefeicaoVendaDinheiro.No); } }
         public bool MostraQRCodeRefeitorio { get { return Parametros.Get("MostraQRCodeRefeitorio", false); } }
         public int NumeroDeBebidas { get { return Parametros.Get("NumeroDeBebidas", 0); } }

@@ -2,6 +2,7 @@ using System;
 using NLog;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
+using SIGE.Business.Enums;
 
 namespace SIGE.Business.Data
 {
@@ -43,6 +44,12 @@ namespace SIGE.Business.Data
                 ReCaptchaSecretKey = App.Parametros.Web.ReCaptchaSecretKey,
                 MinutosBloqueio = MinutosBloqueio
             };
+        }
+
+        /// <summary>A refused sign-in of the users' portal (its account type is logged with it).</summary>
+        public static void AddAcessoPortalInvalidoWithLog(string utilizador, string host, AuthenticationTypes tipo, string aplicacao)
+        {
+            AddAcessoPortalInvalidoWithLog(utilizador, host, aplicacao + " (" + tipo + ")");
         }
 
         public static void AddAcessoPortalInvalidoWithLog(string utilizador, string host, string aplicacao)

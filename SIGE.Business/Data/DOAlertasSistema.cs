@@ -94,6 +94,29 @@ namespace SIGE.Business.Data
         public long? refFamilia { get; set; }
         /// <summary>The days a pre-sold product stays valid.</summary>
         public int ValidadeDias { get; set; }
+        /// <summary>Its sales leave the stock to a later update (AtualizarStockComLancamentoDeferido).</summary>
+        public bool LancamentoDeferido { get; set; }
+
+        /// <summary>Takes from the stock of the products with a deferred update the quantities of their closed sales' lines
+        /// not yet taken (tblDocumentoLinha.StockLancado), and marks those lines taken.</summary>
+        public static void AtualizarStockComLancamentoDeferido()
+        {
+            using (var scope = App.DB2.GetTransationScope())
+            {
+                App.DB2.Execute(@"update tblProduto set Stock = Stock - l.Quantidade
+                    from (select tblDocumentoLinha.refProduto, sum(tblDocumentoLinha.Quant) as Quantidade from tblDocumentoLinha
+                          inner join tblDocumento on tblDocumento.DocumentoID = tblDocumentoLinha.refDocumento and tblDocumento.Status = 30 and tblDocumento.deleted = false
+                          inner join tblProduto p on p.ProdutoID = tblDocumentoLinha.refProduto and p.LancamentoDeferido = true
+                          where tblDocumentoLinha.StockLancado = false and tblDocumentoLinha.deleted = false group by tblDocumentoLinha.refProduto) l
+                    where tblProduto.ProdutoID = l.refProduto;
+                    update tblDocumentoLinha set StockLancado = true
+                    from tblDocumento, tblProduto
+                    where tblDocumento.DocumentoID = tblDocumentoLinha.refDocumento and tblDocumento.Status = 30 and tblDocumento.deleted = false
+                      and tblProduto.ProdutoID = tblDocumentoLinha.refProduto and tblProduto.LancamentoDeferido = true
+                      and tblDocumentoLinha.StockLancado = false and tblDocumentoLinha.deleted = false", null);
+                scope.Complete();
+            }
+        }
         public decimal Stock { get; set; }
         public decimal? StockMinimo { get; set; }
 
@@ -211,6 +234,8 @@ namespace SIGE.Business.Data
         /// <summary>The discount, without VAT.</summary>
         public decimal Total2SemIva { get; set; }
         public decimal TotalIva { get; set; }
+        /// <summary>Its quantity was taken from the stock (a product with deferred stock update).</summary>
+        public bool StockLancado { get; set; }
     }
 
     /// <summary>What an operator may see: per filter kind, the group, establishment, canteen, supplier or user group.</summary>

@@ -12,11 +12,20 @@ namespace SIGE.Business.Data
         public string Valor { get; set; }
         public long? refPosto { get; set; }
 
-        /// <summary>Sets the value of a setting for all postos, adding its row when there is none.</summary>
-        public static Result SaveParam(string chave, string valor)
+        /// <summary>The value of a setting for all postos (or for one), or the default when it has no row.</summary>
+        public static string GetStringValue(string chave, long? refPosto = null, string defaultValue = "")
         {
-            var row = App.DB2.Query<DOConfigParam>().Where("Chave = @Chave and refPosto is null").Parameters(new { Chave = chave }).FirstOrDefault()
-                      ?? new DOConfigParam { Chave = chave };
+            var row = App.DB2.Query<DOConfigParam>().Where("Chave = @Chave and (refPosto = @Posto or (@Posto::bigint is null and refPosto is null))")
+                .Parameters(new { Chave = chave, Posto = refPosto }).FirstOrDefault();
+            return row == null || row.Valor == null ? defaultValue : row.Valor;
+        }
+
+        /// <summary>Sets the value of a setting for all postos (or for one), adding its row when there is none.</summary>
+        public static Result SaveParam(string chave, string valor, long? refPosto = null)
+        {
+            var row = App.DB2.Query<DOConfigParam>().Where("Chave = @Chave and (refPosto = @Posto or (@Posto::bigint is null and refPosto is null))")
+                          .Parameters(new { Chave = chave, Posto = refPosto }).FirstOrDefault()
+                      ?? new DOConfigParam { Chave = chave, refPosto = refPosto };
             row.Valor = valor;
             return App.DB2.Save(row);
         }

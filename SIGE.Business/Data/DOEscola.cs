@@ -12,6 +12,13 @@ namespace SIGE.Business.Data
         public string Telefone { get; set; }
         public string NIF { get; set; }
         public bool Principal { get; set; }
+        /// <summary>The school's logo (the image file's bytes).</summary>
+        public byte[] LogoImagem { get; set; }
+
+        public System.Drawing.Image Logo
+        {
+            get { return LogoImagem == null ? null : System.Drawing.Image.FromStream(new System.IO.MemoryStream(LogoImagem)); }
+        }
 
         /// <summary>The principal school (else the first), or null when none is configured.</summary>
         public static DOEscola Get()

@@ -28,6 +28,27 @@ namespace SIGE.Business.Data
             public string Utilizacao { get; set; }
         }
 
+        /// <summary>The installation's region (a licence gives it; without one, Portugal).</summary>
+        public static RegiaoEnum GetRegiao()
+        {
+            return RegiaoEnum.Portugal;
+        }
+
+        public static bool IsRalvoVan()
+        {
+            return false;
+        }
+
+        public static bool IsSASUP()
+        {
+            return false;
+        }
+
+        public static bool IsBrivoza()
+        {
+            return false;
+        }
+
         public static bool IsPRINEBEX()
         {
             return false;

@@ -26,6 +26,8 @@ namespace SIGE.Business.Data
         public bool? OperadorAdmin { get; set; }
         public bool? OperadorGeral { get; set; }
         public DateTime? DataAlteracaoPassword { get; set; }
+        /// <summary>The operator's language (e.g. pt-PT).</summary>
+        public string Idioma { get; set; }
 
         public DOUtilizador Utilizador
         {

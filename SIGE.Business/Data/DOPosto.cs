@@ -18,6 +18,13 @@ namespace SIGE.Business.Data
         }
 
         public string Nome { get; set; }
+        /// <summary>The application the workstation runs (AppIDs).</summary>
+        public int? Aplicacao { get; set; }
+
+        public static BaseQuery<DOPosto> GetByAplicacao(int aplicacao)
+        {
+            return App.DB2.Query<DOPosto>().Where("Aplicacao = @Aplicacao").Parameters(new { Aplicacao = aplicacao });
+        }
 
         /// <summary>The workstation of that name (ignoring case), or null.</summary>
         public static DOPosto GetByName(string nome)

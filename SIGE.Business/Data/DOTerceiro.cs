@@ -13,6 +13,22 @@ namespace SIGE.Business.Data
         public string CodigoPostal { get; set; }
         public string Localidade { get; set; }
         public bool Cliente { get; set; }
+        public string Email { get; set; }
+        /// <summary>The customer's PIN for the users' portal (salted hash) and its salt.</summary>
+        public string Pin { get; set; }
+        public string Salt { get; set; }
+        /// <summary>The customer's ledger account.</summary>
+        public long? refPlano { get; set; }
+
+        public DOPlano Plano
+        {
+            get { return refPlano.HasValue ? App.DB2.FindByKey<DOPlano>(refPlano.Value) : new DOPlano(); }
+        }
+
+        public static DOTerceiro GetTerceiro(long id)
+        {
+            return App.DB2.FindByKey<DOTerceiro>(id);
+        }
 
         /// <summary>The customer with that tax number, or null.</summary>
         public static DOTerceiro GetClienteByNIF(string nif)

@@ -46,6 +46,27 @@ namespace SIGE.Business.Data
                 .Parameters(new { AnoLectivo = anoLectivoID });
         }
 
+        /// <summary>The user of that directory (Windows) user name, or null.</summary>
+        public static DOUtilizador GetByWindowsUserName(string userName)
+        {
+            if (string.IsNullOrWhiteSpace(userName)) return null;
+            return App.DB2.Query<DOUtilizador>().Where("lower(WindowsUserName) = lower(@UserName)").Parameters(new { UserName = userName.Trim() }).FirstOrDefault();
+        }
+
+        /// <summary>Sets the most the user may spend a day (not negative).</summary>
+        public static Result<long> UpdateLimiteDiario(DOUtilizador utilizador, decimal limite)
+        {
+            if (limite < 0) return Result.Error<long>("Limite inválido");
+            var r = App.DB2.UpdateProperties<DOUtilizador>(new { LimiteDiario = limite }, utilizador.ID);
+            return r.Ok ? Result.NewOk(utilizador.ID) : Result.Error<long>(r.Message);
+        }
+
+        /// <summary>The user's SIGA registration (an empty one when it has none).</summary>
+        public DOSIGAUtilizador SIGA
+        {
+            get { return App.DB2.FindByReference<DOSIGAUtilizador>("refUtilizador", ID).FirstOrDefault() ?? new DOSIGAUtilizador { refUtilizador = ID }; }
+        }
+
         public static bool HasRefeicoesMultiplas(long utilizadorID)
         {
             var utilizador = GetById(utilizadorID);

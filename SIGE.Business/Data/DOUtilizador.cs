@@ -35,6 +35,16 @@ namespace SIGE.Business.Data
         /// <summary>Whether the school's access rule (refAcessoRegraEscolar) applies to the user.</summary>
         public bool? UsaAcessoEscolar { get; set; }
         public long? refAcessoRegraEscolar { get; set; }
+        /// <summary>The guardian: name, tax number, e-mail and PIN (for the guardian's sign-in to the users' portal).</summary>
+        public string EncEducacao { get; set; }
+        public string EENIF { get; set; }
+        public string EEEmail { get; set; }
+        public string EEPin { get; set; }
+        /// <summary>The customer (third party) the user is a dependant of.</summary>
+        public long? refTerceiro { get; set; }
+        /// <summary>The most the user may spend a day (null: no limit).</summary>
+        public decimal? LimiteDiario { get; set; }
+        public long? refLanguage { get; set; }
 
         /// <summary>The user's e-mail address (Email).</summary>
         [NotMapped]

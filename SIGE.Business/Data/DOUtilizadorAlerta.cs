@@ -12,5 +12,6 @@ namespace SIGE.Business.Data
         public string Texto { get; set; }
         public DateTime? Data { get; set; }
         public bool Lida { get; set; }
+        public DateTime? DataLida { get; set; }
     }
 }

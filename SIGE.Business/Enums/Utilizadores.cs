@@ -6,7 +6,10 @@ namespace SIGE.Business.Enums
         Aluno = 1,
         Docente = 2,
         NaoDocente = 3,
-        Formando = 4
+        Formando = 4,
+        EncarregadoEducacao = 5,
+        /// <summary>A user that Inovar signs in (handed over to the outside system by SSO).</summary>
+        Inovar = 6
     }
 
     /// <summary>The staff kinds of <see cref="UtilizadorGrupoTipos"/>, as the sign-in of staff compares a user's Tipo with them.</summary>
@@ -22,14 +25,68 @@ namespace SIGE.Business.Enums
         Normal = 1,
         SubsidioAlimentacao = 3,
         SaldoManuais = 5,
-        VisitaEstudo = 6
+        VisitaEstudo = 6,
+        /// <summary>A customer's (third party's) account.</summary>
+        Cliente = 7
     }
 
     /// <summary>How a user of the users' portal signed in.</summary>
     public enum AuthenticationTypes
     {
-        Utilizador = 0,
-        Encarregado = 1
+        Utilizador = 1,
+        EncarregadoDeEducacao = 2,
+        Encarregado = EncarregadoDeEducacao,
+        Terceiro = 3,
+        /// <summary>A customer with its own account and the dependants' ones.</summary>
+        CustomerAccount = 4,
+        /// <summary>A user of a payment terminal's account.</summary>
+        TPA = 5,
+        /// <summary>A guardian signed in on the portal for a user.</summary>
+        Portal = 6
+    }
+
+    /// <summary>The cultures the users' portal offers (the cookie portal-culture).</summary>
+    public enum PortalCultures
+    {
+        PT = 1,
+        EN = 2
+    }
+
+    /// <summary>The installation's region (a licence gives it).</summary>
+    public enum RegiaoEnum
+    {
+        Portugal = 0,
+        MacauEChina = 1
+    }
+
+    /// <summary>The side of the till count a coin or note counts on.</summary>
+    public enum FechoCaixaNumerarioTipos
+    {
+        Credito = 1
+    }
+
+    /// <summary>The outcome of making a document, as the scripts name it.</summary>
+    public enum DocumentoResultTipos
+    {
+        Ok = 0,
+        Erro = 1
+    }
+
+    /// <summary>The modules of the Gestor application.</summary>
+    public enum GestorModuloIDs
+    {
+        Dashboard = 0
+    }
+
+    /// <summary>What an image is (tblImagem.Tipo).</summary>
+    public enum ImagemTipos
+    {
+        Pessoa = 1,
+        Noticia = 2,
+        Produto = 3,
+        PensaoSocial = 4,
+        /// <summary>The pictures of the sign-in page's levels (Nome: the position).</summary>
+        Imagenslvl = 5
     }
 
     /// <summary>The profile of a card issued through NorlaRio (tblCartao.NorlaRioPerfil).</summary>

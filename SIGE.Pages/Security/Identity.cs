@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.Security;
 using QuabeLor.Core.Models;
-using SIGE.Business.Enums;
 
 namespace SIGE.Business.Apps
 {
@@ -21,7 +20,8 @@ namespace SIGE.Business.Apps
         public string Name { get; private set; }
         public UserInfo UserInfo { get; private set; }
         public string AuthenticationType { get { return "Forms"; } }
-        public bool IsAuthenticated { get { return true; } }
+        /// <summary>Signed in when it carries a user (the users' portal gives an anonymous request an identity without one).</summary>
+        public bool IsAuthenticated { get { return UserInfo != null; } }
     }
 
     public class SigeWebPrincipal : IPrincipal
@@ -32,15 +32,11 @@ namespace SIGE.Business.Apps
 
         public bool IsInRole(string role) { return false; }
     }
-}
 
-namespace SIGE.Business.Logica.Autenticacao
-{
-    /// <summary>A user of the users' portal (not an operator of the back office).</summary>
-    public class PortalUserInfo : UserInfo
+    /// <summary>The culture a session works in (the setting Language, or the user's choice).</summary>
+    public class SIGECultureInfo : CultureInfo
     {
-        /// <summary>How the user signed in (e.g. as a guardian).</summary>
-        public AuthenticationTypes AccountType { get; set; }
+        public SIGECultureInfo(string name) : base(name) { }
     }
 }
 
@@ -64,11 +60,5 @@ namespace SIGE.Pages
                                                        new JavaScriptSerializer().Serialize(userInfo));
             return new HttpCookie(CookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true };
         }
-    }
-
-    /// <summary>The culture a session works in (the setting Language, or the user's choice).</summary>
-    public class SIGECultureInfo : CultureInfo
-    {
-        public SIGECultureInfo(string name) : base(name) { }
     }
 }

@@ -14,8 +14,6 @@ using System.ComponentModel.Composition;
 using System.IO;
 using System.Web.UI.WebControls;
 using QuabeLor.Pages;
-using QuabeLor.Pages.Models;
-using SIGE.Reports.Datasets;
 using SIGE.Business.Apps;
 using RequestContext = System.Web.Routing.RequestContext;
 using System.Web.Script.Serialization;
@@ -366,7 +364,7 @@ namespace JalroDex.Controllers
           break;
       }
       var result = SIGE.Business.Logica.Autenticacao.AutenticacaoUtilizadorHelper.AlterarPin(userInfo.AccountType, obj, model.PasswordNova1, model.PasswordNova2);
-      if (!result.Ok) return base.Json(result);
+      if (!result.Ok) return Json(result);
       userInfo.PinInseguro = false;
       this.CreateAuthenticationTicket(userInfo, false);
       return Json(result);

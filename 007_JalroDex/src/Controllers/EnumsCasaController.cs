@@ -1,6 +1,5 @@
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
-using SIGE.Business.Data2.Security.Policies;
 using SIGE.Business.Enums;
 using System;
 using System.ComponentModel.Composition;

@@ -4,7 +4,6 @@ using System.Text;
 using System.Web;
 using System.Web.Mvc;
 using SIGE.Business.Apps;
-using SIGE.Business.Apps.SmartCard;
 
 namespace JalroDex.Controllers
 {

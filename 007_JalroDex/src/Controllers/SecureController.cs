@@ -9,7 +9,6 @@ using System.Web;
 using System.Web.Mvc;
 using System.Web.Script.Serialization;
 using System.Web.Security;
-using SIGE.Business.Logica.Licenciamento;
 using SIGE.Pages;
 using QuabeLor.Core.Models;
 using QuabeLor.Core.Utils;

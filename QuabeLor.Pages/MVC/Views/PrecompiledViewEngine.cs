@@ -61,9 +61,10 @@ namespace QuabeLor.Pages.MVC.Views
             return new PrecompiledView(controllerContext, partialPath, null, false, FileExtensions, this);
         }
 
+        /// <summary>Whether a plug-in has a view of the path; a file of the site at that path wins (the host's own view).</summary>
         public bool Exists(string virtualPath)
         {
-            return _views.ContainsKey(virtualPath);
+            return _views.ContainsKey(virtualPath) && !(System.Web.Hosting.HostingEnvironment.IsHosted && System.Web.Hosting.HostingEnvironment.VirtualPathProvider.FileExists(virtualPath));
         }
 
         public object CreateInstance(string virtualPath)

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A page (shop) of the point of sale, shown on the users' portal or not.</summary>
+    [Table("corPosPagina")]
+    public class DOPOSPagina : DataObject
+    {
+        [Key]
+        public long POSPaginaID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return POSPaginaID; }
+            set { POSPaginaID = value; }
+        }
+
+        public string Nome { get; set; }
+        public bool VisivelSigePortal { get; set; }
+        public long? refEntidade { get; set; }
+
+        /// <summary>The shop pages the users' portal shows.</summary>
+        public static List<DOPOSPagina> GetVisivelSigePortal()
+        {
+            return App.DB2.Query<DOPOSPagina>().Where("VisivelSigePortal = true").OrderBy("Nome").ToList();
+        }
+    }
+}
