@@ -19,6 +19,7 @@ namespace QuabeLor.Core.Plugins.MVC
     public class CompositeControllerFactory : DefaultControllerFactory
     {
         private readonly ILookup<string, Type> _controllers;
+        private PrecompiledViewEngine _views;
 
         private CompositeControllerFactory(IEnumerable<Type> controllerTypes)
         {
@@ -36,9 +37,19 @@ namespace QuabeLor.Core.Plugins.MVC
                     .Where(p => p.ExportDefinitions.Any(e => e.ContractName == contract))
                     .Select(p => ReflectionModelServices.GetPartType(p).Value)
                     .ToList();
-                ControllerBuilder.Current.SetControllerFactory(new CompositeControllerFactory(types));
+                var factory = new CompositeControllerFactory(types);
+                ControllerBuilder.Current.SetControllerFactory(factory);
+                factory._views = PrecompiledViewEngine.Register(assemblies);
             }
-            PrecompiledViewEngine.Register(assemblies);
+        }
+
+        /// <summary>The plug-ins' views stay first among the view engines, also when the host replaced them after Start (the users' portal does).</summary>
+        public override IController CreateController(RequestContext requestContext, string controllerName)
+        {
+            if (_views != null && !ViewEngines.Engines.Contains(_views))
+                lock (ViewEngines.Engines)
+                    if (!ViewEngines.Engines.Contains(_views)) ViewEngines.Engines.Insert(0, _views);
+            return base.CreateController(requestContext, controllerName);
         }
 
         /// <summary>

@@ -20,15 +20,20 @@ namespace SIGE.Tests.Portal
         public readonly string Root;
         readonly SiteHost _host;
 
-        public PortalSite(bool withLicenseFilter)
+        public PortalSite(bool withLicenseFilter) : this(withLicenseFilter, "003_SIGEPortal", "/Home/GetVersion")
+        {
+        }
+
+        /// <summary>The site folder of a part (e.g. 007_JalroDex), started by a first request to <paramref name="warmUp"/>.</summary>
+        public PortalSite(bool withLicenseFilter, string part, string warmUp)
         {
             var repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(repo.FullName, "SIGE.sln"))) repo = repo.Parent;
             Root = TestUtil.TempDir();
-            Copy(Path.Combine(repo.FullName, "003_SIGEPortal", "Site"), Root);
+            Copy(Path.Combine(repo.FullName, part, "Site"), Root);
             File.Copy(typeof(PortalSite).Assembly.Location, Path.Combine(Root, "bin", Path.GetFileName(typeof(PortalSite).Assembly.Location)), true);
             _host = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", Root);
-            _host.Start(withLicenseFilter);
+            _host.Start(withLicenseFilter, warmUp);
         }
 
         static void Copy(string from, string to)
@@ -75,9 +80,9 @@ namespace SIGE.Tests.Portal
 
         /// <summary>Runs the application's start (the first request), then, for tests of the jobs the licence check
         /// guards, removes that one global filter.</summary>
-        public void Start(bool withLicenseFilter)
+        public void Start(bool withLicenseFilter, string warmUp)
         {
-            Send("GET", "/Home/GetVersion", null, false, false, null);
+            Send("GET", warmUp, null, false, false, null);
             if (!withLicenseFilter)
                 foreach (var filter in GlobalFilters.Filters.Where(f => f.Instance is SIGE.Pages.CheckLicenseAttribute).ToList())
                     GlobalFilters.Filters.Remove(filter.Instance);

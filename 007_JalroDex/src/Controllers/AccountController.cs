@@ -261,7 +261,7 @@ namespace JalroDex.Controllers
 
     public ActionResult Pin()
     {
-      return this.GetUserInfo().PinInseguro ? base.View("SafePin.cshtml") : base.View();
+      return this.GetUserInfo().PinInseguro ? base.View("SafePin") : base.View();
     }
 
     [HttpPost]

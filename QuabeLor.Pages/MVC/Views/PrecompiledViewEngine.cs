@@ -33,11 +33,12 @@ namespace QuabeLor.Pages.MVC.Views
         }
 
         /// <summary>Puts an engine for these assemblies first among the view engines and the virtual path factories.</summary>
-        public static void Register(IEnumerable<Assembly> assemblies)
+        public static PrecompiledViewEngine Register(IEnumerable<Assembly> assemblies)
         {
             var engine = new PrecompiledViewEngine(assemblies);
             ViewEngines.Engines.Insert(0, engine);
             VirtualPathFactoryManager.RegisterVirtualPathFactory(engine);
+            return engine;
         }
 
         internal static IEnumerable<Type> LoadableTypes(Assembly assembly)

@@ -29,6 +29,7 @@ namespace SIGE.Business.Logica.Autenticacao
             refImagem = utilizador.refImagem ?? 0;
             NomeDoEncarregadoDeEducacao = utilizador.EncEducacao;
             AccountSelected = utilizador.ID;
+            ContasSubordinadas = new List<NamedItem>();
             Tipo = (int)utilizador.Tipo.GetValueOrDefault();
         }
 

@@ -141,9 +141,9 @@ public class _DashboardTopBar : System.Web.Mvc.WebViewPage<System.Collections.Ge
           
     decimal SaldoAtual = 0;
     decimal SaldoSiga = 0;
-    bool IntegracaoSigaActiva = App.Parametros.Integracao.IntegracaoSIGAActiva;
+    bool IntegracaoSigaActiva = SIGE.Business.Apps.App.Parametros.Integracao.IntegracaoSIGAActiva;
     bool SaldoSigaActiva = false;
-    var opertador = App.Operador as PortalUserInfo;
+    var opertador = SIGE.Business.Apps.App.Operador as PortalUserInfo;
 
     if (opertador.AccountType == SIGE.Business.Enums.AuthenticationTypes.Terceiro && opertador.AccountSelected == 0)
     {
@@ -285,7 +285,7 @@ WriteLiteral("</p>\r\n");
             #line hidden
             
             #line 147 "..\..\Views\Shared\_DashboardTopBar.cshtml"
-                       if (App.Parametros.Web.WebMenuMovimentos)
+                       if (SIGE.Business.Apps.App.Parametros.Web.WebMenuMovimentos)
                         {
 
             
