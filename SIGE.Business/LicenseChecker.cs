@@ -18,6 +18,12 @@ namespace SIGE.Business
             return GetLicenseStatus().Ok;
         }
 
+        /// <summary>Whether the licence includes the PaperCut integration.</summary>
+        public Result CheckPaperCut()
+        {
+            return DOLicenca.GetChaveUtilizacao(AppIDs.PaperCut) != null ? Result.NewOk() : Result.Error(MensagemSemLicenca);
+        }
+
         public static Result GetLicenseStatus()
         {
             return DOLicenca.GetChaveUtilizacao(AppIDs.SIGE) != null ? Result.NewOk() : Result.Error(MensagemSemLicenca);

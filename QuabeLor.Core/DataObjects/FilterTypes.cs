@@ -9,6 +9,8 @@ namespace QuabeLor.Core.DataObjects
         Fornecedor,
         Usergroup,
         Numero,
-        IN
+        IN,
+        /// <summary>An establishment chosen in a list (the left menu's): it must equal one of those the operator may see.</summary>
+        Igual = Estabelecimento
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading;
 using System.Web.Mvc.Ajax;
 
 namespace QuabeLor.Pages.Menus
@@ -10,6 +11,21 @@ namespace QuabeLor.Pages.Menus
 
         public string Name { get; set; }
         public IList<MenuItemData> Items { get; private set; }
+
+        /// <summary>A new top-level entry, which the caller fills.</summary>
+        public MenuItemData AddItem()
+        {
+            var item = new MenuItemData();
+            Items.Add(item);
+            return item;
+        }
+
+        /// <summary>A top-level entry, shown only when the operator holds securityKey (see <see cref="MenuItemData.AddChild"/>).</summary>
+        public MenuItemData AddItem(string text, string iconClass, string action, string controller, string securityKey,
+                                    bool ajaxRequest = false, string updateTarget = "")
+        {
+            return MenuItemData.Add(Items, new MenuItemData(), text, iconClass, action, controller, securityKey, ajaxRequest, updateTarget, "", false, null);
+        }
     }
 
     public class MenuItemData
@@ -37,6 +53,58 @@ namespace QuabeLor.Pages.Menus
         public ShortcutKey ShortcutKey { get; set; }
         public Dictionary<string, object> HtmlAtributesDictionary { get; set; }
         public Dictionary<string, object> LinkHtmlAtributesDictionary { get; set; }
+
+        /// <summary>
+        /// A child entry: a link to action of controller, loaded by AJAX into updateTarget (a selector) when ajaxRequest.
+        /// It is added only when the signed-in user's principal is in the role securityKey (an operator's: its security
+        /// keys; none or "SemSeguranca": always); else the entry is
+        /// returned unattached, so that what the caller adds to it is not shown either.
+        /// </summary>
+        public MenuItemDataChild AddChild(string text, string iconClass, string action, string controller, string securityKey,
+                                          bool ajaxRequest = false, string updateTarget = "", string javaScriptCall = "",
+                                          bool restartBreadCrumb = false, object routeValues = null)
+        {
+            return Add(ChildItems, new MenuItemDataChild(), text, iconClass, action, controller, securityKey, ajaxRequest, updateTarget,
+                       javaScriptCall, restartBreadCrumb, routeValues);
+        }
+
+        /// <summary>Drops the child when nothing was added to it (none of its entries' keys is the operator's).</summary>
+        public void RemoveItemIfNoChildren(MenuItemData child)
+        {
+            if (child.ChildItems.Count == 0) ChildItems.Remove(child);
+        }
+
+        internal static T Add<T>(IList<MenuItemData> list, T item, string text, string iconClass, string action, string controller,
+                                 string securityKey, bool ajaxRequest, string updateTarget, string javaScriptCall, bool restartBreadCrumb,
+                                 object routeValues) where T : MenuItemData
+        {
+            item.Text = text;
+            item.IconClass = iconClass;
+            item.Action = action;
+            item.Controller = controller;
+            item.RouteValues = routeValues;
+            item.AjaxRequest = ajaxRequest;
+            item.AjaxOptions.UpdateTargetId = updateTarget;
+            item.JavaScriptCall = javaScriptCall;
+            item.RestartBreadCrumb = restartBreadCrumb;
+            if (string.IsNullOrEmpty(securityKey) || securityKey == "SemSeguranca" || Thread.CurrentPrincipal.IsInRole(securityKey)) list.Add(item);
+            return item;
+        }
+    }
+
+    /// <summary>An entry of the second level, whose own entries are the third.</summary>
+    public class MenuItemDataChild : MenuItemData
+    {
+        public MenuItemDataChild AddSubChild(string text, string iconClass, string action, string controller, string securityKey,
+                                             bool ajaxRequest = false, string updateTarget = "", string javaScriptCall = "",
+                                             bool restartBreadCrumb = false, object routeValues = null,
+                                             Dictionary<string, object> htmlAtributes = null, Dictionary<string, object> linkHtmlAtributes = null)
+        {
+            var child = AddChild(text, iconClass, action, controller, securityKey, ajaxRequest, updateTarget, javaScriptCall, restartBreadCrumb, routeValues);
+            child.HtmlAtributesDictionary = htmlAtributes;
+            child.LinkHtmlAtributesDictionary = linkHtmlAtributes;
+            return child;
+        }
     }
 
     /// <summary>A keyboard shortcut of a menu item: its badge text, its tooltip and the key codes that trigger it.</summary>

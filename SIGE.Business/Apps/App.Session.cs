@@ -80,6 +80,12 @@ namespace SIGE.Business.Apps
             var operador = DOOperador;
             return operador != null && operador.CanExecute(securityKey);
         }
+
+        /// <summary>Whether the operator may open a report: one without a security key, or whose key it holds.</summary>
+        public static bool CheckSecurityReport(string securityKey)
+        {
+            return string.IsNullOrEmpty(securityKey) || CheckSecurity(securityKey);
+        }
     }
 }
 

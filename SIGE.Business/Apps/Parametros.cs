@@ -7,7 +7,7 @@ namespace SIGE.Business.Apps
     /// <summary>
     /// The settings (App.Parametros.Group.Name), kept in corConfigParam as Chave = Name, Valor = the value as text,
     /// for all postos (refPosto null). Each read goes to the database; with no row, the default written here.
-    /// Settings whose type is a data object or an enum of another part come with that part.
+    /// Settings whose type is a data object or an enum of another part come with that part; an enum is kept as its name or number.
     /// </summary>
     public class Parametros
     {
@@ -29,6 +29,7 @@ namespace SIGE.Business.Apps
             var row = App.DB2.Query<DOConfigParam>().Where("Chave = @chave and refPosto is null").Parameters(new { chave }).FirstOrDefault();
             if (row == null || row.Valor == null) return defaultValue;
             if (typeof(T) == typeof(bool)) return (T)(object)(row.Valor == "1" || row.Valor.Equals("true", StringComparison.OrdinalIgnoreCase));
+            if (typeof(T).IsEnum) return (T)Enum.Parse(typeof(T), row.Valor.Trim(), true);
             return (T)Convert.ChangeType(row.Valor.Trim(), typeof(T), CultureInfo.InvariantCulture);
         }
     }
@@ -73,6 +74,7 @@ namespace SIGE.Business.Apps
         public long ProdutoSegundaViaCartao { get { return Parametros.Get("ProdutoSegundaViaCartao", 0); } }
         public bool QRCodeValnotraSIGE { get { return Parametros.Get("QRCodeValnotraSIGE", false); } }
         public bool SigeBox { get { return Parametros.Get("SigeBox", false); } }
+        public SIGEBusiness.Enums.TipoRefeicoes TipoDeRefeicoes { get { return Parametros.Get("TipoDeRefeicoes", SIGEBusiness.Enums.TipoRefeicoes.Diaria); } }
         public string UrlSistemaSSO { get { return Parametros.Get("UrlSistemaSSO", ""); } }
         public bool UsaAAAF { get { return Parametros.Get("UsaAAAF", false); } }
         public bool UsaAutenticacaoLDAP { get { return Parametros.Get("UsaAutenticacaoLDAP", false); } }

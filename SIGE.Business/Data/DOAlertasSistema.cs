@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
+using SIGE.Business.Data.Projections;
 using SIGE.Business.Enums;
 
 namespace SIGE.Business.Data
@@ -77,22 +78,16 @@ namespace SIGE.Business.Data
     [Table("tblProduto")]
     public class DOProduto : DataObject
     {
-        public string Nome { get; set; }
+        public string Descricao { get; set; }
         public decimal Stock { get; set; }
         public decimal? StockMinimo { get; set; }
 
         /// <summary>Products (Name, Quantity) whose stock is at or under their minimum.</summary>
-        public static List<ProdutoQuantidade> GetNameQuantityProdutosAbaixoStockMinimo()
+        public static List<NameQuantity> GetNameQuantityProdutosAbaixoStockMinimo()
         {
-            return App.DB2.Query<DOProduto>().Columns("Nome as Name", "Stock as Quantity")
-                .Where("StockMinimo is not null and Stock <= StockMinimo").OrderBy("Nome").ToList<ProdutoQuantidade>();
+            return App.DB2.Query<DOProduto>().Columns("Descricao as Name", "Stock as Quantity")
+                .Where("StockMinimo is not null and Stock <= StockMinimo").OrderBy("Descricao").ToList<NameQuantity>();
         }
-    }
-
-    public class ProdutoQuantidade
-    {
-        public string Name { get; set; }
-        public decimal Quantity { get; set; }
     }
 
     /// <summary>An alert an operator subscribed to (for meal debts, per fee band).</summary>
@@ -114,7 +109,13 @@ namespace SIGE.Business.Data
     [Table("tblEscaloes")]
     public class DOEscaloes : DataObject
     {
-        public string Descricao { get; set; }
+        public string Nome { get; set; }
+
+        /// <summary>Each fee band with its number of students (tblUtilizador.refEscalao).</summary>
+        public static List<NameQuantity> GetCountAlunosPorEscalao()
+        {
+            return DOUtilizador.CountPor<DOEscaloes>("refEscalao");
+        }
     }
 
     /// <summary>A card.</summary>

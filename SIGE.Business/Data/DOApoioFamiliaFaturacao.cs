@@ -37,6 +37,16 @@ namespace SIGE.Business.Data
         public long? refUtilizadorConta { get; set; }
         /// <summary>The buyer (a sale of the users' portal).</summary>
         public long? refUtilizador { get; set; }
+        /// <summary>The kind of document (its type's Tipo): a top-up is 9, or -12; -9 and 12 undo one.</summary>
+        public int? TipoDocumentoTipo { get; set; }
+
+        /// <summary>The top-ups of today less those undone.</summary>
+        public static decimal TotalCarregamentoDoDia()
+        {
+            return App.DB2.Query<DODocumento>()
+                .Columns("coalesce(sum(case when TipoDocumentoTipo in (9, -12) then Total when TipoDocumentoTipo in (-9, 12) then -Total end), 0)")
+                .Where("cast(Data as date) = current_date").Scalar<decimal>();
+        }
     }
 
     /// <summary>A user's account; the normal one (Tipo 0) carries the user's balance in its ledger account (refPlano).</summary>
@@ -58,26 +68,27 @@ namespace SIGE.Business.Data
         public int Tipo { get; set; }
     }
 
-    /// <summary>A ledger account; its balance is the sum of its movements.</summary>
+    /// <summary>A line of an account's ledger (tblPlano): a debit when Valor is positive, a credit when negative.</summary>
     [Table("tblPlanoCC")]
     public class DOPlanoCC : DataObject
     {
-        public string Descricao { get; set; }
-
-        /// <summary>Debits less credits of the account's movements up to the date: a user's account in credit has a negative balance.</summary>
-        public static decimal GetSaldoAData(long planoID, DateTime data)
-        {
-            return App.DB2.Query<DOPlanoCCMovimento>().Columns("coalesce(sum(Debito - Credito), 0)")
-                .Where("refPlano = @Plano and Data <= @Data").Parameters(new { Plano = planoID, Data = data }).Scalar<decimal>();
-        }
-    }
-
-    [Table("tblPlanoCCMovimento")]
-    public class DOPlanoCCMovimento : DataObject
-    {
         public long refPlano { get; set; }
         public DateTime Data { get; set; }
-        public decimal Debito { get; set; }
-        public decimal Credito { get; set; }
+        public string Descricao { get; set; }
+        public decimal Valor { get; set; }
+
+        /// <summary>Debits less credits of the account up to the date: a user's account in credit has a negative balance.</summary>
+        public static decimal GetSaldoAData(long planoID, DateTime data)
+        {
+            return App.DB2.Query<DOPlanoCC>().Columns("coalesce(sum(Valor), 0)")
+                .Where("refPlano = @Plano and Data <= @Data").Parameters(new { Plano = planoID, Data = data }).Scalar<decimal>();
+        }
+
+        /// <summary>What the open tills hold: the balance of the accounts of the tills opened and not closed (tblFechoCaixa).</summary>
+        public static decimal GetSaldoEmCaixaAbertos()
+        {
+            return App.DB2.Query<DOPlanoCC>().Columns("coalesce(sum(Valor), 0)")
+                .Where("refPlano in (select refPlano from tblFechoCaixa where deleted = false and DataFecho is null)").Scalar<decimal>();
+        }
     }
 }

@@ -21,6 +21,16 @@ namespace SIGE.Business.Data
             return false;
         }
 
+        public static bool IsGuimaraes()
+        {
+            return false;
+        }
+
+        public static bool IsCoimbra()
+        {
+            return false;
+        }
+
         public static string getNome()
         {
             return "";

@@ -34,9 +34,10 @@ namespace SIGE.Business.Data
 
         /// <summary>
         /// What the security profiles given to the operator grant (tblSecurityOperatorProfile -> tblSecurityProfileKey, keys
-        /// that tblSecurityKey makes available). The operator's keys are read once and kept in the cache scope "Security{ID}" (dropped when the session ends).
+        /// that tblSecurityKey makes available), for any of the keys given. The operator's keys are read once and kept in the cache scope
+        /// "Security{ID}" (dropped when the session ends).
         /// </summary>
-        public bool CanExecute(string securityKey)
+        public bool CanExecute(params string[] securityKeys)
         {
             var cached = CacheLogic.Cache.Get<List<string>>("Security" + ID, "Keys");
             var keys = cached.Ok ? cached.Value : App.DB2.Query<DOSecurityProfileKey>()
@@ -45,7 +46,7 @@ namespace SIGE.Business.Data
                 .Parameters(new { Operador = ID })
                 .Columns("tblSecurityProfileKey.SecurityKey").ToList().Select(k => k.SecurityKey).ToList();
             if (!cached.Ok) CacheLogic.Cache.AddOrUpdate("Security" + ID, "Keys", keys);
-            return keys.Contains(securityKey);
+            return securityKeys.Any(keys.Contains);
         }
 
         /// <summary>The operator of a user, or null.</summary>

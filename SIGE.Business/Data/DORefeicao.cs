@@ -1,5 +1,6 @@
 using System;
 using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
@@ -20,5 +21,26 @@ namespace SIGE.Business.Data
         public decimal CustoRefeicao { get; set; }
         public decimal ValorMulta { get; set; }
         public bool IsMulta { get; set; }
+
+        /// <summary>The meals of the product booked for the day's period (at the canteen, when given).</summary>
+        public static int CountRefeicoesMarcadas(DateTime data, DOProdPeriodo periodo, DOProduto produto, long? refeitorioID)
+        {
+            return Soma("RefeicoesMarcadas", data, periodo, produto, refeitorioID);
+        }
+
+        /// <summary>Of those, the meals eaten.</summary>
+        public static int CountRefeicoesConsumidas(DateTime data, DOProdPeriodo periodo, DOProduto produto, long? refeitorioID)
+        {
+            return Soma("RefeicoesConsumidas", data, periodo, produto, refeitorioID);
+        }
+
+        private static int Soma(string coluna, DateTime data, DOProdPeriodo periodo, DOProduto produto, long? refeitorioID)
+        {
+            var query = App.DB2.Query<DORefeicao>().Columns("coalesce(sum(" + coluna + "), 0)")
+                .Where("cast(DataRefeicao as date) = cast(@Data as date) and refPeriodo = @Periodo and refProduto = @Produto")
+                .Parameters(new { Data = data, Periodo = periodo.ID, Produto = produto.ID });
+            if (refeitorioID.HasValue) query.Where("refRefeitorio = @Refeitorio").Parameters(new { Refeitorio = refeitorioID.Value });
+            return query.Scalar<int>();
+        }
     }
 }

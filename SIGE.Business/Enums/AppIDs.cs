@@ -5,15 +5,63 @@ namespace SIGE.Business.Enums
     {
         None = 0,
         Nenhuma = 0,
+        /// <summary>The back office (/Apps/Gestor), under each name the code gives it: the Gestor sets AppGestor, the
+        /// authorization filter SIGE, AppManager and Home compare with Gestor and SIGE, its left menu with SIGE5Desktop.</summary>
         Gestor = 1,
-        SIGE = 2,
+        AppGestor = Gestor,
+        SIGE = Gestor,
+        SIGE5Desktop = Gestor,
         KIDS = 3,
         /// <summary>The point of sale: HomeController compares the session's application with 4.</summary>
         POS = 4,
-        SIGE5Desktop = 5,
         MinhaEscola = 6,
         ChamadaAcompanhada = 7,
-        AppChamadaAcompanhada = 8
+        AppChamadaAcompanhada = 8,
+        /// <summary>Attendance, a licensed module of the Gestor.</summary>
+        AppAssiduidade = 9,
+        /// <summary>PaperCut's PINs, a licensed module of the Gestor.</summary>
+        PaperCut = 10,
+        /// <summary>An application other than the Gestor (the operator may not use the Gestor).</summary>
+        Outro = 11
+    }
+
+    /// <summary>The modules of the Gestor (the selected one is kept per session: GestorModuloManager).</summary>
+    public enum GestorModuloIDs
+    {
+        GestaoDeUtilizadores = 1,
+        ControloDeAcessos = 2,
+        Refeicoes = 3,
+        Produtos = 4,
+        Financeiro = 5,
+        OutrosModulos = 6
+    }
+
+    /// <summary>How a user signed in to the users' portal (tblAcessoPortalValido.Tipo).</summary>
+    public enum AuthenticationTypes
+    {
+        Estudante = 1,
+        EE = 2
+    }
+
+    /// <summary>Kinds of third party (supplier or customer).</summary>
+    public enum TerceiroTipos
+    {
+        Fornecedor = 1,
+        TerceiroGenerico = 2
+    }
+
+    /// <summary>What an imported file holds.</summary>
+    public enum TipoFicheiroImport
+    {
+        Produtos = 1,
+        Cartoes = 2,
+        Utilizadores = 3,
+        Fornecedores = 4
+    }
+
+    public enum TiposDocumento
+    {
+        FaturaVenda = 2
     }
 
     /// <summary>What a message of the notification feed is about.</summary>

@@ -16,7 +16,25 @@ namespace CalleNor
         public static CultureInfo Culture { get; set; }
 
         public static string A_executar_pedido { get { return ResourceManager.GetString("A_executar_pedido", Culture); } }
+        public static string AcessoAoPortalDeAlunosEEncarregadosDeEducacao { get { return ResourceManager.GetString("AcessoAoPortalDeAlunosEEncarregadosDeEducacao", Culture); } }
+        public static string AcessosNegados { get { return ResourceManager.GetString("AcessosNegados", Culture); } }
+        public static string AcessosValidos { get { return ResourceManager.GetString("AcessosValidos", Culture); } }
+        public static string Alunos { get { return ResourceManager.GetString("Alunos", Culture); } }
+        public static string Consumidas { get { return ResourceManager.GetString("Consumidas", Culture); } }
+        public static string EncarregadoEducacao { get { return ResourceManager.GetString("EncarregadoEducacao", Culture); } }
+        public static string Marcadas { get { return ResourceManager.GetString("Marcadas", Culture); } }
+        public static string NaoConsumidas { get { return ResourceManager.GetString("NaoConsumidas", Culture); } }
+        public static string Numero_de_alunos_por_escalao { get { return ResourceManager.GetString("Numero_de_alunos_por_escalao", Culture); } }
+        public static string NumeroDeAcessosValidosENegados { get { return ResourceManager.GetString("NumeroDeAcessosValidosENegados", Culture); } }
+        public static string NumeroDeUtilizadoresPorGrupo { get { return ResourceManager.GetString("NumeroDeUtilizadoresPorGrupo", Culture); } }
         public static string PassErradaDemasidasVezes_minutos { get { return ResourceManager.GetString("PassErradaDemasidasVezes_minutos", Culture); } }
+        public static string Refeicoes { get { return ResourceManager.GetString("Refeicoes", Culture); } }
+        public static string Refeicoes_e_prato { get { return ResourceManager.GetString("Refeicoes_e_prato", Culture); } }
         public static string Relatorios { get { return ResourceManager.GetString("Relatorios", Culture); } }
+        public static string SaldoCaixa { get { return ResourceManager.GetString("SaldoCaixa", Culture); } }
+        public static string StockMinimo { get { return ResourceManager.GetString("StockMinimo", Culture); } }
+        public static string TotalDeCarregamento { get { return ResourceManager.GetString("TotalDeCarregamento", Culture); } }
+        public static string UtilizadoresNaEscola { get { return ResourceManager.GetString("UtilizadoresNaEscola", Culture); } }
+        public static string ValorDoSaldoEmConta { get { return ResourceManager.GetString("ValorDoSaldoEmConta", Culture); } }
     }
 }

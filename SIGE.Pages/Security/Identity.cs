@@ -29,7 +29,8 @@ namespace SIGE.Pages
 
         public IIdentity Identity { get; private set; }
 
-        public bool IsInRole(string role) { return false; }
+        /// <summary>The roles of an operator are its security keys.</summary>
+        public bool IsInRole(string role) { return SIGE.Business.Apps.App.CheckSecurity(role); }
     }
 
     /// <summary>A user of the users' portal (not an operator of the back office).</summary>

@@ -130,7 +130,7 @@ namespace SIGE.Tests.Portal
             var tipo = new DOTipoDocumento { Descricao = "Fatura", Tipo = 2 };
             Assert.True(App.DB2.Insert(tipo).Ok);
             Assert.True(App.DB2.Insert(new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, refEntidade = entidade.ID, Activa = true, CodigoValidacao = "ABC" }).Ok);
-            Assert.True(App.DB2.Insert(new DOProduto { Nome = "Caderno", Stock = 1, StockMinimo = 5 }).Ok);
+            Assert.True(App.DB2.Insert(new DOProduto { Descricao = "Caderno", Stock = 1, StockMinimo = 5 }).Ok);
             Assert.True(App.DB2.Insert(new DOOperadorAlerta { refOperador = operador.ID, Tipo = OperadorAlertaTipos.ProdutosComStockMinimoDefinidoIgualOuInferiorAoActual, Visual = true }).Ok);
 
             var feed = Json(_site.Get("/Home/MensagensNovas_Read", cookie: _cookie))["Data"];
@@ -199,11 +199,11 @@ namespace SIGE.Tests.Portal
             {
                 var utilizador = new DOUtilizador { Nome = "Aluno AAAF" };
                 Assert.True(App.DB2.Insert(utilizador).Ok);
-                var plano = new DOPlanoCC { Descricao = "Conta" };
+                var plano = new DOPlano { Nome = "Conta" };
                 Assert.True(App.DB2.Insert(plano).Ok);
                 var conta = new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID };
                 Assert.True(App.DB2.Insert(conta).Ok);
-                Assert.True(App.DB2.Insert(new DOPlanoCCMovimento { refPlano = plano.ID, Data = data.AddDays(-1), Credito = credito }).Ok);
+                Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = plano.ID, Data = data.AddDays(-1), Valor = -credito }).Ok);
                 var documento = new DODocumento { Data = data, Total = total, refUtilizadorConta = conta.ID };
                 Assert.True(App.DB2.Insert(documento).Ok);
                 var item = new DOApoioFamiliaFaturacao { refUtilizador = utilizador.ID, refDocumento = documento.ID };

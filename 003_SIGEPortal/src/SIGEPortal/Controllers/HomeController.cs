@@ -46,7 +46,7 @@ namespace SIGEPortal.Controllers
         public ActionResult Index()
         {
             if (AppManager.GetAppID() == SIGE.Business.Enums.AppIDs.Gestor)
-                return RedirectToAction(AppManager.GetAppMainAction(), AppManager.GetAppMainController(), new { area = "Apps/Gestor" });
+                return RedirectToAction(AppManager.GetAppMainAction(), AppManager.GetAppMainController(), new { area = "Gestor" });
             else
                 return RedirectToAction(AppManager.GetAppMainAction(), AppManager.GetAppMainController(), new { area = "Apps" });
         }

@@ -23,12 +23,15 @@ namespace SIGEGestor.Areas.Gestor
 
             // Controller lookup is limited to these namespaces. A controller in an area or
             // assembly outside the list will not be matched by this route.
-            context.MapRoute(
+            var route = context.MapRoute(
                 "Gestor",
                 "Apps/Gestor/{controller}/{action}/{id}",
                 new { controller = MainAction, action = "Dashboard", id = UrlParameter.Optional },
                 new[] { "SIGEPortal.Controllers", "SIGEPortal.Views", "SIGE.Pages.Controllers", "SIGE.Pages.Views", "SIGEGestor.Controllers", "SIGEGestor.Views", "QuabeLor.Pages.Controllers", "QuabeLor.Pages.Views", "SIGEGestor.Areas.Gestor.Controllers", "SIGEGestor.Areas.Gestor.Views", "QuabeLor.Reports.Views", "QuabeLor.Reports.Controllers", "QuabeLor.Reports.Scripts", "IntegracoesDeDados.Controllers", "IntegracoesDeDados.Views", "AMA.Controllers", "AMA.Views" }
             );
+            // First, whatever the order of the areas' registration: the host's "Apps/{controller}/{action}/{id}" matches these URLs too.
+            context.Routes.Remove(route);
+            context.Routes.Insert(0, route);
         }
     }
 }

@@ -8,7 +8,6 @@ using SIGEGestor.Areas.Gestor.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Transactions;
 using System.Web.Mvc;
 
 namespace SIGEGestor.Areas.Gestor.Controllers

@@ -2,38 +2,20 @@ using System;
 using System.Linq;
 using System.ComponentModel.Composition;
 using System.Web.Mvc;
-using QuabeLor.Core.Infrastucture;
 using QuabeLor.Core.Types;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Pages.Menus;
-using QuabeLor.Core.Interfaces;
 using MioResources;
-using SIGE.Business.IntegracoesDados;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Apps.Security;
 using SIGE.Business.Enums;
 using SIGEBusiness.Enums;
 using SIGE.Pages;
-using SIGE.Pages.ViewModels;
 using IntegracoesDeDados.Logica.AT;
-using QuabeLor.Pages.Enums;
 using Kendo.Mvc.UI;
 using Kendo.Mvc.Extensions;
-using System.IO;
-using SIGE.Pages.Classes;
-using System.Transactions;
-using IntegracoesDeDados.Logica.ConfigAccess;
-using SIGE.Business.CLS.Acessos;
-using QuabeLor.Pages.DynamicForms;
-using System.Web;
-using QuabeLor.Core.Exports;
 using SIGE.Pages.ViewModels.Gestor;
-using Telerik.Reporting;
-using Telerik.Reporting.Processing;
-using SIGE.Business.Reports;
-using IntegracoesDeDados.IO;
-using SIGE.Reports;
 using System.Collections.Generic;
 namespace SIGEGestor.Areas.Gestor.Controllers
 {
@@ -604,7 +586,7 @@ namespace SIGEGestor.Areas.Gestor.Controllers
                 int maxValue = 100;
                 stockDataPointsList.Add(new StockDataPointTemp
                 {
-                    Date = new DateTime(rnd.Next(2005, 2013), rnd.Next(1, 11), rnd.Next(1, 30), rnd.Next(1, 23), rnd.Next(1, 59), rnd.Next(1, 59)),
+                    Date = new DateTime(rnd.Next(2005, 2013), rnd.Next(1, 11), rnd.Next(1, 29), rnd.Next(1, 23), rnd.Next(1, 59), rnd.Next(1, 59)),
                     Close = rnd.NextDouble() * maxValue,
                     Volume = rnd.Next(),
                     Open = rnd.NextDouble() * maxValue,

@@ -1,0 +1,11 @@
+using QuabeLor.Core.DataObjects;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A family of products.</summary>
+    [Table("tblFamilia")]
+    public class DOFamilia : DataObject
+    {
+        public string Nome { get; set; }
+    }
+}
