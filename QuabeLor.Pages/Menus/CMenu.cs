@@ -42,7 +42,8 @@ namespace QuabeLor.Pages.Menus
         public string Controller { get; set; }
         public object RouteValues { get; set; }
         public IList<MenuItemData> ChildItems { get; private set; }
-        public bool IsParent { get { return ChildItems.Count > 0; } }
+        /// <summary>The entry only groups others (it has no action of its own); the menu leaves out such an entry when it has none.</summary>
+        public bool IsParent { get { return string.IsNullOrEmpty(Action); } }
         /// <summary>The link loads its target by AJAX with <see cref="AjaxOptions"/>.</summary>
         public bool AjaxRequest { get; set; }
         public AjaxOptions AjaxOptions { get; set; }
