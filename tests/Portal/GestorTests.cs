@@ -358,7 +358,7 @@ namespace SIGE.Tests.Portal
             Assert.Equal("3", Widget("RefeicoesEPrato", "Marcadas")[sopa.Descricao]);
             Assert.Equal("0", Widget("RefeicoesEPrato", "Consumidas")[prato.Descricao]);
             Assert.Equal("1", Widget("Refeicoes", periodo.Nome)[prato.Descricao]);
-            // a series whose values are all "0" shows no table; a quantity such as "0.0000" is shown
+            // a series whose values are all "0" shows "Sem dados" in place of its table
             Assert.Contains(semMarcacoes.Nome + " Sem dados", Ok(Send("/Apps/Gestor/Dashboard/Refeicoes", ajax: true)).Body);
             Assert.True(Widget("AlertaDeStockMinimo").ContainsKey(caderno.Descricao));
 
