@@ -41,6 +41,8 @@ namespace QuabeLor.Core.Types
     /// <summary>The outcome of an operation that gives a value of type T (also a Result, whose Value is the same value).</summary>
     public class Result<T> : Result
     {
+        /// <summary>Hidden from MVC's JSON writer, which writes the base Value (the same value) once.</summary>
+        [System.Web.Script.Serialization.ScriptIgnore]
         public new T Value
         {
             get { return base.Value is T ? (T)base.Value : default(T); }

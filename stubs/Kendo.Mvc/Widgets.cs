@@ -1,7 +1,9 @@
 // Stand-in for the HTML helpers of Kendo UI for ASP.NET MVC (not served here). Own code with only the
 // builders this project's views call: each widget writes plain HTML (a list, a select, nested lists
-// of links) carrying its name, attributes, data and event handler names as data- attributes; the
-// Kendo client scripts are not part of this stand-in, so no initialisation script is written.
+// of links) carrying its name, attributes, data and event handler names as data- attributes. The menu,
+// drop-down list and panel bar also write the script that makes them Kendo UI core widgets (the site's
+// client files); the list view writes none: its data source is Kendo's ASP.NET MVC transport, which
+// Kendo UI core lacks.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,18 +47,30 @@ namespace Kendo.Mvc.UI
 
         public MenuBuilder Menu() { return new MenuBuilder(); }
 
-        /// <summary>The initialisation scripts of the widgets built with Deferred(): this stand-in writes none.</summary>
+        /// <summary>The initialisation scripts of the widgets written with Deferred(), in or without script tags.</summary>
         public MvcHtmlString DeferredScripts(bool renderScriptTags)
         {
-            return MvcHtmlString.Empty;
+            var scripts = string.Concat(Fluent.WidgetBuilderScripts.Deferred(_html.ViewContext.HttpContext));
+            return MvcHtmlString.Create(renderScriptTags && scripts.Length > 0 ? "<script>" + scripts + "</script>" : scripts);
         }
     }
 }
 
 namespace Kendo.Mvc.UI.Fluent
 {
+    internal static class WidgetBuilderScripts
+    {
+        internal static List<string> Deferred(HttpContextBase context)
+        {
+            var scripts = context.Items["Kendo.Mvc.DeferredScripts"] as List<string>;
+            if (scripts == null) context.Items["Kendo.Mvc.DeferredScripts"] = scripts = new List<string>();
+            return scripts;
+        }
+    }
+
     public abstract class WidgetBuilder<TBuilder> : IHtmlString where TBuilder : WidgetBuilder<TBuilder>
     {
+        protected bool IsDeferred;
         protected string WidgetName;
         protected readonly IDictionary<string, object> Attributes = new Dictionary<string, object>();
         protected readonly IDictionary<string, string> EventHandlers = new Dictionary<string, string>();
@@ -80,8 +94,19 @@ namespace Kendo.Mvc.UI.Fluent
                 tag.MergeAttribute("name", WidgetName);
             }
             tag.MergeAttribute("data-role", role);
-            foreach (var e in EventHandlers) tag.MergeAttribute("data-" + e.Key, e.Value);
+            foreach (var e in EventHandlers) tag.MergeAttribute("data-" + e.Key.ToLowerInvariant(), e.Value);
             return tag;
+        }
+
+        /// <summary>The widget's HTML and the script that makes it a Kendo widget with these options and the event
+        /// handlers (named functions); a deferred widget's script waits for DeferredScripts.</summary>
+        protected string WithInitScript(TagBuilder tag, string plugin, IDictionary<string, string> options)
+        {
+            var settings = options.Concat(EventHandlers).Select(o => "\"" + o.Key + "\":" + o.Value);
+            var script = "jQuery(function(){jQuery(\"#" + tag.Attributes["id"] + "\")." + plugin + "({" + string.Join(",", settings) + "});});";
+            if (!IsDeferred) return tag.ToString() + "<script>" + script + "</script>";
+            WidgetBuilderScripts.Deferred(new HttpContextWrapper(HttpContext.Current)).Add(script);
+            return tag.ToString();
         }
 
         public abstract string ToHtmlString();
@@ -99,7 +124,7 @@ namespace Kendo.Mvc.UI.Fluent
     public class ListViewEventBuilder : EventBuilder
     {
         public ListViewEventBuilder(IDictionary<string, string> h) : base(h) { }
-        public ListViewEventBuilder DataBound(string handler) { Handler("databound", handler); return this; }
+        public ListViewEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
     }
 
     public class DropDownListEventBuilder : EventBuilder
@@ -168,7 +193,7 @@ namespace Kendo.Mvc.UI.Fluent
         public DropDownListBuilder ValuePrimitive(bool valuePrimitive) { _valuePrimitive = valuePrimitive; return this; }
         public DropDownListBuilder Events(Action<DropDownListEventBuilder> configurator) { configurator(new DropDownListEventBuilder(EventHandlers)); return this; }
         /// <summary>Defers the initialisation script to DeferredScripts; the HTML is still written where the builder is.</summary>
-        public DropDownListBuilder Deferred() { return this; }
+        public DropDownListBuilder Deferred() { IsDeferred = true; return this; }
 
         public override string ToHtmlString()
         {
@@ -184,7 +209,9 @@ namespace Kendo.Mvc.UI.Fluent
                 options.Append(option.ToString());
             }
             tag.InnerHtml = options.ToString();
-            return tag.ToString();
+            var settings = new Dictionary<string, string>();
+            if (_valuePrimitive) settings["valuePrimitive"] = "true";
+            return WithInitScript(tag, "kendoDropDownList", settings);
         }
     }
 
@@ -262,7 +289,9 @@ namespace Kendo.Mvc.UI.Fluent
             if (_expandAll) tag.MergeAttribute("data-expand-all", "true");
             if (!_animation) tag.MergeAttribute("data-animation", "false");
             tag.InnerHtml = _items.ToHtml();
-            return tag.ToString();
+            var settings = new Dictionary<string, string> { { "expandMode", "\"" + _expandMode.ToString().ToLowerInvariant() + "\"" } };
+            if (!_animation) settings["animation"] = "false";
+            return WithInitScript(tag, "kendoPanelBar", settings);
         }
     }
 
@@ -291,7 +320,7 @@ namespace Kendo.Mvc.UI.Fluent
         {
             var tag = Tag("ul", "menu");
             tag.InnerHtml = string.Concat(_items.Items.Select(i => i.ToHtml()));
-            return tag.ToString();
+            return WithInitScript(tag, "kendoMenu", new Dictionary<string, string>());
         }
     }
 }

@@ -3,6 +3,7 @@
 // instead of being delivered:  mono MailServer.exe <port> <folder>
 using System;
 using System.IO;
+using System.Threading;
 using netDumbster.smtp;
 
 namespace MailServer
@@ -29,8 +30,8 @@ namespace MailServer
         {
             using (new SmtpServer(int.Parse(args[0]), args[1]))
             {
-                Console.WriteLine("SMTP on 127.0.0.1:" + args[0] + ", messages kept in " + args[1] + "; Enter stops.");
-                Console.ReadLine();
+                Console.WriteLine("SMTP on 127.0.0.1:" + args[0] + ", messages kept in " + args[1] + "; runs until stopped (Ctrl-C).");
+                Thread.Sleep(Timeout.Infinite);
             }
         }
 

@@ -2,8 +2,8 @@
 // Own code with only the members this project calls: bundles are lists of site files (wildcards,
 // "{version}" and IncludeDirectory resolved against the site folder, the ignore list applied),
 // transforms run over the file list, and Scripts.Render / Styles.Render write one tag per file of the
-// bundle (the unoptimised mode; no minifying, no bundle handler). A path that names no bundle is
-// written as it is.
+// bundle (the unoptimised mode; no minifying, no bundle handler), a file that several bundles of one
+// Render call hold only once. A path that names no bundle is written as it is.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -191,13 +191,14 @@ namespace System.Web.Optimization
         internal static IHtmlString Render(string format, string[] paths)
         {
             var sb = new StringBuilder();
+            var written = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (var path in paths)
             {
                 var bundle = BundleTable.Bundles.GetBundleFor(path);
                 var urls = bundle == null
                     ? new[] { path }
                     : bundle.GenerateBundleResponse(new BundleContext(BundleTable.Bundles)).Files.Select(f => f.IncludedVirtualPath).ToArray();
-                foreach (var url in urls)
+                foreach (var url in urls.Where(written.Add))
                     sb.AppendFormat(format, HttpUtility.HtmlAttributeEncode(ToAbsolute(url))).Append("\r\n");
             }
             return new HtmlString(sb.ToString());

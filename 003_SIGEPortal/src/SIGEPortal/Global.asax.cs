@@ -74,6 +74,9 @@ namespace SIGEPortal
             try
             {
                 App.SessionProvider = new HttpSessionProvider();
+                // Mono reads the forms settings only when forms authentication is first used; until then IsEnabled is false
+                // and Application_EndRequest would let an AJAX redirect to the sign-in page through
+                FormsAuthentication.Initialize();
 
                 PluginEngine.AppendedDlls.Add(Server.MapPath("~/bin/QuabeLor.Pages.dll"));
                 PluginEngine.AppendedDlls.Add(Server.MapPath("~/bin/SIGE.Pages.dll"));
@@ -241,6 +244,8 @@ namespace SIGEPortal
 
         protected void Application_BeginRequest(object sender, EventArgs e)
         {
+            // Mono names the answer's charset (Web.config's responseEncoding) only when it is set
+            Response.Charset = Response.ContentEncoding.WebName;
             #region Default Language
             if (!Request.IsAuthenticated)
             {

@@ -91,7 +91,7 @@ namespace SIGEPortal.Views.Home
 WriteLiteral("\r\n");
             
             #line 110 "..\..\Views\Home\MenuPrincipal.cshtml"
-Write(Styles.Render("~/bundles/BootstrapCss"));
+Write(Styles.Render("~/Content/boot"));
 
             
             #line default

@@ -1,0 +1,45 @@
+// Dialogs of the site: a question with two answers, and the password windows of the apps menu.
+quabelor.widget = quabelor.widget || {};
+
+(function ($) {
+    // a modal window with the message and two buttons; callback(true) for the first, callback(false) for the second
+    function ask(title, message, labels, callback) {
+        var html = '<div class="quabelor-dialog"><p>' + message + '</p><div class="quabelor-dialog-buttons">'
+            + '<button type="button" class="k-button k-primary" data-ok="true"></button> '
+            + '<button type="button" class="k-button" data-ok="false"></button></div></div>';
+        var win = quabelor.widget.showWindowAjaxForm({ windowId: "quabelor-dialog", windowTitle: title, content: html, maxWidth: 500 });
+        var $buttons = win.element.find("button");
+        $buttons.first().text(labels[0]);
+        $buttons.last().text(labels[1]);
+        $buttons.on("click", function () {
+            var ok = $(this).data("ok") === true;
+            win.close();
+            if (callback) callback(ok);
+        });
+        return win;
+    }
+
+    quabelor.widget.showConfirmDialog = function (message, callback) {
+        return ask("Confirmação", message, ["OK", "Cancelar"], callback);
+    };
+
+    // options: windowTitle, message
+    quabelor.widget.showYesNoDialog = function (options, callback) {
+        return ask(options.windowTitle, options.message, ["Sim", "Não"], callback);
+    };
+
+    // the operator's password has expired (or was never set): the window that says so
+    quabelor.widget.showWindowAlterarPassword = function (utilizadorId, modal) {
+        return quabelor.widget.showWindowAjaxForm({
+            windowId: "alterar-password-window", windowTitle: "Password expirada", modal: modal, maxWidth: 500,
+            content: '<div class="quabelor-dialog"><p>A sua password expirou ou não está definida. Altere-a.</p></div>'
+        });
+    };
+
+    // asks whether to change the password; yes opens the password window
+    quabelor.widget.showWindowAskAlterarPassword = function (utilizadorId, modal) {
+        return ask("Alterar password", "Pretende alterar a sua password?", ["Sim", "Não"], function (ok) {
+            if (ok) quabelor.widget.showWindowAlterarPassword(utilizadorId, modal);
+        });
+    };
+})(jQuery);
