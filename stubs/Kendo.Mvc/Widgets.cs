@@ -298,9 +298,9 @@ namespace Kendo.Mvc.UI.Fluent
     public class MenuItemBuilder : NavigationItemBuilder<MenuItemBuilder>
     {
         internal string ItemContent;
-        /// <summary>HTML shown in the item's drop-down.</summary>
+        /// <summary>HTML shown in the item's drop-down (a hidden group the Kendo menu opens).</summary>
         public MenuItemBuilder Content(string html) { ItemContent = html; return this; }
-        internal string ToHtml() { return Render(ItemContent == null ? "" : "<div class=\"k-content\">" + ItemContent + "</div>"); }
+        internal string ToHtml() { return Render(ItemContent == null ? "" : "<div class=\"k-content k-group k-menu-group\" style=\"display: none\">" + ItemContent + "</div>"); }
     }
 
     public class MenuItemFactory

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web.Mvc;
 using Newtonsoft.Json.Linq;
 using QuabeLor.Pages.Menus;
@@ -104,6 +105,20 @@ namespace SIGE.Tests.Portal
             Assert.Contains("id=\"estadoLigacao\"", page.Body);
             Assert.Contains("id=\"lvTopMenuAlertas\"", page.Body);
             Assert.Contains("id=\"top-bar-menu-operations-menu\"", page.Body);
+        }
+
+        [Fact]
+        public void MenuPrincipalLinksEachClientFileOnceAndMakesTheTopBarAKendoMenu()
+        {
+            SignIn("Cliente Operador", true, new[] { "AppGestor", "AppPOS" });
+            var page = _site.Get("/Home/MenuPrincipal", cookie: _cookie);
+            var links = Regex.Matches(page.Body, "(?:<script src|<link href)=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(links.Distinct().Count(), links.Count);
+            Assert.Contains(links, l => l.StartsWith("/Scripts/jquery/jquery-1.10.2.js"));
+            foreach (var link in links)
+                Assert.True(_site.Get(link).Status == 200, link);
+            Assert.Contains("jQuery(\"#TopBarMenu\").kendoMenu({\"open\":openSignalrPanel});", page.Body);
+            Assert.Contains("var microio = quabelor;", _site.Get(links.Single(l => l.StartsWith("/Scripts/quabelor.sige.portal.base.js"))).Body);
         }
 
         [Fact]

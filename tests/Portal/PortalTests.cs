@@ -52,6 +52,18 @@ namespace SIGE.Tests.Portal
         {
             Assert.Equal("\"3.6.1.538\"", _site.Get("/Home/GetVersion").Body);
         }
+
+        [Fact]
+        public void LicenceAndPermissionPagesLinkTheErrorPageStylesheet()
+        {
+            foreach (var page in new[] { _site.Get("/Administration/SemLicencaValida"), _site.Get("/Error/Index") })
+            {
+                var stylesheet = Regex.Match(page.Body, "<link href=\"(/Content/quabelor.error-page.css[^\"]*)\"").Groups[1].Value;
+                var css = _site.Get(stylesheet);
+                Assert.Equal(200, css.Status);
+                Assert.Contains("Content-Type: text/css", css.Headers);
+            }
+        }
     }
 
     /// <summary>The jobs behind the licence check: the test removes that one filter.</summary>
@@ -113,6 +125,22 @@ namespace SIGE.Tests.Portal
             var notFound = _site.Get("/Error/Error404");
             Assert.Contains("<title>Error404</title>", notFound.Body);
             Assert.Contains("Voltar para a Home Page (Error 404)", notFound.Body);
+        }
+
+        [Fact]
+        public void SignInPageGetVersionAndUpdateInfoTellOneVersion()
+        {
+            Assert.Contains("v." + VersionInfo.Versao, _site.Get("/Account/Login").Body);
+            Assert.Equal("\"" + VersionInfo.Versao + "\"", _site.Get("/Home/GetVersion").Body);
+            Assert.Equal(VersionInfo.Versao, (string)Json(_site.Get("/ServerInfo/GetUpdateInfo"))["Version"]);
+        }
+
+        [Fact]
+        public void ResultOfAValueAnswersTheValueOnce()
+        {
+            var count = _site.Get("/Home/MensagensNovas_Count?userId=1", signedIn: true);
+            Assert.Equal(1, Regex.Matches(count.Body, "\"Value\":").Count);
+            Assert.Equal(JTokenType.Integer, Json(count)["Value"].Type);
         }
 
         [Fact]

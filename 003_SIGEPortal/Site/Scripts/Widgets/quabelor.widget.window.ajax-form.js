@@ -18,6 +18,7 @@ quabelor.widget = quabelor.widget || {};
             maxWidth: options.maxWidth,
             modal: options.modal !== false,
             content: source.url ? { url: source.url, data: options.data } : undefined,
+            iframe: false,
             deactivate: function () { this.destroy(); }
         }).data("kendoWindow");
         win.center().open();
