@@ -13,6 +13,8 @@ namespace QuabeLor.Core.DataObjects
         /// <summary>Kinds that only describe a value (an ID, a number greater than 0, a text): no permission restricts them.</summary>
         ID,
         GreaterThan,
-        String
+        String,
+        /// <summary>An establishment chosen in a list (the left menu's): it must equal one of those the operator may see.</summary>
+        Igual = Estabelecimento
     }
 }

@@ -7,7 +7,7 @@ namespace SIGE.Business.Apps
     /// <summary>
     /// The settings (App.Parametros.Group.Name), kept in corConfigParam as Chave = Name, Valor = the value as text,
     /// for all postos (refPosto null). Each read goes to the database; with no row, the default written here.
-    /// Settings whose type is a data object or an enum of another part come with that part.
+    /// Settings whose type is a data object or an enum of another part come with that part; an enum is kept as its name or number.
     /// </summary>
     public class Parametros
     {
@@ -74,7 +74,7 @@ namespace SIGE.Business.Apps
         public long ProdutoSegundaViaCartao { get { return Parametros.Get("ProdutoSegundaViaCartao", 0); } }
         public bool QRCodeValnotraSIGE { get { return Parametros.Get("QRCodeValnotraSIGE", false); } }
         public bool SigeBox { get { return Parametros.Get("SigeBox", false); } }
-        public SIGEBusiness.Enums.TipoRefeicoes TipoDeRefeicoes { get { return Parametros.Get("TipoDeRefeicoes", SIGEBusiness.Enums.TipoRefeicoes.Simples); } }
+        public SIGEBusiness.Enums.TipoRefeicoes TipoDeRefeicoes { get { return Parametros.Get("TipoDeRefeicoes", SIGEBusiness.Enums.TipoRefeicoes.Diaria); } }
         public string UrlSistemaSSO { get { return Parametros.Get("UrlSistemaSSO", ""); } }
         public bool UsaAAAF { get { return Parametros.Get("UsaAAAF", false); } }
         public bool UsaAutenticacaoLDAP { get { return Parametros.Get("UsaAutenticacaoLDAP", false); } }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
+using SIGE.Business.Data.Projections;
 using SIGE.Business.Enums;
 
 namespace SIGE.Business.Data
@@ -87,7 +88,6 @@ namespace SIGE.Business.Data
             set { ProdutoID = value; }
         }
 
-        public string Nome { get; set; }
         public string Descricao { get; set; }
         /// <summary>The product's kind (2: a meal).</summary>
         public int Tipo { get; set; }
@@ -121,17 +121,11 @@ namespace SIGE.Business.Data
         public decimal? StockMinimo { get; set; }
 
         /// <summary>Products (Name, Quantity) whose stock is at or under their minimum.</summary>
-        public static List<ProdutoQuantidade> GetNameQuantityProdutosAbaixoStockMinimo()
+        public static List<NameQuantity> GetNameQuantityProdutosAbaixoStockMinimo()
         {
-            return App.DB2.Query<DOProduto>().Columns("Nome as Name", "Stock as Quantity")
-                .Where("StockMinimo is not null and Stock <= StockMinimo").OrderBy("Nome").ToList<ProdutoQuantidade>();
+            return App.DB2.Query<DOProduto>().Columns("Descricao as Name", "Stock as Quantity")
+                .Where("StockMinimo is not null and Stock <= StockMinimo").OrderBy("Descricao").ToList<NameQuantity>();
         }
-    }
-
-    public class ProdutoQuantidade
-    {
-        public string Name { get; set; }
-        public decimal Quantity { get; set; }
     }
 
     /// <summary>An alert an operator subscribed to (for meal debts, per fee band).</summary>
@@ -169,6 +163,12 @@ namespace SIGE.Business.Data
         public static DOEscaloes ByID(long id)
         {
             return App.DB2.FindByKey<DOEscaloes>(id);
+        }
+
+        /// <summary>Each fee band with its number of students (tblUtilizador.refEscalao).</summary>
+        public static List<NameQuantity> GetCountAlunosPorEscalao()
+        {
+            return DOUtilizador.CountPor<DOEscaloes>("refEscalao");
         }
     }
 

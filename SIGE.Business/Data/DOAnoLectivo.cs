@@ -18,7 +18,7 @@ namespace SIGE.Business.Data
         public static DOAnoLectivo GetAnoLectivoActivo()
         {
             return App.DB2.Query<DOAnoLectivo>().Where("Activo = true or (Inicio <= localtimestamp and Fim >= localtimestamp)")
-                .OrderByDescending("Activo").OrderBy("ID").FirstOrDefault();
+                .OrderByDescending("Activo", "ID").FirstOrDefault();
         }
 
         /// <summary>The ID of the school year that starts in that calendar year; 0 when there is none.</summary>

@@ -47,6 +47,14 @@ namespace SIGE.Business.Data
         /// <summary>The vending machine the document was made on.</summary>
         public long? refVending { get; set; }
 
+        /// <summary>The top-ups of today less those undone.</summary>
+        public static decimal TotalCarregamentoDoDia()
+        {
+            return App.DB2.Query<DODocumento>()
+                .Columns("coalesce(sum(case when TipoDocumentoTipo in (9, -12) then Total when TipoDocumentoTipo in (-9, 12) then -Total end), 0)")
+                .Where("cast(Data as date) = current_date").Scalar<decimal>();
+        }
+
         public static DODocumento GetByID(long id)
         {
             return App.DB2.FindByKey<DODocumento>(id);
@@ -125,6 +133,13 @@ namespace SIGE.Business.Data
         {
             return App.DB2.Query<DOPlanoCC>().Columns("coalesce(sum(Valor), 0)")
                 .Where("refPlano = @Plano and (@Data::timestamp is null or Data <= @Data)").Parameters(new { Plano = planoID, Data = data }).Scalar<decimal>();
+        }
+
+        /// <summary>What the open tills hold: the balance of the accounts of the tills opened and not closed (tblFechoCaixa).</summary>
+        public static decimal GetSaldoEmCaixaAbertos()
+        {
+            return App.DB2.Query<DOPlanoCC>().Columns("coalesce(sum(Valor), 0)")
+                .Where("refPlano in (select refPlano from tblFechoCaixa where deleted = false and DataFecho is null)").Scalar<decimal>();
         }
 
         /// <summary>The movements of the ledger account, with their document.</summary>

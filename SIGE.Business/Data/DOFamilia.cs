@@ -2,7 +2,7 @@ using QuabeLor.Core.DataObjects;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A product family.</summary>
+    /// <summary>A family of products.</summary>
     [Table("tblFamilia")]
     public class DOFamilia : DataObject
     {

@@ -5,18 +5,38 @@ using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A ledger account (e.g. of a user's account); its movements are DOPlanoCC rows.</summary>
+    /// <summary>An account (a user's, a till's ...); its balance is the sum of its ledger lines (DOPlanoCC). An account type may
+    /// be hidden from the portals (OcultarPortal).</summary>
     [Table("tblPlano")]
     public class DOPlano : DataObject
     {
-        public string Descricao { get; set; }
+        [Key]
+        public long PlanoID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return PlanoID; }
+            set { PlanoID = value; }
+        }
+
+        public string Nome { get; set; }
         public int TipoConta { get; set; }
         public bool OcultarPortal { get; set; }
 
-        /// <summary>The balance: credits less debits of its movements.</summary>
+        /// <summary>The balance: credits less debits of its ledger lines.</summary>
         public decimal GetSaldo()
         {
             return -DOPlanoCC.GetSaldoAData(ID, null);
+        }
+
+        /// <summary>The tills' accounts (those a till opening of tblFechoCaixa names) with their ledger lines, one group per
+        /// account; the caller chooses the columns (tblPlano.Nome, sum(Valor)).</summary>
+        public static BaseQuery<DOPlano> GetSaldosCaixas()
+        {
+            return App.DB2.Query<DOPlano>().InnerJoin<DOPlanoCC>("tblPlanoCC.refPlano = tblPlano.PlanoID")
+                .Where("tblPlano.PlanoID in (select refPlano from tblFechoCaixa where deleted = false)")
+                .GroupBy("tblPlano.PlanoID", "tblPlano.Nome");
         }
 
         /// <summary>The user's accounts the portals show: ledger account, kind name and kind.</summary>

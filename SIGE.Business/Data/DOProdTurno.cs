@@ -6,6 +6,16 @@ namespace SIGE.Business.Data
     [Table("tblProdPeriodo")]
     public class DOProdTurno : DataObject
     {
+        [Key]
+        public long ProdPeriodoID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return ProdPeriodoID; }
+            set { ProdPeriodoID = value; }
+        }
+
         public string Nome { get; set; }
     }
 }

@@ -149,7 +149,7 @@ namespace SIGE.Business.Data
         {
             var conta = DOUtilizadorConta.GetByUserAndTipo(ID, tipo);
             if (conta != null) return Result.NewOk(conta);
-            var plano = new DOPlano { Descricao = Nome + " - " + tipo, TipoConta = (int)tipo };
+            var plano = new DOPlano { Nome = Nome + " - " + tipo, TipoConta = (int)tipo };
             var r = App.DB2.Insert(plano);
             if (!r.Ok) return Result.Error<DOUtilizadorConta>(r.Message);
             conta = new DOUtilizadorConta { refUtilizador = ID, refPlano = plano.ID, Tipo = (int)tipo };

@@ -1,6 +1,7 @@
 using System;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Enums;
+using SIGE.Business.Apps;
 using SIGE.Business.Enums;
 
 namespace SIGE.Business.Data
@@ -34,5 +35,23 @@ namespace SIGE.Business.Data
         public bool Manual { get; set; }
         public string Obs { get; set; }
         public bool ContaLotacao { get; set; }
+
+
+        /// <summary>The allowed passes (of today only, when hoje).</summary>
+        public static BaseQuery<DOUtilizadorAcesso> GetAcessosAutorizados(bool hoje)
+        {
+            return Acessos("TipoAcesso = 0", hoje);
+        }
+
+        public static BaseQuery<DOUtilizadorAcesso> GetAcessosNegados(bool hoje)
+        {
+            return Acessos("TipoAcesso <> 0", hoje);
+        }
+
+        private static BaseQuery<DOUtilizadorAcesso> Acessos(string condicao, bool hoje)
+        {
+            var query = App.DB2.Query<DOUtilizadorAcesso>().Where(condicao);
+            return hoje ? query.Where("cast(Data as date) = current_date") : query;
+        }
     }
 }

@@ -10,17 +10,3 @@ namespace SIGE.Business.Enums
     }
 }
 
-namespace SIGEBusiness.Enums
-{
-    /// <summary>How meals are kept (the setting TipoDeRefeicoes).</summary>
-    public enum TipoRefeicoes
-    {
-        Simples = 0,
-        Complexas = 1,
-        Reservas = 2,
-        Menus = 3,
-        Agendadas = 4,
-        Diaria = 5,
-        Agendadas_E_Diaria = 6
-    }
-}

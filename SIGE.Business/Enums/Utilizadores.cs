@@ -30,11 +30,13 @@ namespace SIGE.Business.Enums
         Cliente = 7
     }
 
-    /// <summary>How a user of the users' portal signed in.</summary>
+    /// <summary>How a user of the users' portal signed in (tblAcessoPortalValido.Tipo).</summary>
     public enum AuthenticationTypes
     {
         Utilizador = 1,
+        Estudante = Utilizador,
         EncarregadoDeEducacao = 2,
+        EE = EncarregadoDeEducacao,
         Encarregado = EncarregadoDeEducacao,
         Terceiro = 3,
         /// <summary>A customer with its own account and the dependants' ones.</summary>
@@ -72,11 +74,6 @@ namespace SIGE.Business.Enums
         Erro = 1
     }
 
-    /// <summary>The modules of the Gestor application.</summary>
-    public enum GestorModuloIDs
-    {
-        Dashboard = 0
-    }
 
     /// <summary>What an image is (tblImagem.Tipo).</summary>
     public enum ImagemTipos

@@ -30,7 +30,8 @@ namespace SIGE.Business.Apps
 
         public IIdentity Identity { get; private set; }
 
-        public bool IsInRole(string role) { return false; }
+        /// <summary>The roles of an operator are its security keys.</summary>
+        public bool IsInRole(string role) { return SIGE.Business.Apps.App.CheckSecurity(role); }
     }
 
     /// <summary>The culture a session works in (the setting Language, or the user's choice).</summary>

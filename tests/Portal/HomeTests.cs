@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web.Mvc;
 using Newtonsoft.Json.Linq;
 using QuabeLor.Pages.Menus;
@@ -107,6 +108,20 @@ namespace SIGE.Tests.Portal
         }
 
         [Fact]
+        public void MenuPrincipalLinksEachClientFileOnceAndMakesTheTopBarAKendoMenu()
+        {
+            SignIn("Cliente Operador", true, new[] { "AppGestor", "AppPOS" });
+            var page = _site.Get("/Home/MenuPrincipal", cookie: _cookie);
+            var links = Regex.Matches(page.Body, "(?:<script src|<link href)=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(links.Distinct().Count(), links.Count);
+            Assert.Contains(links, l => l.StartsWith("/Scripts/jquery/jquery-1.10.2.js"));
+            foreach (var link in links)
+                Assert.True(_site.Get(link).Status == 200, link);
+            Assert.Contains("jQuery(\"#TopBarMenu\").kendoMenu({\"open\":openSignalrPanel});", page.Body);
+            Assert.Contains("var microio = quabelor;", _site.Get(links.Single(l => l.StartsWith("/Scripts/quabelor.sige.portal.base.js"))).Body);
+        }
+
+        [Fact]
         public void MenuPrincipalRedirectsWhenTheOperatorMayOpenOnlyOneApp()
         {
             SignIn("Porteiro Operador", false, new[] { "AppPorteiro" });
@@ -130,7 +145,7 @@ namespace SIGE.Tests.Portal
             var tipo = new DOTipoDocumento { Descricao = "Fatura", Tipo = 2 };
             Assert.True(App.DB2.Insert(tipo).Ok);
             Assert.True(App.DB2.Insert(new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, refEntidade = entidade.ID, Activa = true, CodigoValidacao = "ABC" }).Ok);
-            Assert.True(App.DB2.Insert(new DOProduto { Nome = "Caderno", Stock = 1, StockMinimo = 5 }).Ok);
+            Assert.True(App.DB2.Insert(new DOProduto { Descricao = "Caderno", Stock = 1, StockMinimo = 5 }).Ok);
             Assert.True(App.DB2.Insert(new DOOperadorAlerta { refOperador = operador.ID, Tipo = OperadorAlertaTipos.ProdutosComStockMinimoDefinidoIgualOuInferiorAoActual, Visual = true }).Ok);
 
             var feed = Json(_site.Get("/Home/MensagensNovas_Read", cookie: _cookie))["Data"];
@@ -199,7 +214,7 @@ namespace SIGE.Tests.Portal
             {
                 var utilizador = new DOUtilizador { Nome = "Aluno AAAF" };
                 Assert.True(App.DB2.Insert(utilizador).Ok);
-                var plano = new DOPlano { Descricao = "Conta" };
+                var plano = new DOPlano { Nome = "Conta" };
                 Assert.True(App.DB2.Insert(plano).Ok);
                 var conta = new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID, Tipo = (int)SIGE.Business.Enums.UtilizadorContaTipos.Normal };
                 Assert.True(App.DB2.Insert(conta).Ok);

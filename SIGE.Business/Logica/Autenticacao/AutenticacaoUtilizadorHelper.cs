@@ -157,7 +157,7 @@ namespace SIGE.Business.Logica.Autenticacao
         /// <summary>Records a sign-in that an outside system vouched for (e.g. Inovar).</summary>
         public static void RegistarAcessoPortalValido(PortalUserInfo user, string origem)
         {
-            App.DB2.Insert(new DOActivityLog { Tipo = (int)user.AccountType, Entidade = "AcessoPortal", Chave = user.UserId.ToString(), Operacao = origem, Data = DateTime.Now });
+            App.DB2.Insert(new DOAcessoPortalValido { Tipo = user.AccountType, Data = DateTime.Now });
         }
     }
 }

@@ -124,7 +124,7 @@ namespace SIGE.Business.Logica.Inovar
 
         public static List<ApiPeriodoInfo> GetPeriodos()
         {
-            return App.DB2.Query<DOProdPeriodo>().Columns("ID", "Nome").OrderBy("ID").ToList<ApiPeriodoInfo>();
+            return DOProdPeriodo.GetPeriodos().Columns("ProdPeriodoID as ID", "Nome").ToList<ApiPeriodoInfo>();
         }
 
         /// <summary>The user's booked meals from inicio to fim.</summary>
@@ -132,7 +132,7 @@ namespace SIGE.Business.Logica.Inovar
         {
             return DORefeicao.GetRefeicoes(inicio, fim)
                 .LeftJoin<DORefeitorio>("tblRefeitorio.ID = tblRefeicao.refRefeitorio")
-                .LeftJoin<DOProdPeriodo>("tblProdPeriodo.ID = tblRefeicao.refPeriodo")
+                .LeftJoin<DOProdPeriodo>("tblProdPeriodo.ProdPeriodoID = tblRefeicao.refPeriodo")
                 .LeftJoin<DOProduto>("tblProduto.ProdutoID = tblRefeicao.refProduto")
                 .Where("tblRefeicao.refUtilizador = @Utilizador and tblRefeicao.RefeicoesMarcadas > 0").Parameters(new { Utilizador = utilizadorID })
                 .Columns("tblRefeicao.DataRefeicao as Data", "tblRefeitorio.Nome as Refeitorio", "tblProdPeriodo.Nome as Periodo", "tblProduto.Descricao as Produto",
