@@ -4,18 +4,7 @@ namespace SIGE.Business.Data
 {
     /// <summary>A meal period read as the canteen's shift (the same rows as DOProdPeriodo).</summary>
     [Table("tblProdPeriodo")]
-    public class DOProdTurno : DataObject
+    public class DOProdTurno : DOProdPeriodo
     {
-        [Key]
-        public long ProdPeriodoID { get; set; }
-
-        [NotMapped]
-        public override long ID
-        {
-            get { return ProdPeriodoID; }
-            set { ProdPeriodoID = value; }
-        }
-
-        public string Nome { get; set; }
     }
 }
