@@ -117,6 +117,8 @@ namespace JalroDex
                 Telerik.Reporting.Services.WebApi.ReportsControllerConfiguration.RegisterRoutes(GlobalConfiguration.Configuration);
 
                 SIGE.Business.Apps.App.IsPortal = true;
+                // The back office's sign-in (SIGEPortal's /Apps/Account) writes the cookie read on /apps below.
+                SIGE.Pages.FormsAuthenticationTicketFactory.CookieName = "AUTH" + SIGE.Business.Data.DOLicenca.SysIDSemEspacos();
                 ModelBinders.Binders.DefaultBinder = new CustomModelBinder();
 
                 BundleConfig.RegisterBundles(BundleTable.Bundles);

@@ -47,7 +47,9 @@ namespace SIGE.Pages
     /// signed-in user's <see cref="UserInfo"/> as JSON.</summary>
     public static class FormsAuthenticationTicketFactory
     {
-        public const string CookieName = "AUTH";
+        /// <summary>The cookie's name: AUTH, or the name the host reads the back office's sign-in from (the users' portal,
+        /// which keeps it apart from its own users' cookie, names it AUTH and the installation's SysID).</summary>
+        public static string CookieName { get; set; } = "AUTH";
 
         public static FormsAuthenticationTicket Create(string cookieValue)
         {

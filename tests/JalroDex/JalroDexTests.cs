@@ -176,6 +176,165 @@ namespace SIGE.Tests.JalroDex
             }
         }
 
+        [Fact]
+        public void SignInByTokenAndOutsideTokensRefusedAndShibbolethRedirects()
+        {
+            DOUtilizador utilizador;
+            var card = Utilizador("9090", out utilizador);
+            var inovar = _site.Get("/Account/Login?token=qualquer");
+            Assert.Null(PortalCookie(inovar));
+            Assert.Contains("login-form", inovar.Body);
+            Assert.Contains("Token vazio", _site.Post("/Account/VerificaAMA", "dados=").Body);
+            Assert.Contains("access_denied", _site.Post("/Account/VerificaAMA", "dados=" + HttpUtility.UrlEncode("error=access_denied")).Body);
+            Assert.Contains("\"Ok\":false", _site.Post("/Account/VerificaAMA", "dados=" + HttpUtility.UrlEncode("access_token=x")).Body);
+
+            Assert.Null(PortalCookie(_site.Get("/Account/SignIn?token=desconhecido")));
+            Assert.True(App.DB2.Insert(new DOUtilizadorToken { refutilizador = utilizador.ID, token = "t+" + utilizador.ID, created = DateTime.Now }).Ok);
+            var porToken = _site.Get("/Account/SignIn?token=t%20" + utilizador.ID);
+            Assert.Equal(302, porToken.Status);
+            var cookie = PortalCookie(porToken);
+            Assert.Contains("Location: /Home/Index", _site.Get("/Account/Login", cookie: cookie).Headers);
+
+            utilizador.WindowsUserName = "aluno" + utilizador.ID;
+            Assert.True(App.DB2.Save(utilizador).Ok);
+            DOConfigParam.SaveParam("AutenticacaoShibboleth", "1");
+            try
+            {
+                Assert.Contains("Location: /Secure/Index", _site.Get("/Account/Login").Headers);
+                // Mono's ServerVariables holds its standard variables and the request headers only (never a web server
+                // module's own, such as Shibboleth's uid), so Secure/Index finds no user here and answers nothing.
+                var shibboleth = _site.Get("/Secure/Index?uid=" + utilizador.WindowsUserName);
+                Assert.Equal("", shibboleth.Body);
+                Assert.Null(PortalCookie(shibboleth));
+                Assert.Contains("Location: /Home/Index", _site.Get("/Secure/ShibbolethSso", cookie: cookie).Headers);
+                Assert.Contains("Location: /secure/Shibboleth.sso/Logout", _site.Get("/Account/Logout", cookie: cookie).Headers);
+            }
+            finally { DOConfigParam.SaveParam("AutenticacaoShibboleth", "0"); }
+        }
+
+        [Fact]
+        public void SsoHandsAnInovarUserOverByOneTokenAndRefusesAWrongKey()
+        {
+            DOUtilizador utilizador;
+            var card = Utilizador("8080", out utilizador);
+            utilizador.Tipo = SIGE.Business.Enums.UtilizadorGrupoTipos.Inovar;
+            utilizador.Processo = utilizador.ID + 1000;
+            Assert.True(App.DB2.Save(utilizador).Ok);
+            DOConfigParam.SaveParam("UrlSistemaSSO", "https://inovar.example/sige");
+            var cookie = PortalCookie(Login(card, "8080"));
+
+            _site.Get("/SSO/RedirecToExternalSystem", cookie: cookie);
+            var handover = _site.Get("/SSO/RedirecToExternalSystem", cookie: cookie).Body;
+            var token = Regex.Match(handover, "https://inovar\\.example/sige/app/index\\.html#/homesige/([0-9a-f-]+)\\?tokenInovar=").Groups[1].Value;
+            Assert.NotEqual("", token);
+            Assert.Equal(1, App.DB2.Query<DOSessionToken>().Where("refUtilizador = @ID").Parameters(new { utilizador.ID }).Count());
+
+            Assert.Equal("\"\"", _site.Post("/SSO/Login", "ApiKey=errada&Token=" + token).Body);
+            var errada = _site.Get("/SSO/Login?ApiKey=errada&Token=" + token);
+            Assert.Equal(500, errada.Status);
+            Assert.DoesNotContain("Processo", errada.Body);
+            Assert.Equal(utilizador.Processo, (long)Json(_site.Get("/SSO/Login?ApiKey=YOUR_SSO_API_KEY&Token=" + token))["Processo"]);
+            Assert.Equal("", _site.Get("/SSO/Login?ApiKey=YOUR_SSO_API_KEY&Token=outro").Body);
+            Assert.Equal("", _site.Get("/SSO/LogOut?ApiKey=errada", cookie: cookie).Body);
+            Assert.Contains("Access-Control-Allow-Origin: *", _site.Get("/SSO/LogOut?ApiKey=YOUR_SSO_API_KEY", cookie: cookie).Headers);
+
+            DOUtilizador naoInovar;
+            var outro = Utilizador("8181", out naoInovar);
+            Assert.Contains("window.location = '/Home/Index'", _site.Get("/SSO/RedirecToExternalSystem", cookie: PortalCookie(Login(outro, "8181"))).Body);
+
+            Assert.Equal("Error: Bad api key.", _site.Post("/Account/ChangePassword", "login=" + card + "&password=nova12345&apiKey=errada", cookie: cookie).Body);
+            Assert.Equal("False", _site.Get("/Account/CheckPassword?login=" + card + "&password=8080&apiKey=errada", cookie: cookie).Body);
+            // The key as written, "<API_KEY>", is markup to ASP.NET's request validation: refused before the action runs.
+            var chave = _site.Post("/Account/ChangePassword", "login=" + card + "&password=nova12345&apiKey=%3CAPI_KEY%3E", cookie: cookie);
+            Assert.Equal(500, chave.Status);
+            Assert.Contains("potentially dangerous", chave.Body);
+            Assert.Null(DOUtilizador.GetById(utilizador.ID).Password);
+        }
+
+        [Fact]
+        public void ProfileChangesAreLoggedAndAnotherUsersAccountIsIgnored()
+        {
+            DOUtilizador utilizador, outro;
+            var card = Utilizador("7070", out utilizador);
+            Utilizador("7171", out outro);
+            var cookie = PortalCookie(Login(card, "7070"));
+
+            Assert.True((bool)Json(_site.Post("/Account/AlterarEmail", "novoEmail=aluno@escola.pt&accountType=Utilizador", cookie: cookie))["Ok"]);
+            Assert.Equal("aluno@escola.pt", DOUtilizador.GetById(utilizador.ID).Email);
+            Assert.True((bool)Json(_site.Post("/Account/AlterarLimiteDiario", "userId=" + utilizador.ID + "&novoLimiteDiario=7.5", cookie: cookie))["Ok"]);
+            Assert.Equal(7.5m, DOUtilizador.GetById(utilizador.ID).LimiteDiario);
+            var registos = App.DB2.Query<DODadosUtilizador>().Where("refUtilizador = @ID").Parameters(new { utilizador.ID }).ToList();
+            Assert.Contains(registos, r => r.Tipo == "Email" && r.Valor == "aluno@escola.pt");
+            Assert.Contains(registos, r => r.Tipo == "LimiteDiario" && r.Valor == "7,5");
+            Assert.True((bool)Json(_site.Post("/Account/AlterarEncEducacao", "Email=ee@escola.pt", cookie: cookie))["Ok"]);
+            Assert.Equal("ee@escola.pt", DOUtilizador.GetById(utilizador.ID).Email);
+
+            Assert.False((bool)Json(_site.Post("/Account/AlterarLimiteDiario", "userId=" + outro.ID + "&novoLimiteDiario=1", cookie: cookie))["Ok"]);
+            Assert.Null(DOUtilizador.GetById(outro.ID).LimiteDiario);
+            var trocar = _site.Get("/Account/ChangeUser?utilizadorID=" + outro.ID, cookie: cookie);
+            Assert.Contains("Location: /Home/Index\n", trocar.Headers);
+            Assert.Null(PortalCookie(trocar));
+            var dependente = _site.Get("/Account/_Dependente?userID=" + outro.ID, ajax: true, cookie: cookie);
+            Assert.Equal(200, dependente.Status);
+            Assert.DoesNotContain("sg-dependente", dependente.Body);
+
+            var alerta = new DOUtilizadorAlerta { refUtilizador = utilizador.ID, Assunto = "Aviso", Texto = "Texto", Data = DateTime.Now };
+            Assert.True(App.DB2.Insert(alerta).Ok);
+            Assert.True((bool)Json(_site.Post("/Account/DismissAlerta", "id=" + alerta.ID, cookie: cookie))["Ok"]);
+            Assert.True(App.DB2.FindByKey<DOUtilizadorAlerta>(alerta.ID).Lida);
+            Assert.False((bool)Json(_site.Post("/Account/DismissAlerta", "id=-1", cookie: cookie))["Ok"]);
+        }
+
+        [Fact]
+        public void ACustomerWithoutAnAccountSelectedLandsOnTransactionsAndChangesToADependant()
+        {
+            var salt = global::QuabeLor.Core.Utils.SecurityUtils.GenerateSalt(16);
+            var nif = Numbers.Next(100000000, 999999999).ToString();
+            var cliente = new DOTerceiro { Nome = "Cliente Portal", NIF = nif, Cliente = true, Salt = salt,
+                                           Pin = global::QuabeLor.Core.Utils.SecurityUtils.CalculateSha(global::QuabeLor.Core.Enums.SHA.Sha512, "4321", salt) };
+            Assert.True(App.DB2.Insert(cliente).Ok);
+            DOUtilizador dependente;
+            Utilizador("6060", out dependente);
+            dependente.refTerceiro = cliente.ID;
+            Assert.True(App.DB2.Save(dependente).Ok);
+
+            var cookie = PortalCookie(Login(nif, "4321", type: 4));
+            Assert.NotNull(cookie);
+            Assert.Contains("Location: /Transactions", _site.Get("/Home/Index", cookie: cookie).Headers);
+            var trocar = _site.Get("/Account/ChangeUser?utilizadorID=" + dependente.ID, cookie: cookie);
+            Assert.Contains("Location: /Home/Index?utilizadorID=" + dependente.ID, trocar.Headers);
+            var home = _site.Get("/Home/Index", cookie: PortalCookie(trocar));
+            Assert.Equal(200, home.Status);
+            Assert.Contains("Cliente Portal", home.Body);
+
+            var erro = _site.Get("/Home/Error");
+            Assert.Equal(200, erro.Status);
+            Assert.DoesNotContain("<html", erro.Body);
+        }
+
+        [Fact]
+        public void TheBackOfficeSignsInApartAndThePortalsCultureCookieIsObeyed()
+        {
+            DOOperador operador;
+            var operadorCard = SignInTests.Operador("4455", out operador);
+            var backOffice = SignInTests.Login(_site, operadorCard, "4455");
+            var match = Regex.Match(backOffice.Headers, "^Set-Cookie: (AUTH" + Regex.Escape(DOLicenca.SysIDSemEspacos()) + "=[^;]+)", RegexOptions.Multiline);
+            Assert.True(match.Success, backOffice.Headers);
+            var operadorCookie = match.Groups[1].Value;
+            Assert.Contains("Location: /Apps/Home/MenuPrincipal", _site.Get("/Apps/Home/Index", cookie: operadorCookie).Headers);
+            var licenca = _site.Get("/Apps/Home/CheckLicense", cookie: operadorCookie);
+            Assert.True(licenca.Status == 200 && licenca.Headers.Contains("application/json"), licenca.ToString());
+            Assert.Contains("Location: /Account/Login", _site.Get("/Home/Index", cookie: operadorCookie).Headers);
+
+            DOUtilizador utilizador;
+            var card = Utilizador("3030", out utilizador);
+            var cookie = PortalCookie(Login(card, "3030"));
+            Assert.Equal(302, _site.Get("/Apps/Home/CheckLicense", cookie: cookie).Status);
+
+            Assert.True((bool)Json(_site.Post("/Account/AlterarLimiteDiario", "userId=" + utilizador.ID + "&novoLimiteDiario=2.5", cookie: cookie + "; portal-culture=2"))["Ok"]);
+            Assert.True(App.DB2.Query<DODadosUtilizador>().Where("refUtilizador = @ID and Valor = '2.5'").Parameters(new { utilizador.ID }).Any());
+        }
+
         /// <summary>The name and tax number of a removed (soft-deleted) user, which the data layer does not read.</summary>
         static string NomeRemovido(long id)
         {
