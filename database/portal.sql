@@ -222,3 +222,32 @@ alter table tblAcessoPortalInvalido
 -- pending portal sales).
 alter table tblDocumento
   add column if not exists refUtilizador bigint;
+
+-- hub (issue 11): what the HardwareHub reads of cards, documents and terminals.
+alter table tblCartao
+  add column if not exists Serial varchar(100),
+  add column if not exists Estado integer default 1,
+  add column if not exists Tipo integer not null default 0;
+
+alter table tblDocumento
+  add column if not exists refTipoDocumentoSerie bigint,
+  add column if not exists Numero bigint not null default 0,
+  add column if not exists refModoPagamento bigint,
+  add column if not exists refFechoCaixa bigint,
+  add column if not exists Impresso boolean not null default false;
+
+alter table tblTipoDocumentoSerie
+  add column if not exists Serie varchar(50),
+  add column if not exists Copias integer;
+
+alter table tblTipoDocumento alter column NumeroCopiasDefeito drop not null;
+
+alter table tblDocumentoLinha
+  add column if not exists Preco numeric(19,4) not null default 0;
+
+alter table tblPlanoCCMovimento
+  add column if not exists refDocumento bigint;
+
+alter table tblBioTerminalInfo2
+  add column if not exists CountOnlineTransferDone integer not null default 0,
+  add column if not exists LastState varchar(400);

@@ -1,7 +1,6 @@
 using Microsoft.AspNet.SignalR.Hubs;
 using QuabeLor.Core.Extensions;
 using NLog;
-using SIGE.Business.Common;
 using SIGE.Business.ViewModels;
 using System;
 using System.Collections.Generic;

@@ -13,6 +13,8 @@ namespace QuabeLor.Core.DataObjects
     /// </summary>
     public class Database
     {
+        static readonly NLog.Logger Log = NLog.LogManager.GetCurrentClassLogger();
+
         public string ConnectionString { get; private set; }
 
         /// <summary>The operator whose data filters apply (SetDataFilters).</summary>
@@ -47,11 +49,13 @@ namespace QuabeLor.Core.DataObjects
             return result;
         }
 
-        /// <summary>The row whose key is key, or null. cached is accepted as callers give it; every read goes to the database.</summary>
-        public T FindByKey<T>(object key, bool cached = false) where T : class, new()
+        /// <summary>The row whose key is key, or null (logged as a warning when notifyOnNotFound).</summary>
+        public T FindByKey<T>(object key, bool notifyOnNotFound = false) where T : class, new()
         {
             var query = Query<T>();
-            return query.Where(query.MainName + "." + KeyOf<T>().Name + " = " + query.NewParameter(key)).FirstOrDefault();
+            var row = query.Where(query.MainName + "." + KeyOf<T>().Name + " = " + query.NewParameter(key)).FirstOrDefault();
+            if (row == null && notifyOnNotFound) Log.Warn("{0} {1} não encontrado", typeof(T).Name, key);
+            return row;
         }
 
         /// <summary>The rows whose column equals value.</summary>

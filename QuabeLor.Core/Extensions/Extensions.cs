@@ -1,9 +1,16 @@
+using System;
 using System.Collections.Generic;
 
 namespace QuabeLor.Core.Extensions
 {
     public static class Extensions
     {
+        /// <summary>Runs <paramref name="action"/> on the list while holding its lock (lists shared between threads).</summary>
+        public static void Locked<T>(this List<T> list, Action<List<T>> action)
+        {
+            lock (list) action(list);
+        }
+
         /// <summary>A new dictionary with the entries of <paramref name="me"/>, then those of <paramref name="others"/>
         /// (which win on equal keys).</summary>
         public static Dictionary<TKey, TValue> MergeLeft<TKey, TValue>(this Dictionary<TKey, TValue> me, IDictionary<TKey, TValue> others)

@@ -12,4 +12,11 @@ namespace QuabeLor.Core.Types
         public T1 a { get; private set; }
         public T2 b { get; private set; }
     }
+
+    /// <summary>Two values, e.g. two columns of a query's row (Value1, Value2).</summary>
+    public class Pair<T1, T2>
+    {
+        public T1 Value1 { get; set; }
+        public T2 Value2 { get; set; }
+    }
 }

@@ -17,6 +17,11 @@ namespace QuabeLor.Core.Types
             return Result<T>.NewOk(value, message);
         }
 
+        public static Result Error()
+        {
+            return Error(null);
+        }
+
         public static Result Error(string message)
         {
             return new Result { Ok = false, Message = message };

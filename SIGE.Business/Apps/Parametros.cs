@@ -1,13 +1,14 @@
 using System;
 using System.Globalization;
 using SIGE.Business.Data;
+using SIGE.Business.Enums;
 
 namespace SIGE.Business.Apps
 {
     /// <summary>
     /// The settings (App.Parametros.Group.Name), kept in corConfigParam as Chave = Name, Valor = the value as text,
     /// for all postos (refPosto null). Each read goes to the database; with no row, the default written here.
-    /// Settings whose type is a data object or an enum of another part come with that part.
+    /// A data object setting holds the row's ID, an enum setting its number.
     /// </summary>
     public class Parametros
     {
@@ -55,6 +56,8 @@ namespace SIGE.Business.Apps
     public class ParametrosContabilidade
     {
         public int CopiasFechoCaixa { get { return Parametros.Get("CopiasFechoCaixa", 1); } }
+        /// <summary>The cash register's ledger account (the setting holds its ID); null when not set.</summary>
+        public DOPlanoCC PlanoCaixa { get { return App.DB2.FindByKey<DOPlanoCC>(Parametros.Get("PlanoCaixa", 0L)); } }
         public bool UsaAnulacaoEmContaUtilizador { get { return Parametros.Get("UsaAnulacaoEmContaUtilizador", false); } }
         public bool VendaTransferenciaDeContaPortal { get { return Parametros.Get("VendaTransferenciaDeContaPortal", false); } }
     }
@@ -113,6 +116,8 @@ namespace SIGE.Business.Apps
     public class ParametrosPorteiro
     {
         public bool ImprimeAcesso { get { return Parametros.Get("ImprimeAcesso", false); } }
+        /// <summary>The access point of the gatehouse's manual accesses (the setting holds its ID); null when not set.</summary>
+        public DOAcessoPonto PorteiroLocalManual { get { return App.DB2.FindByKey<DOAcessoPonto>(Parametros.Get("PorteiroLocalManual", 0L)); } }
         public bool RegistaMatricula { get { return Parametros.Get("RegistaMatricula", false); } }
     }
 
@@ -146,6 +151,8 @@ namespace SIGE.Business.Apps
         public int NumerodePratos { get { return Parametros.Get("NumerodePratos", 0); } }
         public int NumerodeSaladas { get { return Parametros.Get("NumerodeSaladas", 0); } }
         public int NumerodeSobremesas { get { return Parametros.Get("NumerodeSobremesas", 0); } }
+        /// <summary>How the canteen's readers check meals (RefeitorioModos, by its number).</summary>
+        public RefeitorioModos RefeitorioModo { get { return (RefeitorioModos)Parametros.Get("RefeitorioModo", 0); } }
         public int NumerodeSopas { get { return Parametros.Get("NumerodeSopas", 0); } }
         public bool RefeitorioMostraProdutoConsumido { get { return Parametros.Get("RefeitorioMostraProdutoConsumido", false); } }
         public string RefeitorioTextoRolante { get { return Parametros.Get("RefeitorioTextoRolante", ""); } }

@@ -33,7 +33,7 @@ namespace SIGE.Business.Data
 
     /// <summary>A document series (its AT validation code and validity).</summary>
     [Table("tblTipoDocumentoSerie")]
-    public class DOTipoDocumentoSerie : DataObject
+    public partial class DOTipoDocumentoSerie : DataObject
     {
         public long refTipoDocumento { get; set; }
         public long? refEntidade { get; set; }
@@ -165,7 +165,7 @@ namespace SIGE.Business.Data
     }
 
     [Table("tblDocumentoLinha")]
-    public class DODocumentoLinha : DataObject
+    public partial class DODocumentoLinha : DataObject
     {
         public long refDocumento { get; set; }
         public string Descricao { get; set; }

@@ -19,7 +19,7 @@ namespace SIGE.Business.Data
 
     /// <summary>A document (invoice, receipt, top-up ...) of a user's account.</summary>
     [Table("tblDocumento")]
-    public class DODocumento : DataObject
+    public partial class DODocumento : DataObject
     {
         [Key]
         public long DocumentoID { get; set; }
@@ -73,7 +73,7 @@ namespace SIGE.Business.Data
     }
 
     [Table("tblPlanoCCMovimento")]
-    public class DOPlanoCCMovimento : DataObject
+    public partial class DOPlanoCCMovimento : DataObject
     {
         public long refPlano { get; set; }
         public DateTime Data { get; set; }

@@ -1,5 +1,6 @@
 using System;
 using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
@@ -10,6 +11,8 @@ namespace SIGE.Business.Data
         public long refUtilizador { get; set; }
         public long? refProduto { get; set; }
         public long? refPeriodo { get; set; }
+        /// <summary>The shift (of the period) the meal is booked in.</summary>
+        public long? refTurno { get; set; }
         public long? refRefeitorio { get; set; }
         public long? refRefeicaoHistorico { get; set; }
         public long? refEscalao { get; set; }
@@ -20,5 +23,20 @@ namespace SIGE.Business.Data
         public decimal CustoRefeicao { get; set; }
         public decimal ValorMulta { get; set; }
         public bool IsMulta { get; set; }
+
+        /// <summary>The booked meals from <paramref name="dataInicio"/> to <paramref name="dataFim"/> (days), narrowed to a user,
+        /// canteen, product, period and fee band where given.</summary>
+        public static BaseQuery<DORefeicao> GetRefeicoes(DateTime dataInicio, DateTime dataFim, DOUtilizador utilizador, DORefeitorio refeitorio,
+                                                         DOProduto produto, DOProdPeriodo periodo, DOEscaloes escalao)
+        {
+            var query = App.DB2.Query<DORefeicao>().Where("tblRefeicao.DataRefeicao >= @Inicio and tblRefeicao.DataRefeicao < @Fim")
+                .Parameters(new { Inicio = dataInicio.Date, Fim = dataFim.Date.AddDays(1) });
+            if (utilizador != null) query.Where("tblRefeicao.refUtilizador = @Utilizador").Parameters(new { Utilizador = utilizador.ID });
+            if (refeitorio != null) query.Where("tblRefeicao.refRefeitorio = @Refeitorio").Parameters(new { Refeitorio = refeitorio.ID });
+            if (produto != null) query.Where("tblRefeicao.refProduto = @Produto").Parameters(new { Produto = produto.ID });
+            if (periodo != null) query.Where("tblRefeicao.refPeriodo = @Periodo").Parameters(new { Periodo = periodo.ID });
+            if (escalao != null) query.Where("tblRefeicao.refEscalao = @Escalao").Parameters(new { Escalao = escalao.ID });
+            return query;
+        }
     }
 }

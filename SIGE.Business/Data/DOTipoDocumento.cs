@@ -20,7 +20,7 @@ namespace SIGE.Business.Data
 
         public string Descricao { get; set; }
         public int Tipo { get; set; }
-        public int NumeroCopiasDefeito { get; set; }
+        public int? NumeroCopiasDefeito { get; set; }
 
         /// <summary>The document types, read by InitTiposDeDocumento.</summary>
         public static List<DOTipoDocumento> Tipos { get; private set; }

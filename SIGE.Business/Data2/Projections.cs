@@ -29,4 +29,11 @@ namespace SIGE.Business.Data2.Projections
         public string Mensagem { get; set; }
         public DateTime? Data { get; set; }
     }
+
+    /// <summary>How a document is paid: the payment mode (tblModoPagamento) and the cash amount.</summary>
+    public class ModosPagamentoDetailsViewModel
+    {
+        public long TipoPagamentoId { get; set; }
+        public decimal DinheiroValor { get; set; }
+    }
 }

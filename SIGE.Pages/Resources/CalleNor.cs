@@ -18,5 +18,15 @@ namespace CalleNor
         public static string A_executar_pedido { get { return ResourceManager.GetString("A_executar_pedido", Culture); } }
         public static string PassErradaDemasidasVezes_minutos { get { return ResourceManager.GetString("PassErradaDemasidasVezes_minutos", Culture); } }
         public static string Relatorios { get { return ResourceManager.GetString("Relatorios", Culture); } }
+        public static string Abertura_de_caixa { get { return ResourceManager.GetString("Abertura_de_caixa", Culture); } }
+        public static string Aluno_nao_esta_matriculado_no_ano_letivo_atual { get { return ResourceManager.GetString("Aluno_nao_esta_matriculado_no_ano_letivo_atual", Culture); } }
+        public static string CartaoComValidadeExpirada { get { return ResourceManager.GetString("CartaoComValidadeExpirada", Culture); } }
+        public static string CartaoInativo { get { return ResourceManager.GetString("CartaoInativo", Culture); } }
+        public static string CartaoNaoRegistado { get { return ResourceManager.GetString("CartaoNaoRegistado", Culture); } }
+        public static string CartaoSemUtilizadorAtribuido { get { return ResourceManager.GetString("CartaoSemUtilizadorAtribuido", Culture); } }
+        public static string Insercao_moeda { get { return ResourceManager.GetString("Insercao_moeda", Culture); } }
+        public static string Insercao_nota { get { return ResourceManager.GetString("Insercao_nota", Culture); } }
+        public static string Nao_foi_possivel_concluir_a_opercao { get { return ResourceManager.GetString("Nao_foi_possivel_concluir_a_opercao", Culture); } }
+        public static string Plano_de_caixa_nao_configurado_para_este_posto { get { return ResourceManager.GetString("Plano_de_caixa_nao_configurado_para_este_posto", Culture); } }
     }
 }

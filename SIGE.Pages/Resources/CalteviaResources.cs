@@ -24,5 +24,7 @@ namespace CalteviaResources
         public static string SemPostoConfigurado { get { return ResourceManager.GetString("SemPostoConfigurado", Culture); } }
         public static string Sistema { get { return ResourceManager.GetString("Sistema", Culture); } }
         public static string TemNCartoesPendentesSolicitadosEE { get { return ResourceManager.GetString("TemNCartoesPendentesSolicitadosEE", Culture); } }
+        public static string Acesso_indevido { get { return ResourceManager.GetString("Acesso_indevido", Culture); } }
+        public static string AlarmedePanico { get { return ResourceManager.GetString("AlarmedePanico", Culture); } }
     }
 }

@@ -40,5 +40,18 @@ namespace MioResources
         public static string Senha { get { return ResourceManager.GetString("Senha", Culture); } }
         public static string VerMais { get { return ResourceManager.GetString("VerMais", Culture); } }
         public static string VerMenus { get { return ResourceManager.GetString("VerMenus", Culture); } }
+        public static string _UtilizadorInativo { get { return ResourceManager.GetString("_UtilizadorInativo", Culture); } }
+        public static string Acompanhado { get { return ResourceManager.GetString("Acompanhado", Culture); } }
+        public static string Acompanhante { get { return ResourceManager.GetString("Acompanhante", Culture); } }
+        public static string Aluno_nao_esta_matriculado_no_ano_letivo_atual { get { return ResourceManager.GetString("Aluno_nao_esta_matriculado_no_ano_letivo_atual", Culture); } }
+        public static string CartaoComValidadeExpirada { get { return ResourceManager.GetString("CartaoComValidadeExpirada", Culture); } }
+        public static string CartaoInativo { get { return ResourceManager.GetString("CartaoInativo", Culture); } }
+        public static string CartaoNaoRegistado { get { return ResourceManager.GetString("CartaoNaoRegistado", Culture); } }
+        public static string CartaoSemUtilizadorAtribuido { get { return ResourceManager.GetString("CartaoSemUtilizadorAtribuido", Culture); } }
+        public static string Nao_existem_impressoras_configuradas { get { return ResourceManager.GetString("Nao_existem_impressoras_configuradas", Culture); } }
+        public static string Posto_sem_refeitorios_para_visualizar { get { return ResourceManager.GetString("Posto_sem_refeitorios_para_visualizar", Culture); } }
+        public static string PostoSemPontosDeAcessoAVisualizar { get { return ResourceManager.GetString("PostoSemPontosDeAcessoAVisualizar", Culture); } }
+        public static string Tipo_de_cliente_nao_suportado { get { return ResourceManager.GetString("Tipo_de_cliente_nao_suportado", Culture); } }
+        public static string Utilizador_nao_encontrado { get { return ResourceManager.GetString("Utilizador_nao_encontrado", Culture); } }
     }
 }

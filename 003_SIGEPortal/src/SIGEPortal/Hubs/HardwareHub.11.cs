@@ -10,7 +10,6 @@ using Microsoft.AspNet.SignalR;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Types;
 using QuabeLor.Core.Enums;
-using QuabeLor.Core.Business.Utilities;
 
 using NLog;
 using SIGE.Business.Logica.Acessos;
@@ -18,7 +17,6 @@ using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Apps.Security;
 using SIGE.Business;
-using SIGE.Business.Data.Projections;
 
 using SIGE.Business.Enums;
 using SIGE.Business.Logica;
@@ -26,10 +24,6 @@ using SIGE.Business.Logica.Refeicoes;
 using E = SIGE.Business.Enums;
 using SIGE.Business.SignalR;
 using SIGE.Business.Logica.Refeitorio;
-using SIGE.Business.Helper.Projection;
-using SIGEPortal.TangoServiceReference;
-using SIGEPortal.Pages.Home.ViewModels;
-using SIGE.Business.IMoloni;
 
 namespace SIGEPortal.Hubs
 {

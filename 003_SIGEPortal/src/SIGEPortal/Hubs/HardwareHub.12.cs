@@ -7,7 +7,6 @@ using SIGE.Business.Data;
 using SIGE.Business.Enums;
 using SIGE.Business.Logica;
 using SIGE.Business.Logica.Acessos;
-using SIGE.Business.Logica.Cartoes;
 using SIGE.Business.ViewModels;
 using System;
 using System.Collections.Generic;

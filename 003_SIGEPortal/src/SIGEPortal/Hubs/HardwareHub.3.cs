@@ -5,18 +5,15 @@ using IntegracoesDeDados.Logica.Inovar;
 using IntegracoesDeDados.Logica.Inovar.Models;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Enums;
-using QuabeLor.Core.Helpers;
 using QuabeLor.Core.Types;
 using CalteviaResources;
 using NLog;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
-using SIGE.Business.Helpers;
 using SIGE.Business.Logica.Acessos;
 using SIGE.Business.Logica.PontosAcesso;
 using SIGE.Business.QRCode;
 using SIGE.Pages.Filters;
-using SIGE.TaskScheduler.SignalR;
 using System.Collections.Generic;
 using System.Diagnostics;
 

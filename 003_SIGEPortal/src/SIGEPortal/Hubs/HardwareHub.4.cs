@@ -10,16 +10,12 @@ using NLog;
 using SIGE.Business;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
-using SIGE.Business.Data.Projections;
 using SIGE.Business.Enums;
 using SIGE.Business.Impressao.Acessos;
-using SIGE.Business.IntegracoesDeDados.HikVision;
 using SIGE.Business.Logica;
 using SIGE.Business.Logica.Acessos;
 using SIGE.Business.Logica.ChamadaAcompanhada;
 using SIGE.Business.Logica.Refeicoes;
-using SIGE.Business.Logica.Utilizadores;
-using SIGE.Business.SignalR.Porteiro;
 using SIGE.Pages.Filters;
 using System.Diagnostics;
 

@@ -1,13 +1,11 @@
 using System;
 using System.Linq;
-using SIGE.Pages.Base;
 using Microsoft.AspNet.SignalR;
 using SIGE.Pages.Filters;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Logica.Documentos;
-using SIGE.Business.Logica.Documentos.Bases;
 
 namespace SIGEPortal.Hubs
 {

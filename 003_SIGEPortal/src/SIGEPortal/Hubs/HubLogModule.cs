@@ -2,7 +2,6 @@ using QuabeLor.Core.DataObjects;
 using Microsoft.AspNet.SignalR;
 using Microsoft.AspNet.SignalR.Hubs;
 using SIGE.Business.Apps;
-using SIGE.Business.Base;
 using SIGE.Pages.Filters;
 using System.Collections.Concurrent;
 using System.Web;

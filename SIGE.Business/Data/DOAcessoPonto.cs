@@ -1,0 +1,43 @@
+using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>An access point (a door, gate or turnstile) of a place (tblAcessoLocal); one may be a time clock.</summary>
+    [Table("tblAcessoPonto")]
+    public class DOAcessoPonto : DataObject
+    {
+        [Key]
+        public long AcessoPontoID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return AcessoPontoID; }
+            set { AcessoPontoID = value; }
+        }
+
+        public string Nome { get; set; }
+        public long? refAcessoLocal { get; set; }
+        /// <summary>Its accesses are attendance records (time clock).</summary>
+        public bool RelogioPonto { get; set; }
+
+        public static DOAcessoPonto GetById(long id)
+        {
+            return App.DB2.FindByKey<DOAcessoPonto>(id);
+        }
+
+        /// <summary>The point's name, or null when there is no such point.</summary>
+        public static string GetDescricaoById(long id)
+        {
+            var ponto = GetById(id);
+            return ponto == null ? null : ponto.Nome;
+        }
+
+        /// <summary>Whether the user's accesses here are attendance records: those of every user at a time clock.</summary>
+        public bool IsRelogioPonto(long utilizadorID)
+        {
+            return RelogioPonto;
+        }
+    }
+}

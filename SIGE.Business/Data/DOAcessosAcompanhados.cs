@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Linq;
+using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
+using SIGE.Business.ViewModels;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A pupil (refAcompanhado) who leaves only with an escort (refAcompanhante): a parent or another adult.</summary>
+    [Table("tblAcessosAcompanhados")]
+    public class DOAcessosAcompanhados : DataObject
+    {
+        public long refAcompanhante { get; set; }
+        public long refAcompanhado { get; set; }
+
+        /// <summary>The pupils of the escort with that e-mail address, when the PIN is the escort's; none otherwise.</summary>
+        public static List<IvAcompanhados> GetAcompanhadosByAcompanhanteEmail(string email, string pin)
+        {
+            var acompanhante = App.DB2.Query<DOUtilizador>().Where("Email = @Email").Parameters(new { Email = email }).FirstOrDefault();
+            if (acompanhante == null || !acompanhante.ValidaPassword(pin)) return new List<IvAcompanhados>();
+            return App.DB2.Query<DOUtilizador>()
+                .InnerJoin<DOAcessosAcompanhados>("tblAcessosAcompanhados.refAcompanhado = tblUtilizador.UtilizadorID and tblAcessosAcompanhados.refAcompanhante = @Acompanhante")
+                .Parameters(new { Acompanhante = acompanhante.ID }).OrderBy("tblUtilizador.Nome")
+                .Columns("tblUtilizador.UtilizadorID as ID", "tblUtilizador.Nome").ToList<IvAcompanhados>()
+                .Select(a => { a.NomeAcompanhante = acompanhante.Nome; return a; }).ToList();
+        }
+
+        /// <summary>The pupil <paramref name="id"/> as called by <paramref name="nomeAcompanhante"/>, or null.</summary>
+        public static IvAcompanhados GetAcompanhadosByID(long id, string nomeAcompanhante)
+        {
+            var acompanhado = DOUtilizador.GetById(id);
+            return acompanhado == null ? null : new IvAcompanhados { ID = acompanhado.ID, Nome = acompanhado.Nome, NomeAcompanhante = nomeAcompanhante };
+        }
+    }
+}

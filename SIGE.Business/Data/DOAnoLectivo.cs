@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A school year; one is the active one.</summary>
+    [Table("tblAnoLectivo")]
+    public class DOAnoLectivo : DataObject
+    {
+        public string Nome { get; set; }
+        public bool Activo { get; set; }
+
+        /// <summary>The users enrolled in the active school year.</summary>
+        public static List<DOUtilizador> GetUtilizadoresAnoLetivoActivo()
+        {
+            return App.DB2.Query<DOUtilizador>()
+                .Where("UtilizadorID in (select i.refUtilizador from tblUtilizadorAnoLetivo i inner join tblAnoLectivo a on a.ID = i.refAnoLectivo " +
+                       "where a.Activo = true and a.deleted = false and i.deleted = false)")
+                .OrderBy("UtilizadorID").ToList();
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using QuabeLor.Core.DataObjects;
+using QuabeLor.Core.Types;
+using SIGE.Business.Apps;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A period of a cash register (the ledger account PlanoCaixa): opened with a value, open until it is closed.</summary>
+    [Table("tblFechoCaixa")]
+    public class DOFechoCaixa : DataObject
+    {
+        public long refPlano { get; set; }
+        public DateTime DataAbertura { get; set; }
+        public decimal ValorAbertura { get; set; }
+        public DateTime? DataFecho { get; set; }
+        public decimal? ValorFecho { get; set; }
+
+        /// <summary>The register's open period, or null.</summary>
+        public static DOFechoCaixa GetCaixaAberta(DOPlanoCC plano)
+        {
+            return App.DB2.Query<DOFechoCaixa>().Where("refPlano = @Plano and DataFecho is null").Parameters(new { Plano = plano.ID })
+                .OrderByDescending("ID").FirstOrDefault();
+        }
+
+        public static bool CheckCaixaAberta(DOPlanoCC plano)
+        {
+            return GetCaixaAberta(plano) != null;
+        }
+
+        /// <summary>Opens the register of the setting PlanoCaixa with <paramref name="valor"/>.</summary>
+        public static Result AbrirCaixa(decimal valor)
+        {
+            var plano = App.Parametros.Contabilidade.PlanoCaixa;
+            if (plano == null) return Result.Error("Plano de caixa não configurado");
+            if (CheckCaixaAberta(plano)) return Result.Error("A caixa já está aberta");
+            var caixa = new DOFechoCaixa { refPlano = plano.ID, DataAbertura = App.DB2.Now, ValorAbertura = valor };
+            var inserted = App.DB2.Insert(caixa);
+            return inserted.Ok ? Result.NewOk(caixa) : Result.Error(inserted.Message);
+        }
+    }
+}

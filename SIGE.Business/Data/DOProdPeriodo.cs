@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A meal period (lunch, dinner ...) and its time of day.</summary>
+    [Table("tblProdPeriodo")]
+    public class DOProdPeriodo : DataObject
+    {
+        [Key]
+        public long ProdPeriodoID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return ProdPeriodoID; }
+            set { ProdPeriodoID = value; }
+        }
+
+        public string Nome { get; set; }
+        public TimeSpan? HoraInicio { get; set; }
+        public TimeSpan? HoraFim { get; set; }
+
+        /// <summary>The periods whose time of day holds the database's clock now.</summary>
+        public static List<DOProdPeriodo> GetPeriodoByHoraActual()
+        {
+            return App.DB2.Query<DOProdPeriodo>().Where("localtime between HoraInicio and HoraFim").OrderBy("HoraInicio").ToList();
+        }
+    }
+}

@@ -1,0 +1,59 @@
+namespace SIGE.Business.Enums
+{
+    /// <summary>How an access was decided (tblUtilizadorAcesso.TipoAcesso).</summary>
+    public enum AccessValidation
+    {
+        /// <summary>Allowed by a biometric terminal.</summary>
+        Nenhuma = 0,
+        /// <summary>Refused by a biometric terminal.</summary>
+        Desconhecido = 1,
+        /// <summary>A guardian's attendance exit by its QR code.</summary>
+        ValidaQrCode = 2,
+        /// <summary>A school bus.</summary>
+        BUSInfantario = 3,
+        /// <summary>Refused before the access rules: unknown card or user, inactive, expired.</summary>
+        VisitorOrMember = 4,
+        OK = 5,
+        NOK = 6,
+        /// <summary>Allowed by an operator (exits of escorted pupils and their escorts).</summary>
+        Aceite = 7
+    }
+
+    public enum UtilizadorEstados
+    {
+        Activo = 0,
+        Inativo = 1
+    }
+
+    public enum CartaoEstados
+    {
+        Activo = 1,
+        Anulado = 2
+    }
+
+    /// <summary>A card's kind beyond a user's own card (0): a card of a user's place, of a group.</summary>
+    public enum CartaoTipos
+    {
+        Utilizador = 1,
+        Grupo = 2
+    }
+
+    /// <summary>
+    /// How a canteen reader checks a meal: Refeitorio consumes the booked meal; PontoRefeitorio (an access point that
+    /// checks meals) and the lunch or dinner authorization lists only check that one is booked and not eaten.
+    /// </summary>
+    public enum RefeitorioModos
+    {
+        Refeitorio = 0,
+        PontoRefeitorio = 1,
+        AutorizadasParaAlmoco = 2,
+        AutorizadasParaJanta = 3
+    }
+
+    /// <summary>How an escorted pupil's call ended (DOChamadaAcompanhantes.Finalizado; 0 while open).</summary>
+    public enum SaidaAcompanhadaTipos
+    {
+        /// <summary>The escort left through an access point (the garage gate) with the pupil.</summary>
+        Garagem = 2
+    }
+}

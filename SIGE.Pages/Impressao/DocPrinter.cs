@@ -1,0 +1,42 @@
+using SIGE.Business.Apps;
+using SIGE.Business.Data;
+using SIGE.Business.Impressao;
+using SIGE.Business.SignalR;
+
+namespace SIGE.Pages
+{
+    /// <summary>
+    /// The till's tickets that are not the document itself, printed by the hardware service of the request's workstation
+    /// (on the printer PrinterDefaultName): meal vouchers (senhas) and a table's bill.
+    /// </summary>
+    public static class DocPrinter
+    {
+        /// <summary>One voucher per line of the document.</summary>
+        public static void PrintSenha(DODocumento documento)
+        {
+            foreach (var linha in documento.DocumentoLinhaDocumentos)
+                Imprime(DocPrinterFactory.Novo("Senha").Linha(linha.Quant.ToString("0.##") + " x " + linha.Descricao, true)
+                    .Linha(documento.Data.GetValueOrDefault().ToString("dd-MM-yyyy HH:mm")));
+        }
+
+        /// <summary>The voucher of the meal the document's line sold: its day.</summary>
+        public static void PrintSenhaRefeicao(DODocumento documento, DORefeicaoHistorico senha)
+        {
+            var refeicao = senha.Refeicao;
+            Imprime(DocPrinterFactory.Novo("Senha de refeição").Linha(refeicao == null ? "" : refeicao.DataRefeicao.ToString("dd-MM-yyyy"), true)
+                .Linha("Documento " + documento.Numero));
+        }
+
+        /// <summary>The bill of the table's document so far.</summary>
+        public static void PrintConsultaDeMesa(DODocumento documento)
+        {
+            var ticket = DocPrinterFactory.Current.GetTicketPrint(documento, false);
+            Imprime(ticket.Linha("Consulta de mesa - não serve de recibo"));
+        }
+
+        static void Imprime(Ticket ticket)
+        {
+            HardwareHubInvoker.Instance.PrintTextTicketServer(App.Parametros.QuabeLor.PrinterDefaultName, 1, ticket.GetDocString());
+        }
+    }
+}
