@@ -4,19 +4,25 @@ using System.Net;
 using System.Threading.Tasks;
 using Microsoft.AspNet.SignalR.Client;
 using NLog;
+using QuabeLor.Core.Enums;
 using QuabeLor.Core.Hardware;
 
 namespace HardwareInterface
 {
     /// <summary>
-    /// The connection to the school server's SignalR hub "HardwareHub". It is tried until it connects (or Stop), then asks
-    /// the hub for the establishment's update UID and for this workstation's devices.
+    /// The connection to the school server's SignalR hub "HardwareHub". It is tried until it connects (or Stop), then joins
+    /// this workstation's group (HardwareHub-{name}: the hub's calls to the service) and asks the hub for the establishment's
+    /// update UID and for this workstation's devices; it answers the hub's pings. The workstation's name goes in lower
+    /// case, as the hub writes the group's name when it restarts or shuts down a workstation and as the pages' hostname
+    /// cookie has it.
     /// </summary>
     public static class SignalRClient
     {
         private static Logger Log = LogManager.GetCurrentClassLogger();
         private static HubConnection _connection;
         private static volatile bool _stopped;
+
+        private static readonly string PostoName = Dns.GetHostName().ToLowerInvariant();
 
         public static bool Starting { get; private set; }
         public static string Url { get; private set; } = "";
@@ -34,11 +40,12 @@ namespace HardwareInterface
             _stopped = false;
             _connection = new HubConnection(baseAddress, new Dictionary<string, string>
             {
-                { "machineName", Dns.GetHostName() },
+                { "machineName", PostoName },
                 { "app", "HardwareInterface" }
             });
             Url = _connection.Url;
             IHubProxy hub = _connection.CreateHubProxy("HardwareHub");
+            hub.On<string>("PingHardwareInterface", connectionId => hub.Invoke("PingHardwareInterfaceReply", connectionId));
             Task connecting = Task.Run(() => Connect(_connection, hub));
             if (waitForConnection)
                 connecting.Wait();
@@ -51,8 +58,9 @@ namespace HardwareInterface
                 try
                 {
                     await connection.Start();
+                    await hub.Invoke("JoinGroupHardwareService", PostoName, NotificacaoCartaoTipos.DemorouPoucoTempo);
                     LocalInfoController.UpdateUID = await hub.Invoke<string>("RequestEstabelecimentoUID");
-                    List<HardwareConfig> hardware = await hub.Invoke<List<HardwareConfig>>("RequestHardwareList", Dns.GetHostName());
+                    List<HardwareConfig> hardware = await hub.Invoke<List<HardwareConfig>>("RequestHardwareList", PostoName);
                     HardwareLista = hardware;
                     Log.Info("HardwareHub {0}: ligado, {1} dispositivos", Url, hardware.Count);
                     break;

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Web;
@@ -50,8 +52,59 @@ namespace SIGE.Tests.Portal
             return _host.Send("POST", url, form, false, signedIn, cookie);
         }
 
+        HttpListener _listener;
+
+        /// <summary>
+        /// The site served over HTTP on a free local port, as a web server hands requests on; its base address. Each answer
+        /// goes back whole, so a SignalR client of it uses long polling.
+        /// </summary>
+        public string Serve()
+        {
+            lock (this)
+            {
+                if (_listener != null) return _listener.Prefixes.First();
+                var free = new TcpListener(IPAddress.Loopback, 0);
+                free.Start();
+                var port = ((IPEndPoint)free.LocalEndpoint).Port;
+                free.Stop();
+                _listener = new HttpListener();
+                _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                _listener.Start();
+                new Thread(() =>
+                {
+                    while (_listener.IsListening)
+                    {
+                        HttpListenerContext context;
+                        try { context = _listener.GetContext(); } catch (HttpListenerException) { return; }
+                        ThreadPool.QueueUserWorkItem(_ => Forward(context));
+                    }
+                }) { IsBackground = true }.Start();
+                return _listener.Prefixes.First();
+            }
+        }
+
+        void Forward(HttpListenerContext context)
+        {
+            using (var response = context.Response)
+            {
+                string body = null;
+                if (context.Request.HasEntityBody)
+                    using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
+                var answer = _host.Send(context.Request.HttpMethod, context.Request.RawUrl, body, false, false, context.Request.Headers["Cookie"]);
+                response.StatusCode = answer.Status;
+                response.KeepAlive = false; // (one request a connection: a kept connection may close under the client's next request)
+                foreach (var header in answer.Headers.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(h => h.Split(new[] { ": " }, 2, StringSplitOptions.None)))
+                    if (header[0] == "Content-Type") response.ContentType = header[1];
+                    else if (header[0] == "Set-Cookie" || header[0] == "Location") response.AppendHeader(header[0], header[1]);
+                var bytes = Encoding.UTF8.GetBytes(answer.Body);
+                response.ContentLength64 = bytes.Length;
+                response.OutputStream.Write(bytes, 0, bytes.Length);
+            }
+        }
+
         public void Dispose()
         {
+            if (_listener != null) _listener.Close();
             try { Directory.Delete(Root, true); } catch (IOException) { }
         }
     }
@@ -94,7 +147,7 @@ namespace SIGE.Tests.Portal
             if (form != null) headers["Content-Type"] = "application/x-www-form-urlencoded";
             var worker = new Worker(method, url, form == null ? null : Encoding.UTF8.GetBytes(form), headers);
             HttpRuntime.ProcessRequest(worker);
-            worker.Done.Wait(TimeSpan.FromSeconds(60));
+            worker.Done.Wait(TimeSpan.FromSeconds(150)); // (a SignalR long poll waits up to 110 s for a message)
             return new Response { Status = worker.Status, Body = Encoding.UTF8.GetString(worker.Output.ToArray()), Headers = worker.Headers.ToString() };
         }
     }
@@ -126,7 +179,7 @@ namespace SIGE.Tests.Portal
         public override byte[] GetQueryStringRawBytes() { return Encoding.ASCII.GetBytes(_query); }
         public override string GetRawUrl() { return _query.Length == 0 ? _path : _path + "?" + _query; }
         public override string GetHttpVerbName() { return _method; }
-        public override string GetHttpVersion() { return "HTTP/1.1"; }
+        public override string GetHttpVersion() { return "HTTP/1.0"; } // (whole answers: no chunks when the site flushes)
         public override string GetRemoteAddress() { return "127.0.0.1"; }
         public override int GetRemotePort() { return 50000; }
         public override string GetLocalAddress() { return "127.0.0.1"; }

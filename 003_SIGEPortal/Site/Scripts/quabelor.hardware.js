@@ -1,0 +1,58 @@
+// The workstation's hardware service as the pages see it: who the workstation is (its LocalInfo API on
+// http://localhost:12344, kept in sessionStorage "LocalInfo", localStorage "ServiceInstalled" and the "hostname" cookie
+// the server reads), and the HardwareHub groups a page joins through it.
+var quabelor = quabelor || {};
+quabelor.hardware = quabelor.hardware || {};
+
+(function ($, hardware) {
+    var localInfoUrl = "http://localhost:12344/LocalInfo/Info";
+
+    function hub() {
+        return $.connection.hardwareHub.server;
+    }
+
+    // The workstation's name (lower case, as the hub's groups have it), or null without the service.
+    hardware.posto = function () {
+        var info = JSON.parse(sessionStorage.getItem("LocalInfo") || "null");
+        return info && info.postoName;
+    };
+
+    // Asks the local hardware service who the workstation is.
+    hardware.readLocalInfo = function () {
+        return $.ajax({ url: localInfoUrl, dataType: "json", timeout: 3000 })
+            .done(function (info) {
+                info.postoName = (info.postoName || "").toLowerCase();
+                sessionStorage.setItem("LocalInfo", JSON.stringify(info));
+                localStorage.setItem("ServiceInstalled", "true");
+                document.cookie = "hostname=" + encodeURIComponent(info.postoName) + "; path=/";
+            })
+            .fail(function () {
+                localStorage.setItem("ServiceInstalled", "false");
+            });
+    };
+
+    hardware.hardwareServiceDownloadPath = function () {
+        return "https://updates.example/instaladores/HardwareInterface.msi";
+    };
+
+    // The workstation's group: the service's answers (pings, card reads) and the update notices of the workstation.
+    hardware.joinGroupHardwareService = function () {
+        var posto = hardware.posto();
+        if (!posto) return $.Deferred().resolve().promise();
+        return $.when(hub().joinGroupHardwareService(posto, 0), hub().joinGroupUpdateNotifications(posto));
+    };
+
+    // The sign-in screen: the card reads of each device of the workstation.
+    hardware.joinGroupLogin = function () {
+        var posto = hardware.posto();
+        if (!posto) return $.Deferred().resolve().promise();
+        return hub().requestHardwareList(posto).then(function (devices) {
+            return $.when.apply($, $.map(devices, function (device) { return hub().joinGroupLogin(String(device.ID)); }));
+        });
+    };
+
+    // The sign-in screen's QR code: the sign-in the users' app makes with it.
+    hardware.joinGroupLoginApp = function (id) {
+        return hub().joinGroupLoginApp(id);
+    };
+})(jQuery, quabelor.hardware);
