@@ -102,6 +102,7 @@ namespace SIGE.Tests.Portal
             Assert.Contains("<span class=\"user-panel-name\">Rita Sousa Lopes</span>", page.Body);
             Assert.Contains("<span class=\"message-panel-count\">0</span>", page.Body);
             Assert.Contains("id=\"estadoLigacao\"", page.Body);
+            Assert.Contains("src=\"/Scripts/quabelor.signalr.js", page.Body); // (connects to the hub: README, HardwareHub)
             Assert.Contains("id=\"lvTopMenuAlertas\"", page.Body);
             Assert.Contains("id=\"top-bar-menu-operations-menu\"", page.Body);
         }
