@@ -13,7 +13,7 @@ quabelor.hardware = quabelor.hardware || {};
 
     // The workstation's name (lower case, as the hub's groups have it), or null without the service.
     hardware.posto = function () {
-        var info = JSON.parse(sessionStorage.getItem("LocalInfo") || "null");
+        var info = quabelor.getSessionObject("LocalInfo");
         return info && info.postoName;
     };
 
@@ -22,7 +22,7 @@ quabelor.hardware = quabelor.hardware || {};
         return $.ajax({ url: localInfoUrl, dataType: "json", timeout: 3000 })
             .done(function (info) {
                 info.postoName = (info.postoName || "").toLowerCase();
-                sessionStorage.setItem("LocalInfo", JSON.stringify(info));
+                quabelor.setSessionObject("LocalInfo", info);
                 localStorage.setItem("ServiceInstalled", "true");
                 document.cookie = "hostname=" + encodeURIComponent(info.postoName) + "; path=/";
             })

@@ -23,7 +23,7 @@ quabelor.signalr = quabelor.signalr || {};
     // The hub's proxy (the script /signalr/hubs), loaded when the page has not loaded it.
     function proxy() {
         if ($.connection.hardwareHub) return $.Deferred().resolve().promise();
-        return $.getScript((sessionStorage.getItem("BaseURL") || "/").replace(/\/?$/, "/") + "signalr/hubs");
+        return $.getScript(quabelor.siteRoot() + "/signalr/hubs");
     }
 
     function aviso(texto) {
