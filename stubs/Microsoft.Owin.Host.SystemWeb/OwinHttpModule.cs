@@ -1,9 +1,9 @@
 // Stand-in for Microsoft.Owin.Host.SystemWeb (not served): runs the site's OWIN start class ([assembly: OwinStartup]) on
 // Microsoft.Owin's AppBuilder inside ASP.NET. The HttpModule (registered in Web.config) hands each request under the paths
 // the start maps (/signalr) to the OWIN application after authentication, before MVC's routes, in an OWIN environment
-// made from the HttpContext (no websockets), and ends the request there. What the application writes is flushed as it
-// writes (server-sent events and long polls reach the client at once); once the client is gone, the request's
-// owin.CallCancelled is cancelled and nothing more is written.
+// made from the HttpContext (no websockets), and ends the request there. What the application flushes reaches the client
+// at once (server-sent events, a long poll's answer); once the client is gone, the request's owin.CallCancelled is
+// cancelled and nothing more is written.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -139,8 +139,8 @@ namespace Microsoft.Owin.Host.SystemWeb
             context.ApplicationInstance.CompleteRequest();
         }
 
-        /// <summary>The answer's body: the status and headers the application set go out before its first byte, and each write
-        /// is flushed to the client.</summary>
+        /// <summary>The answer's body: the status and headers the application set go out before its first byte; what it
+        /// flushes goes to the client.</summary>
         class ResponseStream : Stream
         {
             readonly HttpContext _context;
@@ -188,7 +188,6 @@ namespace Microsoft.Owin.Host.SystemWeb
                     if (!CheckClient()) throw new IOException("The client has disconnected.");
                     SendHeaders();
                     _context.Response.OutputStream.Write(buffer, offset, count);
-                    _context.Response.Flush();
                 }
             }
 
