@@ -1,4 +1,3 @@
-using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
 using SIGE.Business.Enums;
 
