@@ -8,7 +8,7 @@ namespace SIGE.Business.Apps
     /// <summary>
     /// The settings (App.Parametros.Group.Name), kept in corConfigParam as Chave = Name, Valor = the value as text,
     /// for all postos (refPosto null). Each read goes to the database; with no row, the default written here.
-    /// A data object setting holds the row's ID, an enum setting its number.
+    /// Settings whose type is a data object or an enum of another part come with that part; an enum is kept as its name or number.
     /// </summary>
     public class Parametros
     {
@@ -30,6 +30,7 @@ namespace SIGE.Business.Apps
             var row = App.DB2.Query<DOConfigParam>().Where("Chave = @chave and refPosto is null").Parameters(new { chave }).FirstOrDefault();
             if (row == null || row.Valor == null) return defaultValue;
             if (typeof(T) == typeof(bool)) return (T)(object)(row.Valor == "1" || row.Valor.Equals("true", StringComparison.OrdinalIgnoreCase));
+            if (typeof(T).IsEnum) return (T)Enum.Parse(typeof(T), row.Valor.Trim(), true);
             return (T)Convert.ChangeType(row.Valor.Trim(), typeof(T), CultureInfo.InvariantCulture);
         }
     }
@@ -56,8 +57,8 @@ namespace SIGE.Business.Apps
     public class ParametrosContabilidade
     {
         public int CopiasFechoCaixa { get { return Parametros.Get("CopiasFechoCaixa", 1); } }
-        /// <summary>The cash register's ledger account (the setting holds its ID); null when not set.</summary>
-        public DOPlanoCC PlanoCaixa { get { return App.DB2.FindByKey<DOPlanoCC>(Parametros.Get("PlanoCaixa", 0L)); } }
+        /// <summary>The till's account (the setting holds its ID); null when not set.</summary>
+        public DOPlano PlanoCaixa { get { return App.DB2.FindByKey<DOPlano>(Parametros.Get("PlanoCaixa", 0L)); } }
         public bool UsaAnulacaoEmContaUtilizador { get { return Parametros.Get("UsaAnulacaoEmContaUtilizador", false); } }
         public bool VendaTransferenciaDeContaPortal { get { return Parametros.Get("VendaTransferenciaDeContaPortal", false); } }
     }
@@ -76,6 +77,7 @@ namespace SIGE.Business.Apps
         public long ProdutoSegundaViaCartao { get { return Parametros.Get("ProdutoSegundaViaCartao", 0); } }
         public bool QRCodeValnotraSIGE { get { return Parametros.Get("QRCodeValnotraSIGE", false); } }
         public bool SigeBox { get { return Parametros.Get("SigeBox", false); } }
+        public SIGEBusiness.Enums.TipoRefeicoes TipoDeRefeicoes { get { return Parametros.Get("TipoDeRefeicoes", SIGEBusiness.Enums.TipoRefeicoes.Diaria); } }
         public string UrlSistemaSSO { get { return Parametros.Get("UrlSistemaSSO", ""); } }
         public bool UsaAAAF { get { return Parametros.Get("UsaAAAF", false); } }
         public bool UsaAutenticacaoLDAP { get { return Parametros.Get("UsaAutenticacaoLDAP", false); } }
@@ -151,8 +153,8 @@ namespace SIGE.Business.Apps
         public int NumerodePratos { get { return Parametros.Get("NumerodePratos", 0); } }
         public int NumerodeSaladas { get { return Parametros.Get("NumerodeSaladas", 0); } }
         public int NumerodeSobremesas { get { return Parametros.Get("NumerodeSobremesas", 0); } }
-        /// <summary>How the canteen's readers check meals (RefeitorioModos, by its number).</summary>
-        public RefeitorioModos RefeitorioModo { get { return (RefeitorioModos)Parametros.Get("RefeitorioModo", 0); } }
+        /// <summary>How the canteen's readers check meals.</summary>
+        public RefeitorioModos RefeitorioModo { get { return Parametros.Get("RefeitorioModo", RefeitorioModos.Refeitorio); } }
         public int NumerodeSopas { get { return Parametros.Get("NumerodeSopas", 0); } }
         public bool RefeitorioMostraProdutoConsumido { get { return Parametros.Get("RefeitorioMostraProdutoConsumido", false); } }
         public string RefeitorioTextoRolante { get { return Parametros.Get("RefeitorioTextoRolante", ""); } }

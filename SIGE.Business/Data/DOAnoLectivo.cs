@@ -8,9 +8,14 @@ namespace SIGE.Business.Data
     [Table("tblAnoLectivo")]
     public class DOAnoLectivo : DataObject
     {
-        public string Nome { get; set; }
         public bool Activo { get; set; }
 
+        /// <summary>The active school year, or null.</summary>
+        public static DOAnoLectivo GetAnoLectivoActivo()
+        {
+            return App.DB2.Query<DOAnoLectivo>().Where("Activo = true").OrderByDescending("ID").FirstOrDefault();
+        }
+    
         /// <summary>The users enrolled in the active school year.</summary>
         public static List<DOUtilizador> GetUtilizadoresAnoLetivoActivo()
         {

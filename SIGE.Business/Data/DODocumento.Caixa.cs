@@ -40,9 +40,4 @@ namespace SIGE.Business.Data
     {
         public decimal Preco { get; set; }
     }
-
-    public partial class DOPlanoCCMovimento
-    {
-        public long? refDocumento { get; set; }
-    }
 }

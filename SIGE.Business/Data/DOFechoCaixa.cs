@@ -5,7 +5,7 @@ using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A period of a cash register (the ledger account PlanoCaixa): opened with a value, open until it is closed.</summary>
+    /// <summary>A period of a till (its account, the setting PlanoCaixa): opened with a value, open until it is closed.</summary>
     [Table("tblFechoCaixa")]
     public class DOFechoCaixa : DataObject
     {
@@ -16,13 +16,13 @@ namespace SIGE.Business.Data
         public decimal? ValorFecho { get; set; }
 
         /// <summary>The register's open period, or null.</summary>
-        public static DOFechoCaixa GetCaixaAberta(DOPlanoCC plano)
+        public static DOFechoCaixa GetCaixaAberta(DOPlano plano)
         {
             return App.DB2.Query<DOFechoCaixa>().Where("refPlano = @Plano and DataFecho is null").Parameters(new { Plano = plano.ID })
                 .OrderByDescending("ID").FirstOrDefault();
         }
 
-        public static bool CheckCaixaAberta(DOPlanoCC plano)
+        public static bool CheckCaixaAberta(DOPlano plano)
         {
             return GetCaixaAberta(plano) != null;
         }

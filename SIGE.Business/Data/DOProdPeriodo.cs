@@ -5,7 +5,7 @@ using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A meal period (lunch, dinner ...) and its time of day.</summary>
+    /// <summary>A meal period (breakfast, lunch, dinner ...).</summary>
     [Table("tblProdPeriodo")]
     public class DOProdPeriodo : DataObject
     {
@@ -23,6 +23,11 @@ namespace SIGE.Business.Data
         public TimeSpan? HoraInicio { get; set; }
         public TimeSpan? HoraFim { get; set; }
 
+        public static BaseQuery<DOProdPeriodo> GetPeriodos()
+        {
+            return App.DB2.Query<DOProdPeriodo>().OrderBy("ProdPeriodoID");
+        }
+    
         /// <summary>The periods whose time of day holds the database's clock now.</summary>
         public static List<DOProdPeriodo> GetPeriodoByHoraActual()
         {

@@ -7,8 +7,8 @@ namespace SIGE.Business.Data
     public partial class DOUtilizador
     {
         public UtilizadorEstados Estado { get; set; }
-        /// <summary>The user group whose access rules apply.</summary>
-        public long? refGrupoUtilizador { get; set; }
+        /// <summary>The user's group (tblUtilizadorGrupo), whose access rules apply.</summary>
+        public long? refUtilizadorGrupo { get; set; }
         /// <summary>The fingerprint templates (768 bytes each) and their checksums.</summary>
         public byte[] FingerPrint { get; set; }
         public int? FingerPrintNumber { get; set; }

@@ -1,22 +1,35 @@
 using System;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Enums;
+using SIGE.Business.Apps;
 using SIGE.Business.Enums;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>An access of a user (or of an unknown card) at an access point: granted or refused, and why.</summary>
+    /// <summary>A user's pass at an access point (a door, a gate), allowed or refused.</summary>
     [Table("tblUtilizadorAcesso")]
     public class DOUtilizadorAcesso : DataObject
     {
-        public DateTime? Data { get; set; }
+        [Key]
+        public long UtilizadorAcessoID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return UtilizadorAcessoID; }
+            set { UtilizadorAcessoID = value; }
+        }
+
+        /// <summary>Null for an unknown card.</summary>
+        public long? refUtilizador { get; set; }
+        public DateTime Data { get; set; }
+        /// <summary>0: the pass was allowed; else why it was refused.</summary>
+        public AccessValidation? TipoAcesso { get; set; }
         public DateTime? Hora { get; set; }
         public bool Manual { get; set; }
-        public long? refUtilizador { get; set; }
         public string Motivo { get; set; }
         public string Obs { get; set; }
         public AcessoTipos? InOut { get; set; }
-        public AccessValidation? TipoAcesso { get; set; }
         public long? refPontoAcesso { get; set; }
         public long? refLocal { get; set; }
         public long? refCartao { get; set; }
@@ -26,5 +39,22 @@ namespace SIGE.Business.Data
         public bool ContaLotacao { get; set; }
         /// <summary>The operator who recorded it (a manual access).</summary>
         public string Operador { get; set; }
+
+        /// <summary>The allowed passes (of today only, when hoje).</summary>
+        public static BaseQuery<DOUtilizadorAcesso> GetAcessosAutorizados(bool hoje)
+        {
+            return Acessos("TipoAcesso = 0", hoje);
+        }
+
+        public static BaseQuery<DOUtilizadorAcesso> GetAcessosNegados(bool hoje)
+        {
+            return Acessos("TipoAcesso <> 0", hoje);
+        }
+
+        private static BaseQuery<DOUtilizadorAcesso> Acessos(string condicao, bool hoje)
+        {
+            var query = App.DB2.Query<DOUtilizadorAcesso>().Where(condicao);
+            return hoje ? query.Where("cast(Data as date) = current_date") : query;
+        }
     }
 }

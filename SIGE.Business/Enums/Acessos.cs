@@ -1,22 +1,25 @@
 namespace SIGE.Business.Enums
 {
-    /// <summary>How an access was decided (tblUtilizadorAcesso.TipoAcesso).</summary>
+    /// <summary>
+    /// How an access was decided (tblUtilizadorAcesso.TipoAcesso, tblAutocarroAcesso.TipoAcesso): 0 when it was allowed (by
+    /// the rules, a biometric terminal or an operator), else why not or what else it was; the lists show 0 as allowed.
+    /// </summary>
     public enum AccessValidation
     {
+        OK = 0,
         /// <summary>Allowed by a biometric terminal.</summary>
-        Nenhuma = 0,
-        /// <summary>Refused by a biometric terminal.</summary>
-        Desconhecido = 1,
-        /// <summary>A guardian's attendance exit by its QR code.</summary>
-        ValidaQrCode = 2,
-        /// <summary>A school bus.</summary>
-        BUSInfantario = 3,
-        /// <summary>Refused before the access rules: unknown card or user, inactive, expired.</summary>
-        VisitorOrMember = 4,
-        OK = 5,
-        NOK = 6,
+        Nenhuma = OK,
         /// <summary>Allowed by an operator (exits of escorted pupils and their escorts).</summary>
-        Aceite = 7
+        Aceite = OK,
+        NOK = 1,
+        /// <summary>Refused by a biometric terminal.</summary>
+        Desconhecido = 2,
+        /// <summary>Refused before the access rules: unknown card or user, inactive, expired.</summary>
+        VisitorOrMember = 3,
+        /// <summary>A guardian's attendance exit by its QR code.</summary>
+        ValidaQrCode = 4,
+        /// <summary>A school bus.</summary>
+        BUSInfantario = 5
     }
 
     public enum UtilizadorEstados

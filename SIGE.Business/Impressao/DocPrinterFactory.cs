@@ -71,10 +71,10 @@ namespace SIGE.Business.Impressao
             App.DB2.UpdateProperties<DODocumento>(new { Impresso = true }, documento.ID);
         }
 
-        /// <summary>Debits less credits of the ledger account between two moments.</summary>
+        /// <summary>Debits less credits of the account between two moments.</summary>
         static decimal Movimentos(long planoID, DateTime de, DateTime ate)
         {
-            return App.DB2.Query<DOPlanoCCMovimento>().Columns("coalesce(sum(Debito - Credito), 0)")
+            return App.DB2.Query<DOPlanoCC>().Columns("coalesce(sum(Valor), 0)")
                 .Where("refPlano = @Plano and Data >= @De and Data <= @Ate").Parameters(new { Plano = planoID, De = de, Ate = ate }).Scalar<decimal>();
         }
     }

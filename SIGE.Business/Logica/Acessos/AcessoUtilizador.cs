@@ -36,7 +36,7 @@ namespace SIGE.Business.Logica.Acessos
                 Utilizador = _utilizador,
                 PontoAcessoID = _ponto.ID,
                 CartaoID = cartao == null ? (long?)null : cartao.ID,
-                UtilizadorGrupoID = _utilizador.refGrupoUtilizador,
+                UtilizadorGrupoID = _utilizador.refUtilizadorGrupo,
                 AccessTypes = Sentido(),
                 Permit = true,
                 Motivo = ""
@@ -44,11 +44,11 @@ namespace SIGE.Business.Logica.Acessos
             if (_validaRegras)
             {
                 var regra = App.DB2.Query<DOAcessoRegra>()
-                    .Where("refAcessoPonto = @Ponto and (refGrupoUtilizador is null or refGrupoUtilizador = @Grupo)" +
+                    .Where("refAcessoPonto = @Ponto and (refUtilizadorGrupo is null or refUtilizadorGrupo = @Grupo)" +
                            " and (HoraInicio is null or HoraInicio <= cast(@Data as time)) and (HoraFim is null or HoraFim >= cast(@Data as time))" +
                            " and (InOut is null or InOut = @InOut)")
-                    .Parameters(new { Ponto = _ponto.ID, Grupo = _utilizador.refGrupoUtilizador, Data = _data, InOut = (int)result.AccessTypes })
-                    .OrderBy("refGrupoUtilizador is null", "ID").FirstOrDefault();
+                    .Parameters(new { Ponto = _ponto.ID, Grupo = _utilizador.refUtilizadorGrupo, Data = _data, InOut = (int)result.AccessTypes })
+                    .OrderBy("refUtilizadorGrupo is null", "ID").FirstOrDefault();
                 if (regra != null)
                 {
                     result.Permit = regra.Permite;

@@ -8,13 +8,13 @@ namespace SIGE.Business.Logica.Documentos
     /// <summary>The documents of the users' accounts and the till.</summary>
     public static class DocOperations
     {
-        /// <summary>The document type (tblTipoDocumento.Tipo) of top-ups.</summary>
-        public const int TipoDocumentoCarregamento = 3;
+        /// <summary>The kind of a top-up (tblTipoDocumento.Tipo, tblDocumento.TipoDocumentoTipo).</summary>
+        public const int TipoDocumentoCarregamento = 9;
 
         /// <summary>
         /// Tops up the user's normal account with <paramref name="valor"/> paid into the open cash register (PlanoCaixa): a
         /// top-up document of the active top-up series (next number; its total negative, a payment), its line, and the
-        /// ledger movements (the user's account credited, the register's debited). Run it in the caller's transaction.
+        /// ledger lines (the user's account credited, the till's debited). Run it in the caller's transaction.
         /// </summary>
         public static Result<DODocumento> Carregamento(decimal valor, long? utilizadorID, ModosPagamentoDetailsViewModel pagamento)
         {
@@ -41,6 +41,7 @@ namespace SIGE.Business.Logica.Documentos
                 Data = agora,
                 Descricao = "Carregamento " + numero,
                 Total = -valor,
+                TipoDocumentoTipo = TipoDocumentoCarregamento,
                 Numero = numero,
                 refTipoDocumentoSerie = serie.ID,
                 refUtilizador = utilizador.ID,
@@ -53,8 +54,8 @@ namespace SIGE.Business.Logica.Documentos
             var steps = new[]
             {
                 App.DB2.Insert(new DODocumentoLinha { refDocumento = documento.ID, Descricao = "Carregamento", Quant = 1, Preco = -valor }),
-                App.DB2.Insert(new DOPlanoCCMovimento { refPlano = conta.refPlano.Value, Data = agora, Credito = valor, refDocumento = documento.ID }),
-                App.DB2.Insert(new DOPlanoCCMovimento { refPlano = plano.ID, Data = agora, Debito = valor, refDocumento = documento.ID })
+                App.DB2.Insert(new DOPlanoCC { refPlano = conta.refPlano.Value, Data = agora, Descricao = documento.Descricao, Valor = -valor }),
+                App.DB2.Insert(new DOPlanoCC { refPlano = plano.ID, Data = agora, Descricao = documento.Descricao, Valor = valor })
             };
             foreach (var step in steps)
                 if (!step.Ok) return Result.Error<DODocumento>(step.Message);

@@ -57,7 +57,7 @@ namespace SIGE.Business.Logica.Vending
             var conta = utilizador == null ? null : utilizador.GetUtilizadorContaNormal();
             if (conta == null || !conta.refPlano.HasValue) return Result.Error("O utilizador não tem conta");
             if (Saldo(conta) < valor) return Result.Error("Saldo insuficiente");
-            var movimento = App.DB2.Insert(new DOPlanoCCMovimento { refPlano = conta.refPlano.Value, Data = App.DB2.Now, Debito = valor });
+            var movimento = App.DB2.Insert(new DOPlanoCC { refPlano = conta.refPlano.Value, Data = App.DB2.Now, Descricao = "Vending " + _vending.Nome + ": " + item, Valor = valor });
             if (!movimento.Ok) return Result.Error(movimento.Message);
             DOVendingEvento.Log(_vending.ID, "Venda: " + item + " " + valor.ToString(CultureInfo.InvariantCulture) + " (" + utilizador.Nome + ")");
             return Result.NewOk();
