@@ -111,6 +111,7 @@ namespace SIGE.Tests.Portal
                 browser.Call("JoinGroupCardSerial", "serial" + tag);
                 browser.Call("JoinGroupUpdateNotifications", "Maquina" + tag);
                 browser.Call("JoinGroupChamadaAcompanhada", 42);
+                Thread.Sleep(1000); // (these joins do not wait for the group's change)
 
                 var serviceGroups = new[] { "HardwareHub-hw" + tag, "HardwareHub-Biomini" };
                 var browserGroups = new[] { "SigeWebGroupNameLogin-login" + tag, "SigeWebGroupNameLoginApp-app" + tag, "SigeWebGroupNameCardSerial-serial" + tag,
@@ -128,6 +129,7 @@ namespace SIGE.Tests.Portal
                 browser.Call("LeaveGroupLoginApp", "app" + tag);
                 browser.Call("LeaveGroupUpdateNotifications", "maquina" + tag);
                 browser.Call("LeaveGroupChamadaAcompanhada", 42);
+                Thread.Sleep(1000);
                 foreach (var group in serviceGroups.Concat(browserGroups)) SendToGroup(sender, group);
                 // the card serial group (which has no leave) again, then nothing more
                 for (int i = 0; i < 200 && browser.Received("NewAcess").Count < 6; i++) Thread.Sleep(50);
@@ -155,6 +157,7 @@ namespace SIGE.Tests.Portal
                 Assert.Equal(2, (int)pontos["Value"]);
                 var refeitorios = screen.Call<JObject>("JoinGroupsRefeitorios", 5, 6);
                 Assert.Equal(3, (int)refeitorios["Value"]);
+                Thread.Sleep(1000); // (these joins do not wait for the groups' change)
                 Assert.Equal(posto.Nome.ToUpper(), (string)Screen(screen, (int)NotificacaoCartaoTipos.AcessoRejeitado)["PostoName"]);
                 Assert.Equal(5, (int)Screen(screen, (int)NotificacaoCartaoTipos.DemorouPoucoTempo)["RefeicaoPeriodoIDSelected"]);
                 foreach (var group in new[] { "PontoAcesso-901", "PontoAcesso-902", "Refeitorio-903", "Refeitorio-" + posto.Nome.ToUpper() })
@@ -197,7 +200,7 @@ namespace SIGE.Tests.Portal
                                 "select setval(pg_get_serial_sequence('tblacessoponto', 'acessopontoid'), (select max(AcessoPontoID) from tblAcessoPonto))", null);
                 var antes = App.DB2.Query<DOUtilizadorAcesso>().Where("refPontoAcesso = 1").Count();
                 Assert.True(page.Call<bool>("Check2"));
-                var acesso = App.DB2.Query<DOUtilizadorAcesso>().Where("refPontoAcesso = 1").OrderByDescending("ID").FirstOrDefault();
+                var acesso = App.DB2.Query<DOUtilizadorAcesso>().Where("refPontoAcesso = 1").OrderByDescending("UtilizadorAcessoID").FirstOrDefault();
                 Assert.Equal(antes + 1, App.DB2.Query<DOUtilizadorAcesso>().Where("refPontoAcesso = 1").Count());
                 Assert.Equal("Cartão não registado", acesso.Motivo);
                 Assert.Equal(SIGE.Business.Enums.AccessValidation.VisitorOrMember, acesso.TipoAcesso);

@@ -11,10 +11,10 @@ namespace SIGE.Business.Logica.PontosAcesso
         public static long? GetIdUtilizadorUltimaEntrada(string qrCode)
         {
             var ultimo = App.DB2.Query<DOUtilizadorAcesso>()
-                .InnerJoin<DOUtilizadorAcessoInfo>("tblUtilizadorAcessoInfo.refUtilizadorAcesso = tblUtilizadorAcesso.ID and tblUtilizadorAcessoInfo.QRCode = @QRCode")
+                .InnerJoin<DOUtilizadorAcessoInfo>("tblUtilizadorAcessoInfo.refUtilizadorAcesso = tblUtilizadorAcesso.UtilizadorAcessoID and tblUtilizadorAcessoInfo.QRCode = @QRCode")
                 .Where("tblUtilizadorAcesso.Data >= current_date and tblUtilizadorAcesso.refUtilizador is not null")
                 .Parameters(new { QRCode = qrCode })
-                .Columns("tblUtilizadorAcesso.*").OrderByDescending("tblUtilizadorAcesso.Data", "tblUtilizadorAcesso.ID").FirstOrDefault();
+                .Columns("tblUtilizadorAcesso.*").OrderByDescending("tblUtilizadorAcesso.Data", "tblUtilizadorAcesso.UtilizadorAcessoID").FirstOrDefault();
             return ultimo != null && ultimo.InOut == AcessoTipos.Entrada ? ultimo.refUtilizador : null;
         }
     }
