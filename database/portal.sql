@@ -225,3 +225,29 @@ alter table tblDocumento
 -- gestor (branch gestor): the kind of a document (the Gestor's top-ups of the day).
 alter table tblDocumento
   add column if not exists TipoDocumentoTipo integer;
+
+-- hub (issue 11): what the HardwareHub reads of cards, documents and terminals.
+alter table tblCartao
+  add column if not exists Serial varchar(100),
+  add column if not exists Estado integer default 1,
+  add column if not exists Tipo integer not null default 0;
+
+alter table tblDocumento
+  add column if not exists refTipoDocumentoSerie bigint,
+  add column if not exists Numero bigint not null default 0,
+  add column if not exists refModoPagamento bigint,
+  add column if not exists refFechoCaixa bigint,
+  add column if not exists Impresso boolean not null default false;
+
+alter table tblTipoDocumentoSerie
+  add column if not exists Serie varchar(50),
+  add column if not exists Copias integer;
+
+alter table tblTipoDocumento alter column NumeroCopiasDefeito drop not null;
+
+alter table tblDocumentoLinha
+  add column if not exists Preco numeric(19,4) not null default 0;
+
+alter table tblBioTerminalInfo2
+  add column if not exists CountOnlineTransferDone integer not null default 0,
+  add column if not exists LastState varchar(400);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
 
@@ -13,6 +14,15 @@ namespace SIGE.Business.Data
         public static DOAnoLectivo GetAnoLectivoActivo()
         {
             return App.DB2.Query<DOAnoLectivo>().Where("Activo = true").OrderByDescending("ID").FirstOrDefault();
+        }
+    
+        /// <summary>The users enrolled in the active school year.</summary>
+        public static List<DOUtilizador> GetUtilizadoresAnoLetivoActivo()
+        {
+            return App.DB2.Query<DOUtilizador>()
+                .Where("UtilizadorID in (select i.refUtilizador from tblUtilizadorAnoLetivo i inner join tblAnoLectivo a on a.ID = i.refAnoLectivo " +
+                       "where a.Activo = true and a.deleted = false and i.deleted = false)")
+                .OrderBy("UtilizadorID").ToList();
         }
     }
 }

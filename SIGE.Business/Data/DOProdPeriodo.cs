@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
 
@@ -18,10 +20,18 @@ namespace SIGE.Business.Data
         }
 
         public string Nome { get; set; }
+        public TimeSpan? HoraInicio { get; set; }
+        public TimeSpan? HoraFim { get; set; }
 
         public static BaseQuery<DOProdPeriodo> GetPeriodos()
         {
             return App.DB2.Query<DOProdPeriodo>().OrderBy("ProdPeriodoID");
+        }
+    
+        /// <summary>The periods whose time of day holds the database's clock now.</summary>
+        public static List<DOProdPeriodo> GetPeriodoByHoraActual()
+        {
+            return App.DB2.Query<DOProdPeriodo>().Where("localtime between HoraInicio and HoraFim").OrderBy("HoraInicio").ToList();
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using QuabeLor.Core.DataObjects;
+using QuabeLor.Core.Enums;
 using SIGE.Business.Apps;
+using SIGE.Business.Enums;
 
 namespace SIGE.Business.Data
 {
@@ -18,10 +20,25 @@ namespace SIGE.Business.Data
             set { UtilizadorAcessoID = value; }
         }
 
-        public long refUtilizador { get; set; }
+        /// <summary>Null for an unknown card.</summary>
+        public long? refUtilizador { get; set; }
         public DateTime Data { get; set; }
         /// <summary>0: the pass was allowed; else why it was refused.</summary>
-        public int TipoAcesso { get; set; }
+        public AccessValidation? TipoAcesso { get; set; }
+        public DateTime? Hora { get; set; }
+        public bool Manual { get; set; }
+        public string Motivo { get; set; }
+        public string Obs { get; set; }
+        public AcessoTipos? InOut { get; set; }
+        public long? refPontoAcesso { get; set; }
+        public long? refLocal { get; set; }
+        public long? refCartao { get; set; }
+        public long? refAcessoRegra { get; set; }
+        public long? refGrupoUtilizador { get; set; }
+        /// <summary>Counts for the place's occupancy.</summary>
+        public bool ContaLotacao { get; set; }
+        /// <summary>The operator who recorded it (a manual access).</summary>
+        public string Operador { get; set; }
 
         /// <summary>The allowed passes (of today only, when hoje).</summary>
         public static BaseQuery<DOUtilizadorAcesso> GetAcessosAutorizados(bool hoje)

@@ -292,7 +292,7 @@ namespace SIGE.Tests.Portal
             Assert.True(App.DB2.Insert(new DOAcessoLocalUtilizador { refUtilizador = saiu, DataEntrada = DateTime.Now, DataSaida = DateTime.Now }).Ok);
             Assert.True(App.DB2.Insert(new DOAcessoLocalUtilizador { refUtilizador = saiu, DataEntrada = DateTime.Today.AddDays(-1) }).Ok);
             foreach (var tipoAcesso in new[] { 0, 0, 0, 3 })
-                Assert.True(App.DB2.Insert(new DOUtilizadorAcesso { refUtilizador = saiu, Data = DateTime.Now, TipoAcesso = tipoAcesso }).Ok);
+                Assert.True(App.DB2.Insert(new DOUtilizadorAcesso { refUtilizador = saiu, Data = DateTime.Now, TipoAcesso = (SIGE.Business.Enums.AccessValidation)tipoAcesso }).Ok);
             Assert.True(App.DB2.Insert(new DOUtilizadorAcesso { refUtilizador = saiu, Data = DateTime.Today.AddDays(-1) }).Ok);
             foreach (var tipo in new[] { AuthenticationTypes.Estudante, AuthenticationTypes.Estudante, AuthenticationTypes.EE })
                 Assert.True(App.DB2.Insert(new DOAcessoPortalValido { Tipo = tipo, Data = DateTime.Now }).Ok);

@@ -6,8 +6,12 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Newtonsoft.Json.Linq;
+using QuabeLor.Core.Enums;
 using SIGE.Business;
+using SIGE.Business.Apps;
 using SIGE.Business.Data;
+using SIGE.Tests.HardwareInterface;
 using Xunit;
 
 namespace SIGE.Tests.Portal
@@ -66,7 +70,8 @@ namespace SIGE.Tests.Portal
         }
     }
 
-    [Collection("Database")]
+    /// <summary>(Port 8080, and the hardware service's ports: this collection runs alone.)</summary>
+    [Collection("HardwareInterface ports")]
     public class StartSiteTests : IClassFixture<StartedSite>
     {
         readonly StartedSite _site;
@@ -115,6 +120,51 @@ namespace SIGE.Tests.Portal
         {
             foreach (var path in new[] { "/bin/SIGEPortal.dll", "/BIN/SIGEPortal.dll", "/App_Data/database/schema.sql" })
                 Assert.Equal(404, StartedSite.Send("GET", path).Status);
+        }
+    
+        [Fact]
+        public void SiteServesTheHubsProxyAndThePagesHubScripts()
+        {
+            var hubs = StartedSite.Send("GET", "/signalr/hubs").Body;
+            Assert.Contains("proxies['hardwareHub'] = this.createHubProxy('hardwareHub');", hubs);
+            Assert.Contains("joinGroupsPontosAcesso: function", hubs);
+            Assert.Contains("signalr.start = function", StartedSite.Send("GET", "/Scripts/quabelor.signalr.js").Body);
+            Assert.Contains("hardware.joinGroupLogin = function", StartedSite.Send("GET", "/Scripts/quabelor.hardware.js").Body);
+        }
+
+        [Fact]
+        public void HardwareServiceJoinsTheHubAndGetsItsUidAndDevices()
+        {
+            var nome = Dns.GetHostName().ToLowerInvariant();
+            var posto = DOPosto.GetByName(nome);
+            if (posto == null) Assert.True(App.DB2.Insert(posto = new DOPosto { Nome = nome }).Ok);
+            var porta = "COM" + new Random().Next(10, 100000);
+            Assert.True(App.DB2.Insert(new DOPostoHardware { refPosto = posto.ID, Tipo = (int)HardwareTipos.NoteiroJCM, Porta = porta }).Ok);
+            var escola = DOEstablecimento.GetAtual();
+            if (escola == null) Assert.True(App.DB2.Insert(escola = new DOEstablecimento { Nome = "Escola", Atual = true }).Ok);
+            if (string.IsNullOrEmpty(escola.UpdateUID)) App.DB2.UpdateProperties<DOEstablecimento>(new { UpdateUID = Guid.NewGuid().ToString() }, escola.ID);
+
+            using (var service = new HardwareInterfaceRun(false, "http://localhost:8080/"))
+            {
+                service.Start();
+                string status = null;
+                using (var client = new WebClient { Encoding = Encoding.UTF8 })
+                    for (int i = 0; i < 60 && (status == null || !status.Contains(porta)); i++, Thread.Sleep(1000))
+                        status = client.DownloadString("http://localhost:12344/simple");
+                Assert.Contains("Connected", status);
+                Assert.Contains("UID: " + DOEstablecimento.GetUpdateUID(), status);
+                Assert.Contains("NoteiroJCM", status);
+                Assert.Contains(porta, status);
+
+                using (var page = new HubClient("http://localhost:8080/", "browser", hostname: nome))
+                {
+                    page.Call("JoinGroupHardwareService", nome, NotificacaoCartaoTipos.DemorouPoucoTempo);
+                    page.Call("Ping");
+                    Assert.NotNull(page.WaitFor("PingHardwareInterfaceReply"));
+                    Assert.Empty(page.Call<JArray>("RequestHardwareList", "posto-inexistente-" + Guid.NewGuid().ToString("N")));
+                }
+                service.Stop();
+            }
         }
     }
 }
