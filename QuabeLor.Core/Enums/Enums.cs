@@ -7,12 +7,6 @@ namespace QuabeLor.Core.Enums
         Moeda = 2
     }
 
-    /// <summary>What a card read reports to the screens.</summary>
-    public enum NotificacaoCartaoTipos
-    {
-        Lido = 0
-    }
-
     /// <summary>The state of a row of an editable grid.</summary>
     public enum GridViewItemStateType
     {

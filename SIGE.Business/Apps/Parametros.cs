@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using SIGE.Business.Data;
+using SIGE.Business.Enums;
 
 namespace SIGE.Business.Apps
 {
@@ -56,6 +57,8 @@ namespace SIGE.Business.Apps
     public class ParametrosContabilidade
     {
         public int CopiasFechoCaixa { get { return Parametros.Get("CopiasFechoCaixa", 1); } }
+        /// <summary>The till's account (the setting holds its ID); null when not set.</summary>
+        public DOPlano PlanoCaixa { get { return App.DB2.FindByKey<DOPlano>(Parametros.Get("PlanoCaixa", 0L)); } }
         public bool UsaAnulacaoEmContaUtilizador { get { return Parametros.Get("UsaAnulacaoEmContaUtilizador", false); } }
         public bool VendaTransferenciaDeContaPortal { get { return Parametros.Get("VendaTransferenciaDeContaPortal", false); } }
     }
@@ -129,6 +132,8 @@ namespace SIGE.Business.Apps
     public class ParametrosPorteiro
     {
         public bool ImprimeAcesso { get { return Parametros.Get("ImprimeAcesso", false); } }
+        /// <summary>The access point of the gatehouse's manual accesses (the setting holds its ID); null when not set.</summary>
+        public DOAcessoPonto PorteiroLocalManual { get { return App.DB2.FindByKey<DOAcessoPonto>(Parametros.Get("PorteiroLocalManual", 0L)); } }
         public bool RegistaMatricula { get { return Parametros.Get("RegistaMatricula", false); } }
     }
 
@@ -168,6 +173,8 @@ namespace SIGE.Business.Apps
         public int NumerodePratos { get { return Parametros.Get("NumerodePratos", 0); } }
         public int NumerodeSaladas { get { return Parametros.Get("NumerodeSaladas", 0); } }
         public int NumerodeSobremesas { get { return Parametros.Get("NumerodeSobremesas", 0); } }
+        /// <summary>How the canteen's readers check meals.</summary>
+        public RefeitorioModos RefeitorioModo { get { return Parametros.Get("RefeitorioModo", RefeitorioModos.Refeitorio); } }
         public int NumerodeSopas { get { return Parametros.Get("NumerodeSopas", 0); } }
         public bool RefeitorioMostraProdutoConsumido { get { return Parametros.Get("RefeitorioMostraProdutoConsumido", false); } }
         public string RefeitorioTextoRolante { get { return Parametros.Get("RefeitorioTextoRolante", ""); } }

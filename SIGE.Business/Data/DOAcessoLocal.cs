@@ -2,7 +2,7 @@ using QuabeLor.Core.DataObjects;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A location of access points, in an establishment.</summary>
+    /// <summary>A place (a school's grounds, a building) of an establishment whose access points record who comes in and goes out.</summary>
     [Table("tblAcessoLocal")]
     public class DOAcessoLocal : DataObject
     {

@@ -1,8 +1,9 @@
 using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>An access point (a door or gate) of a location, with its time profile.</summary>
+    /// <summary>An access point (a door, gate or turnstile) of a place (tblAcessoLocal); one may be a time clock; its time profile says when it may be used.</summary>
     [Table("tblAcessoPonto")]
     public class DOAcessoPonto : DataObject
     {
@@ -18,6 +19,27 @@ namespace SIGE.Business.Data
 
         public string Nome { get; set; }
         public long? refAcessoLocal { get; set; }
+        /// <summary>The times and days the point may be used (tblAcessoRegraTime).</summary>
         public long? refAcessoRegraTimeProfile { get; set; }
+        /// <summary>Its accesses are attendance records (time clock).</summary>
+        public bool RelogioPonto { get; set; }
+
+        public static DOAcessoPonto GetById(long id)
+        {
+            return App.DB2.FindByKey<DOAcessoPonto>(id);
+        }
+
+        /// <summary>The point's name, or null when there is no such point.</summary>
+        public static string GetDescricaoById(long id)
+        {
+            var ponto = GetById(id);
+            return ponto == null ? null : ponto.Nome;
+        }
+
+        /// <summary>Whether the user's accesses here are attendance records: those of every user at a time clock.</summary>
+        public bool IsRelogioPonto(long utilizadorID)
+        {
+            return RelogioPonto;
+        }
     }
 }

@@ -1,14 +1,33 @@
+using System;
 using System.Collections.Generic;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>An access rule: the access points it opens, given to users (tblAcessoRegraUtilizador) or user groups (tblAcessoRegraGrupo).</summary>
+    /// <summary>
+    /// An access rule: the access points it opens (tblAcessoRegraPonto, or its own refAcessoPonto), given to users
+    /// (tblAcessoRegraUtilizador) or user groups (tblAcessoRegraGrupo; a point's own rule: its refUtilizadorGrupo, or everyone
+    /// when null); within a time of day (or all day) and one direction (or both) it allows or refuses (with its Motivo), and says
+    /// whether the access counts for the place's occupancy.
+    /// </summary>
     [Table("tblAcessoRegra")]
     public class DOAcessoRegra : DataObject
     {
         public string Nome { get; set; }
+        public long? refAcessoPonto { get; set; }
+        public long? refUtilizadorGrupo { get; set; }
+        public TimeSpan? HoraInicio { get; set; }
+        public TimeSpan? HoraFim { get; set; }
+        public int? InOut { get; set; }
+        public bool Permite { get; set; }
+        public bool ContaLotacao { get; set; }
+        public string Motivo { get; set; }
+
+        public DOAcessoRegra()
+        {
+            Permite = true;
+        }
 
         /// <summary>The rules given to the user.</summary>
         public static List<DOAcessoRegra> RegrasUtilizador(long utilizadorID)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
 
@@ -26,6 +27,13 @@ namespace SIGE.Business.Data
         {
             var row = App.DB2.Query<DOAnoLectivo>().Where("Ano = @Ano").Parameters(new { Ano = ano }).FirstOrDefault();
             return row == null ? 0 : row.ID;
+        }
+
+        /// <summary>The users enrolled in the active school year.</summary>
+        public static List<DOUtilizador> GetUtilizadoresAnoLetivoActivo()
+        {
+            var ano = GetAnoLectivoActivo();
+            return ano == null ? new List<DOUtilizador>() : DOUtilizador.GetByAnoLectivo(ano.ID).OrderBy("UtilizadorID").ToList();
         }
     }
 }

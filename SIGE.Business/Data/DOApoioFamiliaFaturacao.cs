@@ -20,7 +20,7 @@ namespace SIGE.Business.Data
 
     /// <summary>A document (invoice, receipt, top-up ...) of a user's account; Status 30 is a closed (valid) one.</summary>
     [Table("tblDocumento")]
-    public class DODocumento : DataObject
+    public partial class DODocumento : DataObject
     {
         [Key]
         public long DocumentoID { get; set; }

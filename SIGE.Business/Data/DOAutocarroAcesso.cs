@@ -5,7 +5,10 @@ using SIGE.Business.Enums;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A boarding check on a bus: who, on which route and stop, with the device's position, and its outcome.</summary>
+    /// <summary>
+    /// A school bus's passage: a user's boarding check on a bus (route, stop, the device's position) or the bus's passage at
+    /// an access point (place, point); which way and its outcome.
+    /// </summary>
     [Table("tblAutocarroAcesso")]
     public class DOAutocarroAcesso : DataObject
     {
@@ -14,6 +17,8 @@ namespace SIGE.Business.Data
         public long? refBusPercurso { get; set; }
         public long? refBusParagem { get; set; }
         public long? refBusAutocarro { get; set; }
+        public long? refLocal { get; set; }
+        public long? refPontoAcesso { get; set; }
         public AccessValidation TipoAcesso { get; set; }
         public string Motivo { get; set; }
         public DateTime? Data { get; set; }

@@ -2,7 +2,7 @@ using QuabeLor.Core.DataObjects;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A bus: its name, plate and capacity.</summary>
+    /// <summary>A school bus: its name, plate and capacity; known at the gates by its tag's serial.</summary>
     [Table("tblBusAutocarro")]
     public class DOBusAutocarro : DataObject
     {

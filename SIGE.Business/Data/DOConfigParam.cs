@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
@@ -18,6 +19,12 @@ namespace SIGE.Business.Data
             var row = App.DB2.Query<DOConfigParam>().Where("Chave = @Chave and (refPosto = @Posto or (@Posto::bigint is null and refPosto is null))")
                 .Parameters(new { Chave = chave, Posto = refPosto }).FirstOrDefault();
             return row == null || row.Valor == null ? defaultValue : row.Valor;
+        }
+
+        /// <summary>The setting's rows for all postos.</summary>
+        public static List<DOConfigParam> GetByChave(string chave)
+        {
+            return App.DB2.Query<DOConfigParam>().Where("Chave = @Chave and refPosto is null").Parameters(new { Chave = chave }).ToList();
         }
 
         /// <summary>Sets the value of a setting for all postos (or for one), adding its row when there is none.</summary>

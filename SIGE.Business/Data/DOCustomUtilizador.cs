@@ -1,8 +1,10 @@
+using System;
 using QuabeLor.Core.DataObjects;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>The extra data of a user: job title, course, and whether it administers the time clocks.</summary>
+    /// <summary>The extra data of a user: job title, course, whether it administers the time clocks, and its biometric
+    /// settings (the terminals' PIN, and the validity the terminals enforce when UsaBioData).</summary>
     [Table("tblCustomUtilizador")]
     public class DOCustomUtilizador : DataObject
     {
@@ -10,5 +12,9 @@ namespace SIGE.Business.Data
         public string Cargo { get; set; }
         public string Curso { get; set; }
         public bool ZKTecoAdmin { get; set; }
+        public string PassBio { get; set; }
+        public DateTime? DataIBio { get; set; }
+        public DateTime? DataFBio { get; set; }
+        public bool? UsaBioData { get; set; }
     }
 }

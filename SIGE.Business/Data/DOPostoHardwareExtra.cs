@@ -2,11 +2,11 @@ using QuabeLor.Core.DataObjects;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A further identifier (e.g. of a QR code) of a workstation's device.</summary>
+    /// <summary>A device of a workstation served by an app (Identificador, e.g. of a QR code) rather than by the workstation's own service.</summary>
     [Table("tblPostoHardwareExtra")]
     public class DOPostoHardwareExtra : DataObject
     {
-        public string Identificador { get; set; }
         public long refPostoHardware { get; set; }
+        public string Identificador { get; set; }
     }
 }

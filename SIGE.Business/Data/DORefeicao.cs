@@ -12,6 +12,8 @@ namespace SIGE.Business.Data
         public long? refUtilizador { get; set; }
         public long? refProduto { get; set; }
         public long? refPeriodo { get; set; }
+        /// <summary>The shift (of the period) the meal is booked in.</summary>
+        public long? refTurno { get; set; }
         public long? refRefeitorio { get; set; }
         public long? refRefeicaoHistorico { get; set; }
         public long? refEscalao { get; set; }
@@ -28,20 +30,30 @@ namespace SIGE.Business.Data
             get { return refProduto.HasValue ? App.DB2.FindByKey<DOProduto>(refProduto.Value) : null; }
         }
 
-        /// <summary>The meals of the days from inicio to fim.</summary>
-        public static BaseQuery<DORefeicao> GetRefeicoes(DateTime inicio, DateTime fim)
+        /// <summary>The booked meals from <paramref name="dataInicio"/> to <paramref name="dataFim"/> (days), narrowed to a user,
+        /// canteen, product, period and fee band where given.</summary>
+        public static BaseQuery<DORefeicao> GetRefeicoes(DateTime dataInicio, DateTime dataFim, DOUtilizador utilizador = null, DORefeitorio refeitorio = null,
+                                                         DOProduto produto = null, DOProdPeriodo periodo = null, DOEscaloes escalao = null)
         {
-            return App.DB2.Query<DORefeicao>().Where("tblRefeicao.DataRefeicao >= @Inicio and tblRefeicao.DataRefeicao < @Fim")
-                .Parameters(new { Inicio = inicio.Date, Fim = fim.Date.AddDays(1) });
+            var query = App.DB2.Query<DORefeicao>().Where("tblRefeicao.DataRefeicao >= @Inicio and tblRefeicao.DataRefeicao < @Fim")
+                .Parameters(new { Inicio = dataInicio.Date, Fim = dataFim.Date.AddDays(1) });
+            if (utilizador != null) query.Where("tblRefeicao.refUtilizador = @Utilizador").Parameters(new { Utilizador = utilizador.ID });
+            if (refeitorio != null) query.Where("tblRefeicao.refRefeitorio = @Refeitorio").Parameters(new { Refeitorio = refeitorio.ID });
+            if (produto != null) query.Where("tblRefeicao.refProduto = @Produto").Parameters(new { Produto = produto.ID });
+            if (periodo != null) query.Where("tblRefeicao.refPeriodo = @Periodo").Parameters(new { Periodo = periodo.ID });
+            if (escalao != null) query.Where("tblRefeicao.refEscalao = @Escalao").Parameters(new { Escalao = escalao.ID });
+            return query;
         }
 
-        /// <summary>Serves <paramref name="quantidade"/> of the booked meal; refused when fewer are left to serve.</summary>
+        /// <summary>Serves <paramref name="quantidade"/> of the booked meal, recorded in its history at the canteen; refused when
+        /// fewer are left to serve.</summary>
         public static Result ConsomeRefeicao(DORefeicao refeicao, int quantidade, DOProdTurno turno, DOUtilizador utilizador)
         {
             if (refeicao.RefeicoesConsumidas + quantidade > refeicao.RefeicoesMarcadas)
                 return Result.Error("Refeição já consumida!");
             refeicao.RefeicoesConsumidas += quantidade;
             var r = App.DB2.UpdateProperties<DORefeicao>(new { refeicao.RefeicoesConsumidas }, refeicao.ID);
+            if (r.Ok) r = App.DB2.Insert(new DORefeicaoHistorico { refRefeicao = refeicao.ID, refRefeitorio = refeicao.refRefeitorio, Data = App.DB2.Now, Quantidade = quantidade });
             return r.Ok ? Result.NewOk(refeicao) : r;
         }
 

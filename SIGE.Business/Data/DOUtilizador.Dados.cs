@@ -73,14 +73,10 @@ namespace SIGE.Business.Data
             return utilizador != null && utilizador.RefeicoesMultiplas;
         }
 
-        /// <summary>The user's latest valid card, or null.</summary>
+        /// <summary>The user's card (the latest), or null; its readers check its state and validity (ValidadeExpirada).</summary>
         public DOCartao CartaoAtivo
         {
-            get
-            {
-                return App.DB2.Query<DOCartao>().Where("refUtilizador = @Utilizador and (ValidadeActiva is not true or DataValidade >= localtimestamp)")
-                    .Parameters(new { Utilizador = ID }).OrderByDescending("CartaoID").FirstOrDefault();
-            }
+            get { return App.DB2.Query<DOCartao>().Where("refUtilizador = @Utilizador").Parameters(new { Utilizador = ID }).OrderByDescending("CartaoID").FirstOrDefault(); }
         }
 
         /// <summary>The user's enrolment in the active school year, or null.</summary>
@@ -100,10 +96,10 @@ namespace SIGE.Business.Data
             return matricula == null || !matricula.refTurma.HasValue ? null : App.DB2.FindByKey<DOTurma>(matricula.refTurma.Value);
         }
 
-        /// <summary>The user's extra data (an empty one when it has none).</summary>
+        /// <summary>The user's extra data and biometric settings (a new, empty one when it has none).</summary>
         public DOCustomUtilizador CustomUtilizador
         {
-            get { return App.DB2.FindByReference<DOCustomUtilizador>("refUtilizador", ID).FirstOrDefault(); }
+            get { return App.DB2.FindByReference<DOCustomUtilizador>("refUtilizador", ID).FirstOrDefault() ?? new DOCustomUtilizador { refUtilizador = ID }; }
         }
 
         /// <summary>The operators the user is.</summary>

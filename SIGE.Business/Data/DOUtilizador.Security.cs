@@ -74,9 +74,10 @@ namespace SIGE.Business.Data
                 .Parameters(new { CardNumber = cardNumber }).FirstOrDefault();
         }
 
+        /// <summary>The card of that serial (the chip's, in hex, in either case; the latest when several), or null.</summary>
         public static DOCartao GetBySerial(string serial)
         {
-            return App.DB2.Query<DOCartao>().Where("Serial = @Serial").Parameters(new { Serial = serial }).OrderByDescending("CartaoID").FirstOrDefault();
+            return App.DB2.Query<DOCartao>().Where("upper(Serial) = upper(@Serial)").Parameters(new { Serial = serial }).OrderByDescending("CartaoID").FirstOrDefault();
         }
 
         public static DOCartao GetByCardNumber(long cardNumber)

@@ -20,22 +20,25 @@ namespace SIGE.Business.Data
             set { UtilizadorAcessoID = value; }
         }
 
+        /// <summary>Null for an unknown card.</summary>
         public long? refUtilizador { get; set; }
+        public DateTime Data { get; set; }
+        /// <summary>0: the pass was allowed; else why it was refused.</summary>
+        public AccessValidation? TipoAcesso { get; set; }
+        public DateTime? Hora { get; set; }
+        public bool Manual { get; set; }
+        public string Motivo { get; set; }
+        public string Obs { get; set; }
+        public AcessoTipos? InOut { get; set; }
         public long? refPontoAcesso { get; set; }
         public long? refLocal { get; set; }
         public long? refCartao { get; set; }
         public long? refAcessoRegra { get; set; }
         public long? refGrupoUtilizador { get; set; }
-        public DateTime Data { get; set; }
-        public DateTime? Hora { get; set; }
-        public AcessoTipos InOut { get; set; }
-        public AccessValidation TipoAcesso { get; set; }
-        public string Motivo { get; set; }
-        public string Operador { get; set; }
-        public bool Manual { get; set; }
-        public string Obs { get; set; }
+        /// <summary>Counts for the place's occupancy.</summary>
         public bool ContaLotacao { get; set; }
-
+        /// <summary>The operator who recorded it (a manual access).</summary>
+        public string Operador { get; set; }
 
         /// <summary>The allowed passes (of today only, when hoje).</summary>
         public static BaseQuery<DOUtilizadorAcesso> GetAcessosAutorizados(bool hoje)

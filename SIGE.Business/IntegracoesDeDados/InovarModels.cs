@@ -52,4 +52,9 @@ namespace IntegracoesDeDados.Logica.Inovar.Models
         Docente = 2,
         NaoDocente = 3
     }
+
+    /// <summary>A guardian's attendance request as Inovar describes it.</summary>
+    public class InovarPedidoAtendimentoEE
+    {
+    }
 }

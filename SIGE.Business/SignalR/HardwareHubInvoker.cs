@@ -1,30 +1,60 @@
-using System;
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNet.SignalR;
-using Microsoft.AspNet.SignalR.Hubs;
 using QuabeLor.Core.Enums;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
+using SIGE.Business.Logica.ChamadaAcompanhada;
 
 namespace SIGE.Business.SignalR
 {
     /// <summary>
-    /// Pushes messages to the clients of the school server's hub (HardwareHub) from outside it, through the hub's context in
-    /// this process: a workstation's application, the sign-in page that shows an app QR code, an access point's controller.
-    /// Only the pushes the mobile app's jobs make are here; the hub's own issue brings the others.
+    /// Sends to the clients of the site's SignalR hub HardwareHub from the server's own code (a page's action, a hub call
+    /// passed on, the mobile app's API), through the hub's context: to the hardware services, applications and screens joined
+    /// to the hub's groups.
     /// </summary>
     public class HardwareHubInvoker
     {
         public static readonly HardwareHubInvoker Instance = new HardwareHubInvoker();
 
-        /// <summary>Calls the clients' method on the group. (No SignalR type in a signature: the back office's plug-in scan reflects on
-        /// this assembly where SignalR.Core may not be shipped.)</summary>
-        static void Send(string group, string method, params object[] args)
+        /// <summary>The hub's groups (HardwareHub's constants).</summary>
+        const string GrupoHardware = "HardwareHub-", GrupoApp = "HardwareHub-app-", GrupoBiomini = "HardwareHub-Biomini",
+                     GrupoChamadaAcompanhada = "SigeWebGroupNameChamadaAcompanhada-", GrupoLoginApp = "SigeWebGroupNameLoginApp-";
+
+        static IHubContext Hub
         {
-            object clients = GlobalHost.ConnectionManager.GetHubContext("HardwareHub").Clients;
-            object proxy = ((dynamic)clients).Group(group);
-            ((IClientProxy)proxy).Invoke(method, args).Wait();
+            get { return GlobalHost.ConnectionManager.GetHubContext("HardwareHub"); }
+        }
+
+        /// <summary>The fingerprint readers (BioMini) start enrolling the user at the device <paramref name="hardwareId"/>.</summary>
+        public void RegistarBiometria(long hardwareId, long utilizadorId)
+        {
+            Hub.Clients.Group(GrupoBiomini).RegistarBiometria(hardwareId, utilizadorId);
+        }
+
+        /// <summary>The fingerprint readers (BioMini) store the templates read for the user at the device <paramref name="hardwareId"/>.</summary>
+        public void GravarBiometria(long hardwareId, long utilizadorId)
+        {
+            Hub.Clients.Group(GrupoBiomini).GravarBiometria(hardwareId, utilizadorId);
+        }
+
+        /// <summary>The hardware service of the request's workstation (its hostname cookie) prints the text.</summary>
+        public void PrintTextTicketServer(string printerName, int numberOfCopies, string text)
+        {
+            Hub.Clients.Group(GrupoHardware + App.HostName).PrintTextTicket(printerName, numberOfCopies, text);
+        }
+
+        /// <summary>The screens of the workstation show the call.</summary>
+        public void ChamadaAcompanhadaChamada(long postoID, ChamadaAcompanhada chamada)
+        {
+            Hub.Clients.Group(GrupoChamadaAcompanhada + postoID).ChamadaAcompanhadaChamada(chamada);
+        }
+
+        /// <summary>The screens of the workstation drop the calls (the pupils left).</summary>
+        public void ChamadaAcompanhadaSaida(long postoID, List<long> chamadas)
+        {
+            Hub.Clients.Group(GrupoChamadaAcompanhada + postoID).ChamadaAcompanhadaSaida(chamadas);
         }
 
         /// <summary>The user's card, as read, to the application (kiosk, point of sale ...) of the workstation: it starts the user's session there without PIN.</summary>
@@ -32,14 +62,14 @@ namespace SIGE.Business.SignalR
         {
             var posto = App.DB2.FindByKey<DOPosto>(postoID);
             var cartao = DOUtilizador.GetById(utilizadorID).CartaoAtivo;
-            Send("HardwareHub-app-" + posto.Nome.ToLower(), "NewCardDetected",
-                new { Serial = cartao.Serial, CardNumber = cartao.CardNumber, UtilizadorID = utilizadorID, Aplicacao = aplicacao, SemPin = true });
+            Hub.Clients.Group(GrupoApp + posto.Nome.ToLower())
+                .NewCardDetected(new { Serial = cartao.Serial, CardNumber = cartao.CardNumber, UtilizadorID = utilizadorID, Aplicacao = aplicacao, SemPin = true });
         }
 
         /// <summary>The user's card to the sign-in page that shows the app QR code of that ID: it signs in with it.</summary>
         public void LoginByApp(DOCartao cartao, string idLogin)
         {
-            Send("SigeWebGroupNameLoginApp-" + idLogin, "LoginByApp", cartao.CardNumber, cartao.Serial);
+            Hub.Clients.Group(GrupoLoginApp + idLogin).LoginByApp(cartao.CardNumber, cartao.Serial);
         }
 
         /// <summary>Serves the user's meal at the workstation's canteen application, as if its card was read there.</summary>
@@ -47,8 +77,8 @@ namespace SIGE.Business.SignalR
         {
             var posto = App.DB2.FindByKey<DOPosto>(postoID);
             var cartao = DOUtilizador.GetById(utilizadorID).CartaoAtivo;
-            Send("HardwareHub-app-" + posto.Nome.ToLower(), "ConsumirRefeicaoQRCode",
-                new { Serial = cartao.Serial, CardNumber = cartao.CardNumber, UtilizadorID = utilizadorID, Aplicacao = aplicacao });
+            Hub.Clients.Group(GrupoApp + posto.Nome.ToLower())
+                .ConsumirRefeicaoQRCode(new { Serial = cartao.Serial, CardNumber = cartao.CardNumber, UtilizadorID = utilizadorID, Aplicacao = aplicacao });
         }
 
         /// <summary>Tells the controllers of the access point's devices to open (the hub's Open to "HardwareHub-{device}").</summary>
@@ -58,7 +88,7 @@ namespace SIGE.Business.SignalR
             if (!dispositivos.Any())
                 return Result.Error("O ponto de acesso não tem controlador");
             foreach (var d in dispositivos)
-                Send("HardwareHub-" + d.ID, "Open", d.ID);
+                Hub.Clients.Group(GrupoHardware + d.ID).Open(d.ID);
             return Result.NewOk("");
         }
     }

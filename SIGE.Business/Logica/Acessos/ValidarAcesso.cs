@@ -31,7 +31,7 @@ namespace SIGE.Business.Logica.Acessos
         {
             utilizador = utilizador ?? (cartao == null ? null : cartao.Utilizador);
             var ponto = App.DB2.FindByKey<DOAcessoPonto>(pontoAcessoID);
-            var result = new AcessoUtilizador(utilizador, ponto, tipo, data, false).CanAccess();
+            var result = new AcessoUtilizador(utilizador, ponto, tipo, data).CanAccess();
             if (utilizador == null) result.Motivo = desconhecido;
             App.DB2.Insert(new DOUtilizadorAcesso
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using SIGE.Pages.Base;
 using Microsoft.AspNet.SignalR;
 using SIGE.Pages.Filters;
 using QuabeLor.Core.Types;
