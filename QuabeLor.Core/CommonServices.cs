@@ -26,6 +26,8 @@ namespace QuabeLor.Core
     public static class CommonServices
     {
         public static IReportDB InstanceReportDB { get; set; }
+        /// <summary>Whether the host checks the operators' permissions (the web sites do).</summary>
+        public static bool CheckPermission { get; set; }
 
         /// <summary>The reports listed at the location, by name, from the reports' database.</summary>
         public static List<ReportInfo> GetReportsByLocation(string location)

@@ -10,6 +10,10 @@ namespace QuabeLor.Core.DataObjects
         Usergroup,
         Numero,
         IN,
+        /// <summary>Kinds that only describe a value (an ID, a number greater than 0, a text): no permission restricts them.</summary>
+        ID,
+        GreaterThan,
+        String,
         /// <summary>An establishment chosen in a list (the left menu's): it must equal one of those the operator may see.</summary>
         Igual = Estabelecimento
     }

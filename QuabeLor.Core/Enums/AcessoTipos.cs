@@ -1,16 +1,17 @@
 namespace QuabeLor.Core.Enums
 {
     /// <summary>
-    /// The direction of an access (tblUtilizadorAcesso.InOut), or how a reader or point decides it: a fixed direction,
-    /// the one before (Ultimo), the device's own code (NadaOuUltimo: a biometric terminal's TNA key). Access points that
-    /// call escorted pupils are marked -2 (no name).
+    /// The direction of an access, as tblUtilizadorAcesso.InOut keeps it (1 in, 9 out: the code's SQL reads them so), or how a
+    /// reader or point decides it: a fixed direction, the one before (Ultimo), the device's own code (NadaOuUltimo: a
+    /// biometric terminal's TNA key). Access points that call escorted pupils are marked -2 (no name).
     /// </summary>
     public enum AcessoTipos
     {
         Invalido = -1,
         Unknown = 0,
+        /// <summary>No direction (the SQL's "Indefinido").</summary>
+        Indefinido = Unknown,
         Entrada = 1,
-        Saida = 2,
         Fora = 3,
         NadaOuUltimo = 4,
         Ultimo = 5,
@@ -18,7 +19,7 @@ namespace QuabeLor.Core.Enums
         SOUT = 6,
         EntradaNoPosto = 7,
         SaidaDoPosto = 8,
-        Indefinido = 9,
+        Saida = 9,
         ChamadaAcompanhada = 10
     }
 

@@ -1,5 +1,6 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
+using QuabeLor.Core.Types;
 
 namespace SIGE.Business.Apps
 {
@@ -10,7 +11,7 @@ namespace SIGE.Business.Apps
         public static readonly IniciarSessaoPelaAppPedidos IniciarSessaoPelaApp = new IniciarSessaoPelaAppPedidos();
     }
 
-    /// <summary>A user's request, from the app, to start a session at a vending machine.</summary>
+    /// <summary>A user's request, from the app, to start a session at a vending machine, until the machine confirms it (or refuses, with a message).</summary>
     public class IniciarSessaoPelaApp
     {
         public long UtilizadorID { get; set; }
@@ -19,18 +20,36 @@ namespace SIGE.Business.Apps
         public string Erro { get; set; }
     }
 
-    public class IniciarSessaoPelaAppPedidos : Dictionary<Guid, IniciarSessaoPelaApp>
+    /// <summary>The pending session requests of the app, by request ID; the machine reads its own and confirms them.</summary>
+    public class IniciarSessaoPelaAppPedidos : ConcurrentDictionary<Guid, IniciarSessaoPelaApp>
     {
+        public void Add(Guid id, IniciarSessaoPelaApp pedido)
+        {
+            this[id] = pedido;
+        }
+
         /// <summary>The machine started the session of the request (or could not: <paramref name="erro"/>); an unknown request is ignored.</summary>
         public void Confirma(Guid pedido, string erro = null)
         {
-            lock (this)
-            {
-                IniciarSessaoPelaApp sessao;
-                if (!TryGetValue(pedido, out sessao)) return;
-                sessao.Confirmado = string.IsNullOrEmpty(erro);
-                sessao.Erro = erro;
-            }
+            IniciarSessaoPelaApp sessao;
+            if (!TryGetValue(pedido, out sessao)) return;
+            sessao.Erro = erro;
+            sessao.Confirmado = string.IsNullOrEmpty(erro);
+        }
+
+        /// <summary>Ok once the machine confirmed; an error with the machine's message when it refused; an error without message while pending.</summary>
+        public Result<string> CheckStarted(Guid id)
+        {
+            IniciarSessaoPelaApp pedido;
+            if (!TryGetValue(id, out pedido)) return Result.Error<string>("");
+            if (pedido.Confirmado) return Result.NewOk("");
+            return Result.Error<string>(pedido.Erro ?? "");
+        }
+
+        public void Remove(Guid id)
+        {
+            IniciarSessaoPelaApp pedido;
+            TryRemove(id, out pedido);
         }
     }
 }

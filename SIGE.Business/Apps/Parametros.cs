@@ -86,6 +86,13 @@ namespace SIGE.Business.Apps
 
     public class ParametrosIntegracao
     {
+        /// <summary>The key Inovar sends in the apikey header (Integracao/Activate saves it).</summary>
+        public string ApiKeyInovar { get { return Parametros.Get("ApiKeyInovar", ""); } }
+        /// <summary>The keys the other partners of the integration API send in the apikey header; empty refuses every call.</summary>
+        public string ApiKeyGalmelio { get { return Parametros.Get("ApiKeyGalmelio", ""); } }
+        public string ApiKeyOperadorVending { get { return Parametros.Get("ApiKeyOperadorVending", ""); } }
+        public string ApiKeyPedidoCartao { get { return Parametros.Get("ApiKeyPedidoCartao", ""); } }
+        public string ApiKeyDGESTE { get { return Parametros.Get("ApiKeyDGESTE", ""); } }
         public bool AutenticacaoShibboleth { get { return Parametros.Get("AutenticacaoShibboleth", false); } }
         public bool CarregamentoSocial { get { return Parametros.Get("CarregamentoSocial", false); } }
         public string GefAPIUrl { get { return Parametros.Get("GefAPIUrl", ""); } }
@@ -93,11 +100,16 @@ namespace SIGE.Business.Apps
         public bool IntegracaoSIGAActiva { get { return Parametros.Get("IntegracaoSIGAActiva", false); } }
         public string MagicApiSecretKey { get { return Parametros.Get("MagicApiSecretKey", ""); } }
         public string UrlApiInovar { get { return Parametros.Get("UrlApiInovar", ""); } }
+        public string UrlSIGA { get { return Parametros.Get("UrlSIGA", ""); } }
         public bool VendeProdutosPelaContaSIGA { get { return Parametros.Get("VendeProdutosPelaContaSIGA", false); } }
     }
 
     public class ParametrosMultibanco
     {
+        public SIGE.Business.Enums.APIPagamentoTipos APIPagamentoTipos { get { return Parametros.Get("APIPagamentoTipos", SIGE.Business.Enums.APIPagamentoTipos.ValnotraWallet); } }
+        /// <summary>The document series and the ledger account of a credit authorisation.</summary>
+        public long SerieAutorizacaoDeCredito { get { return Parametros.Get("SerieAutorizacaoDeCredito", 0L); } }
+        public long PlanoAutorizacaoDeCredito { get { return Parametros.Get("PlanoAutorizacaoDeCredito", 0L); } }
         public string EasypayCode { get { return Parametros.Get("EasypayCode", ""); } }
         public int MBWayTimeoutTransacao { get { return Parametros.Get("MBWayTimeoutTransacao", 0); } }
         public decimal MontanteMinimo { get { return Parametros.Get("MontanteMinimo", 0m); } }
@@ -106,6 +118,8 @@ namespace SIGE.Business.Apps
         public string SIBSEntidade { get { return Parametros.Get("SIBSEntidade", ""); } }
         public string SIBSGatewayEntityId { get { return Parametros.Get("SIBSGatewayEntityId", ""); } }
         public string WalletApiKey { get { return Parametros.Get("WalletApiKey", ""); } }
+        public string TermosCondicoesWallet { get { return Parametros.Get("TermosCondicoesWallet", ""); } }
+        public string TermosCondicoesWalletPdf { get { return Parametros.Get("TermosCondicoesWalletPdf", ""); } }
         public string WalletBaseUrl { get { return Parametros.Get("WalletBaseUrl", ""); } }
     }
 
@@ -125,6 +139,7 @@ namespace SIGE.Business.Apps
 
     public class ParametrosQuabeLor
     {
+        public SIGE.Business.Enums.ImprimePreVendaTipos ImprimePreVenda { get { return Parametros.Get("ImprimePreVenda", (SIGE.Business.Enums.ImprimePreVendaTipos)0); } }
         public bool PerguntaImpressao { get { return Parametros.Get("PerguntaImpressao", false); } }
         public string PrinterDefaultName { get { return Parametros.Get("PrinterDefaultName", ""); } }
         public bool SenhaImprime { get { return Parametros.Get("SenhaImprime", false); } }
@@ -148,6 +163,11 @@ namespace SIGE.Business.Apps
 
     public class ParametrosRefeitorio
     {
+        /// <summary>Until when (hour) take-away and menu bookings are taken; whether menus are offered at the weekend.</summary>
+        public TimeSpan HoraFimMarcacaoTakeAway { get { return TimeSpan.Parse(Parametros.Get("HoraFimMarcacaoTakeAway", "10:00"), CultureInfo.InvariantCulture); } }
+        public TimeSpan HoraFimMarcacaoMenuMeals { get { return TimeSpan.Parse(Parametros.Get("HoraFimMarcacaoMenuMeals", "10:00"), CultureInfo.InvariantCulture); } }
+        public bool MenusDisponiveisAoFimDeSemana { get { return Parametros.Get("MenusDisponiveisAoFimDeSemana", false); } }
+        public QuabeLor.Core.Enums.RefeicaoVendaDinheiro RefeicaoVendaDinheiro { get { return Parametros.Get("RefeicaoVendaDinheiro", QuabeLor.Core.Enums.RefeicaoVendaDinheiro.No); } }
         public bool MostraQRCodeRefeitorio { get { return Parametros.Get("MostraQRCodeRefeitorio", false); } }
         public int NumeroDeBebidas { get { return Parametros.Get("NumeroDeBebidas", 0); } }
         public int NumerodePratos { get { return Parametros.Get("NumerodePratos", 0); } }

@@ -3,7 +3,7 @@ using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>An access point (a door, gate or turnstile) of a place (tblAcessoLocal); one may be a time clock.</summary>
+    /// <summary>An access point (a door, gate or turnstile) of a place (tblAcessoLocal); one may be a time clock; its time profile says when it may be used.</summary>
     [Table("tblAcessoPonto")]
     public class DOAcessoPonto : DataObject
     {
@@ -19,6 +19,8 @@ namespace SIGE.Business.Data
 
         public string Nome { get; set; }
         public long? refAcessoLocal { get; set; }
+        /// <summary>The times and days the point may be used (tblAcessoRegraTime).</summary>
+        public long? refAcessoRegraTimeProfile { get; set; }
         /// <summary>Its accesses are attendance records (time clock).</summary>
         public bool RelogioPonto { get; set; }
 

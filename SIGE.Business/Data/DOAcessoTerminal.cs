@@ -5,7 +5,7 @@ using SIGE.Business.Apps;
 namespace SIGE.Business.Data
 {
     /// <summary>
-    /// A terminal of an access point or canteen: a biometric terminal, an AccessIO controller or a CAN board, with the
+    /// A terminal of an access point or canteen: a biometric terminal, an AccessIO controller, an ethernet board, an MX reader or a CAN board, with the
     /// direction it forces, its mode, whether it reads the card number, and the plate camera and canteen workstation it uses.
     /// </summary>
     [Table("tblAcessoTerminal")]
@@ -27,6 +27,8 @@ namespace SIGE.Business.Data
         public long? refPostoRefeitorio { get; set; }
         public long? refBioTerminal { get; set; }
         public long? refAccessIO { get; set; }
+        public long? refRedeEthernet { get; set; }
+        public long? refMxReader { get; set; }
         public long? refRedeCanCard { get; set; }
         public long? refCameraLPR { get; set; }
         public AcessoTipos? Sentido { get; set; }

@@ -13,6 +13,12 @@ namespace SIGE.Business.Data
         public long refAcompanhante { get; set; }
         public long refAcompanhado { get; set; }
 
+        /// <summary>Whether the user accompanies anyone.</summary>
+        public static bool TemAcompanhados(long utilizadorID)
+        {
+            return App.DB2.Query<DOAcessosAcompanhados>().Where("refAcompanhante = @Utilizador").Parameters(new { Utilizador = utilizadorID }).Any();
+        }
+
         /// <summary>The pupils of the escort with that e-mail address, when the PIN is the escort's; none otherwise.</summary>
         public static List<IvAcompanhados> GetAcompanhadosByAcompanhanteEmail(string email, string pin)
         {

@@ -78,7 +78,45 @@ namespace SIGE.Business.Data
     [Table("tblProduto")]
     public class DOProduto : DataObject
     {
+        [Key]
+        public long ProdutoID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return ProdutoID; }
+            set { ProdutoID = value; }
+        }
+
         public string Descricao { get; set; }
+        /// <summary>The product's kind (2: a meal).</summary>
+        public int Tipo { get; set; }
+        public long? refFamilia { get; set; }
+        /// <summary>The days a pre-sold product stays valid.</summary>
+        public int ValidadeDias { get; set; }
+        /// <summary>Its sales leave the stock to a later update (AtualizarStockComLancamentoDeferido).</summary>
+        public bool LancamentoDeferido { get; set; }
+
+        /// <summary>Takes from the stock of the products with a deferred update the quantities of their closed sales' lines
+        /// not yet taken (tblDocumentoLinha.StockLancado), and marks those lines taken.</summary>
+        public static void AtualizarStockComLancamentoDeferido()
+        {
+            using (var scope = App.DB2.GetTransationScope())
+            {
+                App.DB2.Execute(@"update tblProduto set Stock = Stock - l.Quantidade
+                    from (select tblDocumentoLinha.refProduto, sum(tblDocumentoLinha.Quant) as Quantidade from tblDocumentoLinha
+                          inner join tblDocumento on tblDocumento.DocumentoID = tblDocumentoLinha.refDocumento and tblDocumento.Status = 30 and tblDocumento.deleted = false
+                          inner join tblProduto p on p.ProdutoID = tblDocumentoLinha.refProduto and p.LancamentoDeferido = true
+                          where tblDocumentoLinha.StockLancado = false and tblDocumentoLinha.deleted = false group by tblDocumentoLinha.refProduto) l
+                    where tblProduto.ProdutoID = l.refProduto;
+                    update tblDocumentoLinha set StockLancado = true
+                    from tblDocumento, tblProduto
+                    where tblDocumento.DocumentoID = tblDocumentoLinha.refDocumento and tblDocumento.Status = 30 and tblDocumento.deleted = false
+                      and tblProduto.ProdutoID = tblDocumentoLinha.refProduto and tblProduto.LancamentoDeferido = true
+                      and tblDocumentoLinha.StockLancado = false and tblDocumentoLinha.deleted = false", null);
+                scope.Complete();
+            }
+        }
         public decimal Stock { get; set; }
         public decimal? StockMinimo { get; set; }
 
@@ -109,7 +147,23 @@ namespace SIGE.Business.Data
     [Table("tblEscaloes")]
     public class DOEscaloes : DataObject
     {
+        [Key]
+        public long EscalaoID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return EscalaoID; }
+            set { EscalaoID = value; }
+        }
+
         public string Nome { get; set; }
+        public string ExternalID { get; set; }
+
+        public static DOEscaloes ByID(long id)
+        {
+            return App.DB2.FindByKey<DOEscaloes>(id);
+        }
 
         /// <summary>Each fee band with its number of students (tblUtilizador.refEscalao).</summary>
         public static List<NameQuantity> GetCountAlunosPorEscalao()
@@ -133,12 +187,14 @@ namespace SIGE.Business.Data
         }
 
         public long? refUtilizador { get; set; }
-        public System.DateTime? Validade { get; set; }
+        /// <summary>Whether the card has an end of validity (DataValidade).</summary>
+        public bool? ValidadeActiva { get; set; }
+        public System.DateTime? DataValidade { get; set; }
 
         /// <summary>Cards whose validity ends within 30 days.</summary>
         public static BaseQuery<DOCartao> GetCartoesComValidadeAExpirar()
         {
-            return App.DB2.Query<DOCartao>().Where("Validade is not null and Validade between localtimestamp and localtimestamp + interval '30 days'");
+            return App.DB2.Query<DOCartao>().Where("ValidadeActiva = true and DataValidade between localtimestamp and localtimestamp + interval '30 days'");
         }
     }
 
@@ -169,8 +225,17 @@ namespace SIGE.Business.Data
     public partial class DODocumentoLinha : DataObject
     {
         public long refDocumento { get; set; }
+        public long? refProduto { get; set; }
+        public string Referencia { get; set; }
         public string Descricao { get; set; }
         public decimal Quant { get; set; }
+        public decimal PrecoUnitario { get; set; }
+        public decimal TotalSemIva { get; set; }
+        /// <summary>The discount, without VAT.</summary>
+        public decimal Total2SemIva { get; set; }
+        public decimal TotalIva { get; set; }
+        /// <summary>Its quantity was taken from the stock (a product with deferred stock update).</summary>
+        public bool StockLancado { get; set; }
     }
 
     /// <summary>What an operator may see: per filter kind, the group, establishment, canteen, supplier or user group.</summary>
@@ -188,6 +253,12 @@ namespace SIGE.Business.Data
         public static List<DOPermissoesVisualizacao> GetPermissoesByOperador(long operadorID)
         {
             return App.DB2.Query<DOPermissoesVisualizacao>().Where("refOperador = @Operador").Parameters(new { Operador = operadorID }).ToList();
+        }
+
+        /// <summary>The operator's permissions of that kind.</summary>
+        public static BaseQuery<DOPermissoesVisualizacao> GetByOperadorAndTipo(long operadorID, PermissoesVisualizacaoOperador tipo)
+        {
+            return App.DB2.Query<DOPermissoesVisualizacao>().Where("refOperador = @Operador and Tipo = @Tipo").Parameters(new { Operador = operadorID, Tipo = (int)tipo });
         }
     }
 }

@@ -6,7 +6,6 @@ namespace SIGE.Business.Data
     /// <summary>What the till and its printer read of a document: its series and number, payment, register and lines.</summary>
     public partial class DODocumento
     {
-        public long? refTipoDocumentoSerie { get; set; }
         public long Numero { get; set; }
         public long? refModoPagamento { get; set; }
         /// <summary>The cash register period it was paid into.</summary>

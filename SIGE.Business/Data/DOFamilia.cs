@@ -7,5 +7,6 @@ namespace SIGE.Business.Data
     public class DOFamilia : DataObject
     {
         public string Nome { get; set; }
+        public string Codigo { get; set; }
     }
 }

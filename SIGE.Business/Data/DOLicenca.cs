@@ -16,6 +16,44 @@ namespace SIGE.Business.Data
             return null;
         }
 
+        /// <summary>The installation's usage key; null, as there is no licence.</summary>
+        public static ChaveUtilizacao GetChaveUtilizacao()
+        {
+            return null;
+        }
+
+        /// <summary>A usage key of the licence.</summary>
+        public class ChaveUtilizacao
+        {
+            public string Utilizacao { get; set; }
+        }
+
+        /// <summary>The installation's region (a licence gives it; without one, Portugal).</summary>
+        public static RegiaoEnum GetRegiao()
+        {
+            return RegiaoEnum.Portugal;
+        }
+
+        public static bool IsRalvoVan()
+        {
+            return false;
+        }
+
+        public static bool IsSASUP()
+        {
+            return false;
+        }
+
+        public static bool IsBrivoza()
+        {
+            return false;
+        }
+
+        public static bool IsPRINEBEX()
+        {
+            return false;
+        }
+
         public static bool IsValnotra()
         {
             return false;

@@ -26,6 +26,8 @@ namespace SIGE.Business.Data
         public bool? OperadorAdmin { get; set; }
         public bool? OperadorGeral { get; set; }
         public DateTime? DataAlteracaoPassword { get; set; }
+        /// <summary>The operator's language (e.g. pt-PT).</summary>
+        public string Idioma { get; set; }
 
         public DOUtilizador Utilizador
         {
@@ -47,6 +49,11 @@ namespace SIGE.Business.Data
                 .Columns("tblSecurityProfileKey.SecurityKey").ToList().Select(k => k.SecurityKey).ToList();
             if (!cached.Ok) CacheLogic.Cache.AddOrUpdate("Security" + ID, "Keys", keys);
             return securityKeys.Any(keys.Contains);
+        }
+
+        public static DOOperador GetOperadorById(long operadorID)
+        {
+            return App.DB2.FindByKey<DOOperador>(operadorID);
         }
 
         /// <summary>The operator of a user, or null.</summary>

@@ -1,14 +1,15 @@
 using System;
 using QuabeLor.Core.DataObjects;
+using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A booked meal of a user: a product on a day, period and canteen.</summary>
+    /// <summary>A booked meal of a user: a product on a day, period and canteen; consumed as it is served.</summary>
     [Table("tblRefeicao")]
     public class DORefeicao : DataObject
     {
-        public long refUtilizador { get; set; }
+        public long? refUtilizador { get; set; }
         public long? refProduto { get; set; }
         public long? refPeriodo { get; set; }
         /// <summary>The shift (of the period) the meal is booked in.</summary>
@@ -16,7 +17,7 @@ namespace SIGE.Business.Data
         public long? refRefeitorio { get; set; }
         public long? refRefeicaoHistorico { get; set; }
         public long? refEscalao { get; set; }
-        public DateTime DataRefeicao { get; set; }
+        public DateTime? DataRefeicao { get; set; }
         public string Restricoes { get; set; }
         public int RefeicoesMarcadas { get; set; }
         public int RefeicoesConsumidas { get; set; }
@@ -24,10 +25,15 @@ namespace SIGE.Business.Data
         public decimal ValorMulta { get; set; }
         public bool IsMulta { get; set; }
 
+        public DOProduto Produto
+        {
+            get { return refProduto.HasValue ? App.DB2.FindByKey<DOProduto>(refProduto.Value) : null; }
+        }
+
         /// <summary>The booked meals from <paramref name="dataInicio"/> to <paramref name="dataFim"/> (days), narrowed to a user,
         /// canteen, product, period and fee band where given.</summary>
-        public static BaseQuery<DORefeicao> GetRefeicoes(DateTime dataInicio, DateTime dataFim, DOUtilizador utilizador, DORefeitorio refeitorio,
-                                                         DOProduto produto, DOProdPeriodo periodo, DOEscaloes escalao)
+        public static BaseQuery<DORefeicao> GetRefeicoes(DateTime dataInicio, DateTime dataFim, DOUtilizador utilizador = null, DORefeitorio refeitorio = null,
+                                                         DOProduto produto = null, DOProdPeriodo periodo = null, DOEscaloes escalao = null)
         {
             var query = App.DB2.Query<DORefeicao>().Where("tblRefeicao.DataRefeicao >= @Inicio and tblRefeicao.DataRefeicao < @Fim")
                 .Parameters(new { Inicio = dataInicio.Date, Fim = dataFim.Date.AddDays(1) });
@@ -37,6 +43,18 @@ namespace SIGE.Business.Data
             if (periodo != null) query.Where("tblRefeicao.refPeriodo = @Periodo").Parameters(new { Periodo = periodo.ID });
             if (escalao != null) query.Where("tblRefeicao.refEscalao = @Escalao").Parameters(new { Escalao = escalao.ID });
             return query;
+        }
+
+        /// <summary>Serves <paramref name="quantidade"/> of the booked meal, recorded in its history at the canteen; refused when
+        /// fewer are left to serve.</summary>
+        public static Result ConsomeRefeicao(DORefeicao refeicao, int quantidade, DOProdTurno turno, DOUtilizador utilizador)
+        {
+            if (refeicao.RefeicoesConsumidas + quantidade > refeicao.RefeicoesMarcadas)
+                return Result.Error("Refeição já consumida!");
+            refeicao.RefeicoesConsumidas += quantidade;
+            var r = App.DB2.UpdateProperties<DORefeicao>(new { refeicao.RefeicoesConsumidas }, refeicao.ID);
+            if (r.Ok) r = App.DB2.Insert(new DORefeicaoHistorico { refRefeicao = refeicao.ID, refRefeitorio = refeicao.refRefeitorio, Data = App.DB2.Now, Quantidade = quantidade });
+            return r.Ok ? Result.NewOk(refeicao) : r;
         }
 
         /// <summary>The meals of the product booked for the day's period (at the canteen, when given).</summary>

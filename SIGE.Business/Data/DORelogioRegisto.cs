@@ -10,7 +10,7 @@ namespace SIGE.Business.Data
     public class DORelogioRegisto : DataObject
     {
         public long? refUtilizador { get; set; }
-        public long refAcessoPonto { get; set; }
+        public long refPontoAcesso { get; set; }
         public bool Manual { get; set; }
         public string Obs { get; set; }
         public DateTime Data { get; set; }
@@ -18,7 +18,7 @@ namespace SIGE.Business.Data
 
         public static void AddRelogioRegisto(long? utilizadorID, long pontoAcessoID, bool manual, string obs, DateTime data, AcessoTipos inOut)
         {
-            App.DB2.Insert(new DORelogioRegisto { refUtilizador = utilizadorID, refAcessoPonto = pontoAcessoID, Manual = manual, Obs = obs, Data = data, InOut = inOut });
+            App.DB2.Insert(new DORelogioRegisto { refUtilizador = utilizadorID, refPontoAcesso = pontoAcessoID, Manual = manual, Obs = obs, Data = data, InOut = inOut });
         }
     }
 }

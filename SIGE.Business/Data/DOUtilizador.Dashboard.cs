@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
@@ -13,8 +14,9 @@ namespace SIGE.Business.Data
         internal static List<NameQuantity> CountPor<T>(string refColumn, string where = null) where T : DataObject, new()
         {
             var table = typeof(T).GetCustomAttribute<TableAttribute>().Name;
-            var query = App.DB2.Query<DOUtilizador>().InnerJoin<T>(table + ".ID = tblUtilizador." + refColumn)
-                .Columns(table + ".Nome as Name", "count(*) as Quantity").GroupBy(table + ".ID", table + ".Nome").OrderBy(table + ".Nome");
+            var key = table + "." + (typeof(T).GetProperties().FirstOrDefault(p => p.GetCustomAttribute<KeyAttribute>() != null)?.Name ?? "ID");
+            var query = App.DB2.Query<DOUtilizador>().InnerJoin<T>(key + " = tblUtilizador." + refColumn)
+                .Columns(table + ".Nome as Name", "count(*) as Quantity").GroupBy(key, table + ".Nome").OrderBy(table + ".Nome");
             if (where != null) query.Where(where);
             return query.ToList<NameQuantity>();
         }

@@ -6,7 +6,7 @@ using SIGE.Business.Enums;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A user's pass at an access point (a door, a gate), allowed or refused.</summary>
+    /// <summary>An access of a user at an access point: when, which way, and whether it was allowed (TipoAcesso 0) and why.</summary>
     [Table("tblUtilizadorAcesso")]
     public class DOUtilizadorAcesso : DataObject
     {

@@ -7,11 +7,13 @@ namespace SIGE.Business.Enums
     public enum AccessValidation
     {
         OK = 0,
+        Ok = OK,
         /// <summary>Allowed by a biometric terminal.</summary>
         Nenhuma = OK,
         /// <summary>Allowed by an operator (exits of escorted pupils and their escorts).</summary>
         Aceite = OK,
         NOK = 1,
+        NotAuth = NOK,
         /// <summary>Refused by a biometric terminal.</summary>
         Desconhecido = 2,
         /// <summary>Refused before the access rules: unknown card or user, inactive, expired.</summary>
@@ -19,7 +21,15 @@ namespace SIGE.Business.Enums
         /// <summary>A guardian's attendance exit by its QR code.</summary>
         ValidaQrCode = 4,
         /// <summary>A school bus.</summary>
-        BUSInfantario = 5
+        BUSInfantario = 5,
+        /// <summary>A boarding on a bus off the user's route.</summary>
+        PercursoErrado = 6
+    }
+
+    /// <summary>The kind of viewing permission an operator has (tblPermissoesVisualizacao.Tipo, as FilterTypes).</summary>
+    public enum PermissoesVisualizacaoOperador
+    {
+        Refeitorio = QuabeLor.Core.DataObjects.FilterTypes.Refeitorio
     }
 
     public enum UtilizadorEstados

@@ -36,13 +36,6 @@ namespace SIGE.Business.Enums
         OutrosModulos = 6
     }
 
-    /// <summary>How a user signed in to the users' portal (tblAcessoPortalValido.Tipo).</summary>
-    public enum AuthenticationTypes
-    {
-        Estudante = 1,
-        EE = 2
-    }
-
     /// <summary>Kinds of third party (supplier or customer).</summary>
     public enum TerceiroTipos
     {
@@ -93,6 +86,12 @@ namespace SIGE.Business.Enums
     /// <summary>What a QR code of the application is for.</summary>
     public enum QRCodeTipos
     {
-        Login = 1
+        Login = 1,
+        Posto = 2,
+        Carregamento = 3,
+        CartaoApp = 4,
+        CartaoExtra = 5,
+        PostoDadosExtra = 6,
+        Refeicao = 7
     }
 }

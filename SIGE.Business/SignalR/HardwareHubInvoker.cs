@@ -1,20 +1,26 @@
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.AspNet.SignalR;
+using QuabeLor.Core.Enums;
+using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
+using SIGE.Business.Data;
 using SIGE.Business.Logica.ChamadaAcompanhada;
 
 namespace SIGE.Business.SignalR
 {
     /// <summary>
     /// Sends to the clients of the site's SignalR hub HardwareHub from the server's own code (a page's action, a hub call
-    /// passed on), through the hub's context: to the hardware services and screens joined to the hub's groups.
+    /// passed on, the mobile app's API), through the hub's context: to the hardware services, applications and screens joined
+    /// to the hub's groups.
     /// </summary>
     public class HardwareHubInvoker
     {
         public static readonly HardwareHubInvoker Instance = new HardwareHubInvoker();
 
         /// <summary>The hub's groups (HardwareHub's constants).</summary>
-        const string GrupoHardware = "HardwareHub-", GrupoBiomini = "HardwareHub-Biomini", GrupoChamadaAcompanhada = "SigeWebGroupNameChamadaAcompanhada-";
+        const string GrupoHardware = "HardwareHub-", GrupoApp = "HardwareHub-app-", GrupoBiomini = "HardwareHub-Biomini",
+                     GrupoChamadaAcompanhada = "SigeWebGroupNameChamadaAcompanhada-", GrupoLoginApp = "SigeWebGroupNameLoginApp-";
 
         static IHubContext Hub
         {
@@ -49,6 +55,41 @@ namespace SIGE.Business.SignalR
         public void ChamadaAcompanhadaSaida(long postoID, List<long> chamadas)
         {
             Hub.Clients.Group(GrupoChamadaAcompanhada + postoID).ChamadaAcompanhadaSaida(chamadas);
+        }
+
+        /// <summary>The user's card, as read, to the application (kiosk, point of sale ...) of the workstation: it starts the user's session there without PIN.</summary>
+        public void IniciarSessaoByApp(long utilizadorID, long postoID, int? aplicacao)
+        {
+            var posto = App.DB2.FindByKey<DOPosto>(postoID);
+            var cartao = DOUtilizador.GetById(utilizadorID).CartaoAtivo;
+            Hub.Clients.Group(GrupoApp + posto.Nome.ToLower())
+                .NewCardDetected(new { Serial = cartao.Serial, CardNumber = cartao.CardNumber, UtilizadorID = utilizadorID, Aplicacao = aplicacao, SemPin = true });
+        }
+
+        /// <summary>The user's card to the sign-in page that shows the app QR code of that ID: it signs in with it.</summary>
+        public void LoginByApp(DOCartao cartao, string idLogin)
+        {
+            Hub.Clients.Group(GrupoLoginApp + idLogin).LoginByApp(cartao.CardNumber, cartao.Serial);
+        }
+
+        /// <summary>Serves the user's meal at the workstation's canteen application, as if its card was read there.</summary>
+        public void ConsumirRefeicaoQRCode(long utilizadorID, long postoID, int? aplicacao)
+        {
+            var posto = App.DB2.FindByKey<DOPosto>(postoID);
+            var cartao = DOUtilizador.GetById(utilizadorID).CartaoAtivo;
+            Hub.Clients.Group(GrupoApp + posto.Nome.ToLower())
+                .ConsumirRefeicaoQRCode(new { Serial = cartao.Serial, CardNumber = cartao.CardNumber, UtilizadorID = utilizadorID, Aplicacao = aplicacao });
+        }
+
+        /// <summary>Tells the controllers of the access point's devices to open (the hub's Open to "HardwareHub-{device}").</summary>
+        public Result OpenDoor(long pontoAcessoID, AcessoTipos sentido)
+        {
+            var dispositivos = App.DB2.Query<DOPostoHardware>().Where("refAcessoPonto = @Ponto").Parameters(new { Ponto = pontoAcessoID }).ToList();
+            if (!dispositivos.Any())
+                return Result.Error("O ponto de acesso não tem controlador");
+            foreach (var d in dispositivos)
+                Hub.Clients.Group(GrupoHardware + d.ID).Open(d.ID);
+            return Result.NewOk("");
         }
     }
 }

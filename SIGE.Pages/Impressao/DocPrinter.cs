@@ -23,7 +23,7 @@ namespace SIGE.Pages
         public static void PrintSenhaRefeicao(DODocumento documento, DORefeicaoHistorico senha)
         {
             var refeicao = senha.Refeicao;
-            Imprime(DocPrinterFactory.Novo("Senha de refeição").Linha(refeicao == null ? "" : refeicao.DataRefeicao.ToString("dd-MM-yyyy"), true)
+            Imprime(DocPrinterFactory.Novo("Senha de refeição").Linha(refeicao == null ? "" : refeicao.DataRefeicao.GetValueOrDefault().ToString("dd-MM-yyyy"), true)
                 .Linha("Documento " + documento.Numero));
         }
 

@@ -31,6 +31,10 @@ namespace CalleNor
         public static string Refeicoes { get { return ResourceManager.GetString("Refeicoes", Culture); } }
         public static string Refeicoes_e_prato { get { return ResourceManager.GetString("Refeicoes_e_prato", Culture); } }
         public static string Relatorios { get { return ResourceManager.GetString("Relatorios", Culture); } }
+        public static string ErroNaConfiguracaoDoSistema { get { return ResourceManager.GetString("ErroNaConfiguracaoDoSistema", Culture); } }
+        public static string ErroInterno { get { return ResourceManager.GetString("ErroInterno", Culture); } }
+        public static string UtilizadorInvalido { get { return ResourceManager.GetString("UtilizadorInvalido", Culture); } }
+        public static string UtilizadorNaoEncontrado { get { return ResourceManager.GetString("UtilizadorNaoEncontrado", Culture); } }
         public static string Abertura_de_caixa { get { return ResourceManager.GetString("Abertura_de_caixa", Culture); } }
         public static string Aluno_nao_esta_matriculado_no_ano_letivo_atual { get { return ResourceManager.GetString("Aluno_nao_esta_matriculado_no_ano_letivo_atual", Culture); } }
         public static string CartaoComValidadeExpirada { get { return ResourceManager.GetString("CartaoComValidadeExpirada", Culture); } }

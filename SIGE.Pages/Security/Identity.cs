@@ -6,7 +6,7 @@ using System.Web.Script.Serialization;
 using System.Web.Security;
 using QuabeLor.Core.Models;
 
-namespace SIGE.Pages
+namespace SIGE.Business.Apps
 {
     /// <summary>The identity of a user signed in through the AUTH cookie, with the user's data.</summary>
     public class SigeWebIdentity : IIdentity
@@ -20,7 +20,8 @@ namespace SIGE.Pages
         public string Name { get; private set; }
         public UserInfo UserInfo { get; private set; }
         public string AuthenticationType { get { return "Forms"; } }
-        public bool IsAuthenticated { get { return true; } }
+        /// <summary>Signed in when it carries a user (the users' portal gives an anonymous request an identity without one).</summary>
+        public bool IsAuthenticated { get { return UserInfo != null; } }
     }
 
     public class SigeWebPrincipal : IPrincipal
@@ -33,16 +34,22 @@ namespace SIGE.Pages
         public bool IsInRole(string role) { return SIGE.Business.Apps.App.CheckSecurity(role); }
     }
 
-    /// <summary>A user of the users' portal (not an operator of the back office).</summary>
-    public class PortalUserInfo : UserInfo
+    /// <summary>The culture a session works in (the setting Language, or the user's choice).</summary>
+    public class SIGECultureInfo : CultureInfo
     {
+        public SIGECultureInfo(string name) : base(name) { }
     }
+}
 
+namespace SIGE.Pages
+{
     /// <summary>The forms-authentication ticket of the AUTH cookie (encrypted with the site's machine key), whose data is the
     /// signed-in user's <see cref="UserInfo"/> as JSON.</summary>
     public static class FormsAuthenticationTicketFactory
     {
-        public const string CookieName = "AUTH";
+        /// <summary>The cookie's name: AUTH, or the name the host reads the back office's sign-in from (the users' portal,
+        /// which keeps it apart from its own users' cookie, names it AUTH and the installation's SysID).</summary>
+        public static string CookieName { get; set; } = "AUTH";
 
         public static FormsAuthenticationTicket Create(string cookieValue)
         {
@@ -56,11 +63,5 @@ namespace SIGE.Pages
                                                        new JavaScriptSerializer().Serialize(userInfo));
             return new HttpCookie(CookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true };
         }
-    }
-
-    /// <summary>The culture a session works in (the setting Language, or the user's choice).</summary>
-    public class SIGECultureInfo : CultureInfo
-    {
-        public SIGECultureInfo(string name) : base(name) { }
     }
 }

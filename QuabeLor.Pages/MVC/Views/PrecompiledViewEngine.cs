@@ -33,11 +33,12 @@ namespace QuabeLor.Pages.MVC.Views
         }
 
         /// <summary>Puts an engine for these assemblies first among the view engines and the virtual path factories.</summary>
-        public static void Register(IEnumerable<Assembly> assemblies)
+        public static PrecompiledViewEngine Register(IEnumerable<Assembly> assemblies)
         {
             var engine = new PrecompiledViewEngine(assemblies);
             ViewEngines.Engines.Insert(0, engine);
             VirtualPathFactoryManager.RegisterVirtualPathFactory(engine);
+            return engine;
         }
 
         internal static IEnumerable<Type> LoadableTypes(Assembly assembly)
@@ -61,9 +62,10 @@ namespace QuabeLor.Pages.MVC.Views
             return new PrecompiledView(controllerContext, partialPath, null, false, FileExtensions, this);
         }
 
+        /// <summary>Whether a plug-in has a view of the path; a file of the site at that path wins (the host's own view).</summary>
         public bool Exists(string virtualPath)
         {
-            return _views.ContainsKey(virtualPath);
+            return _views.ContainsKey(virtualPath) && !(System.Web.Hosting.HostingEnvironment.IsHosted && System.Web.Hosting.HostingEnvironment.VirtualPathProvider.FileExists(virtualPath));
         }
 
         public object CreateInstance(string virtualPath)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using QuabeLor.Core.Enums;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
@@ -6,10 +7,13 @@ using SIGE.Business.Data;
 namespace SIGE.Business.Logica.Acessos
 {
     /// <summary>
-    /// Whether a user may pass an access point now, and in which direction. A direction left open (Unknown, Indefinido,
-    /// Auto) is out after the user's last entry of today at the place, else in. The point's rules (tblAcessoRegra) for the
-    /// user's group or for everyone, at that time and direction, decide (group rules first); a point without a matching
-    /// rule lets everyone pass. Without <c>validaRegras</c> (an exit an operator allows) no rule is read.
+    /// Whether a user may pass an access point at a moment, and in which direction. A direction left open (Unknown, Indefinido,
+    /// Auto) is out after the user's last entry of today at the place, else in. A rule (tblAcessoRegra) must open the point for
+    /// the user at that time and direction: one of the point's own rules for the user's group or for everyone, or a rule given
+    /// to the user, to a group of the user or the school's rule (UsaAcessoEscolar) that opens the point (the point's own first,
+    /// its group's before everyone's); it allows or refuses, and the point's time profile must allow the moment (hour, weekday,
+    /// holiday).
+    /// Without <c>validaRegras</c> (an exit an operator allows) no rule is read.
     /// </summary>
     public class AcessoUtilizador
     {
@@ -30,31 +34,31 @@ namespace SIGE.Business.Logica.Acessos
 
         public UserAccessResults CanAccess()
         {
+            var result = new UserAccessResults { AccessTypes = _tipo, Data = _data, Utilizador = _utilizador, Permit = true, Motivo = "" };
+            if (_utilizador == null)
+                return Recusa(result, "Utilizador desconhecido");
+            if (_ponto == null)
+                return Recusa(result, "Ponto de acesso desconhecido");
             var cartao = _utilizador.CartaoAtivo;
-            var result = new UserAccessResults
-            {
-                Utilizador = _utilizador,
-                PontoAcessoID = _ponto.ID,
-                CartaoID = cartao == null ? (long?)null : cartao.ID,
-                UtilizadorGrupoID = _utilizador.refUtilizadorGrupo,
-                AccessTypes = Sentido(),
-                Permit = true,
-                Motivo = ""
-            };
+            result.PontoAcessoID = _ponto.ID;
+            result.CartaoID = cartao == null ? (long?)null : cartao.ID;
+            var grupo = _utilizador.Grupos.FirstOrDefault();
+            result.UtilizadorGrupoID = _utilizador.refUtilizadorGrupo ?? (grupo == null ? (long?)null : grupo.refGrupo);
+            result.AccessTypes = Sentido();
             if (_validaRegras)
             {
-                var regra = App.DB2.Query<DOAcessoRegra>()
-                    .Where("refAcessoPonto = @Ponto and (refUtilizadorGrupo is null or refUtilizadorGrupo = @Grupo)" +
-                           " and (HoraInicio is null or HoraInicio <= cast(@Data as time)) and (HoraFim is null or HoraFim >= cast(@Data as time))" +
-                           " and (InOut is null or InOut = @InOut)")
-                    .Parameters(new { Ponto = _ponto.ID, Grupo = _utilizador.refUtilizadorGrupo, Data = _data, InOut = (int)result.AccessTypes })
-                    .OrderBy("refUtilizadorGrupo is null", "ID").FirstOrDefault();
-                if (regra != null)
+                var regra = Regra(result);
+                if (regra == null)
+                    return Recusa(result, "Sem permissão para " + _ponto.Nome);
+                result.Permit = regra.Permite;
+                result.Motivo = regra.Motivo ?? "";
+                result.ContaLotacao = regra.ContaLotacao;
+                result.AcessoRegraID = regra.ID;
+                if (result.Permit && _ponto.refAcessoRegraTimeProfile.HasValue)
                 {
-                    result.Permit = regra.Permite;
-                    result.Motivo = regra.Motivo ?? "";
-                    result.ContaLotacao = regra.ContaLotacao;
-                    result.AcessoRegraID = regra.ID;
+                    var perfil = App.DB2.FindByKey<DOAcessoRegraTime>(_ponto.refAcessoRegraTimeProfile.Value);
+                    if (perfil != null && !Permite(perfil, _data, DOFeriado.EmFeriado(_data)))
+                        return Recusa(result, "Fora do horário permitido");
                 }
             }
             if (result.AccessTypes == AcessoTipos.Saida && _utilizador.IsAcompanhante())
@@ -63,12 +67,45 @@ namespace SIGE.Business.Logica.Acessos
             return result;
         }
 
+        /// <summary>The rule that decides: of those that open the point for the user, the one at that time and direction.</summary>
+        DOAcessoRegra Regra(UserAccessResults result)
+        {
+            var dadas = DOAcessoRegra.RegrasUtilizador(_utilizador.ID).Concat(DOAcessoRegra.RegrasGrupo(_utilizador.ID)).ToList();
+            if (_utilizador.UsaAcessoEscolar == true && _utilizador.refAcessoRegraEscolar.HasValue)
+            {
+                var escolar = App.DB2.FindByKey<DOAcessoRegra>(_utilizador.refAcessoRegraEscolar.Value);
+                if (escolar != null) dadas.Add(escolar);
+            }
+            var hora = _data.TimeOfDay;
+            var doPonto = App.DB2.Query<DOAcessoRegra>().Where("refAcessoPonto = @Ponto and (refUtilizadorGrupo is null or refUtilizadorGrupo = @Grupo)")
+                .Parameters(new { Ponto = _ponto.ID, Grupo = _utilizador.refUtilizadorGrupo }).OrderBy("refUtilizadorGrupo is null", "ID").ToList();
+            return doPonto.Concat(dadas.Where(r => r.refAcessoPonto == _ponto.ID || r.GetPontosAcesso().Any(p => p.ID == _ponto.ID)))
+                .FirstOrDefault(r => (!r.HoraInicio.HasValue || r.HoraInicio <= hora) && (!r.HoraFim.HasValue || r.HoraFim >= hora) &&
+                                     (!r.InOut.HasValue || r.InOut == (int)result.AccessTypes));
+        }
+
         AcessoTipos Sentido()
         {
-            if (_tipo != AcessoTipos.Unknown && _tipo != AcessoTipos.Indefinido && (int)_tipo != RequestAccessType.Auto) return _tipo;
+            if (_tipo != AcessoTipos.Unknown && (int)_tipo != RequestAccessType.Auto) return _tipo;
             var ultimo = _ponto.refAcessoLocal.HasValue
                 ? DOAcessoLocalUtilizador.GetUltimoAcessoHoje(App.DB2.FindByKey<DOAcessoLocal>(_ponto.refAcessoLocal.Value), _utilizador) : null;
             return ultimo != null && ultimo.AcessoTipo == AcessoTipos.Entrada ? AcessoTipos.Saida : AcessoTipos.Entrada;
+        }
+
+        /// <summary>Whether the time profile allows the moment (the rule the access-point list applies in SQL).</summary>
+        static bool Permite(DOAcessoRegraTime perfil, DateTime data, bool feriado)
+        {
+            if (feriado && !perfil.Feriados) return false;
+            var dias = new[] { perfil.DowDom, perfil.DowSeg, perfil.DowTer, perfil.DowQua, perfil.DowQui, perfil.DowSex, perfil.DowSab };
+            if (!dias[(int)data.DayOfWeek]) return false;
+            return perfil.AllDay || (perfil.HoraInicio.HasValue && perfil.HoraFim.HasValue && data.TimeOfDay >= perfil.HoraInicio.Value && data.TimeOfDay <= perfil.HoraFim.Value);
+        }
+
+        static UserAccessResults Recusa(UserAccessResults result, string motivo)
+        {
+            result.Permit = false;
+            result.Motivo = motivo;
+            return result;
         }
     }
 }

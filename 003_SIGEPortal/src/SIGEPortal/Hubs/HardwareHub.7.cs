@@ -6,6 +6,7 @@ using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Logica.Documentos;
+using SIGE.Business.Logica.Documentos.Bases;
 
 namespace SIGEPortal.Hubs
 {

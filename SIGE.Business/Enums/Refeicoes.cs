@@ -1,0 +1,12 @@
+namespace SIGE.Business.Enums
+{
+    /// <summary>The kind of a component of a composed menu.</summary>
+    public enum MenuComponenteTipos
+    {
+        Prato = 1,
+        Sopa = 2,
+        Sobremesa = 3,
+        Outro = 4
+    }
+}
+
