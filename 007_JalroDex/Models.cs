@@ -1,28 +1,7 @@
 using System.Collections.Generic;
 
-namespace JalroDex.ViewModels
-{
-    /// <summary>An entry under a main menu item (e.g. one of the user's accounts).</summary>
-    public class MainMenuItemChildren
-    {
-        public long ID { get; set; }
-        public string Label { get; set; }
-        public string Controller { get; set; }
-        public string Action { get; set; }
-        /// <summary>The route values of the entry's link.</summary>
-        public object Parameters { get; set; }
-    }
-}
-
 namespace JalroDex.Models
 {
-    /// <summary>The guardian's contact data a user may change (only the e-mail is saved).</summary>
-    public class GuardianAccount
-    {
-        public string Nome { get; set; }
-        public string Email { get; set; }
-    }
-
     /// <summary>A new PIN, entered twice.</summary>
     public class PasswordChangeModel
     {
@@ -32,11 +11,19 @@ namespace JalroDex.Models
         [System.Web.Mvc.Compare("PasswordNova1", ErrorMessageResourceType = typeof(QuabeLor.Pages.Resources.QuabeLorPages), ErrorMessageResourceName = "Os_pins_nao_coincidem")]
         public string PasswordNova2 { get; set; }
     }
+}
 
-    /// <summary>A user's parents (tblUtilizadorFiliacao).</summary>
-    public class AffiliationAccount
+namespace JalroDex.ViewModels
+{
+    /// <summary>An event of the meals calendar (bootstrap-calendar's fields: id, title, class, start and end in milliseconds
+    /// since 1970, and its kind: event, holiday or break).</summary>
+    public class RefeicoesViewModel
     {
-        public string NomePai { get; set; }
-        public string NomeMae { get; set; }
+        public string id { get; set; }
+        public string title { get; set; }
+        public string @class { get; set; }
+        public string type { get; set; }
+        public long start { get; set; }
+        public long end { get; set; }
     }
 }

@@ -41,6 +41,10 @@ do $$ begin
     -- a user's normal account was Tipo 0
     update tblUtilizadorConta set Tipo = 1 where Tipo = 0;
   end if;
+  if exists (select 1 from information_schema.columns where table_name = 'tblutilizadorfiliacao' and column_name = 'nomepai') then
+    update tblUtilizadorFiliacao set Pai = NomePai, Mae = NomeMae;
+    alter table tblUtilizadorFiliacao drop column NomePai, drop column NomeMae;
+  end if;
   if exists (select 1 from information_schema.columns where table_name = 'tblimagem' and column_name = 'id') then
     alter table tblImagem rename column ID to ImagemID;
   end if;

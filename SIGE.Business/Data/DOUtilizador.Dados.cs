@@ -134,6 +134,16 @@ namespace SIGE.Business.Data
             return GetSaldo((int)UtilizadorContaTipos.SubsidioAlimentacao);
         }
 
+        public decimal GetSaldoVisitasEstudo()
+        {
+            return GetSaldo((int)UtilizadorContaTipos.VisitaEstudo);
+        }
+
+        public decimal GetSaldoContaManuais()
+        {
+            return GetSaldo((int)UtilizadorContaTipos.SaldoManuais);
+        }
+
         /// <summary>The balance of the PaperCut (printing) account, type 101.</summary>
         public decimal GetSaldoPaperCut()
         {

@@ -105,6 +105,10 @@ namespace SIGE.Tests.JalroDex
             var home = _site.Get("/Home/Index", cookie: cookie);
             Assert.True(200 == home.Status, home.ToString());
             Assert.Contains("Aluno Portal", home.Body);
+            DOConfigParam.SaveParam("WebMenuMensagens", "1");
+            try { Assert.Contains("href=\"/Messages/Index\"", _site.Get("/Home/Index", cookie: cookie).Body); }
+            finally { DOConfigParam.SaveParam("WebMenuMensagens", "0"); }
+            Assert.DoesNotContain("href=\"/Messages/Index\"", _site.Get("/Home/Index", cookie: cookie).Body);
 
             var anonymous = _site.Get("/Home/Index", cookie: ".ASPXAUTH" + DOLicenca.SysIDSemEspacos() + "=estragado");
             Assert.Equal(302, anonymous.Status);
@@ -154,7 +158,10 @@ namespace SIGE.Tests.JalroDex
             Assert.Contains("quabelor.enums.AppIDs", _site.Get("/EnumsCasa/GetQuabelorEnums?language=pt-PT").Body);
             Assert.Contains("quabelor.geral.parameters = {ValidateTransactionToken:true", _site.Get("/ParametersCasa/GERAL").Body);
             Assert.Contains("\"Saldo\":\"Saldo\"", _site.Get("/ResourcesCasa/Index?language=pt-PT").Body);
-            Assert.Equal("\"0.0.0.0\"", _site.Get("/PortalServerInfo/GetVersion").Body);
+            Assert.Equal("\"" + VersionInfo.Versao + "\"", _site.Get("/PortalServerInfo/GetVersion").Body);
+            var update = Json(_site.Get("/PortalServerInfo/GetUpdateInfo"));
+            Assert.Equal(VersionInfo.Versao, (string)update["Version"]);
+            Assert.Equal("ValnotraSIGEPortal", (string)update["UpdateFolder"]);
 
             var rotate = (Function)Activator.CreateInstance(new global::JalroDex.UtilPlugins().GetFunctions()["ie8-rotate"]);
             Assert.Contains("M11 = 0", rotate.Call(new Env(), new Node[] { new Number(90) }).ToString().Replace(",", "."));
@@ -170,7 +177,7 @@ namespace SIGE.Tests.JalroDex
             App.DB2.Execute("delete from corConfigParam where Chave in ('VersaoSite', 'RGPDMigrado')", null);
             using (new PortalSite(false, "007_JalroDex", "/PortalServerInfo/GetVersion"))
             {
-                Assert.Equal("0.0.0.0", DOConfigParam.GetStringValue("VersaoSite"));
+                Assert.Equal(VersionInfo.Versao, DOConfigParam.GetStringValue("VersaoSite"));
                 Assert.Equal("True", DOConfigParam.GetStringValue("RGPDMigrado"));
                 Assert.Equal("Utilizador " + removido.ID, NomeRemovido(removido.ID));
             }
@@ -301,6 +308,7 @@ namespace SIGE.Tests.JalroDex
             var cookie = PortalCookie(Login(nif, "4321", type: 4));
             Assert.NotNull(cookie);
             Assert.Contains("Location: /Transactions", _site.Get("/Home/Index", cookie: cookie).Headers);
+            Assert.Equal(500, _site.Get("/Home/Index", ajax: true, cookie: cookie).Status);
             var trocar = _site.Get("/Account/ChangeUser?utilizadorID=" + dependente.ID, cookie: cookie);
             Assert.Contains("Location: /Home/Index?utilizadorID=" + dependente.ID, trocar.Headers);
             var home = _site.Get("/Home/Index", cookie: PortalCookie(trocar));
@@ -322,6 +330,8 @@ namespace SIGE.Tests.JalroDex
             Assert.True(match.Success, backOffice.Headers);
             var operadorCookie = match.Groups[1].Value;
             Assert.Contains("Location: /Apps/Home/MenuPrincipal", _site.Get("/Apps/Home/Index", cookie: operadorCookie).Headers);
+            var menu = _site.Get("/Apps/Home/MenuPrincipal", cookie: operadorCookie);
+            Assert.True(menu.Status == 200 && menu.Body.Contains("class=\"menu-principal\""), menu.ToString());
             var licenca = _site.Get("/Apps/Home/CheckLicense", cookie: operadorCookie);
             Assert.True(licenca.Status == 200 && licenca.Headers.Contains("application/json"), licenca.ToString());
             Assert.Contains("Location: /Account/Login", _site.Get("/Home/Index", cookie: operadorCookie).Headers);
@@ -333,6 +343,39 @@ namespace SIGE.Tests.JalroDex
 
             Assert.True((bool)Json(_site.Post("/Account/AlterarLimiteDiario", "userId=" + utilizador.ID + "&novoLimiteDiario=2.5", cookie: cookie + "; portal-culture=2"))["Ok"]);
             Assert.True(App.DB2.Query<DODadosUtilizador>().Where("refUtilizador = @ID and Valor = '2.5'").Parameters(new { utilizador.ID }).Any());
+        }
+
+        [Fact]
+        public void TheStartsMigrationsAndTimerKeepTheirDataAndTheUpdateHostIsToldOnceADay()
+        {
+            var app = new global::JalroDex.MvcApplication();
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            var schedule = Numbers.Next(1, int.MaxValue);
+            var valido = new DOEncomendaScheduleProduto { refProduto = 7, refEncomendaSchedule = schedule };
+            var repetido = new DOEncomendaScheduleProduto { refProduto = 7, refEncomendaSchedule = schedule };
+            Assert.True(App.DB2.Insert(valido).Ok && App.DB2.Insert(repetido).Ok);
+            var escalao = new DOEncomendaScheduleEscalao { refEncomendaScheduleProduto = repetido.ID };
+            Assert.True(App.DB2.Insert(escalao).Ok);
+            typeof(global::JalroDex.MvcApplication).GetMethod("MigrateEncomendasSchedule", flags).Invoke(app, new object[] { "3.6.1.468" });
+            Assert.Equal(valido.ID, App.DB2.FindByKey<DOEncomendaScheduleEscalao>(escalao.ID).refEncomendaScheduleProduto);
+            Assert.Null(App.DB2.FindByKey<DOEncomendaScheduleProduto>(repetido.ID));
+            Assert.NotNull(App.DB2.FindByKey<DOEncomendaScheduleProduto>(valido.ID));
+
+            var produto = new DOProduto { Descricao = "Deferido", LancamentoDeferido = true, Stock = 10 };
+            Assert.True(App.DB2.Insert(produto).Ok);
+            var documento = new DODocumento { Status = 30, Data = DateTime.Now };
+            Assert.True(App.DB2.Insert(documento).Ok);
+            Assert.True(App.DB2.Insert(new DODocumentoLinha { refDocumento = documento.ID, refProduto = produto.ID, Quant = 2 }).Ok);
+            typeof(global::JalroDex.MvcApplication).GetField("timerMinuto", flags).SetValue(app, new System.Timers.Timer(60000));
+            typeof(global::JalroDex.MvcApplication).GetMethod("TimerMinuto_Elapsed", flags).Invoke(app, new object[] { null, null });
+            Assert.Equal(8, App.DB2.FindByKey<DOProduto>(produto.ID).Stock);
+
+            // The update host (updates.example) is not reachable here: nothing is stored, and the day's one try is spent.
+            App.DB2.Execute("delete from corConfigParam where Chave = 'UrlDoSite'", null);
+            global::JalroDex.ComunicacaoUpdate.InformaURL("http://escola.example/");
+            Assert.Equal("", DOConfigParam.GetStringValue("UrlDoSite", null, ""));
+            var tentativa = (DateTime?)typeof(global::JalroDex.ComunicacaoUpdate).GetField("DataUltimaTentativa", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            Assert.Equal(DateTime.Today, tentativa.Value.Date);
         }
 
         /// <summary>The name and tax number of a removed (soft-deleted) user, which the data layer does not read.</summary>

@@ -6,7 +6,6 @@ using System.Transactions;
 using System.Web.Mvc;
 using Kendo.Mvc.UI;
 using QuabeLor.Core.DataObjects;
-using QuabeLor.Core.LinqExtensions;
 using QuabeLor.Core.Types;
 using QuabeLor.Core.Utils;
 using QuabeLor.Pages.Extensions;

@@ -25,7 +25,6 @@ namespace JalroDex.Controllers
     using SIGE.Pages.ViewModels.Gestor;
     using JalroDex.Enums;
     using JalroDex.Filters;
-    using JalroDex.Util;
 
     public class CandidaturasController : Controller
     {

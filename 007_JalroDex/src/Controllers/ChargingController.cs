@@ -1,6 +1,5 @@
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Types;
-using QuabeLor.Pages.Queries;
 using Newtonsoft.Json;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;

@@ -1,9 +1,6 @@
 using SIGE.Business.Apps;
 
 using SIGE.Business.Data;
-using SIGE.Business.Data.AttendanceControl;
-using SIGE.Business.Data2.AttendanceControl;
-using SIGE.Business.Data2.Security.Policies;
 using SIGE.Business.Logica;
 using SIGE.Business.Logica.Acessos;
 

@@ -11,14 +11,9 @@ using Newtonsoft.Json;
 using NLog;
 
 using SIGE.Business.Apps;
-using SIGE.Business.Apps.GestorModule;
 using SIGE.Business.Data;
-using SIGE.Business.Data2.PortalCandidaturas;
 using SIGE.Business.Enums;
 using SIGE.Business.ViewModels;
-using JalroDex.Models.Alertas;
-using JalroDex.Services;
-using JalroDex.Services.Services.Payments;
 using JalroDex.ViewModels;
 
 namespace JalroDex.Controllers

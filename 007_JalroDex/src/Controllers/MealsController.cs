@@ -1,26 +1,18 @@
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
-using SIGE.Business.Entities;
-using SIGE.Business.Enumeradores;
 using SIGE.Business.Logica;
 using SIGE.Business.Logica.Refeicoes;
-using SIGE.Pages.Support;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using SIGE.Business.Activation.Portal;
 using JalroDex.ViewModels;
 using QuabeLor.Core;
 using QuabeLor.Core.DataObjects;
 using NLog;
 using QuabeLor.Core.Utils;
 using Newtonsoft.Json;
-using SIGE.Business.Apps.Reporting;
-using SIGE.Business.Helpers;
-using SIGE.Business.Integration.Data;
-using SIGE.Business.Integration.Logic;
 using QuabeLor.Core.Types;
 
 namespace JalroDex.Controllers

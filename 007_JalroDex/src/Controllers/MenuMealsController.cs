@@ -10,7 +10,6 @@ using SIGE.Business.Data;
 using SIGE.Business.Enums;
 using SIGE.Business.Logica.Autenticacao;
 using SIGE.Business.Logica.Refeicoes;
-using SIGE.Business.Reports;
 using SIGE.Business.ViewModels;
 using JalroDex.Filters;
 

@@ -5,16 +5,10 @@ using QuabeLor.Pages;
 using QuabeLor.Pages.Extensions;
 using QuabeLor.Pages.MVC;
 using SIGE.Business.Apps;
-using SIGE.Business.Apps.Charging.MobiBrivoza;
 using SIGE.Business.Data;
 using SIGE.Business.Data2.Projections;
 using SIGE.Business.Enums;
 using JalroDex.Models;
-using JalroDex.Services;
-using JalroDex.Services.BibliotecaVirtual;
-using JalroDex.Services.BibliotecaVirtual.RDM;
-using JalroDex.Services.Services.Payments;
-using JalroDex.Services.Services.SPG;
 using JalroDex.ViewModels;
 using System;
 using System.ComponentModel.Composition;
@@ -22,10 +16,8 @@ using System.Linq;
 using System.Web.Mvc;
 using JalroDex.Filters;
 using System.Data.SqlClient;
-using SIGE.Business.Data2.Communication.Mail.Templates;
 using System.Net.Http;
 using Newtonsoft.Json;
-using SIGE.Business.Data2.FinanceiroAPI;
 using SIGE.Business.Logica;
 
 namespace JalroDex.Controllers

@@ -4,17 +4,12 @@ using QuabeLor.Pages.Resources;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
-using SIGE.Business.EV;
-using SIGE.Business.Extensions;
-using SIGE.Business.Logica.EmailEVC;
-using SIGE.Business.Logica.Entidades;
 using SIGE.Business.ViewModels;
 using SIGE.Pages;
 using System.Web;
 using System.Web.Mvc;
 using JalroDex.ViewModels;
 using QuabeLor.Core.Utils;
-using SIGE.Business.Logica.EntidadesExternas;
 
 namespace JalroDex.Controllers
 {

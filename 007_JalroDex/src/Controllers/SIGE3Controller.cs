@@ -1,5 +1,4 @@
 using SIGE.Business.Data;
-using SIGE.Business.Data2.Security.Policies;
 using SIGE.Business.SignalR;
 using JalroDex.Filters;
 using NLog;
@@ -10,7 +9,6 @@ using System.Web;
 using System.Web.Mvc;
 using SIGE.Business.Apps;
 using QuabeLor.Core.Types;
-using SIGE.Business.Utilities;
 using JalroDex.Models;
 using SIGE.Business.Logica.ChamadaAcompanhada;
 

@@ -7,14 +7,9 @@ using QuabeLor.Core;
 using QuabeLor.Core.Types;
 using QuabeLor.Pages;
 using SIGE.Business.Apps;
-using SIGE.Business.Apps.Charging.MobiBrivoza;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
-using SIGE.Business.Reports;
 using JalroDex.Filters;
-using JalroDex.Services;
-using JalroDex.Services.Services.SPG;
-using JalroDex.Services.Services.Payments;
 using JalroDex.ViewModels;
 using System.ComponentModel.Composition;
 using JalroDex.Models;
@@ -23,13 +18,8 @@ using QuabeLor.Core.DataObjects;
 using QuabeLor.Pages.MVC;
 using Kendo.Mvc.UI;
 using QuabeLor.Pages.Extensions;
-using AMA.Data;
 using Newtonsoft.Json;
-using JalroDex.Services.BibliotecaVirtual;
-using SIGE.Business.Data2.FinanceiroAPI;
 using System.Net.Http;
-using SIGE.Business.Data2.Communication.Mail.Templates;
-using JalroDex.Services.BibliotecaVirtual.RDM;
 using static AMA.Data.DODOmovimentosAMANewVersion;
 
 namespace JalroDex.Controllers

@@ -1,9 +1,7 @@
-using QuabeLor.Core.Exceptions;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Logica.Refeicoes;
 using QuabeLor.Core.Utils;
-using SIGE.Business.Sync;
 using Kendo.Mvc.Extensions;
 using Kendo.Mvc.UI;
 using System;
@@ -23,9 +21,7 @@ using SIGE.Business.ViewModels;
 using JalroDex.Filters;
 using SIGEBusiness.Enums;
 using SIGE.Business.Logica.PlataformaPagamentos;
-using SIGE.Business.Apps.Errors;
 using NLog.Fluent;
-using SIGE.Business.Logica.CentroCusto;
 
 namespace JalroDex.Controllers
 {

@@ -10,7 +10,6 @@ using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.Data2.Projections;
-using QuabeLor.Sige3.Refeicoes;
 using SIGE.Business.Enums;
 using SIGE.Business.Logica.Documentos.Bases;
 using SIGE.Business.Logica.Documentos.Faturacao;

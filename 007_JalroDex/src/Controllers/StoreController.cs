@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using JalroDex.Extensions;
 using SIGE.Business.Data;
 using QuabeLor.Core.Types;
 using JalroDex.ViewModels;

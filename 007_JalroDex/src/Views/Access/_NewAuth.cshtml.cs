@@ -48,7 +48,6 @@ namespace JalroDex.Views.Access
     #line hidden
     
     #line 11 "..\..\Views\Access\_NewAuth.cshtml"
-    using QuabeLor.Pages.Grid;
     
     #line default
     #line hidden
@@ -74,15 +73,12 @@ namespace JalroDex.Views.Access
     #line hidden
     
     #line 15 "..\..\Views\Access\_NewAuth.cshtml"
-    using SIGE.Business.App_data.Entities;
     
     #line default
     #line hidden
     using SIGE.Business.Apps;
-    using System.Data.Entity;
     
     #line 16 "..\..\Views\Access\_NewAuth.cshtml"
-    using SIGE.Business.App_data;
     
     #line default
     #line hidden

@@ -58,7 +58,6 @@ namespace JalroDex.Views.Candidaturas
     #line hidden
     
     #line 5 "..\..\Views\Candidaturas\IndexAAAF.cshtml"
-    using SIGE.Business.Decorators;
     
     #line default
     #line hidden

@@ -24,11 +24,6 @@ namespace JalroDex.Views.Charging
     using Owin;
     using SIGE.Business.Enums;
     using SIGE.Business.ViewModels;
-    using SIGE.Pages.Core;
-    using SIGE.Pages.Enums;
-    using SIGEGestor.DB;
-    using SIGEGestor.Models;
-    using SIGEPortal.DB;
     using SIGEPortal.Models;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -27,7 +27,6 @@ namespace JalroDex.Views.Documentation
     #line hidden
     
     #line 5 "..\..\Views\Documentation\_ForAsking.cshtml"
-    using SIGE.Pages.Controllers.SportsClub;
     
     #line default
     #line hidden

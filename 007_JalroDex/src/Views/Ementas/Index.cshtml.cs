@@ -28,7 +28,6 @@ namespace JalroDex.Views.Ementas
     
     #line default
     #line hidden
-    using QuabeLor.Pages.Models;
 
     #line 4 "..\..\Views\Ementas\Index.cshtml"
     using SIGE.Business.Apps;

@@ -13,7 +13,6 @@ namespace JalroDex.Views.Home
     #line hidden
     
     #line 5 "..\..\Views\Home\_MealsWeek.cshtml"
-    using SIGE.Business.Interface;
     
     #line default
     #line hidden
@@ -25,7 +24,6 @@ namespace JalroDex.Views.Home
     #line hidden
     
     #line 1 "..\..\Views\Home\_MealsWeek.cshtml"
-    using JalroDex.Classes.Usuario;
     
     #line default
     #line hidden
@@ -39,7 +37,6 @@ namespace JalroDex.Views.Home
     using System.Web.UI;
     using System.Web.WebPages;
     using System.Web.Mvc;
-    using QuabeLor.Pages.MVC.Resources;
     
     #line 7 "..\..\Views\Home\_MealsWeek.cshtml"
     using QuabeLor.Pages.MVC.Extensions;

@@ -14,7 +14,6 @@ namespace JalroDex.Views.Transactions
     using System.Xml.Linq;
 using Kendo.Mvc.UI;
 using Kendo.Mvc.UI.Fluent;
-    using System.Data.Entity;
     using System.Linq.Expressions;
     using System.Web.Mvc;
     using System.Web.Routing;
@@ -25,7 +24,6 @@ using Kendo.Mvc.UI.Fluent;
     using QuabeLor.Pages.MVC.Extensions;
     using SIGE.Business.Data.Projections;
     using SIGE.Business.Enums;
-    using SIGE.Pages.Localization;
     using JalroDex.Models;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -11,13 +11,9 @@ namespace JalroDex.Views.Charging.Gateway
     using System.Web.Mvc.Html;
     using System.Web.Optimization;
     using System.Web.Routing;
-    using RazorGenerator.Mvc;
     using MioResources;
     using QuabeLor.Pages;
     using QuabeLor.Pages.HtmlHelpers;
-    using QuabeLor.Pages.MVC.Controls;
-    using QuabeLor.Pages.MVC.Controls.Grid;
-    using QuabeLor.Pages.MVC.Controls.Grid.Columns;
     using QuabeLor.Pages.MVC.Extensions;
     
     #line 1 "..\..\Views\Charging\Gateway\_REFERENCE.cshtml"

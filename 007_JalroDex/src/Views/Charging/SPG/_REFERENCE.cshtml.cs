@@ -12,7 +12,6 @@ namespace JalroDex.Views.Charging.SPG
     using System.Web.Routing;
     using Microsoft.CSharp.RuntimeBinder;
     using QuabeLor.Pages.HtmlHelpers;
-    using QuabeLor.Pages.MVC.Controllers;
     using QuabeLor.Pages.MVC.Extensions;
     using MioResources;
     using JalroDex.ViewModels;

@@ -19,10 +19,7 @@ namespace JalroDex.Views.Charging.ValnotraWallet
     using MioResources;
     using JalroDex.Controllers;
     using JalroDex.Enums;
-    using JalroDex.Managers;
     using JalroDex.Models;
-    using JalroDex.Models.Data;
-    using JalroDex.Resources.Helpers;
     using JalroDex.ViewModels;
     
     #line 2 "../../Views/Charging/ValnotraWallet/_Aderir.cshtml"
