@@ -20,9 +20,17 @@ namespace QuabeLor.Core.DataObjects
     {
     }
 
-    /// <summary>The key column, when it is not named ID.</summary>
+    /// <summary>The key column, when it is not named ID (the name, when given, is the column's: the property's own).</summary>
     [AttributeUsage(AttributeTargets.Property)]
     public class KeyAttribute : Attribute
     {
+        public KeyAttribute() { }
+
+        public KeyAttribute(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
     }
 }

@@ -46,6 +46,12 @@ namespace QuabeLor.Core.DataObjects
             return sql.ToString();
         }
 
+        /// <summary>The rows, each column set on the TOut property of its name (case is ignored).</summary>
+        public List<TOut> ToList<TOut>() where TOut : new()
+        {
+            return Db.Fetch<TOut>(ToSql(), Values);
+        }
+
         internal void AddValues(object values)
         {
             if (values == null) return;
@@ -74,8 +80,19 @@ namespace QuabeLor.Core.DataObjects
     /// ToList, FirstOrDefault, Page, Count, Any, Scalar and ToValueList run it. Values go only through Parameters.
     /// The rows of a DataObject type that are soft-deleted (deleted = true) are left out, also in joins.
     /// </summary>
-    public class BaseQuery<T> : BaseQuery where T : class, new()
+    public class BaseQuery<T> : BaseQuery, IEnumerable<T> where T : class, new()
     {
+        /// <summary>Runs the query (as ToList) when it is enumerated.</summary>
+        public IEnumerator<T> GetEnumerator()
+        {
+            return ToList().GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+
         internal BaseQuery(Database db, string from = null, string alias = null) : base(db)
         {
             var map = TableMap.Get(typeof(T));
@@ -254,11 +271,6 @@ namespace QuabeLor.Core.DataObjects
             return ToList<T>();
         }
 
-        /// <summary>The rows, each column set on the TOut property of its name (case is ignored).</summary>
-        public List<TOut> ToList<TOut>() where TOut : new()
-        {
-            return Db.Fetch<TOut>(ToSql(), Values);
-        }
 
         public T FirstOrDefault()
         {

@@ -12,6 +12,8 @@ namespace QuabeLor.Core.Enums
         /// <summary>No direction (the SQL's "Indefinido").</summary>
         Indefinido = Unknown,
         Entrada = 1,
+        /// <summary>Either direction (a door opened by hand lets one through either way).</summary>
+        Ambos = 2,
         Fora = 3,
         NadaOuUltimo = 4,
         Ultimo = 5,
@@ -20,7 +22,18 @@ namespace QuabeLor.Core.Enums
         EntradaNoPosto = 7,
         SaidaDoPosto = 8,
         Saida = 9,
-        ChamadaAcompanhada = 10
+        ChamadaAcompanhada = 10,
+        /// <summary>Passed its card at an entry and did not go in.</summary>
+        ERRO_DID_NOT_ENTER = 11,
+        NaoEntrou = ERRO_DID_NOT_ENTER,
+        /// <summary>Passed its card at an exit and did not go out.</summary>
+        ERRO_DID_NOT_EXIT = 12,
+        NaoSaiu = ERRO_DID_NOT_EXIT,
+        /// <summary>Not identified.</summary>
+        ERRO_IDENTIFICACAO = 13,
+        Identificacao = ERRO_IDENTIFICACAO,
+        /// <summary>The door was left open.</summary>
+        ERRO_AOPEN = 14
     }
 
     /// <summary>The direction a reader sends when it leaves the choice to the server (compared with the AcessoTipos value).</summary>

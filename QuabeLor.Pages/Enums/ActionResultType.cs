@@ -5,6 +5,10 @@ namespace QuabeLor.Pages.Enums
     {
         View,
         JsonResult,
-        DataSourceResult
+        DataSourceResult,
+        /// <summary>A grid's read (answered as a DataSourceResult).</summary>
+        Read,
+        /// <summary>A grid's save (answered as a DataSourceResult).</summary>
+        Save
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
 
@@ -23,6 +25,12 @@ namespace SIGE.Business.Data
         public long? refAcessoRegraTimeProfile { get; set; }
         /// <summary>Its accesses are attendance records (time clock).</summary>
         public bool RelogioPonto { get; set; }
+
+        /// <summary>The attendance points: the time clocks (RelogioPonto), whose passes are attendance events, not accesses.</summary>
+        public static List<long> GetIdsPontosAcessoAssiduidade()
+        {
+            return App.DB2.Query<DOAcessoPonto>().Where("RelogioPonto = true").ToValueList<long>("AcessoPontoID").Select(v => v.Value).ToList();
+        }
 
         public static DOAcessoPonto GetById(long id)
         {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using QuabeLor.Core.DataObjects;
+using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.ViewModels;
 
@@ -12,6 +13,15 @@ namespace SIGE.Business.Data
     {
         public long refAcompanhante { get; set; }
         public long refAcompanhado { get; set; }
+
+        /// <summary>The escorts of the pupil: each one's name (Key) and kind of user (Value).</summary>
+        public static List<CKeyValue<string, string>> GetAcompanhantes(long acompanhadoID)
+        {
+            return App.DB2.Query<DOUtilizador>()
+                .InnerJoin<DOAcessosAcompanhados>("tblAcessosAcompanhados.refAcompanhante = tblUtilizador.UtilizadorID and tblAcessosAcompanhados.refAcompanhado = @Acompanhado")
+                .Parameters(new { Acompanhado = acompanhadoID }).OrderBy("tblUtilizador.Nome")
+                .Columns("tblUtilizador.Nome as Key", "coalesce(cast(tblUtilizador.Tipo as varchar), '') as Value").ToList<CKeyValue<string, string>>();
+        }
 
         /// <summary>Whether the user accompanies anyone.</summary>
         public static bool TemAcompanhados(long utilizadorID)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
@@ -94,6 +95,30 @@ namespace SIGE.Business.Data
         public long? refFamilia { get; set; }
         /// <summary>The days a pre-sold product stays valid.</summary>
         public int ValidadeDias { get; set; }
+        /// <summary>The product's price (a fee band's price, tblProdutoEscalao, takes its place for the users of the band).</summary>
+        public decimal Preco { get; set; }
+
+        /// <summary>The price of the product (not a meal) for the user: its fee band's, else the product's.</summary>
+        public PrecoProduto GetPrecoSeNaoForRefeicao(DOUtilizador utilizador, UtilizadorContaTipos tipoConta, long refEntidade = 0, DateTime? data = null, bool semMulta = false)
+        {
+            var escalao = utilizador == null ? null : utilizador.Escalao;
+            var precoEscalao = escalao == null ? null : App.DB2.Query<DOProdutoEscalao>().Where("refProduto = @Produto and refEscalao = @Escalao")
+                .Parameters(new { Produto = ID, Escalao = escalao.ID }).FirstOrDefault();
+            return new PrecoProduto { Preco = precoEscalao == null ? Preco : precoEscalao.Preco };
+        }
+
+        /// <summary>The price of the product as a meal of the schedule (its price when it has one, else the fee band's or the
+        /// product's), and the fine of the fee band when it fines (MultaActiva).</summary>
+        public PrecoProduto GetPrecoEValorDaMulta(DOEscaloes escalao, DOUtilizadorClasse classe, bool semMulta, DOUtilizador utilizador, DORefeicaoAgenda agenda, DateTime data)
+        {
+            escalao = escalao ?? (utilizador == null ? null : utilizador.Escalao);
+            var precoEscalao = escalao == null ? null : App.DB2.Query<DOProdutoEscalao>().Where("refProduto = @Produto and refEscalao = @Escalao")
+                .Parameters(new { Produto = ID, Escalao = escalao.ID }).FirstOrDefault();
+            var preco = agenda != null && agenda.Preco > 0 ? agenda.Preco : precoEscalao == null ? Preco : precoEscalao.Preco;
+            var multa = !semMulta && precoEscalao != null && precoEscalao.MultaActiva ? precoEscalao.MultaPreco : 0;
+            return new PrecoProduto { Preco = preco, Multa = multa };
+        }
+
         /// <summary>Its sales leave the stock to a later update (AtualizarStockComLancamentoDeferido).</summary>
         public bool LancamentoDeferido { get; set; }
 

@@ -22,6 +22,13 @@ namespace SIGE.Business.Data
                 .OrderByDescending("Activo", "ID").FirstOrDefault();
         }
 
+        /// <summary>The ID of the active school year; 0 when there is none.</summary>
+        public static long GetIDAnoLectivoActivo()
+        {
+            var ano = GetAnoLectivoActivo();
+            return ano == null ? 0 : ano.ID;
+        }
+
         /// <summary>The ID of the school year that starts in that calendar year; 0 when there is none.</summary>
         public static long GetIDByAno(int ano)
         {

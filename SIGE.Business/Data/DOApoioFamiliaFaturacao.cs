@@ -127,6 +127,12 @@ namespace SIGE.Business.Data
         public decimal Valor { get; set; }
         public DateTime Data { get; set; }
         public long? refDocumento { get; set; }
+        /// <summary>The month the line counts in.</summary>
+        public int? Mes { get; set; }
+        /// <summary>Left out of the account's statements.</summary>
+        public bool Igonar { get; set; }
+        /// <summary>The account's opening balance.</summary>
+        public bool IsSaldoInicial { get; set; }
 
         /// <summary>Debits less credits of the account's movements up to the date (all when null): a user's account in credit has a negative balance.</summary>
         public static decimal GetSaldoAData(long planoID, DateTime? data)

@@ -6,6 +6,16 @@ namespace SIGE.Business.Data
     [Table("tblDisciplina")]
     public class DODisciplina : DataObject
     {
+        [Key]
+        public long DisciplinaID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return DisciplinaID; }
+            set { DisciplinaID = value; }
+        }
+
         public string Nome { get; set; }
     }
 }

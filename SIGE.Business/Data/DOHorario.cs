@@ -10,7 +10,18 @@ namespace SIGE.Business.Data
     [Table("tblHorario")]
     public class DOHorario : DataObject
     {
+        [Key]
+        public long HorarioEscolarID { get; set; }
+
+        [NotMapped]
+        public override long ID
+        {
+            get { return HorarioEscolarID; }
+            set { HorarioEscolarID = value; }
+        }
+
         public long? refTurma { get; set; }
+        public long? refAnoLectivo { get; set; }
         public long? refUtilizador { get; set; }
         public long? refDisciplina { get; set; }
         public int Tipo { get; set; }
@@ -38,6 +49,13 @@ namespace SIGE.Business.Data
         {
             return App.DB2.Query<DOHorario>().Where("Tipo = 0 and refUtilizador = @Utilizador and (Data is null or Data between @Inicio and @Fim)")
                 .Parameters(new { Utilizador = utilizador.ID, Inicio = inicio, Fim = fim }).OrderBy("DiaDaSemana", "Inicio").ToList();
+        }
+
+        /// <summary>The class's lessons.</summary>
+        public static List<DOHorario> GetByTurma(DOTurma turma)
+        {
+            return App.DB2.Query<DOHorario>().Where("Tipo = 0 and refTurma = @Turma").Parameters(new { Turma = turma.ID })
+                .OrderBy("DiaDaSemana", "Inicio").ToList();
         }
 
         /// <summary>The user's activities.</summary>

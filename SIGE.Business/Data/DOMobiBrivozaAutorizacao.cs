@@ -1,4 +1,5 @@
 using QuabeLor.Core.DataObjects;
+using SIGE.Business.Enums;
 
 namespace SIGE.Business.Data
 {
@@ -9,5 +10,9 @@ namespace SIGE.Business.Data
         public long refUtilizador { get; set; }
         public bool UsaTransportes { get; set; }
         public bool UsaBike { get; set; }
+        public bool AceitaTermosCondicoes { get; set; }
+        public bool AceitaResponsabilidade { get; set; }
+        /// <summary>Where the authorisation was given.</summary>
+        public MobiBrivozaOrigem Tipo { get; set; }
     }
 }

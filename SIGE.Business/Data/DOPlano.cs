@@ -39,6 +39,13 @@ namespace SIGE.Business.Data
                 .GroupBy("tblPlano.PlanoID", "tblPlano.Nome");
         }
 
+        /// <summary>The ledger account of the user's normal account, or null.</summary>
+        public static DOPlano GetContaNormalByUtilizadorID(long utilizadorID)
+        {
+            var conta = DOUtilizadorConta.GetByUserAndTipo(utilizadorID, SIGE.Business.Enums.UtilizadorContaTipos.Normal);
+            return conta == null || !conta.refPlano.HasValue ? null : App.DB2.FindByKey<DOPlano>(conta.refPlano.Value);
+        }
+
         /// <summary>The user's accounts the portals show: ledger account, kind name and kind.</summary>
         public static List<QuabeLor.Core.Types.NamedItem<long, SIGE.Business.Enums.UtilizadorContaTipos>> GetContasByUtilizadorID(long utilizadorID)
         {

@@ -124,6 +124,12 @@ namespace SIGE.Business.Data
             return conta == null ? 0 : conta.GetSaldo();
         }
 
+        /// <summary>The balance of the user's account (0 without one).</summary>
+        public decimal GetSaldo(DOUtilizadorConta conta)
+        {
+            return conta == null ? 0 : conta.GetSaldo();
+        }
+
         public decimal GetSaldoNormal()
         {
             return GetSaldo((int)UtilizadorContaTipos.Normal);

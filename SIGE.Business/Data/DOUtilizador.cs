@@ -4,7 +4,7 @@ using SIGE.Business.Enums;
 namespace SIGE.Business.Data
 {
     [Table("tblUtilizador")]
-    public partial class DOUtilizador : DataObject
+    public partial class DOUtilizador : DataObject, IPerson
     {
         [Key]
         public long UtilizadorID { get; set; }

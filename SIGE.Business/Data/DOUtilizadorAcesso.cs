@@ -40,6 +40,24 @@ namespace SIGE.Business.Data
         /// <summary>The operator who recorded it (a manual access).</summary>
         public string Operador { get; set; }
 
+        /// <summary>The user's passes with their place (tblAcessoLocal) and access point (tblAcessoPonto); callers choose the columns.</summary>
+        public static BaseQuery<DOUtilizadorAcesso> GetByUtilizador(long utilizadorID)
+        {
+            return App.DB2.Query<DOUtilizadorAcesso>()
+                .LeftJoin<DOAcessoPonto>("tblAcessoPonto.AcessoPontoID = tblUtilizadorAcesso.refPontoAcesso")
+                .LeftJoin<DOAcessoLocal>("tblAcessoLocal.ID = coalesce(tblUtilizadorAcesso.refLocal, tblAcessoPonto.refAcessoLocal)")
+                .Where("tblUtilizadorAcesso.refUtilizador = @Utilizador").Parameters(new { Utilizador = utilizadorID });
+        }
+
+        /// <summary>The passes at an access point, with their users (tblUtilizador) and the point; callers choose the columns.</summary>
+        public static BaseQuery<DOUtilizadorAcesso> GetByAcessoPonto(long acessoPontoID)
+        {
+            return App.DB2.Query<DOUtilizadorAcesso>()
+                .InnerJoin<DOAcessoPonto>("tblAcessoPonto.AcessoPontoID = tblUtilizadorAcesso.refPontoAcesso")
+                .LeftJoin<DOUtilizador>("tblUtilizador.UtilizadorID = tblUtilizadorAcesso.refUtilizador")
+                .Where("tblUtilizadorAcesso.refPontoAcesso = @Ponto").Parameters(new { Ponto = acessoPontoID });
+        }
+
         /// <summary>The allowed passes (of today only, when hoje).</summary>
         public static BaseQuery<DOUtilizadorAcesso> GetAcessosAutorizados(bool hoje)
         {

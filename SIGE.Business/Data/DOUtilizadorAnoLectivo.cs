@@ -22,6 +22,10 @@ namespace SIGE.Business.Data
         public bool AlmocoQua { get; set; }
         public bool AlmocoQui { get; set; }
         public bool AlmocoSex { get; set; }
+        /// <summary>Leaves only with an escort.</summary>
+        public bool SaidaAcompanhado { get; set; }
+        /// <summary>Its timetable is its class's (else its own).</summary>
+        public bool UsaHorarioTurma { get; set; }
 
         public DOEstablecimento Estabelecimento
         {

@@ -14,6 +14,7 @@ namespace SIGE.Business.Data
         public string CodigoPostalPai { get; set; }
         public string TelTrabalhoPai { get; set; }
         public string EmailPai { get; set; }
+        public string NIFPai { get; set; }
         public string Mae { get; set; }
         public string TelemovelMae { get; set; }
         public string LocalidadeMae { get; set; }
@@ -21,5 +22,6 @@ namespace SIGE.Business.Data
         public string CodigoPostalMae { get; set; }
         public string TelTrabalhoMae { get; set; }
         public string EmailMae { get; set; }
+        public string NIFMae { get; set; }
     }
 }

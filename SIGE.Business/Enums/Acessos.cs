@@ -8,6 +8,8 @@ namespace SIGE.Business.Enums
     {
         OK = 0,
         Ok = OK,
+        /// <summary>Allowed (as the portal's access lists read it).</summary>
+        Positive = OK,
         /// <summary>Allowed by a biometric terminal.</summary>
         Nenhuma = OK,
         /// <summary>Allowed by an operator (exits of escorted pupils and their escorts).</summary>
@@ -68,5 +70,15 @@ namespace SIGE.Business.Enums
     {
         /// <summary>The escort left through an access point (the garage gate) with the pupil.</summary>
         Garagem = 2
+    }
+}
+
+namespace SIGE.Business.Enums
+{
+    /// <summary>The kind of an authorised exit (tblUtilizadorSaidaAutorizada.Tipo).</summary>
+    public enum SaidaAutorizadaTipos
+    {
+        /// <summary>Leaving early, on one day between two times (authorised by the guardian on the portal).</summary>
+        SaidaAntecedencia = 1
     }
 }

@@ -95,3 +95,25 @@ namespace SIGE.Business.Enums
         Refeicao = 7
     }
 }
+
+namespace SIGE.Business.Enums
+{
+    /// <summary>The state of a user's request of a document (tblRequisicaoUtilizador.Estado); Nenhum: not asked.</summary>
+    public enum RequisicaoUtilizadorEstado
+    {
+        Nenhum = 0,
+        Solicitada = 1,
+        Pronta = 2,
+        Entregue = 3
+    }
+}
+
+namespace SIGE.Business.Enums
+{
+    /// <summary>The kind of a message (tblMensagemOrigem.refMensagemTipo): one a user wrote, or the school's announcement (shown until its Validade).</summary>
+    public enum MensagemTipos
+    {
+        Mensagem = 1,
+        Comunicado = 2
+    }
+}

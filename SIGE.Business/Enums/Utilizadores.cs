@@ -9,7 +9,20 @@ namespace SIGE.Business.Enums
         Formando = 4,
         EncarregadoEducacao = 5,
         /// <summary>A user that Inovar signs in (handed over to the outside system by SSO).</summary>
-        Inovar = 6
+        Inovar = 6,
+        /// <summary>A teacher, as the timetable's queries name the teaching staff.</summary>
+        Professor = Docente,
+        /// <summary>A pupil with a guardian (the pupil's timetable is the class's unless it has its own).</summary>
+        AlunoEncarregado = Aluno,
+        /// <summary>A user whose timetable is always its own.</summary>
+        Zalreno = NaoDocente
+    }
+
+    /// <summary>Who a timetable belongs to.</summary>
+    public enum HorarioOwnerTipos
+    {
+        Utilizador = 0,
+        Turma = 1
     }
 
     /// <summary>The staff kinds of <see cref="UtilizadorGrupoTipos"/>, as the sign-in of staff compares a user's Tipo with them.</summary>
@@ -27,7 +40,11 @@ namespace SIGE.Business.Enums
         SaldoManuais = 5,
         VisitaEstudo = 6,
         /// <summary>A customer's (third party's) account.</summary>
-        Cliente = 7
+        Cliente = 7,
+        /// <summary>The pupil's own (card) account, as the activities' enrolments name it.</summary>
+        Educando = Normal,
+        /// <summary>The current account of the user's purchases.</summary>
+        ContaCorrente = Normal
     }
 
     /// <summary>How a user of the users' portal signed in (tblAcessoPortalValido.Tipo).</summary>
@@ -41,6 +58,7 @@ namespace SIGE.Business.Enums
         Terceiro = 3,
         /// <summary>A customer with its own account and the dependants' ones.</summary>
         CustomerAccount = 4,
+        Cliente = CustomerAccount,
         /// <summary>A user of a payment terminal's account.</summary>
         TPA = 5,
         /// <summary>A guardian signed in on the portal for a user.</summary>
@@ -100,5 +118,15 @@ namespace SIGE.Business.Enums
     public enum ActivityType
     {
         GestaoUtilizadores_Utilizador = 1
+    }
+}
+
+namespace SIGE.Business.Enums
+{
+    /// <summary>Where a mobility authorisation (tblMobiBrivozaAutorizacao.Tipo) was given or changed.</summary>
+    public enum MobiBrivozaOrigem
+    {
+        Importacao = 0,
+        EditarDados = 1
     }
 }

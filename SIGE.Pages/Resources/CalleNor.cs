@@ -50,5 +50,30 @@ namespace CalleNor
         public static string TotalDeCarregamento { get { return ResourceManager.GetString("TotalDeCarregamento", Culture); } }
         public static string UtilizadoresNaEscola { get { return ResourceManager.GetString("UtilizadoresNaEscola", Culture); } }
         public static string ValorDoSaldoEmConta { get { return ResourceManager.GetString("ValorDoSaldoEmConta", Culture); } }
+        public static string AlteracaoConcluida { get { return ResourceManager.GetString("AlteracaoConcluida", Culture); } }
+        public static string As { get { return ResourceManager.GetString("As", Culture); } }
+        public static string AtualmenteNaoExistemCandidaturasDisponiveis { get { return ResourceManager.GetString("AtualmenteNaoExistemCandidaturasDisponiveis", Culture); } }
+        public static string Candidaturas { get { return ResourceManager.GetString("Candidaturas", Culture); } }
+        public static string Carregamento { get { return ResourceManager.GetString("Carregamento", Culture); } }
+        public static string Carregamento_Via_MBWay { get { return ResourceManager.GetString("Carregamento_Via_MBWay", Culture); } }
+        public static string Carregamentos { get { return ResourceManager.GetString("Carregamentos", Culture); } }
+        public static string CodigoPostal { get { return ResourceManager.GetString("CodigoPostal", Culture); } }
+        public static string Comprovativo { get { return ResourceManager.GetString("Comprovativo", Culture); } }
+        public static string CondicoesDeUtilizacao { get { return ResourceManager.GetString("CondicoesDeUtilizacao", Culture); } }
+        public static string Confirmar { get { return ResourceManager.GetString("Confirmar", Culture); } }
+        public static string Contactos { get { return ResourceManager.GetString("Contactos", Culture); } }
+        public static string Documentos { get { return ResourceManager.GetString("Documentos", Culture); } }
+        public static string Email { get { return ResourceManager.GetString("Email", Culture); } }
+        public static string Erro_Adesao { get { return ResourceManager.GetString("Erro_Adesao", Culture); } }
+        public static string Erro_Adesao_Desconhecido { get { return ResourceManager.GetString("Erro_Adesao_Desconhecido", Culture); } }
+        public static string Localidade { get { return ResourceManager.GetString("Localidade", Culture); } }
+        public static string Morada { get { return ResourceManager.GetString("Morada", Culture); } }
+        public static string NIF { get { return ResourceManager.GetString("NIF", Culture); } }
+        public static string Nome { get { return ResourceManager.GetString("Nome", Culture); } }
+        public static string Privacidade_e_Seguranca { get { return ResourceManager.GetString("Privacidade_e_Seguranca", Culture); } }
+        public static string Telemovel { get { return ResourceManager.GetString("Telemovel", Culture); } }
+        public static string TelemovelAlternativo { get { return ResourceManager.GetString("TelemovelAlternativo", Culture); } }
+        public static string Tudo_Ok { get { return ResourceManager.GetString("Tudo_Ok", Culture); } }
+        public static string Valnotra_wallet { get { return ResourceManager.GetString("Valnotra_wallet", Culture); } }
     }
 }

@@ -9,22 +9,23 @@ namespace SIGE.Pages.ViewModels
         public MensagemSimplesViewModel(long id, DateTime? dataEnvio, string remetente, long? refImagemRemetente, string assunto, bool? lida,
                                         long? mensagemOrigemID, MensagemTipo tipo = MensagemTipo.Normal)
         {
-            ID = id;
+            Id = id;
             DataEnvio = dataEnvio;
-            Remetente = remetente;
-            RefImagemRemetente = refImagemRemetente;
+            NomeRemetente = remetente;
+            refImagemUtilizador = refImagemRemetente;
             Assunto = assunto;
-            Lida = lida.GetValueOrDefault();
+            FlagLida = lida.GetValueOrDefault();
             MensagemOrigemID = mensagemOrigemID;
             Tipo = tipo;
         }
 
-        public long ID { get; set; }
+        public long Id { get; set; }
         public DateTime? DataEnvio { get; set; }
-        public string Remetente { get; set; }
-        public long? RefImagemRemetente { get; set; }
+        public long? IdRemetente { get; set; }
+        public string NomeRemetente { get; set; }
+        public long? refImagemUtilizador { get; set; }
         public string Assunto { get; set; }
-        public bool Lida { get; set; }
+        public bool FlagLida { get; set; }
         public long? MensagemOrigemID { get; set; }
         public MensagemTipo Tipo { get; set; }
     }
@@ -36,10 +37,25 @@ namespace SIGE.Pages.ViewModels
                                          bool? lida, long? mensagemOrigemID)
             : base(id, dataEnvio, remetente, refImagemRemetente, assunto, lida, mensagemOrigemID)
         {
-            Texto = texto;
+            Conteudo = texto;
         }
 
-        public string Texto { get; set; }
+        /// <summary>A message the user sent, to that number of recipients (remetente: the first one's name).</summary>
+        public MensagemCompletaViewModel(long id, DateTime? dataEnvio, int numeroDeDestinatarios, string remetente, long? refImagemRemetente, string assunto, string texto,
+                                         long? mensagemOrigemID)
+            : this(id, dataEnvio, remetente, refImagemRemetente, assunto, texto, true, mensagemOrigemID)
+        {
+            NumeroDeDestinatarios = numeroDeDestinatarios;
+        }
+
+        /// <summary>An announcement (no sender, not read).</summary>
+        public MensagemCompletaViewModel(long id, DateTime? dataEnvio, string remetente, long? refImagemRemetente, string assunto, string texto, long? mensagemOrigemID)
+            : this(id, dataEnvio, remetente, refImagemRemetente, assunto, texto, false, mensagemOrigemID)
+        {
+        }
+
+        public string Conteudo { get; set; }
+        public int NumeroDeDestinatarios { get; set; }
     }
 }
 

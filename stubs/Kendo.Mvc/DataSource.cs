@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -13,8 +14,6 @@ using Kendo.Mvc.UI;
 
 namespace Kendo.Mvc
 {
-    public enum ListSortDirection { Ascending, Descending }
-
     public class SortDescriptor
     {
         public string Member { get; set; }
@@ -265,6 +264,16 @@ namespace Kendo.Mvc.Extensions
         public static DataSourceResult ToDataSourceResult(this IEnumerable enumerable, DataSourceRequest request)
         {
             return enumerable.Cast<object>().ToDataSourceResult(request, x => x);
+        }
+
+        /// <summary>The rows, with the model state's errors (by field) when it is not valid.</summary>
+        public static DataSourceResult ToDataSourceResult(this IEnumerable enumerable, DataSourceRequest request, ModelStateDictionary modelState)
+        {
+            var result = enumerable.ToDataSourceResult(request);
+            if (!modelState.IsValid)
+                result.Errors = modelState.Where(m => m.Value.Errors.Count > 0)
+                    .ToDictionary(m => m.Key, m => new { errors = m.Value.Errors.Select(e => e.ErrorMessage).ToArray() });
+            return result;
         }
 
         /// <summary>Filters, counts, sorts and pages the items, then maps the page with <paramref name="selector"/>.</summary>

@@ -33,6 +33,26 @@ namespace Kendo.Mvc.UI
 
         public ListViewBuilder<T> ListView<T>() { return new ListViewBuilder<T>(); }
 
+        public GridBuilder<T> Grid<T>() { return new GridBuilder<T>(); }
+
+        public WindowBuilder Window() { return new WindowBuilder(); }
+
+        public TabStripBuilder TabStrip() { return new TabStripBuilder(); }
+
+        public ButtonBuilder Button() { return new ButtonBuilder(); }
+
+        public TextBoxBuilder TextBox() { return new TextBoxBuilder(); }
+
+        public RadioButtonBuilder RadioButton() { return new RadioButtonBuilder(); }
+
+        /// <summary>A check box named after the model member, checked by its value.</summary>
+        public CheckBoxBuilder CheckBoxFor(Expression<Func<TModel, bool>> expression)
+        {
+            var name = _html.ViewData.TemplateInfo.GetFullHtmlFieldName(ExpressionHelper.GetExpressionText(expression));
+            var value = ModelMetadata.FromLambdaExpression(expression, _html.ViewData).Model;
+            return new CheckBoxBuilder(value is bool && (bool)value).Name(name);
+        }
+
         public DropDownListBuilder DropDownList() { return new DropDownListBuilder(); }
 
         /// <summary>A select named after the model member, its value the member's current value.</summary>
@@ -131,6 +151,7 @@ namespace Kendo.Mvc.UI.Fluent
     {
         public DropDownListEventBuilder(IDictionary<string, string> h) : base(h) { }
         public DropDownListEventBuilder Change(string handler) { Handler("change", handler); return this; }
+        public DropDownListEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
     }
 
     public class PanelBarEventBuilder : EventBuilder
@@ -148,8 +169,16 @@ namespace Kendo.Mvc.UI.Fluent
 
     public class CrudOperationBuilder
     {
-        internal string ReadUrl;
+        internal string ReadUrl, DataFunction;
         public CrudOperationBuilder Url(string url) { ReadUrl = url; return this; }
+        /// <summary>The action's URL (with the route values).</summary>
+        public CrudOperationBuilder Action(string action, string controller, object routeValues = null)
+        {
+            ReadUrl = new UrlHelper(HttpContext.Current.Request.RequestContext).Action(action, controller, routeValues);
+            return this;
+        }
+        /// <summary>The client function whose result the read sends with the request.</summary>
+        public CrudOperationBuilder Data(string handler) { DataFunction = handler; return this; }
     }
 
     public class DataSourceBuilder
@@ -158,6 +187,14 @@ namespace Kendo.Mvc.UI.Fluent
         internal int Size;
         public DataSourceBuilder Read(Action<CrudOperationBuilder> configurator) { configurator(ReadOperation); return this; }
         public DataSourceBuilder PageSize(int pageSize) { Size = pageSize; return this; }
+        /// <summary>The server pages, sorts and filters (the read sends the request's page and size).</summary>
+        public DataSourceBuilder ServerOperation(bool enabled) { return this; }
+        internal void MergeInto(TagBuilder tag)
+        {
+            tag.MergeAttribute("data-read-url", ReadOperation.ReadUrl ?? "");
+            if (ReadOperation.DataFunction != null) tag.MergeAttribute("data-read-data", ReadOperation.DataFunction);
+            if (Size > 0) tag.MergeAttribute("data-page-size", Size.ToString());
+        }
     }
 
     /// <summary>An empty list element that the client fills from the read URL with the named template.</summary>
@@ -175,8 +212,7 @@ namespace Kendo.Mvc.UI.Fluent
         {
             var tag = Tag(_tagName, "listview");
             tag.MergeAttribute("data-template", _templateId ?? "");
-            tag.MergeAttribute("data-read-url", _dataSource.ReadOperation.ReadUrl ?? "");
-            if (_dataSource.Size > 0) tag.MergeAttribute("data-page-size", _dataSource.Size.ToString());
+            _dataSource.MergeInto(tag);
             return tag.ToString();
         }
     }
@@ -188,7 +224,16 @@ namespace Kendo.Mvc.UI.Fluent
         private string _value;
         private bool _valuePrimitive;
 
+        private readonly DataSourceBuilder _dataSource = new DataSourceBuilder();
+        private string _textField, _valueField;
+        private int? _selectedIndex;
+
         public DropDownListBuilder BindTo(IEnumerable<SelectListItem> items) { _items = items; return this; }
+        /// <summary>The items read from the URL (JSON rows with the text and value fields).</summary>
+        public DropDownListBuilder DataSource(Action<DataSourceBuilder> configurator) { configurator(_dataSource); return this; }
+        public DropDownListBuilder DataTextField(string field) { _textField = field; return this; }
+        public DropDownListBuilder DataValueField(string field) { _valueField = field; return this; }
+        public DropDownListBuilder SelectedIndex(int index) { _selectedIndex = index; return this; }
         public DropDownListBuilder Value(string value) { _value = value; return this; }
         public DropDownListBuilder ValuePrimitive(bool valuePrimitive) { _valuePrimitive = valuePrimitive; return this; }
         public DropDownListBuilder Events(Action<DropDownListEventBuilder> configurator) { configurator(new DropDownListEventBuilder(EventHandlers)); return this; }
@@ -211,6 +256,11 @@ namespace Kendo.Mvc.UI.Fluent
             tag.InnerHtml = options.ToString();
             var settings = new Dictionary<string, string>();
             if (_valuePrimitive) settings["valuePrimitive"] = "true";
+            if (_dataSource.ReadOperation.ReadUrl != null)
+                settings["dataSource"] = "{transport:{read:{url:" + HttpUtility.JavaScriptStringEncode(_dataSource.ReadOperation.ReadUrl, true) + ",dataType:\"json\"}}}";
+            if (_textField != null) settings["dataTextField"] = HttpUtility.JavaScriptStringEncode(_textField, true);
+            if (_valueField != null) settings["dataValueField"] = HttpUtility.JavaScriptStringEncode(_valueField, true);
+            if (_selectedIndex.HasValue) settings["index"] = _selectedIndex.Value.ToString();
             return WithInitScript(tag, "kendoDropDownList", settings);
         }
     }

@@ -58,9 +58,9 @@ namespace SIGE.Tests.Portal
 
         static long Mensagem(string assunto, long paraUtilizador, DateTime enviada)
         {
-            var mensagem = new DOMensagem { Assunto = assunto, Texto = "Texto de " + assunto, DataEnvio = enviada };
+            var mensagem = new DOMensagemOrigem { Assunto = assunto, Text = "Texto de " + assunto, DataEnvio = enviada };
             Assert.True(App.DB2.Insert(mensagem).Ok);
-            var destino = new DOMensagemDestino { refMensagem = mensagem.ID, refUtilizador = paraUtilizador };
+            var destino = new DOMensagemDestino { refMensagemOrigem = mensagem.ID, refDestinatario = paraUtilizador };
             Assert.True(App.DB2.Insert(destino).Ok);
             return destino.ID;
         }
@@ -150,11 +150,11 @@ namespace SIGE.Tests.Portal
             Assert.True(App.DB2.Insert(new DOOperadorAlerta { refOperador = operador.ID, Tipo = OperadorAlertaTipos.ProdutosComStockMinimoDefinidoIgualOuInferiorAoActual, Visual = true }).Ok);
 
             var feed = Json(_site.Get("/Home/MensagensNovas_Read", cookie: _cookie))["Data"];
-            var mensagem = feed.Single(m => (long)m["ID"] == destino);
+            var mensagem = feed.Single(m => (long)m["Id"] == destino);
             Assert.Equal("Reunião de pais", (string)mensagem["Assunto"]);
-            Assert.False((bool)mensagem["Lida"]);
+            Assert.False((bool)mensagem["FlagLida"]);
             Assert.Equal((int)MensagemTipo.Normal, (int)mensagem["Tipo"]);
-            var sistema = feed.Where(m => (long)m["ID"] == 0).ToDictionary(m => (int)m["Tipo"], m => (string)m["Assunto"]);
+            var sistema = feed.Where(m => (long)m["Id"] == 0).ToDictionary(m => (int)m["Tipo"], m => (string)m["Assunto"]);
             Assert.Equal("Cartões pendentes EE", sistema[(int)MensagemTipo.CartoesPendetesEE]);
             Assert.Equal("Série(s) sem código de validação configurado", sistema[(int)MensagemTipo.SemCodigoDeValidacao]);
             Assert.EndsWith("offline.", sistema[(int)MensagemTipo.LeitoresBioOffline]);
@@ -162,7 +162,7 @@ namespace SIGE.Tests.Portal
             Assert.Equal(1, (int)Json(_site.Get("/Home/MensagensNovas_Count?userId=" + utilizadorID, cookie: _cookie))["Value"]);
 
             Assert.True((bool)Json(_site.Post("/Home/SetMensagemLida", "id=" + destino, cookie: _cookie))["Ok"]);
-            Assert.DoesNotContain(Json(_site.Get("/Home/MensagensNovas_Read", cookie: _cookie))["Data"], m => (long)m["ID"] == destino);
+            Assert.DoesNotContain(Json(_site.Get("/Home/MensagensNovas_Read", cookie: _cookie))["Data"], m => (long)m["Id"] == destino);
             Assert.Equal(0, (int)Json(_site.Get("/Home/MensagensNovas_Count?userId=" + utilizadorID, cookie: _cookie))["Value"]);
         }
 
@@ -177,12 +177,12 @@ namespace SIGE.Tests.Portal
             App.DB2.UpdateProperties<DOMensagemDestino>(new { DataLeitura = DateTime.Now }, antiga);
 
             var lista = Json(_site.Get("/Home/MensagensQuiosque_Read?userId=" + aluno.ID, cookie: _cookie))["Data"];
-            Assert.Equal(new[] { nova, antiga }, lista.Select(m => (long)m["ID"]));
-            Assert.Equal(new[] { false, true }, lista.Select(m => (bool)m["Lida"]));
+            Assert.Equal(new[] { nova, antiga }, lista.Select(m => (long)m["Id"]));
+            Assert.Equal(new[] { false, true }, lista.Select(m => (bool)m["FlagLida"]));
 
             var lida = Json(_site.Get("/Home/Mensagem_Read?mid=" + nova + "&userId=" + aluno.ID, cookie: _cookie));
             Assert.True((bool)lida["Ok"]);
-            Assert.Equal("Texto de Nova", (string)lida["Value"]["Texto"]);
+            Assert.Equal("Texto de Nova", (string)lida["Value"]["Conteudo"]);
             var alheia = Json(_site.Get("/Home/Mensagem_Read?mid=" + nova, cookie: _cookie));
             Assert.False((bool)alheia["Ok"]);
             Assert.Equal("Mensagem não encontrada", (string)alheia["Message"]);

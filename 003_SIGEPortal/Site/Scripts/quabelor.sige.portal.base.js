@@ -83,11 +83,11 @@ var microio = quabelor;
             $.each(result.Data, function (i, message) {
                 var $details = $('<div class="alerta-detalhes"><span class="titulo"></span><span class="subtitulo"></span><span class="data"></span></div>');
                 $details.children(".titulo").text(message.Assunto || "");
-                $details.children(".subtitulo").text(message.Remetente || "");
+                $details.children(".subtitulo").text(message.NomeRemetente || "");
                 $details.children(".data").text(kendo.toString(kendo.parseDate(message.DataEnvio), "dd-MM-yyyy HH:mm"));
                 var $item = $('<li class="alerta"></li>').append($details).appendTo($list);
-                if (message.ID > 0)
-                    $('<button type="button" class="k-icon k-i-close btn-remover" title="Marcar como lida"></button>').attr("data-alerta-id", message.ID).appendTo($item);
+                if (message.Id > 0)
+                    $('<button type="button" class="k-icon k-i-close btn-remover" title="Marcar como lida"></button>').attr("data-alerta-id", message.Id).appendTo($item);
             });
             that.dataBound();
         });

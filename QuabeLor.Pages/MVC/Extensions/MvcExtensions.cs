@@ -10,5 +10,11 @@ namespace QuabeLor.Pages.MVC.Extensions
         {
             return MvcHtmlString.Create(text);
         }
+
+        /// <summary>The value's text as HTML (the views call it unqualified through using static, where extensions are not found).</summary>
+        public static IHtmlString Raw(object value)
+        {
+            return MvcHtmlString.Create(value == null ? null : value.ToString());
+        }
     }
 }

@@ -61,6 +61,12 @@ namespace SIGE.Business.Logica.Autenticacao
             return AccountType == AuthenticationTypes.EncarregadoDeEducacao;
         }
 
+        /// <summary>A user of the school signed in as itself (not a guardian or a customer).</summary>
+        public bool IsUtilizador()
+        {
+            return AccountType == AuthenticationTypes.Utilizador;
+        }
+
         /// <summary>A customer (third party) rather than a user of the school.</summary>
         public bool IsCliente()
         {

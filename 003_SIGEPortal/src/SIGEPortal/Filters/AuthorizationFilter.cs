@@ -138,6 +138,8 @@ namespace SIGEPortal.Filters
                         };
                         break;
                     case ActionResultType.DataSourceResult:
+                    case ActionResultType.Read:
+                    case ActionResultType.Save:
                         filterContext.Result = new JsonResult
                         {
                             Data = new DataSourceResult
@@ -469,6 +471,8 @@ namespace SIGEPortal.Filters
                     };
                     return false;
                 case ActionResultType.DataSourceResult:
+                case ActionResultType.Read:
+                case ActionResultType.Save:
                     filterContext.Result = new JsonResult
                     {
                         Data = new DataSourceResult

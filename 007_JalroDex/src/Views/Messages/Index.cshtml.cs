@@ -1,5 +1,6 @@
 namespace JalroDex.Views.Messages
 {
+    using Kendo.Mvc.UI;
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Messages/Index.cshtml")]
     public class Index : System.Web.Mvc.WebViewPage<dynamic>

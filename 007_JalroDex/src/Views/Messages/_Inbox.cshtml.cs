@@ -1,5 +1,7 @@
 namespace JalroDex.Views.Messages
 {
+    using Kendo.Mvc.UI;
+    using System.Web.Mvc.Html;
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Messages/_Inbox.cshtml")]
     public class _Inbox : System.Web.Mvc.WebViewPage<dynamic>

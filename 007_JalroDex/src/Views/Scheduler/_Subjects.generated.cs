@@ -1,5 +1,6 @@
 namespace JalroDex.Views.Scheduler
 {
+    using Kendo.Mvc.UI;
     using System;
     using System.IO;
     using System.Web.Mvc;

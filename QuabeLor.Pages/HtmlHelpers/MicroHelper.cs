@@ -1,0 +1,56 @@
+using System;
+using System.Globalization;
+using System.Linq.Expressions;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Mvc.Html;
+using System.Web.Routing;
+
+namespace QuabeLor.Pages.HtmlHelpers
+{
+    public static class MicroHtmlHelperExtensions
+    {
+        /// <summary>The form helpers of the pages (Html.Micro().LabelAndEditor(...)).</summary>
+        public static MicroHelper<TModel> Micro<TModel>(this HtmlHelper<TModel> html)
+        {
+            return new MicroHelper<TModel>(html);
+        }
+    }
+
+    /// <summary>Writes a property's label and its editor: an input of the kind its type and editor attribute (CDate, CTime,
+    /// CTextArea, CCurrency) give, with the html attributes given and its validation message.</summary>
+    public class MicroHelper<TModel>
+    {
+        readonly HtmlHelper<TModel> _html;
+
+        public MicroHelper(HtmlHelper<TModel> html)
+        {
+            _html = html;
+        }
+
+        public IHtmlString LabelAndEditor<TValue>(Expression<Func<TModel, TValue>> expression, object htmlAttributes = null)
+        {
+            var metadata = ModelMetadata.FromLambdaExpression(expression, _html.ViewData);
+            var attributes = new RouteValueDictionary(htmlAttributes);
+            var value = attributes.ContainsKey("Value") ? attributes["Value"] : metadata.Model;
+            attributes.Remove("Value");
+            attributes["class"] = "form-control";
+            var type = Nullable.GetUnderlyingType(metadata.ModelType) ?? metadata.ModelType;
+            var hint = metadata.TemplateHint ?? metadata.DataTypeName;
+            string texto = value == null ? "" : Convert.ToString(value, CultureInfo.InvariantCulture);
+            MvcHtmlString editor;
+            if (hint == "MultilineText")
+                editor = _html.TextAreaFor(expression, attributes);
+            else
+            {
+                string inputType = "text";
+                if (hint == "Date") { inputType = "date"; texto = value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd") : texto; }
+                else if (hint == "Time") { inputType = "time"; texto = value is DateTime ? ((DateTime)value).ToString("HH:mm") : texto; }
+                else if (hint == "Currency" || type == typeof(decimal) || type == typeof(double) || type == typeof(int) || type == typeof(long)) inputType = "number";
+                attributes["type"] = inputType;
+                editor = _html.TextBox(ExpressionHelper.GetExpressionText(expression), texto, attributes);
+            }
+            return new HtmlString("<div class=\"form-group\">" + _html.LabelFor(expression) + editor + _html.ValidationMessageFor(expression) + "</div>");
+        }
+    }
+}
