@@ -398,5 +398,18 @@ namespace MioResources
         public static string Ver { get { return ResourceManager.GetString("Ver", Culture); } }
         public static string Voltar { get { return ResourceManager.GetString("Voltar", Culture); } }
         public static string invalido { get { return ResourceManager.GetString("invalido", Culture); } }
+        public static string NovaMensagem { get { return ResourceManager.GetString("NovaMensagem", Culture); } }
+        public static string PontoAcesso { get { return ResourceManager.GetString("PontoAcesso", Culture); } }
+        public static string Preco { get { return ResourceManager.GetString("Preco", Culture); } }
+        public static string QuadroMensal { get { return ResourceManager.GetString("QuadroMensal", Culture); } }
+        public static string Descricao { get { return ResourceManager.GetString("Descricao", Culture); } }
+        public static string Entrada_Saida_Livre { get { return ResourceManager.GetString("Entrada_Saida_Livre", Culture); } }
+        public static string Furos_no_horario { get { return ResourceManager.GetString("Furos_no_horario", Culture); } }
+        public static string HoraFim { get { return ResourceManager.GetString("HoraFim", Culture); } }
+        public static string HoraInicio { get { return ResourceManager.GetString("HoraInicio", Culture); } }
+        public static string Horas_de_almoco { get { return ResourceManager.GetString("Horas_de_almoco", Culture); } }
+        public static string Intervalos { get { return ResourceManager.GetString("Intervalos", Culture); } }
+        public static string O_valor_tem_de_ser_numerico { get { return ResourceManager.GetString("O_valor_tem_de_ser_numerico", Culture); } }
+        public static string UltimosTempos { get { return ResourceManager.GetString("UltimosTempos", Culture); } }
     }
 }

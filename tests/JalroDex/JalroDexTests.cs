@@ -22,7 +22,7 @@ namespace SIGE.Tests.JalroDex
 {
     /// <summary>The users' portal (007_JalroDex/Site) hosted in-process, its licence filter removed for the jobs it guards.</summary>
     [Collection("Database")]
-    public class JalroDexTests : IClassFixture<JalroDexTests.Site>
+    public partial class JalroDexTests : IClassFixture<JalroDexTests.Site>
     {
         public class Site : PortalSite { public Site() : base(false, "007_JalroDex", "/PortalServerInfo/GetVersion") { } }
 

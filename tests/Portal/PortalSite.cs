@@ -52,9 +52,9 @@ namespace SIGE.Tests.Portal
             return _host.Send("GET", url, null, ajax, signedIn, cookie);
         }
 
-        public Response Post(string url, string form, bool signedIn = false, string cookie = null)
+        public Response Post(string url, string form, bool signedIn = false, string cookie = null, string contentType = null)
         {
-            return _host.Send("POST", url, form, false, signedIn, cookie);
+            return _host.Send("POST", url, form, false, signedIn, cookie, contentType);
         }
 
         HttpListener _listener;
@@ -144,12 +144,12 @@ namespace SIGE.Tests.Portal
             _authCookie = "AUTH=" + FormsAuthentication.Encrypt(ticket);
         }
 
-        public Response Send(string method, string url, string form, bool ajax, bool signedIn, string cookie)
+        public Response Send(string method, string url, string form, bool ajax, bool signedIn, string cookie, string contentType = null)
         {
             var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             if (ajax) headers["X-Requested-With"] = "XMLHttpRequest";
             if (signedIn || cookie != null) headers["Cookie"] = cookie ?? _authCookie;
-            if (form != null) headers["Content-Type"] = "application/x-www-form-urlencoded";
+            if (form != null) headers["Content-Type"] = contentType ?? "application/x-www-form-urlencoded";
             var worker = new Worker(method, url, form == null ? null : Encoding.UTF8.GetBytes(form), headers);
             HttpRuntime.ProcessRequest(worker);
             worker.Done.Wait(TimeSpan.FromSeconds(150)); // (a SignalR long poll waits up to 110 s for a message)

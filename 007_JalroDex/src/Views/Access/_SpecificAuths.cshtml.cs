@@ -45,18 +45,18 @@ using SIGE.Business.ViewModels;
     ViewBag.Title = MvcExtensions.Raw(MioResources.Strings.Valnotra_sige) + " - " + MvcExtensions.Raw(MioResources.Strings.Acessos) + " | " + MvcExtensions.Raw(MioResources.Strings.AutorizacaoEspecifica);
     ViewBag.SelectedItemMenuTipo = MainMenuTipos.Acessos;
 
-    var acc = App.Operador as PortalUserInfo;
+    var acc = SIGE.Business.Apps.App.Operador as PortalUserInfo;
     IPerson person = null;
     long userId;
     if (acc.IsCliente())
     {
         userId = acc.UserId;
-        person = App.DB2.FindByKey<DOTerceiro>(userId, true);
+        person = SIGE.Business.Apps.App.DB2.FindByKey<DOTerceiro>(userId, true);
     }
     else
     {
         userId = acc.AccountSelected;
-        person = App.DB2.FindByKey<DOUtilizador>(userId, true);
+        person = SIGE.Business.Apps.App.DB2.FindByKey<DOUtilizador>(userId, true);
     }
 
 WriteLiteral("\r\n\r\n<script");

@@ -82,7 +82,7 @@ namespace JalroDex.Views.Ementas
     ViewBag.SelectedItemMenuTipo = MainMenuTipos.Ementas;
     var userInfo = ((SigeWebIdentity)User.Identity).UserInfo as PortalUserInfo;
     var account = userInfo.AccountSelected;
-    var targetDate = ViewBag.TargetDate == null ? App.DB2.Now : ViewBag.TargetDate;
+    var targetDate = ViewBag.TargetDate == null ? SIGE.Business.Apps.App.DB2.Now : ViewBag.TargetDate;
     var refeitorios = DOUtilizadorRefeitorio.GetByUtilizadorRefeitorios(userInfo.AccountSelected);
 
             

@@ -45,7 +45,7 @@ namespace JalroDex.Views.Home
         {
             
             #line 5 "..\..\Views\Home\_Alarms.cshtml"
- var portalUserInfo = App.Operador as PortalUserInfo;
+ var portalUserInfo = SIGE.Business.Apps.App.Operador as PortalUserInfo;
 
             
             #line default
@@ -91,7 +91,7 @@ WriteLiteral(">\r\n                    <tbody>\r\n");
             #line hidden
             
             #line 18 "..\..\Views\Home\_Alarms.cshtml"
-                         if (App.Parametros.Web.WebMenuMensagens || !portalUserInfo.IsCliente())
+                         if (SIGE.Business.Apps.App.Parametros.Web.WebMenuMensagens || !portalUserInfo.IsCliente())
                         {
 
             
@@ -145,7 +145,7 @@ WriteLiteral("                        ");
 
             
             #line 32 "..\..\Views\Home\_Alarms.cshtml"
-                         if (App.Parametros.Web.WebMenuDocumentos || portalUserInfo.IsCliente())
+                         if (SIGE.Business.Apps.App.Parametros.Web.WebMenuDocumentos || portalUserInfo.IsCliente())
                         {
 
             
@@ -201,7 +201,7 @@ WriteLiteral("                    </tbody>\r\n                </table>\r\n      
 
             
             #line 53 "..\..\Views\Home\_Alarms.cshtml"
-         if (App.Parametros.Web.WebMenuMensagens || portalUserInfo.IsCliente())
+         if (SIGE.Business.Apps.App.Parametros.Web.WebMenuMensagens || portalUserInfo.IsCliente())
         {
 
             
@@ -263,7 +263,7 @@ WriteLiteral("        ");
 
             
             #line 69 "..\..\Views\Home\_Alarms.cshtml"
-         if (App.Parametros.Web.WebMenuDocumentos || portalUserInfo.IsCliente())
+         if (SIGE.Business.Apps.App.Parametros.Web.WebMenuDocumentos || portalUserInfo.IsCliente())
         {
 
             

@@ -56,7 +56,7 @@ namespace JalroDex.Views.Home
                 color_style += "sg-meals-not-available";
             }
             
-            if (data.Date < App.DB2.Now.Date)
+            if (data.Date < SIGE.Business.Apps.App.DB2.Now.Date)
             {
                 if (marcadas == 0 && consumidas == 0)
                 {
@@ -67,7 +67,7 @@ namespace JalroDex.Views.Home
                     color_style += "sg-meals-not-consumed";
                 }
             }
-            else if (data.Date >= App.DB2.Now.Date)
+            else if (data.Date >= SIGE.Business.Apps.App.DB2.Now.Date)
             {
                 if (marcadas == 0 && consumidas == 0)
                 {

@@ -29,7 +29,7 @@ public override void Execute()
     #line 2 "..\..\Views\Transactions\Index.cshtml"
    
     List<QuabeLor.Core.Types.NamedItem<long, SIGE.Business.Enums.UtilizadorContaTipos>> contas = new List<QuabeLor.Core.Types.NamedItem<long, SIGE.Business.Enums.UtilizadorContaTipos>>();
-    PortalUserInfo info = App.Operador as PortalUserInfo;
+    PortalUserInfo info = SIGE.Business.Apps.App.Operador as PortalUserInfo;
     List<long> tiposOcultos = DOPlano.GetTiposContaOcultarPortal();
     
     if (info.AccountType == SIGE.Business.Enums.AuthenticationTypes.ClientePortal && info.AccountSelected == 0)
