@@ -21,7 +21,7 @@ namespace QuabeLor.Pages.MVC
         }
 
         /// <summary>Saves the posted row (when it is valid) and answers the Result as JSON.</summary>
-        public virtual ActionResult Update(IItemViewModel<TDO> viewModel)
+        protected virtual ActionResult Update(IItemViewModel<TDO> viewModel)
         {
             if (!ModelState.IsValid)
                 return Json(Result.Error(QuabeLorPages.CampoObrigatorio));
