@@ -359,7 +359,7 @@ namespace JalroDex
                 App.SessionProvider.DisposeDBContext();
             }
 
-            var httpContext = new System.Web.HttpContextWrapper(HttpContext.Current);
+            var httpContext = new System.Web.HttpContextWrapper(Context);
 
             if (FormsAuthentication.IsEnabled && httpContext.Response.StatusCode == 302
                 && httpContext.Request.IsAjaxRequest())

@@ -57,6 +57,13 @@ namespace SIGE.Tests.Portal
             return _host.Send("POST", url, form, false, signedIn, cookie);
         }
 
+        /// <summary>A request as an outside system sends it to an API: its headers ("Name: value"), a JSON body when given, over
+        /// https when <paramref name="https"/> (the request is secure, as the web server hands on a TLS one).</summary>
+        public Response Api(string method, string url, string json = null, bool https = false, params string[] headers)
+        {
+            return _host.Send(method, url, json, false, false, null, headers, https);
+        }
+
         HttpListener _listener;
 
         /// <summary>
@@ -144,13 +151,15 @@ namespace SIGE.Tests.Portal
             _authCookie = "AUTH=" + FormsAuthentication.Encrypt(ticket);
         }
 
-        public Response Send(string method, string url, string form, bool ajax, bool signedIn, string cookie)
+        public Response Send(string method, string url, string form, bool ajax, bool signedIn, string cookie, string[] apiHeaders = null, bool https = false)
         {
             var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             if (ajax) headers["X-Requested-With"] = "XMLHttpRequest";
             if (signedIn || cookie != null) headers["Cookie"] = cookie ?? _authCookie;
-            if (form != null) headers["Content-Type"] = "application/x-www-form-urlencoded";
-            var worker = new Worker(method, url, form == null ? null : Encoding.UTF8.GetBytes(form), headers);
+            if (form != null) headers["Content-Type"] = apiHeaders == null ? "application/x-www-form-urlencoded" : "application/json";
+            foreach (var header in apiHeaders ?? new string[0])
+                headers[header.Substring(0, header.IndexOf(':'))] = header.Substring(header.IndexOf(':') + 1).Trim();
+            var worker = new Worker(method, url, form == null ? null : Encoding.UTF8.GetBytes(form), headers, https);
             HttpRuntime.ProcessRequest(worker);
             worker.Done.Wait(TimeSpan.FromSeconds(150)); // (a SignalR long poll waits up to 110 s for a message)
             return new Response { Status = worker.Status, Body = Encoding.UTF8.GetString(worker.Output.ToArray()), Headers = worker.Headers.ToString() };
@@ -168,9 +177,12 @@ namespace SIGE.Tests.Portal
         public int Status = 200;
         public readonly StringBuilder Headers = new StringBuilder();
 
-        public Worker(string method, string url, byte[] body, Dictionary<string, string> headers)
+        readonly bool _https;
+
+        public Worker(string method, string url, byte[] body, Dictionary<string, string> headers, bool https = false)
         {
             _method = method;
+            _https = https;
             var q = url.IndexOf('?');
             _path = q < 0 ? url : url.Substring(0, q);
             _query = q < 0 ? "" : url.Substring(q + 1);
@@ -190,6 +202,7 @@ namespace SIGE.Tests.Portal
         public override string GetLocalAddress() { return "127.0.0.1"; }
         public override int GetLocalPort() { return 80; }
         public override string GetServerName() { return "localhost"; }
+        public override bool IsSecure() { return _https; }
         public override string GetAppPath() { return HttpRuntime.AppDomainAppVirtualPath; }
         public override string GetAppPathTranslated() { return HttpRuntime.AppDomainAppPath; }
         public override string GetFilePath() { return _path; }

@@ -50,11 +50,12 @@ namespace SIGE.Business.Logica.PlataformaPagamentos
             return r.Ok ? Result.NewOk(registo.ID) : Result.Error(r.Message);
         }
 
-        /// <summary>The ways a user of that kind can top up, with the amounts of the settings MontanteMinimo/MontanteMaximo.</summary>
+        /// <summary>The ways a user of that kind can top up, with the amounts of the settings MontanteMinimo/MontanteMaximo: a
+        /// reference for an amount (Multibanco), MB WAY, PayShop, and the registration's own reference (Unica).</summary>
         public static Result<List<TiposCarregamentoVM>> GetTiposCarregamento(UtilizadorGrupoTipos tipoUtilizador)
         {
             var lista = new List<TiposCarregamentoVM>();
-            foreach (var tipo in new[] { TiposCarregamentosMultibanco.Multibanco, TiposCarregamentosMultibanco.MBWay, TiposCarregamentosMultibanco.PayShop })
+            foreach (var tipo in new[] { TiposCarregamentosMultibanco.Multibanco, TiposCarregamentosMultibanco.MBWay, TiposCarregamentosMultibanco.PayShop, TiposCarregamentosMultibanco.Unica })
                 lista.Add(new TiposCarregamentoVM
                 {
                     Tipo = tipo, Taxa = true, ValorMinimo = App.Parametros.Multibanco.MontanteMinimo, ValorMaximo = App.Parametros.Multibanco.MontanteMaximo,
