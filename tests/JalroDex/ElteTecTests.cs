@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -17,12 +18,13 @@ namespace SIGE.Tests.JalroDex
     /// partner's apikey header (the keys are settings, stored here as the administrator would), https where HttpsFilter stands.
     /// </summary>
     [Collection("Database")]
-    public class ElteTecTests : IClassFixture<JalroDexTests.Site>
+    public class ElteTecTests : IClassFixture<JalroDexTests.Site>, IDisposable
     {
         const string Inovar = "inovar-teste", Galmelio = "galmelio-teste", Vending = "vending-teste", Cartoes = "cartoes-teste", Dgeste = "dgeste-teste";
         static readonly Random Numbers = new Random();
         readonly JalroDexTests.Site _site;
         readonly string _nifEscola;
+        readonly List<Tuple<string, string>> _antes = new List<Tuple<string, string>>();
 
         public ElteTecTests(JalroDexTests.Site site)
         {
@@ -31,11 +33,23 @@ namespace SIGE.Tests.JalroDex
             if (escola == null) Assert.True(App.DB2.Insert(escola = new DOEscola { Nome = "Escola", Principal = true }).Ok);
             if (string.IsNullOrEmpty(escola.NIF)) Assert.True(App.DB2.UpdateProperties<DOEscola>(new { NIF = Nif() }, escola.ID).Ok);
             _nifEscola = DOEscola.Get().NIF;
-            DOConfigParam.SaveParam("ApiKeyInovar", Inovar);
-            DOConfigParam.SaveParam("ApiKeyGalmelio", Galmelio);
-            DOConfigParam.SaveParam("ApiKeyOperadorVending", Vending);
-            DOConfigParam.SaveParam("ApiKeyPedidoCartao", Cartoes);
-            DOConfigParam.SaveParam("ApiKeyDGESTE", Dgeste);
+            Parametro("ApiKeyInovar", Inovar);
+            Parametro("ApiKeyGalmelio", Galmelio);
+            Parametro("ApiKeyOperadorVending", Vending);
+            Parametro("ApiKeyPedidoCartao", Cartoes);
+            Parametro("ApiKeyDGESTE", Dgeste);
+        }
+
+        /// <summary>Stores a setting for this test; Dispose puts back what it was.</summary>
+        void Parametro(string chave, string valor)
+        {
+            if (!_antes.Any(a => a.Item1 == chave)) _antes.Add(Tuple.Create(chave, DOConfigParam.GetStringValue(chave, null, null)));
+            DOConfigParam.SaveParam(chave, valor);
+        }
+
+        public void Dispose()
+        {
+            foreach (var antes in _antes) DOConfigParam.SaveParam(antes.Item1, antes.Item2);
         }
 
         Response Call(string method, string action, string key, object body = null, bool https = false, params string[] headers)
@@ -97,31 +111,23 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal(200, Call("GET", "Integracao/Ping", null).Status);
             var chave = "partilhada-" + Guid.NewGuid().ToString("N");
             var port = FreePort();
-            var ativa = DOConfigParam.GetStringValue("IntegracaoInovarAtiva", null, null);
-            var url = App.Parametros.Integracao.UrlApiInovar;
-            try
+            Parametro("IntegracaoInovarAtiva", "False");
+            Parametro("UrlApiInovar", "");
+            using (new InovarApi.InovarServer(port, chave, _nifEscola))
             {
-                using (new InovarApi.InovarServer(port, chave, _nifEscola))
-                {
-                    var activate = Call("POST", "Integracao/Activate", "YOUR_API_KEY",
-                                        new { NIFCliente = _nifEscola, Ativar = true, EndrecoInovar = "http://127.0.0.1:" + port + "/api", SharedKey = chave });
-                    // (no licence: the usage key is null and Activate reads it unchecked, after saving the link)
-                    Assert.Equal(500, activate.Status);
-                    Assert.Equal("True", DOConfigParam.GetStringValue("IntegracaoInovarAtiva"));
-                    Assert.Equal(chave, App.Parametros.Integracao.ApiKeyInovar);
-                    Assert.Equal(200, Call("GET", "Integracao/TestaLigacao", chave, null, false, "NIF: " + _nifEscola).Status);
-                    Assert.Equal(200, Call("GET", "Integracao/Test", "YOUR_API_KEY").Status);
-                    Assert.Equal("true", Call("GET", "Info/Ping", chave, null, true).Body);
-                    Assert.Equal("Ok", (string)Json(Call("GET", "Utilizadores/Test", chave, null, true))["Value"]);
+                var activate = Call("POST", "Integracao/Activate", "YOUR_API_KEY",
+                                    new { NIFCliente = _nifEscola, Ativar = true, EndrecoInovar = "http://127.0.0.1:" + port + "/api", SharedKey = chave });
+                // (no licence: the usage key is null and Activate reads it unchecked, after saving the link)
+                Assert.Equal(500, activate.Status);
+                Assert.Equal("True", DOConfigParam.GetStringValue("IntegracaoInovarAtiva"));
+                Assert.Equal(chave, App.Parametros.Integracao.ApiKeyInovar);
+                Assert.Equal(200, Call("GET", "Integracao/TestaLigacao", chave, null, false, "NIF: " + _nifEscola).Status);
+                Assert.Equal(200, Call("GET", "Integracao/Test", "YOUR_API_KEY").Status);
+                Assert.Equal("true", Call("GET", "Info/Ping", chave, null, true).Body);
+                Assert.Equal("Ok", (string)Json(Call("GET", "Utilizadores/Test", chave, null, true))["Value"]);
 
-                    DOConfigParam.SaveParam("ApiKeyInovar", "outra-chave");
-                    Assert.Equal(401, Call("GET", "Integracao/Test", "YOUR_API_KEY").Status);
-                }
-            }
-            finally
-            {
-                DOConfigParam.SaveParam("IntegracaoInovarAtiva", ativa);
-                DOConfigParam.SaveParam("UrlApiInovar", url);
+                Parametro("ApiKeyInovar", "outra-chave");
+                Assert.Equal(401, Call("GET", "Integracao/Test", "YOUR_API_KEY").Status);
             }
         }
 
@@ -215,7 +221,7 @@ namespace SIGE.Tests.JalroDex
         [Fact]
         public void AppUsersGetAJwtThatTheMobileAppsApiAccepts()
         {
-            DOConfigParam.SaveParam("MagicApiSecretKey", "segredo-de-teste-da-app-0123456789");
+            Parametro("MagicApiSecretKey", "segredo-de-teste-da-app-0123456789");
             var aluno = Utilizador(nif: Nif());
             Novo(new DOCartao { refUtilizador = aluno.ID, CardNumber = Numbers.Next(100000000, int.MaxValue) });
             var docente = Utilizador(UtilizadorGrupoTipos.Docente);
@@ -310,7 +316,7 @@ namespace SIGE.Tests.JalroDex
             Matricula(aluno, escalao.ID);
             var produto = Novo(new DOProduto { Descricao = "Segunda via", Tipo = 1 });
             Novo(new DOProdutoEscalao { refProduto = produto.ID, refEscalao = escalao.ID, Preco = 5 });
-            DOConfigParam.SaveParam("ProdutoSegundaViaCartao", produto.ID.ToString());
+            Parametro("ProdutoSegundaViaCartao", produto.ID.ToString());
 
             Assert.True((bool)Json(Call("GET", "Cartao/PossoCriarSegundaViaCartao?utilizadorID=" + aluno.ID, Inovar))["Value"]);
             var pedido = (long)Json(Call("POST", "Cartao/CriarSegundaViaCartao?utilizadorID=" + aluno.ID, Inovar))["Value"];
@@ -348,7 +354,7 @@ namespace SIGE.Tests.JalroDex
         [Fact]
         public void AccountingTotalsTopUpsSalesByFamilyMealsAndFines()
         {
-            DOConfigParam.SaveParam("IntegracaoSIGAActiva", "false");
+            Parametro("IntegracaoSIGAActiva", "false");
             var dia = new DateTime(2040, 1, 1).AddDays(Numbers.Next(0, 20000));
             var aluno = Utilizador();
             var normal = aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value;
@@ -454,10 +460,10 @@ namespace SIGE.Tests.JalroDex
         /// <summary>A pupil with a normal account and a wallet registration (Multibanco shown, 5 to 200 euros).</summary>
         DOUtilizador Registado()
         {
-            DOConfigParam.SaveParam("MultibancoVisivel", "true");
-            DOConfigParam.SaveParam("MontanteMinimo", "5");
-            DOConfigParam.SaveParam("MontanteMaximo", "200");
-            DOConfigParam.SaveParam("CarregamentoSocial", "false");
+            Parametro("MultibancoVisivel", "true");
+            Parametro("MontanteMinimo", "5");
+            Parametro("MontanteMaximo", "200");
+            Parametro("CarregamentoSocial", "false");
             var aluno = Utilizador();
             aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal);
             Assert.True((bool)Json(Call("POST", "Carregamentos/RegistarUtilizador", Galmelio, new { UtilizadorID = aluno.ID, Nome = "Rita Sousa", Morada = "Rua A", Localidade = "Braga",
@@ -468,7 +474,7 @@ namespace SIGE.Tests.JalroDex
         [Fact]
         public void TheWalletRegistrationIsMadeChangedAndRead()
         {
-            DOConfigParam.SaveParam("TermosCondicoesWallet", "<p>Termos da carteira</p>");
+            Parametro("TermosCondicoesWallet", "<p>Termos da carteira</p>");
             var semRegisto = Utilizador();
             Assert.Equal("Não tem registo ativo na valnotrawallet", (string)Json(Call("GET", "Carregamentos/GetDadosUtilizador?utilizadorID=" + semRegisto.ID, Galmelio))["Message"]);
             var aluno = Registado();
@@ -527,8 +533,8 @@ namespace SIGE.Tests.JalroDex
         [Fact]
         public void APreEnrolmentGetsAnUnpaidGatewayReference()
         {
-            DOConfigParam.SaveParam("SIBSEntidade", "21900");
-            DOConfigParam.SaveParam("MontanteMinimo", "5");
+            Parametro("SIBSEntidade", "21900");
+            Parametro("MontanteMinimo", "5");
             var r = Json(Call("POST", "Pagamento/PreInscricaoPedidoMB", Galmelio, new { Id = 4411, Valor = 35 }))["Value"];
             Assert.Equal("21900", (string)r["Entidade"]);
             Assert.Equal(35m, (decimal)r["Valor"]);
