@@ -7,7 +7,7 @@ using SIGE.Business.Apps;
 namespace SIGE.Business.Data
 {
     /// <summary>An operator of the back office: a user with permissions (security keys) to functions.</summary>
-    [Table("tblOperador")]
+    [Table("corOperador")]
     public partial class DOOperador : DataObject
     {
         [Key]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Microsoft.AspNet.SignalR.Client;
+using QuabeLor.Core.Utils;
 
 namespace SIGE.Business.SignalR
 {
@@ -16,9 +17,11 @@ namespace SIGE.Business.SignalR
         static IHubProxy _hub;
         static string _url;
 
-        /// <summary>Connects to the hub of the site at <paramref name="url"/> (its base address).</summary>
+        /// <summary>Connects to the hub of the site at <paramref name="url"/> (its base address); a site whose hub runs in another
+        /// site (the users' portal: the back office's) names that one in its setting SignalrBaseAddress, which is then dialled.</summary>
         public static void Start(string url)
         {
+            url = ConfigUtils.GetValue("SignalrBaseAddress", url);
             lock (Lock)
             {
                 if (_connection != null && _connection.State == ConnectionState.Connected && _url == url) return;

@@ -3,6 +3,7 @@ using System.Linq;
 using Microsoft.AspNet.SignalR;
 using QuabeLor.Core.Enums;
 using QuabeLor.Core.Types;
+using QuabeLor.Core.Utils;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Logica.ChamadaAcompanhada;
@@ -12,7 +13,9 @@ namespace SIGE.Business.SignalR
     /// <summary>
     /// Sends to the clients of the site's SignalR hub HardwareHub from the server's own code (a page's action, a hub call
     /// passed on, the mobile app's API), through the hub's context: to the hardware services, applications and screens joined
-    /// to the hub's groups.
+    /// to the hub's groups. A site that maps no hub of its own (the users' portal, whose app API pushes to the back office's
+    /// hub) names the hub's site in its setting SignalrBaseAddress: a push is then a call of the hub's method of the same name
+    /// through <see cref="HardwareHubClient"/>, which the hub's site runs through this invoker.
     /// </summary>
     public class HardwareHubInvoker
     {
@@ -25,6 +28,16 @@ namespace SIGE.Business.SignalR
         static IHubContext Hub
         {
             get { return GlobalHost.ConnectionManager.GetHubContext("HardwareHub"); }
+        }
+
+        /// <summary>Calls the hub's method at the hub's site when it is another (SignalrBaseAddress); false when this site hosts the hub.</summary>
+        static bool NoHubDoSite(string metodo, params object[] args)
+        {
+            var site = ConfigUtils.GetValue("SignalrBaseAddress", "");
+            if (site == "") return false;
+            HardwareHubClient.Start(site);
+            HardwareHubClient.Invoke(metodo, args).Wait();
+            return true;
         }
 
         /// <summary>The fingerprint readers (BioMini) start enrolling the user at the device <paramref name="hardwareId"/>.</summary>
@@ -60,6 +73,7 @@ namespace SIGE.Business.SignalR
         /// <summary>The user's card, as read, to the application (kiosk, point of sale ...) of the workstation: it starts the user's session there without PIN.</summary>
         public void IniciarSessaoByApp(long utilizadorID, long postoID, int? aplicacao)
         {
+            if (NoHubDoSite("IniciarSessaoByApp", utilizadorID, postoID, aplicacao.GetValueOrDefault())) return;
             var posto = App.DB2.FindByKey<DOPosto>(postoID);
             var cartao = DOUtilizador.GetById(utilizadorID).CartaoAtivo;
             Hub.Clients.Group(GrupoApp + posto.Nome.ToLower())
@@ -69,12 +83,14 @@ namespace SIGE.Business.SignalR
         /// <summary>The user's card to the sign-in page that shows the app QR code of that ID: it signs in with it.</summary>
         public void LoginByApp(DOCartao cartao, string idLogin)
         {
+            if (NoHubDoSite("LoginByApp", cartao.ID, idLogin)) return;
             Hub.Clients.Group(GrupoLoginApp + idLogin).LoginByApp(cartao.CardNumber, cartao.Serial);
         }
 
         /// <summary>Serves the user's meal at the workstation's canteen application, as if its card was read there.</summary>
         public void ConsumirRefeicaoQRCode(long utilizadorID, long postoID, int? aplicacao)
         {
+            if (NoHubDoSite("ConsumirRefeicaoQRCode", utilizadorID, postoID, aplicacao)) return;
             var posto = App.DB2.FindByKey<DOPosto>(postoID);
             var cartao = DOUtilizador.GetById(utilizadorID).CartaoAtivo;
             Hub.Clients.Group(GrupoApp + posto.Nome.ToLower())
@@ -88,7 +104,7 @@ namespace SIGE.Business.SignalR
             if (!dispositivos.Any())
                 return Result.Error("O ponto de acesso não tem controlador");
             foreach (var d in dispositivos)
-                Hub.Clients.Group(GrupoHardware + d.ID).Open(d.ID);
+                if (!NoHubDoSite("Open", d.ID)) Hub.Clients.Group(GrupoHardware + d.ID).Open(d.ID);
             return Result.NewOk("");
         }
     }

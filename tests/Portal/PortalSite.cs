@@ -27,13 +27,14 @@ namespace SIGE.Tests.Portal
         }
 
         /// <summary>The site folder of a part (e.g. 007_JalroDex), started by a first request to <paramref name="warmUp"/>.</summary>
-        public PortalSite(bool withLicenseFilter, string part, string warmUp)
+        public PortalSite(bool withLicenseFilter, string part, string warmUp, Action<string> prepare = null)
         {
             var repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(repo.FullName, "SIGE.sln"))) repo = repo.Parent;
             Root = TestUtil.TempDir();
             Copy(Path.Combine(repo.FullName, part, "Site"), Root);
             File.Copy(typeof(PortalSite).Assembly.Location, Path.Combine(Root, "bin", Path.GetFileName(typeof(PortalSite).Assembly.Location)), true);
+            if (prepare != null) prepare(Root); // (e.g. a setting of the copied Web.config)
             _host = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", Root);
             _host.Start(withLicenseFilter, warmUp);
         }
@@ -55,6 +56,12 @@ namespace SIGE.Tests.Portal
         public Response Post(string url, string form, bool signedIn = false, string cookie = null)
         {
             return _host.Send("POST", url, form, false, signedIn, cookie);
+        }
+
+        /// <summary>A request with its own headers ("Name: value"); a body goes as JSON.</summary>
+        public Response Send(string method, string url, string json, params string[] headers)
+        {
+            return _host.Send(method, url, json, false, false, null, headers);
         }
 
         HttpListener _listener;
@@ -144,12 +151,14 @@ namespace SIGE.Tests.Portal
             _authCookie = "AUTH=" + FormsAuthentication.Encrypt(ticket);
         }
 
-        public Response Send(string method, string url, string form, bool ajax, bool signedIn, string cookie)
+        public Response Send(string method, string url, string form, bool ajax, bool signedIn, string cookie, string[] extraHeaders = null)
         {
             var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             if (ajax) headers["X-Requested-With"] = "XMLHttpRequest";
             if (signedIn || cookie != null) headers["Cookie"] = cookie ?? _authCookie;
-            if (form != null) headers["Content-Type"] = "application/x-www-form-urlencoded";
+            if (form != null) headers["Content-Type"] = extraHeaders == null ? "application/x-www-form-urlencoded" : "application/json";
+            foreach (var header in (extraHeaders ?? new string[0]).Select(h => h.Split(new[] { ": " }, 2, StringSplitOptions.None)))
+                headers[header[0]] = header[1];
             var worker = new Worker(method, url, form == null ? null : Encoding.UTF8.GetBytes(form), headers);
             HttpRuntime.ProcessRequest(worker);
             worker.Done.Wait(TimeSpan.FromSeconds(150)); // (a SignalR long poll waits up to 110 s for a message)

@@ -33,6 +33,18 @@ namespace SIGEPortal.Hubs
             Clients.OthersInGroup("HardwareHub-app-" + p.Nome.ToLower()).NewCardDetected(result);
         }
 
+        /// <summary>The card of the user that read the sign-in page's QR code with the app, to that page (pushed by the app's API from its site).</summary>
+        public void LoginByApp(long cartaoID, string idLogin)
+        {
+            HardwareHubInvoker.Instance.LoginByApp(App.DB2.FindByKey<DOCartao>(cartaoID), idLogin);
+        }
+
+        /// <summary>The meal of the user that read the posto's QR code with the app (pushed by the app's API from its site).</summary>
+        public void ConsumirRefeicaoQRCode(long utilizadorID, long postoID, int? aplicacao)
+        {
+            HardwareHubInvoker.Instance.ConsumirRefeicaoQRCode(utilizadorID, postoID, aplicacao);
+        }
+
         public AccessResultModel NewAccessDetected(string card, bool serial, long pontoAcessoID, AcessoTipos acessoTipo, AcessoTipos forcedSentido)
         {
             var t = serial ? TipoLeituraCartoes.TryCardSerial : TipoLeituraCartoes.TryCardNumber;
