@@ -1,0 +1,293 @@
+using System;
+using System.IdentityModel.Tokens.Jwt;
+using System.IO;
+using System.Linq;
+using System.Security.Claims;
+using System.Text;
+using IntegracoesDeDados.Logica.Inovar;
+using Microsoft.IdentityModel.Tokens;
+using Newtonsoft.Json.Linq;
+using SIGE.Business.Apps;
+using SIGE.Business.Data;
+using SIGE.Business.Enums;
+using SIGE.Tests.Portal;
+using Xunit;
+
+namespace SIGE.Tests.JalroDex
+{
+    /// <summary>
+    /// The mobile app's API (MagicAPI) under /Magic of the users' portal, hosted in-process; its pushes go to the hub of the
+    /// back office, hosted beside it and named in the users' portal's setting SignalrBaseAddress.
+    /// </summary>
+    [Collection("Database")]
+    public class MagicTests : IClassFixture<MagicTests.Sites>
+    {
+        public class Sites : IDisposable
+        {
+            public readonly PortalSite BackOffice = new PortalSite(false);
+            public readonly PortalSite Site;
+            public readonly string HubUrl;
+
+            public Sites()
+            {
+                HubUrl = BackOffice.Serve();
+                Site = new PortalSite(false, "007_JalroDex", "/PortalServerInfo/GetVersion", root =>
+                {
+                    var config = Path.Combine(root, "Web.config");
+                    File.WriteAllText(config, File.ReadAllText(config).Replace("value=\"http://localhost:8080/\"", "value=\"" + HubUrl + "\""));
+                });
+                if (App.Parametros.Integracao.MagicApiSecretKey.Length < 16) DOConfigParam.SaveParam("MagicApiSecretKey", "chave-secreta-dos-testes-da-app-magic");
+            }
+
+            public void Dispose()
+            {
+                Site.Dispose();
+                BackOffice.Dispose();
+            }
+        }
+
+        readonly PortalSite _site;
+        readonly Sites _sites;
+        public MagicTests(Sites sites) { _sites = sites; _site = sites.Site; }
+
+        internal static string Token(long utilizadorID, long operadorID = 0)
+        {
+            return AppDalraBex.CreateJwt(utilizadorID.ToString(), operadorID.ToString(), DateTime.UtcNow.Ticks);
+        }
+
+        /// <summary>A request of the app: GET (or POST with a JSON body) of /Magic/{url}, with the Bearer token when given.</summary>
+        internal static Response Api(PortalSite site, string url, string token = null, string post = null)
+        {
+            return site.Send(post == null ? "GET" : "POST", "/Magic/" + url, post == "" ? null : post,
+                             token == null ? new string[0] : new[] { "Authorization: Bearer " + token });
+        }
+
+        Response Api(string url, string token = null, string post = null) { return Api(_site, url, token, post); }
+
+        internal static JToken Json(Response r)
+        {
+            try { return JToken.Parse(r.Body); }
+            catch (Newtonsoft.Json.JsonReaderException) { throw new Exception(r.ToString()); }
+        }
+
+        static DOUtilizador Utilizador(string pin, out long card, int tipo = (int)UtilizadorGrupoTipos.Aluno)
+        {
+            DOUtilizador utilizador;
+            card = JalroDexTests.Utilizador(pin, out utilizador);
+            utilizador.Tipo = (UtilizadorGrupoTipos)tipo;
+            utilizador.Processo = card;
+            Assert.True(App.DB2.Update(utilizador).Ok);
+            var cartao = DOCartao.GetByCardNumber(card);
+            cartao.Estado = CartaoEstados.Activo;
+            cartao.Serial = "S" + card;
+            Assert.True(App.DB2.Update(cartao).Ok);
+            return utilizador;
+        }
+
+        /// <summary>The active school year (made when there is none) with the user enrolled.</summary>
+        static DOAnoLectivo Matricula(DOUtilizador utilizador)
+        {
+            var ano = DOAnoLectivo.GetAnoLectivoActivo();
+            if (ano == null) Assert.True(App.DB2.Insert(ano = new DOAnoLectivo { Nome = "Ano dos testes", Ano = DateTime.Now.Year, Activo = true }).Ok);
+            Assert.True(App.DB2.Insert(new DOUtilizadorAnoLectivo { refUtilizador = utilizador.ID, refAnoLectivo = ano.ID, AcessoAlmoco = true, AlmocoSeg = true }).Ok);
+            return ano;
+        }
+
+        static string JwtOf(DateTime expires, string key)
+        {
+            var credentials = new SigningCredentials(new SymmetricSecurityKey(Encoding.UTF8.GetBytes(key)), SecurityAlgorithms.HmacSha256);
+            return new JwtSecurityTokenHandler().WriteToken(new JwtSecurityToken(claims: new[] { new Claim("utid", "1"), new Claim("opid", "0"), new Claim("dt", "5") },
+                                                                                 notBefore: expires.AddHours(-2), expires: expires, signingCredentials: credentials));
+        }
+
+        [Fact]
+        public void SettingsAnswerTheSchoolItsCurrencyAndTheMenusTheFlagsOpen()
+        {
+            var escola = DOEscola.Get();
+            if (escola == null) Assert.True(App.DB2.Insert(escola = new DOEscola { Nome = "Escola da App", Email = "app@escola.pt", Principal = true }).Ok);
+            if (DOLanguageRegional.GetFromLanguage("pt-PT") == null) Assert.True(App.DB2.Insert(new DOLanguageRegional { Language = "pt-PT", MoneySymbol = "€" }).Ok);
+            var token = Token(1);
+
+            var configuracao = Json(Api("Sistema/Configuracao", token));
+            Assert.Equal(escola.Nome, (string)configuracao["Value"]["Escola"]);
+            Assert.True((bool)configuracao["Value"]["LoginNumeroCartao"]);
+            Assert.Matches("^\"\\d+\\.\\d+\\.\\d+\\.\\d+\"$", Api("Sistema/Versao", token).Body);
+            Assert.Equal("\"" + escola.Nome + "\"", Api("Sistema/Entidade").Body);
+            Assert.Equal("\"" + escola.Nome + "\"", Api("Sistema/Escola").Body);
+            Assert.Equal(escola.Email, (string)Json(Api("Sistema/Contactos"))["Email"]);
+            Assert.Equal(0, (int)Json(Api("Sistema/ConfiguracaoTipoRefeicoes", token))["Value"]); // SIGE's own meals
+            Assert.Equal("\"" + DOLanguageRegional.GetFromLanguage("pt-PT").MoneySymbol + "\"", Api("Sistema/GetMoedaUtilizada").Body);
+
+            try
+            {
+                DOConfigParam.SaveParam("WebMenuRefeicoes", "True");
+                Assert.Contains(7, Json(Api("Sistema/GetMenusMostrar"))["Value"].Select(m => (int)m)); // Refeicoes
+                DOConfigParam.SaveParam("WebMenuRefeicoes", "False");
+                Assert.DoesNotContain(7, Json(Api("Sistema/GetMenusMostrar"))["Value"].Select(m => (int)m));
+            }
+            finally { DOConfigParam.SaveParam("WebMenuRefeicoes", "False"); }
+        }
+
+        [Fact]
+        public void SignInsAnswerATokenTheSecuredActionsAcceptAndTheStaffAndCompanionSignInsTheirUsersOnly()
+        {
+            long card, cardDocente;
+            var aluno = Utilizador("2580", out card);
+            var docente = Utilizador("1234", out cardDocente, (int)UtilizadorGrupoTipos.Docente);
+
+            var login = Json(Api("Autenticacao/Login?NumeroCartao=" + card + "&pin=2580"));
+            Assert.True((bool)login["Ok"], login.ToString());
+            Assert.Equal(aluno.ID, (long)login["Value"]["ID"]);
+            Assert.True((bool)Json(Api("Autenticacao/GetUserByID?userID=" + aluno.ID, (string)login["Value"]["Token"]))["Ok"]);
+            Assert.Equal("Número de cartão ou PIN errado", (string)Json(Api("Autenticacao/Login?NumeroCartao=" + card + "&pin=0000"))["Message"]);
+
+            var app = Json(Api("Autenticacao/LoginApp", post: "{\"NumeroCartao\":\"" + cardDocente + "\",\"Pin\":\"1234\"}"));
+            Assert.True((bool)app["Ok"]);
+            Assert.Contains("inseguro", (string)app["Message"]);
+
+            Assert.Equal("Credenciais de acesso inválidas", (string)Json(Api("Autenticacao/LoginDocenteNaoDocente?NumeroCartao=" + card + "&pin=2580"))["Message"]);
+            Assert.Equal(docente.ID, (long)Json(Api("Autenticacao/LoginDocenteNaoDocente?NumeroCartao=" + cardDocente + "&pin=1234"))["Value"]["ID"]);
+            Assert.False((bool)Json(Api("Autenticacao/LoginDocentesNaoDocentes", post: "{\"NumeroCartao\":\"" + card + "\",\"Pin\":\"2580\"}"))["Ok"]);
+            Assert.True((bool)Json(Api("Autenticacao/LoginDocentesNaoDocentes", post: "{\"NumeroCartao\":\"" + cardDocente + "\",\"Pin\":\"1234\"}"))["Ok"]);
+
+            var acompanhante = "{\"NumeroCartao\":\"" + cardDocente + "\",\"Pin\":\"1234\"}";
+            Assert.False((bool)Json(Api("Autenticacao/LoginAcompanhantes", post: acompanhante))["Ok"]);
+            Assert.True(App.DB2.Insert(new DOAcessosAcompanhados { refAcompanhante = docente.ID, refAcompanhado = aluno.ID }).Ok);
+            Assert.True((bool)Json(Api("Autenticacao/LoginAcompanhantes", post: acompanhante))["Ok"]);
+        }
+
+        [Fact]
+        public void AnOperatorSignsInWithItsMenuRightsAndItsPlainPinIsStoredHashed()
+        {
+            long card;
+            var utilizador = Utilizador("7531", out card);
+            var operador = new DOOperador { Nome = "Operador da app", refUtilizador = utilizador.ID };
+            Assert.True(App.DB2.Insert(operador).Ok);
+            var perfil = new DOSecurityProfile { Nome = "App " + Guid.NewGuid().ToString("N") };
+            Assert.True(App.DB2.Insert(perfil).Ok);
+            if (!App.DB2.Query<DOSecurityKey>().Where("Value = 'AppAccessRefeitorio'").Any()) Assert.True(App.DB2.Insert(new DOSecurityKey { Value = "AppAccessRefeitorio", Disponivel = true }).Ok);
+            Assert.True(App.DB2.Insert(new DOSecurityProfileKey { refSecurityProfile = perfil.ID, SecurityKey = "AppAccessRefeitorio" }).Ok);
+            Assert.True(App.DB2.Insert(new DOSecurityOperatorProfile { refSecurityProfile = perfil.ID, refOperador = operador.ID }).Ok);
+
+            var login = Json(Api("Autenticacao/OperadorLogin?NumeroCartao=" + card + "&senha=7531"));
+            Assert.True((bool)login["Ok"], login.ToString());
+            Assert.True((bool)login["Value"]["MenuAppAcessos"]["TemMenuRefeitorio"]);
+            Assert.False((bool)login["Value"]["MenuAppAcessos"]["TemMenuAcessos"]);
+            Assert.True((bool)Json(Api("Refeitorio/GetPeriodos?refeitorioID=1", (string)login["Value"]["Token"]))["Ok"]);
+            Assert.NotEqual("7531", DOUtilizador.GetById(utilizador.ID).Pin);
+            Assert.False((bool)Json(Api("Autenticacao/OperadorLogin?NumeroCartao=" + card + "&senha=0000"))["Ok"]);
+        }
+
+        [Fact]
+        public void AnExpiredTokenIsRenewedByItsRefreshKeyAndGetJwtByTheDaysHash()
+        {
+            long card;
+            var utilizador = Utilizador("8642", out card);
+            var key = App.Parametros.Integracao.MagicApiSecretKey;
+            var expirado = new JwtSecurityTokenHandler().WriteToken(new JwtSecurityToken(
+                claims: new[] { new Claim("utid", utilizador.ID.ToString()), new Claim("opid", "0"), new Claim("dt", "12345") },
+                notBefore: DateTime.UtcNow.AddHours(-3), expires: DateTime.UtcNow.AddHours(-1),
+                signingCredentials: new SigningCredentials(new SymmetricSecurityKey(Encoding.UTF8.GetBytes(key)), SecurityAlgorithms.HmacSha256)));
+            Assert.Equal(401, Api("Sistema/Versao", expirado).Status);
+
+            var novo = Json(Api("Autenticacao/RefreshJwt?refreshToken=" + AppDalraBex.CreateRefreshToken(utilizador.ID.ToString(), 12345), expirado));
+            Assert.Equal(200, Api("Sistema/Versao", (string)novo["Value"]).Status);
+            Assert.Equal(401, Api("Autenticacao/RefreshJwt?refreshToken=errada", expirado).Status);
+
+            var hash = AppDalraBex.GetHashString(utilizador.ID + "" + utilizador.Processo + DateTime.Now.ToString("yyyy-mm-dd"));
+            var jwt = Json(Api("Autenticacao/GetJwt?hashKey=" + hash + "&utilizadorID=" + utilizador.ID));
+            Assert.Equal(200, Api("Sistema/Versao", (string)jwt["Value"]["Token"]).Status);
+            Assert.False((bool)Json(Api("Autenticacao/GetJwt?hashKey=errada&utilizadorID=" + utilizador.ID))["Ok"]);
+        }
+
+        [Fact]
+        public void SecuredActionsRefuseNoTokenAnotherKeysAndAnExpiredOneAndOpenActionsNeedNone()
+        {
+            var key = App.Parametros.Integracao.MagicApiSecretKey;
+            Assert.Equal(200, Api("Sistema/Versao", JwtOf(DateTime.UtcNow.AddHours(1), key)).Status);
+            foreach (var token in new[] { null, JwtOf(DateTime.UtcNow.AddHours(1), "outra-chave-de-outra-instalacao"), JwtOf(DateTime.UtcNow.AddMinutes(-10), key) })
+            {
+                var refused = Api("Sistema/Versao", token);
+                Assert.Equal(401, refused.Status);
+                Assert.Equal("\"Token inválido\"", refused.Body);
+            }
+            Assert.Equal(200, Api("Sistema/GetMenusMostrar").Status);
+        }
+
+        [Fact]
+        public void ProfilesAndThePupilsDataAnswerTheUsersCardBalancesAndExitPermissions()
+        {
+            long card;
+            var aluno = Utilizador("9753", out card);
+            Matricula(aluno);
+            var token = Token(aluno.ID);
+
+            var perfil = Json(Api("Autenticacao/GetUtilizadorByID?userID=" + aluno.ID, token));
+            Assert.Equal(aluno.ID, (long)perfil["Value"]["IDAlunoSige"]);
+            var user = Json(Api("Autenticacao/GetUserByID?userID=" + aluno.ID, token));
+            Assert.Equal(200, Api("Sistema/Versao", (string)user["Value"]["Token"]).Status);
+
+            var dados = Json(Api("Autenticacao/DadosAluno?Processo=" + aluno.Processo, token));
+            Assert.True((bool)dados["Ok"], dados.ToString());
+            Assert.Equal(card.ToString(), (string)dados["Value"]["CartaoNumero"]);
+            Assert.True((bool)dados["Value"]["AutorizacoesSaida"]["HorasAlmoco"]);
+            Assert.True((bool)dados["Value"]["AutorizacoesSaida"]["Segunda"]);
+            Assert.Equal("Não existe utilizador associado", (string)Json(Api("Autenticacao/DadosAluno?Processo=-1", token))["Message"]);
+        }
+
+        /// <summary>The app's QR code of a workstation, as base64 JSON.</summary>
+        static string QRCode(QRCodeTipos tipo, string chave, int? aplicacao = null)
+        {
+            return Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(new { Tipo = tipo, Chave = chave, Aplicacao = aplicacao }))));
+        }
+
+        [Fact]
+        public void AReadQRCodeStartsTheSessionOrSignInOfTheWorkstationThroughTheBackOfficesHub()
+        {
+            long card;
+            var utilizador = Utilizador("1470", out card);
+            Matricula(utilizador);
+            var posto = new DOPosto { Nome = "Quiosque" + Guid.NewGuid().ToString("N").Substring(0, 8), Aplicacao = 4 };
+            Assert.True(App.DB2.Insert(posto).Ok);
+            var hardware = new DOPostoHardware { refPosto = posto.ID, Tipo = 1 };
+            Assert.True(App.DB2.Insert(hardware).Ok);
+            var extra = "EXTRA-" + Guid.NewGuid().ToString("N");
+            Assert.True(App.DB2.Insert(new DOPostoHardwareExtra { refPostoHardware = hardware.ID, Identificador = extra }).Ok);
+            var sysID = DOLicenca.SysID();
+            var token = Token(utilizador.ID);
+            Func<string, JToken> ler = qr =>
+            {
+                var r = Api("Sistema/IniciarSessao?chavePosto=" + qr + "&utilizadorID=" + utilizador.ID, token, "");
+                Assert.True(Json(r)["Ok"] != null, r.ToString());
+                return Json(r);
+            };
+
+            using (var quiosque = new HubClient(_sites.HubUrl, "kiosk", posto.Nome))
+            using (var paginaDeLogin = new HubClient(_sites.HubUrl, "browser"))
+            {
+                quiosque.Call("JoinGroupHardwareService", "app-" + posto.Nome.ToLower(), 0);
+                paginaDeLogin.Call("JoinGroupLoginApp", "login" + posto.ID);
+
+                Assert.True((bool)ler(QRCode(QRCodeTipos.Posto, sysID + "_" + posto.ID, 4))["Ok"]);
+                var sessao = quiosque.WaitFor("NewCardDetected", a => (long)a[0]["Value"]["UserId"] == utilizador.ID && (bool)a[0]["Value"]["SemPin"]);
+                Assert.NotNull(sessao);
+
+                Assert.True((bool)ler(QRCode(QRCodeTipos.CartaoApp, sysID + "_login" + posto.ID))["Ok"]);
+                Assert.Equal(card, (long)paginaDeLogin.WaitFor("LoginByApp")[0]);
+
+                Assert.True((bool)ler(QRCode(QRCodeTipos.Refeicao, sysID + "_" + posto.ID, 5))["Ok"]);
+                Assert.Equal(5, (int)quiosque.WaitFor("ConsumirRefeicaoQRCode")[0]["Aplicacao"]);
+
+                Assert.True((bool)ler(QRCode(QRCodeTipos.CartaoExtra, extra))["Ok"]);
+                Assert.NotNull(quiosque.WaitFor("NewCardDetected", a => !(bool)a[0]["Value"]["SemPin"] && (long)a[0]["Value"]["CardNumber"] == card));
+            }
+
+            Assert.Equal("QRCode inválido...", (string)ler(QRCode(QRCodeTipos.Posto, "OutraEscola_" + posto.ID))["Message"]);
+            Assert.Equal("Falha na identificação do posto", (string)ler(QRCode(QRCodeTipos.Posto, sysID + "_-5"))["Message"]);
+            Assert.Equal("QRCode inválido...", (string)ler(QRCode(QRCodeTipos.Carregamento, "maquina-que-nao-existe"))["Message"]);
+            var maquina = new DOVending { Nome = "Máquina", Identificador = "VND-" + Guid.NewGuid().ToString("N"), Ativa = true };
+            Assert.True(App.DB2.Insert(maquina).Ok);
+            Assert.Equal("Erro na comunicação com a máquina", (string)ler(QRCode(QRCodeTipos.Carregamento, maquina.Identificador))["Message"]);
+        }
+    }
+}
