@@ -289,5 +289,74 @@ namespace SIGE.Tests.JalroDex
             Assert.True(App.DB2.Insert(maquina).Ok);
             Assert.Equal("Erro na comunicação com a máquina", (string)ler(QRCode(QRCodeTipos.Carregamento, maquina.Identificador))["Message"]);
         }
+        [Fact]
+        public void TheCanteenOperatorSeesItsCanteensAndServesMealsByCardSerialQRCodeAndPaperTicket()
+        {
+            long card;
+            var aluno = Utilizador("3690", out card);
+            var operador = new DOOperador { Nome = "Cantina", refUtilizador = aluno.ID };
+            Assert.True(App.DB2.Insert(operador).Ok);
+            DORefeitorio cantina = new DORefeitorio { Nome = "Cantina " + card }, outra = new DORefeitorio { Nome = "Bar " + card };
+            Assert.True(App.DB2.Insert(cantina).Ok && App.DB2.Insert(outra).Ok);
+            Assert.True(App.DB2.Insert(new DOPermissoesVisualizacao { refOperador = operador.ID, Tipo = global::QuabeLor.Core.DataObjects.FilterTypes.Refeitorio, refRefeitorio = cantina.ID }).Ok);
+            var periodo = new DOProdPeriodo { Nome = "Almoço" };
+            var prato = new DOProduto { Descricao = "Prato do dia" };
+            Assert.True(App.DB2.Insert(periodo).Ok && App.DB2.Insert(prato).Ok);
+            var marcada = new DORefeicao { refUtilizador = aluno.ID, refProduto = prato.ID, refPeriodo = periodo.ID, refRefeitorio = cantina.ID, DataRefeicao = DateTime.Today, RefeicoesMarcadas = 3 };
+            var senha = new DORefeicao { refUtilizador = aluno.ID, refProduto = prato.ID, refPeriodo = periodo.ID, refRefeitorio = cantina.ID, DataRefeicao = DateTime.Today, RefeicoesMarcadas = 1, RefeicoesConsumidas = 1 };
+            Assert.True(App.DB2.Insert(marcada).Ok && App.DB2.Insert(senha).Ok);
+            senha.RefeicoesConsumidas = 0;
+            var token = Token(0, operador.ID);
+            var servir = "operadorID=" + operador.ID + "&refeitorioID=" + cantina.ID + "&periodoID=" + periodo.ID;
+
+            Assert.Equal(new[] { cantina.ID }, Json(Api("Refeitorio/GetRefeitorios?OperadorID=" + operador.ID, token))["Value"].Select(r => (long)r["ID"]));
+            Assert.Contains(periodo.ID, Json(Api("Refeitorio/GetPeriodos?refeitorioID=" + cantina.ID, token))["Value"].Select(r => (long)r["ID"]));
+            foreach (var leitura in new[] { "ConsumirPorCartao?NumeroCartao=" + card, "ConsumirPorSerial?serial=S" + card, "ConsumirPorQRCode?qrcode=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(SIGE.Business.QRCode.QRCodeAccess.Generate(aluno)))) })
+            {
+                var servida = Json(Api("Refeitorio/" + leitura + "&" + servir, token))["Value"];
+                Assert.True((bool)servida["Autorizado"], leitura + ": " + servida);
+                Assert.Equal("Prato do dia", (string)servida["Produto"]);
+            }
+            Assert.Equal("Refeição já consumida", (string)Json(Api("Refeitorio/ConsumirPorCartao?NumeroCartao=" + card + "&" + servir, token))["Value"]["Motivo"]);
+
+            // the paper ticket: the meal's zero-padded ID and a check digit
+            Assert.True(App.DB2.UpdateProperties<DORefeicao>(new { RefeicoesConsumidas = 0 }, senha.ID).Ok);
+            var ticket = Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(senha.ID.ToString("D9") + "7")));
+            var outroRefeitorio = Json(Api("Refeitorio/ConsumirPorQRCode?qrcode=" + ticket + "&operadorID=" + operador.ID + "&refeitorioID=" + outra.ID + "&periodoID=" + periodo.ID, token));
+            Assert.Equal("Senha de refeição para outro refeitório!", (string)outroRefeitorio["Message"]);
+            Assert.False((bool)outroRefeitorio["Value"]["Autorizado"]);
+            Assert.True((bool)Json(Api("Refeitorio/ConsumirPorQRCode?qrcode=" + ticket + "&" + servir, token))["Value"]["Autorizado"]);
+
+            var contagem = Json(Api("Refeitorio/GetMarcacoesConsumos?refeitorioID=" + cantina.ID + "&periodoID=" + periodo.ID + "&data=" + DateTime.Today.ToString("yyyy-MM-dd"), token))["Value"].Single();
+            Assert.Equal(4, (int)contagem["TotalMarcadas"]);
+            Assert.Equal(4, (int)contagem["TotalServidas"]);
+            var historico = Json(Api("Refeitorio/GetHistorico?OperadorID=" + operador.ID + "&refeitorioID=" + cantina.ID + "&linesPerPage=10&page=1", token))["Value"];
+            Assert.Equal(5, historico.Count(h => (long?)h["Processo"] == card));
+            Assert.Single(Json(Api("Refeitorio/GetHistorico?OperadorID=" + operador.ID + "&refeitorioID=" + outra.ID + "&linesPerPage=10&page=1", token))["Value"], h => !(bool)h["Autorizado"]);
+        }
+
+        [Fact]
+        public void TopUpsByCreditAuthorisationGrowTheBalanceAndTheWalletsReferencesStayUnpaid()
+        {
+            long card;
+            var utilizador = Utilizador("1593", out card);
+            Assert.True(utilizador.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Ok);
+            var token = Token(utilizador.ID);
+            var u = "utilizadorID=" + utilizador.ID;
+
+            var credito = Json(Api("Carregamento/CarregamentoAutorizacaoCredito?" + u + "&valor=12.5", token, ""));
+            Assert.True((bool)credito["Ok"], credito.ToString());
+            Assert.Equal(12.5m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>());
+
+            Assert.Equal("Não tem registo ativo na unicarwallet", (string)Json(Api("Carregamento/GetReferenciaMultibanco?" + u, token))["Message"]);
+            var registo = "{\"UtilizadorID\":" + utilizador.ID + ",\"Nome\":\"Ana\",\"NIF\":\"123456789\"}";
+            Assert.True((bool)Json(Api("Carregamento/RegistarUtilizador", token, registo))["Ok"]);
+            Assert.NotEmpty((string)Json(Api("Carregamento/GetReferenciaMultibanco?" + u, token))["Value"]["Referencia"]);
+            var payshop = (string)Json(Api("Carregamento/GetReferenciaPayShop?" + u, token))["Value"]["Referencia"];
+            Assert.Equal(payshop, (string)Json(Api("Carregamento/GetReferenciaPayShop?" + u, token))["Value"]["Referencia"]);
+            Assert.True((bool)Json(Api("Carregamento/CarregamentoMBWAY?" + u + "&numeroTelemovel=912345678&valor=10", token, ""))["Ok"]);
+            Assert.NotEmpty((string)Json(Api("Carregamento/CarregamentoGatewayMultibanco?" + u + "&valor=10", token, ""))["Value"]["Referencia"]);
+            Assert.Equal(12.5m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>());
+        }
     }
 }
