@@ -358,5 +358,76 @@ namespace SIGE.Tests.JalroDex
             Assert.NotEmpty((string)Json(Api("Carregamento/CarregamentoGatewayMultibanco?" + u + "&valor=10", token, ""))["Value"]["Referencia"]);
             Assert.Equal(12.5m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>());
         }
+        [Fact]
+        public void TheUsersBalancesAccountsCardQRCodeAndAlertsAndAHiddenAccountTypesBalanceIsZero()
+        {
+            long card;
+            var utilizador = Utilizador("4826", out card);
+            var conta = utilizador.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value;
+            Assert.True(SIGE.Business.Logica.Documentos.Bases.DocOperations.Carregamento(7m, conta).Ok);
+            var token = Token(utilizador.ID);
+            var u = "utilizadorID=" + utilizador.ID;
+
+            Assert.Equal(7m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>());
+            Assert.Equal(0m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=3", token)).Value<decimal>());
+            Assert.NotEmpty(Json(Api("Utilizador/GetContasByUtilizadorID?" + u, token)));
+            Assert.True(App.DB2.Insert(new DOPlano { Nome = "Oculta", TipoConta = 1, OcultarPortal = true }).Ok);
+            try { Assert.Equal(0m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>()); }
+            finally { App.DB2.Delete<DOPlano>("Nome = 'Oculta'", new { }); }
+
+            var qrcode = Json(Api("Utilizador/CartaoQRCode?" + u, token)).Value<string>();
+            Assert.Equal(utilizador.ID, SIGE.Business.QRCode.QRCodeAccess.GetUtilizadorID(qrcode).Value);
+            var porteiro = Json(Api("Porteiro/ValidaAcessoQRCode?OperadorID=1&pontoAcesso=-1&tipo=1&qrcode=" + Uri.EscapeDataString(qrcode), token))["Value"];
+            Assert.Equal(utilizador.ID, (long)porteiro["UtilizadorID"]);
+            Assert.Equal("Aluno Portal", (string)Json(Api("Utilizador/GetVCard?serial=S" + card, token))["Value"]["Nome"]);
+
+            var alerta = new DOUtilizadorAlerta { refUtilizador = utilizador.ID, Assunto = "Aviso", Texto = "Texto", Data = DateTime.Now };
+            Assert.True(App.DB2.Insert(alerta).Ok);
+            Assert.Equal("Aviso", (string)Json(Api("Alertas/GetAlertas?" + u, token)).Single()["Assunto"]);
+            Assert.True(Json(Api("Alertas/SetLida?alertaID=" + alerta.ID, token)).Value<bool>());
+            Assert.True(App.DB2.FindByKey<DOUtilizadorAlerta>(alerta.ID).Lida);
+            Assert.Single(Json(Api("NorlaRio/GetFerias?" + u, token)));
+        }
+
+        [Fact]
+        public void TheBusDriverSeesItsBusesAndEachBoardingIsSavedWithItsReasonAndPosition()
+        {
+            long card;
+            var motorista = Utilizador("2604", out card);
+            var operador = new DOOperador { Nome = "Motorista", refUtilizador = motorista.ID };
+            var autocarro = new DOBusAutocarro { Designacao = "Autocarro " + card, Matricula = "AA-00-00", Lotacao = 50 };
+            var percurso = new DOBuslPrecurso { Designacao = "Percurso " + card };
+            Assert.True(App.DB2.Insert(operador).Ok && App.DB2.Insert(autocarro).Ok && App.DB2.Insert(percurso).Ok);
+            Assert.True(App.DB2.Insert(new DOBusAutocarroMotorista { refBusAutocarro = autocarro.ID, refUtilizador = motorista.ID }).Ok);
+            long cardAluno;
+            var aluno = Utilizador("2605", out cardAluno);
+            var token = Token(0, operador.ID);
+            var viagem = "operadorID=" + operador.ID + "&autocarroID=" + autocarro.ID + "&percursoID=" + percurso.ID + "&paragemID=0&latitude=41.15&longitude=-8.61&tipo=1";
+
+            Assert.Equal("AA-00-00", (string)Json(Api("Autocarro/GetAutocarros?operadorID=" + operador.ID, token))["Value"].Single()["Matricula"]);
+            Assert.Contains(percurso.ID, Json(Api("Autocarro/GetPercursos?operadorID=" + operador.ID, token))["Value"].Select(p => (long)p["ID"]));
+            Assert.Equal("Cartão não registado", (string)Json(Api("Autocarro/ValidaAcessoCartao?" + viagem + "&numeroCartao=-1", token))["Value"]["Motivo"]);
+            Assert.Equal("Sem matricula no ano letivo", (string)Json(Api("Autocarro/ValidaAcessoCartao?" + viagem + "&numeroCartao=" + cardAluno, token))["Value"]["Motivo"]);
+            Matricula(aluno);
+            Assert.True(App.DB2.Insert(new DOUtilizadorPercurso { refUtilizador = aluno.ID, refBusPercurso = percurso.ID + 1000000 }).Ok);
+            Assert.Equal("Percurso errado", (string)Json(Api("Autocarro/ValidaAcessoSerial?" + viagem + "&serial=S" + cardAluno, token))["Value"]["Motivo"]);
+            Assert.True(App.DB2.Insert(new DOUtilizadorPercurso { refUtilizador = aluno.ID, refBusPercurso = percurso.ID }).Ok);
+            Assert.True((bool)Json(Api("Autocarro/ValidaAcessoCartao?" + viagem + "&numeroCartao=" + cardAluno, token))["Value"]["Autorizado"]);
+
+            var eventos = App.DB2.Query<DOAutocarroAcesso>().Where("refBusAutocarro = @A").Parameters(new { A = autocarro.ID }).OrderBy("ID").ToList();
+            Assert.Equal(new[] { true, true, false, true }, eventos.Select(e => e.Manual));
+            Assert.All(eventos, e => Assert.Equal(41.15, e.Latitude));
+            Assert.Equal(4, Json(Api("Autocarro/GetHistorico?OperadorID=" + operador.ID + "&autocarroID=" + autocarro.ID + "&percursoID=" + percurso.ID + "&linesPerPage=10&page=1", token))["Value"].Count());
+        }
+
+        [Fact]
+        public void MessagesAnswerAnErrorOnMagicWhereNoPrincipalOfThePortalIsSet()
+        {
+            long card;
+            var utilizador = Utilizador("3715", out card);
+            var resposta = Api("Mensagens/GetMensagens?utilizadorID=" + utilizador.ID, Token(utilizador.ID));
+            Assert.Equal(500, resposta.Status);
+            Assert.Contains("InvalidCastException", resposta.Body);
+        }
     }
 }
