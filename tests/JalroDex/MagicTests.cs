@@ -84,6 +84,14 @@ namespace SIGE.Tests.JalroDex
             return utilizador;
         }
 
+        static DOOperador Operador(string pin, out long card, out DOUtilizador utilizador)
+        {
+            utilizador = Utilizador(pin, out card);
+            var operador = new DOOperador { Nome = "Operador " + card, refUtilizador = utilizador.ID };
+            Assert.True(App.DB2.Insert(operador).Ok);
+            return operador;
+        }
+
         /// <summary>The active school year (made when there is none) with the user enrolled.</summary>
         static DOAnoLectivo Matricula(DOUtilizador utilizador)
         {
@@ -160,9 +168,8 @@ namespace SIGE.Tests.JalroDex
         public void AnOperatorSignsInWithItsMenuRightsAndItsPlainPinIsStoredHashed()
         {
             long card;
-            var utilizador = Utilizador("7531", out card);
-            var operador = new DOOperador { Nome = "Operador da app", refUtilizador = utilizador.ID };
-            Assert.True(App.DB2.Insert(operador).Ok);
+            DOUtilizador utilizador;
+            var operador = Operador("7531", out card, out utilizador);
             var perfil = new DOSecurityProfile { Nome = "App " + Guid.NewGuid().ToString("N") };
             Assert.True(App.DB2.Insert(perfil).Ok);
             if (!App.DB2.Query<DOSecurityKey>().Where("Value = 'AppAccessRefeitorio'").Any()) Assert.True(App.DB2.Insert(new DOSecurityKey { Value = "AppAccessRefeitorio", Disponivel = true }).Ok);
@@ -289,13 +296,13 @@ namespace SIGE.Tests.JalroDex
             Assert.True(App.DB2.Insert(maquina).Ok);
             Assert.Equal("Erro na comunicação com a máquina", (string)ler(QRCode(QRCodeTipos.Carregamento, maquina.Identificador))["Message"]);
         }
+
         [Fact]
         public void TheCanteenOperatorSeesItsCanteensAndServesMealsByCardSerialQRCodeAndPaperTicket()
         {
             long card;
-            var aluno = Utilizador("3690", out card);
-            var operador = new DOOperador { Nome = "Cantina", refUtilizador = aluno.ID };
-            Assert.True(App.DB2.Insert(operador).Ok);
+            DOUtilizador aluno;
+            var operador = Operador("3690", out card, out aluno);
             DORefeitorio cantina = new DORefeitorio { Nome = "Cantina " + card }, outra = new DORefeitorio { Nome = "Bar " + card };
             Assert.True(App.DB2.Insert(cantina).Ok && App.DB2.Insert(outra).Ok);
             Assert.True(App.DB2.Insert(new DOPermissoesVisualizacao { refOperador = operador.ID, Tipo = global::QuabeLor.Core.DataObjects.FilterTypes.Refeitorio, refRefeitorio = cantina.ID }).Ok);
@@ -358,6 +365,7 @@ namespace SIGE.Tests.JalroDex
             Assert.NotEmpty((string)Json(Api("Carregamento/CarregamentoGatewayMultibanco?" + u + "&valor=10", token, ""))["Value"]["Referencia"]);
             Assert.Equal(12.5m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>());
         }
+
         [Fact]
         public void TheUsersBalancesAccountsCardQRCodeAndAlertsAndAHiddenAccountTypesBalanceIsZero()
         {
@@ -393,11 +401,11 @@ namespace SIGE.Tests.JalroDex
         public void TheBusDriverSeesItsBusesAndEachBoardingIsSavedWithItsReasonAndPosition()
         {
             long card;
-            var motorista = Utilizador("2604", out card);
-            var operador = new DOOperador { Nome = "Motorista", refUtilizador = motorista.ID };
+            DOUtilizador motorista;
+            var operador = Operador("2604", out card, out motorista);
             var autocarro = new DOBusAutocarro { Designacao = "Autocarro " + card, Matricula = "AA-00-00", Lotacao = 50 };
             var percurso = new DOBuslPrecurso { Designacao = "Percurso " + card };
-            Assert.True(App.DB2.Insert(operador).Ok && App.DB2.Insert(autocarro).Ok && App.DB2.Insert(percurso).Ok);
+            Assert.True(App.DB2.Insert(autocarro).Ok && App.DB2.Insert(percurso).Ok);
             Assert.True(App.DB2.Insert(new DOBusAutocarroMotorista { refBusAutocarro = autocarro.ID, refUtilizador = motorista.ID }).Ok);
             long cardAluno;
             var aluno = Utilizador("2605", out cardAluno);
