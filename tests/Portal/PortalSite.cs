@@ -27,13 +27,14 @@ namespace SIGE.Tests.Portal
         }
 
         /// <summary>The site folder of a part (e.g. 007_JalroDex), started by a first request to <paramref name="warmUp"/>.</summary>
-        public PortalSite(bool withLicenseFilter, string part, string warmUp)
+        public PortalSite(bool withLicenseFilter, string part, string warmUp, Action<string> prepare = null)
         {
             var repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(repo.FullName, "SIGE.sln"))) repo = repo.Parent;
             Root = TestUtil.TempDir();
             Copy(Path.Combine(repo.FullName, part, "Site"), Root);
             File.Copy(typeof(PortalSite).Assembly.Location, Path.Combine(Root, "bin", Path.GetFileName(typeof(PortalSite).Assembly.Location)), true);
+            if (prepare != null) prepare(Root); // (e.g. a setting of the copied Web.config)
             _host = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", Root);
             _host.Start(withLicenseFilter, warmUp);
         }
