@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Web.Mvc.Ajax;
+using QuabeLor.Pages.Models;
 
 namespace QuabeLor.Pages.Menus
 {
@@ -12,10 +13,10 @@ namespace QuabeLor.Pages.Menus
         public string Name { get; set; }
         public IList<MenuItemData> Items { get; private set; }
 
-        /// <summary>A new top-level entry, which the caller fills.</summary>
+        /// <summary>A new top-level entry, which the caller fills: a link loaded by AJAX (into its AjaxOptions' target) or a script call.</summary>
         public MenuItemData AddItem()
         {
-            var item = new MenuItemData();
+            var item = new MenuItemData { AjaxRequest = true };
             Items.Add(item);
             return item;
         }
@@ -42,8 +43,8 @@ namespace QuabeLor.Pages.Menus
         public string Controller { get; set; }
         public object RouteValues { get; set; }
         public IList<MenuItemData> ChildItems { get; private set; }
-        /// <summary>The entry only groups others (it has no action of its own); the menu leaves out such an entry when it has none.</summary>
-        public bool IsParent { get { return string.IsNullOrEmpty(Action); } }
+        /// <summary>The entry only groups others (it has no action or script of its own); the menu leaves out such an entry when it has none.</summary>
+        public bool IsParent { get { return string.IsNullOrEmpty(Action) && string.IsNullOrEmpty(JavaScriptCall); } }
         /// <summary>The link loads its target by AJAX with <see cref="AjaxOptions"/>.</summary>
         public bool AjaxRequest { get; set; }
         public AjaxOptions AjaxOptions { get; set; }
@@ -107,10 +108,22 @@ namespace QuabeLor.Pages.Menus
             return child;
         }
     }
+}
 
+namespace QuabeLor.Pages.Models
+{
     /// <summary>A keyboard shortcut of a menu item: its badge text, its tooltip and the key codes that trigger it.</summary>
     public class ShortcutKey
     {
+        public ShortcutKey(string name, params int[] keyCodes) : this(name, null, keyCodes) { }
+
+        public ShortcutKey(string name, string title, params int[] keyCodes)
+        {
+            Name = name;
+            Title = title;
+            KeyCodes = keyCodes;
+        }
+
         public string Name { get; set; }
         public string Title { get; set; }
         public int[] KeyCodes { get; set; }

@@ -17,6 +17,16 @@ quabelor.hardware = quabelor.hardware || {};
         return info && info.postoName;
     };
 
+    // Shuts the workstation down (its hardware service, through the hub).
+    hardware.posto.fecharPosto = function () {
+        return hub().fecharPosto();
+    };
+
+    // The screens of the workstation `posto` (an ID) drop the escorted pupils' calls `ids`: the pupils left.
+    hardware.chamadaAcompanhadaSaida = function (posto, ids) {
+        return hub().chamadaAcompanhadaSaida(posto, ids);
+    };
+
     // Asks the local hardware service who the workstation is.
     hardware.readLocalInfo = function () {
         return $.ajax({ url: localInfoUrl, dataType: "json", timeout: 3000 })
