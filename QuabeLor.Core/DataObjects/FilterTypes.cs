@@ -14,6 +14,12 @@ namespace QuabeLor.Core.DataObjects
         ID,
         GreaterThan,
         String,
+        List,
+        Equals,
+        EntityZeroAllowed,
+        /// <summary>Canteens and user groups chosen in the screens' lists: no permission restricts them.</summary>
+        Refeitorios,
+        Grupo,
         /// <summary>An establishment chosen in a list (the left menu's): it must equal one of those the operator may see.</summary>
         Igual = Estabelecimento
     }

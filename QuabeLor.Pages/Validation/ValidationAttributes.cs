@@ -46,4 +46,13 @@ namespace QuabeLor.Pages.Validation
             return Equals(RequiredIfTrueAttribute.OtherValue(validationContext, PropertyName), Value) ? base.IsValid(value, validationContext) : ValidationResult.Success;
         }
     }
+
+    /// <summary>A number greater than zero (e.g. the ID of a row chosen in a form); an empty value is not one.</summary>
+    public class PositiveNumberAttribute : ValidationAttribute
+    {
+        public override bool IsValid(object value)
+        {
+            return value != null && Convert.ToDecimal(value) > 0;
+        }
+    }
 }
