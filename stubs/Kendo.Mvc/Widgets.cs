@@ -1,9 +1,9 @@
 // Stand-in for the HTML helpers of Kendo UI for ASP.NET MVC (not served here). Own code with only the
 // builders this project's views call: each widget writes plain HTML (a list, a select, nested lists
-// of links) carrying its name, attributes, data and event handler names as data- attributes. The menu,
-// drop-down list and panel bar also write the script that makes them Kendo UI core widgets (the site's
-// client files); the list view writes none: its data source is Kendo's ASP.NET MVC transport, which
-// Kendo UI core lacks.
+// of links) carrying its name, attributes, data and event handler names as data- attributes, and the
+// script that makes it a Kendo UI core widget (the site's client files). A data source read from a
+// controller's action is Kendo's ASP.NET MVC transport, which the site's quabelor.kendo.grid.js gives
+// Kendo UI core (with a grid widget, which it lacks); a list view read from a plain URL gets no script.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +33,38 @@ namespace Kendo.Mvc.UI
 
         public ListViewBuilder<T> ListView<T>() { return new ListViewBuilder<T>(); }
 
+        public ListViewBuilder<T> ListView<T>(IEnumerable<T> data) { return new ListViewBuilder<T>(); }
+
+        public ListViewBuilder<TModel> ListView(TModel data) { return new ListViewBuilder<TModel>(); }
+
+        public GridBuilder<T> Grid<T>() { return new GridBuilder<T>(null); }
+
+        public GridBuilder<T> Grid<T>(IEnumerable<T> data) { return new GridBuilder<T>(data); }
+
         public DropDownListBuilder DropDownList() { return new DropDownListBuilder(); }
+
+        public AutoCompleteBuilder AutoComplete() { return new AutoCompleteBuilder(); }
+
+        public InputBuilder DatePicker() { return new InputBuilder("datepicker", "kendoDatePicker"); }
+
+        public InputBuilder TextBox() { return new InputBuilder("textbox", null); }
+
+        public InputBuilder NumericTextBox() { return new InputBuilder("numerictextbox", "kendoNumericTextBox"); }
+
+        public WindowBuilder Window() { return new WindowBuilder(); }
+
+        /// <summary>A disabled or enabled check box of the model's member, checked as the member is.</summary>
+        public CheckBoxBuilder CheckBoxFor(Expression<Func<TModel, bool>> expression)
+        {
+            var name = _html.ViewData.TemplateInfo.GetFullHtmlFieldName(ExpressionHelper.GetExpressionText(expression));
+            return new CheckBoxBuilder(name, Equals(ModelMetadata.FromLambdaExpression(expression, _html.ViewData).Model, true));
+        }
+
+        public CheckBoxBuilder CheckBoxFor(Expression<Func<TModel, bool?>> expression)
+        {
+            var name = _html.ViewData.TemplateInfo.GetFullHtmlFieldName(ExpressionHelper.GetExpressionText(expression));
+            return new CheckBoxBuilder(name, Equals(ModelMetadata.FromLambdaExpression(expression, _html.ViewData).Model, true));
+        }
 
         /// <summary>A select named after the model member, its value the member's current value.</summary>
         public DropDownListBuilder DropDownListFor<TValue>(Expression<Func<TModel, TValue>> expression)
@@ -131,6 +162,8 @@ namespace Kendo.Mvc.UI.Fluent
     {
         public DropDownListEventBuilder(IDictionary<string, string> h) : base(h) { }
         public DropDownListEventBuilder Change(string handler) { Handler("change", handler); return this; }
+        public DropDownListEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
+        public DropDownListEventBuilder Select(string handler) { Handler("select", handler); return this; }
     }
 
     public class PanelBarEventBuilder : EventBuilder
@@ -146,47 +179,62 @@ namespace Kendo.Mvc.UI.Fluent
         public MenuEventBuilder Open(string handler) { Handler("open", handler); return this; }
     }
 
-    public class CrudOperationBuilder
-    {
-        internal string ReadUrl;
-        public CrudOperationBuilder Url(string url) { ReadUrl = url; return this; }
-    }
-
-    public class DataSourceBuilder
-    {
-        internal readonly CrudOperationBuilder ReadOperation = new CrudOperationBuilder();
-        internal int Size;
-        public DataSourceBuilder Read(Action<CrudOperationBuilder> configurator) { configurator(ReadOperation); return this; }
-        public DataSourceBuilder PageSize(int pageSize) { Size = pageSize; return this; }
-    }
-
-    /// <summary>An empty list element that the client fills from the read URL with the named template.</summary>
+    /// <summary>
+    /// A list element filled with the named template: from an action's read, by a Kendo list view over the Ajax transport
+    /// (quabelor.kendo.grid.js); from a plain read URL, by the page's own script (the element names the URL), with no widget.
+    /// </summary>
     public class ListViewBuilder<T> : WidgetBuilder<ListViewBuilder<T>>
     {
-        private string _tagName = "div", _templateId;
-        private readonly DataSourceBuilder _dataSource = new DataSourceBuilder();
+        private string _tagName = "div", _templateId, _pageable;
+        private readonly DataSourceBuilder<T> _dataSource = new DataSourceBuilder<T>();
 
         public ListViewBuilder<T> TagName(string tagName) { _tagName = tagName; return this; }
         public ListViewBuilder<T> ClientTemplateId(string id) { _templateId = id; return this; }
-        public ListViewBuilder<T> DataSource(Action<DataSourceBuilder> configurator) { configurator(_dataSource); return this; }
+        public ListViewBuilder<T> DataSource(Action<DataSourceBuilder<T>> configurator) { configurator(_dataSource); return this; }
         public ListViewBuilder<T> Events(Action<ListViewEventBuilder> configurator) { configurator(new ListViewEventBuilder(EventHandlers)); return this; }
+        public ListViewBuilder<T> Navigatable() { return this; }
+
+        public ListViewBuilder<T> Pageable(Action<PageableBuilder> configurator)
+        {
+            var pageable = new PageableBuilder();
+            configurator(pageable);
+            _pageable = Js.Object(pageable.Options);
+            return this;
+        }
 
         public override string ToHtmlString()
         {
             var tag = Tag(_tagName, "listview");
             tag.MergeAttribute("data-template", _templateId ?? "");
-            tag.MergeAttribute("data-read-url", _dataSource.ReadOperation.ReadUrl ?? "");
-            if (_dataSource.Size > 0) tag.MergeAttribute("data-page-size", _dataSource.Size.ToString());
-            return tag.ToString();
+            if (!_dataSource.ReadOperation.IsAction)
+            {
+                tag.MergeAttribute("data-read-url", _dataSource.ReadOperation.ReadUrl ?? "");
+                if (_dataSource.Size > 0) tag.MergeAttribute("data-page-size", _dataSource.Size.ToString());
+                return tag.ToString();
+            }
+            var options = new Dictionary<string, string>
+            {
+                { "dataSource", _dataSource.ToJs(null) },
+                { "template", "kendo.template(jQuery(" + Js.Text("#" + _templateId) + ").html())" }
+            };
+            var html = WithInitScript(tag, "kendoListView", options);
+            if (_pageable == null) return html;
+            var pager = new TagBuilder("div");
+            pager.MergeAttribute("id", tag.Attributes["id"] + "-pager");
+            pager.AddCssClass("k-pager-wrap");
+            return html + pager + "<script>jQuery(function(){jQuery(" + Js.Text("#" + tag.Attributes["id"] + "-pager") + ").kendoPager(jQuery.extend(" + _pageable +
+                   ",{dataSource:jQuery(" + Js.Text("#" + tag.Attributes["id"]) + ").data(\"kendoListView\").dataSource}));});</script>";
         }
     }
 
-    /// <summary>A select with the bound items; the item whose value equals Value() is selected.</summary>
+    /// <summary>A select with the bound items (the item whose value equals Value() is selected), or filled from a read.</summary>
     public class DropDownListBuilder : WidgetBuilder<DropDownListBuilder>
     {
         private IEnumerable<SelectListItem> _items = Enumerable.Empty<SelectListItem>();
         private string _value;
         private bool _valuePrimitive;
+        protected readonly Dictionary<string, string> Options = new Dictionary<string, string>();
+        protected DataSourceBuilder<object> Source;
 
         public DropDownListBuilder BindTo(IEnumerable<SelectListItem> items) { _items = items; return this; }
         public DropDownListBuilder Value(string value) { _value = value; return this; }
@@ -194,6 +242,43 @@ namespace Kendo.Mvc.UI.Fluent
         public DropDownListBuilder Events(Action<DropDownListEventBuilder> configurator) { configurator(new DropDownListEventBuilder(EventHandlers)); return this; }
         /// <summary>Defers the initialisation script to DeferredScripts; the HTML is still written where the builder is.</summary>
         public DropDownListBuilder Deferred() { IsDeferred = true; return this; }
+        public DropDownListBuilder OptionLabel(string label) { Options["optionLabel"] = Js.Text(label); return this; }
+        public DropDownListBuilder DataTextField(string field) { Options["dataTextField"] = Js.Text(field); return this; }
+        public DropDownListBuilder DataValueField(string field) { Options["dataValueField"] = Js.Text(field); return this; }
+        public DropDownListBuilder AutoBind(bool autoBind) { Options["autoBind"] = autoBind ? "true" : "false"; return this; }
+        public DropDownListBuilder SelectedIndex(int index) { Options["index"] = index.ToString(); return this; }
+        public DropDownListBuilder CascadeFrom(string name) { Options["cascadeFrom"] = Js.Text(name); return this; }
+        public DropDownListBuilder Enable(bool enable) { Options["enable"] = enable ? "true" : "false"; return this; }
+        public DropDownListBuilder Filter(string filter) { Options["filter"] = Js.Text(filter); return this; }
+
+        public DropDownListBuilder DataSource(Action<DataSourceBuilder<object>> configurator)
+        {
+            Source = new DataSourceBuilder<object>();
+            configurator(Source);
+            return this;
+        }
+
+        public DropDownListBuilder Items(Action<DropDownListItemFactory> configurator)
+        {
+            var factory = new DropDownListItemFactory();
+            configurator(factory);
+            _items = factory.Items.Select(i => new SelectListItem { Text = i.ItemText, Value = i.ItemValue, Selected = i.IsSelected }).ToList();
+            return this;
+        }
+
+        /// <summary>The data source's options: the read's answer is the list itself (no Data/Total).</summary>
+        protected string SourceJs()
+        {
+            var read = new Dictionary<string, string>
+            {
+                { "url", Js.Text(Source.ReadOperation.ReadUrl) }, { "data", Source.ReadOperation.DataHandler }, { "type", Js.Text("POST") }, { "dataType", Js.Text("json") }
+            };
+            return Js.Object(new Dictionary<string, string>
+            {
+                { "transport", Js.Object(new Dictionary<string, string> { { "read", Js.Object(read) } }) },
+                { "serverFiltering", Source.ServerFilters ? "true" : null }
+            });
+        }
 
         public override string ToHtmlString()
         {
@@ -209,10 +294,27 @@ namespace Kendo.Mvc.UI.Fluent
                 options.Append(option.ToString());
             }
             tag.InnerHtml = options.ToString();
-            var settings = new Dictionary<string, string>();
+            var settings = new Dictionary<string, string>(Options);
             if (_valuePrimitive) settings["valuePrimitive"] = "true";
+            if (Source != null) settings["dataSource"] = SourceJs();
+            if (_value != null && Source != null) settings["value"] = Js.Text(_value);
             return WithInitScript(tag, "kendoDropDownList", settings);
         }
+    }
+
+    public class DropDownListItemBuilder
+    {
+        internal string ItemText, ItemValue;
+        internal bool IsSelected;
+        public DropDownListItemBuilder Text(string text) { ItemText = text; return this; }
+        public DropDownListItemBuilder Value(string value) { ItemValue = value; return this; }
+        public DropDownListItemBuilder Selected(bool selected) { IsSelected = selected; return this; }
+    }
+
+    public class DropDownListItemFactory
+    {
+        internal readonly List<DropDownListItemBuilder> Items = new List<DropDownListItemBuilder>();
+        public DropDownListItemBuilder Add() { var item = new DropDownListItemBuilder(); Items.Add(item); return item; }
     }
 
     public abstract class NavigationItemBuilder<TBuilder> where TBuilder : NavigationItemBuilder<TBuilder>
