@@ -15,20 +15,14 @@ namespace QuabeLor.Pages.Extensions
             return controller.Request.IsAjaxRequest();
         }
 
-        /// <summary>Runs the query, its rows read as TVM (the projected columns by name), and filters, sorts and pages them for a
-        /// Kendo grid or list (TDO names the rows' data object); not paged: every row that passes the filter, sorted.</summary>
+        /// <summary>Runs the query (of any data object: TDO names the rows' one), its rows read as TVM (the projected columns by
+        /// name), and filters, sorts and pages them for a Kendo grid or list; not paged: every row that passes the filter, sorted.</summary>
         public static DataSourceResult ToDataSourceResult<TDO, TVM>(this BaseQuery query, DataSourceRequest request, bool paged = true) where TVM : new()
         {
             IEnumerable<TVM> rows = query.ToList<TVM>();
             if (!paged)
                 request.PageSize = 0;
             return rows.ToDataSourceResult(request);
-        }
-
-        /// <summary>Runs the query and filters, sorts and pages its rows (not paged: every row that passes the filter, sorted).</summary>
-        public static DataSourceResult ToDataSourceResult<T>(this BaseQuery<T> query, DataSourceRequest request, bool paged = true) where T : class, new()
-        {
-            return query.ToDataSourceResult<T, T>(request, paged);
         }
     }
 }

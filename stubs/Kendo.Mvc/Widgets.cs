@@ -1,9 +1,9 @@
 // Stand-in for the HTML helpers of Kendo UI for ASP.NET MVC (not served here). Own code with only the
 // builders this project's views call: each widget writes plain HTML (a list, a select, nested lists
-// of links) carrying its name, attributes, data and event handler names as data- attributes. The menu,
-// drop-down list and panel bar also write the script that makes them Kendo UI core widgets (the site's
-// client files); the list view writes none: its data source is Kendo's ASP.NET MVC transport, which
-// Kendo UI core lacks.
+// of links) carrying its name, attributes, data and event handler names as data- attributes, and the
+// script that makes it a Kendo UI core widget (the site's client files). A data source read from a
+// controller's action is Kendo's ASP.NET MVC transport, which the site's quabelor.kendo.grid.js gives
+// Kendo UI core (with a grid widget, which it lacks); a list view read from a plain URL gets no script.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +33,23 @@ namespace Kendo.Mvc.UI
 
         public ListViewBuilder<T> ListView<T>() { return new ListViewBuilder<T>(); }
 
-        public GridBuilder<T> Grid<T>() { return new GridBuilder<T>(); }
+        public ListViewBuilder<T> ListView<T>(IEnumerable<T> data) { return new ListViewBuilder<T>(); }
+
+        public ListViewBuilder<TModel> ListView(TModel data) { return new ListViewBuilder<TModel>(); }
+
+        public GridBuilder<T> Grid<T>() { return new GridBuilder<T>(null); }
+
+        public GridBuilder<T> Grid<T>(IEnumerable<T> data) { return new GridBuilder<T>(data); }
+
+        public DropDownListBuilder DropDownList() { return new DropDownListBuilder(); }
+
+        public AutoCompleteBuilder AutoComplete() { return new AutoCompleteBuilder(); }
+
+        public InputBuilder DatePicker() { return new InputBuilder("datepicker", "kendoDatePicker"); }
+
+        public InputBuilder TextBox() { return new InputBuilder("textbox", null); }
+
+        public InputBuilder NumericTextBox() { return new InputBuilder("numerictextbox", "kendoNumericTextBox"); }
 
         public WindowBuilder Window() { return new WindowBuilder(); }
 
@@ -41,19 +57,20 @@ namespace Kendo.Mvc.UI
 
         public ButtonBuilder Button() { return new ButtonBuilder(); }
 
-        public TextBoxBuilder TextBox() { return new TextBoxBuilder(); }
-
         public RadioButtonBuilder RadioButton() { return new RadioButtonBuilder(); }
 
-        /// <summary>A check box named after the model member, checked by its value.</summary>
+        /// <summary>A disabled or enabled check box of the model's member, checked as the member is.</summary>
         public CheckBoxBuilder CheckBoxFor(Expression<Func<TModel, bool>> expression)
         {
             var name = _html.ViewData.TemplateInfo.GetFullHtmlFieldName(ExpressionHelper.GetExpressionText(expression));
-            var value = ModelMetadata.FromLambdaExpression(expression, _html.ViewData).Model;
-            return new CheckBoxBuilder(value is bool && (bool)value).Name(name);
+            return new CheckBoxBuilder(name, Equals(ModelMetadata.FromLambdaExpression(expression, _html.ViewData).Model, true));
         }
 
-        public DropDownListBuilder DropDownList() { return new DropDownListBuilder(); }
+        public CheckBoxBuilder CheckBoxFor(Expression<Func<TModel, bool?>> expression)
+        {
+            var name = _html.ViewData.TemplateInfo.GetFullHtmlFieldName(ExpressionHelper.GetExpressionText(expression));
+            return new CheckBoxBuilder(name, Equals(ModelMetadata.FromLambdaExpression(expression, _html.ViewData).Model, true));
+        }
 
         /// <summary>A select named after the model member, its value the member's current value.</summary>
         public DropDownListBuilder DropDownListFor<TValue>(Expression<Func<TModel, TValue>> expression)
@@ -152,6 +169,7 @@ namespace Kendo.Mvc.UI.Fluent
         public DropDownListEventBuilder(IDictionary<string, string> h) : base(h) { }
         public DropDownListEventBuilder Change(string handler) { Handler("change", handler); return this; }
         public DropDownListEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
+        public DropDownListEventBuilder Select(string handler) { Handler("select", handler); return this; }
     }
 
     public class PanelBarEventBuilder : EventBuilder
@@ -167,78 +185,106 @@ namespace Kendo.Mvc.UI.Fluent
         public MenuEventBuilder Open(string handler) { Handler("open", handler); return this; }
     }
 
-    public class CrudOperationBuilder
-    {
-        internal string ReadUrl, DataFunction;
-        public CrudOperationBuilder Url(string url) { ReadUrl = url; return this; }
-        /// <summary>The action's URL (with the route values).</summary>
-        public CrudOperationBuilder Action(string action, string controller, object routeValues = null)
-        {
-            ReadUrl = new UrlHelper(HttpContext.Current.Request.RequestContext).Action(action, controller, routeValues);
-            return this;
-        }
-        /// <summary>The client function whose result the read sends with the request.</summary>
-        public CrudOperationBuilder Data(string handler) { DataFunction = handler; return this; }
-    }
-
-    public class DataSourceBuilder
-    {
-        internal readonly CrudOperationBuilder ReadOperation = new CrudOperationBuilder();
-        internal int Size;
-        public DataSourceBuilder Read(Action<CrudOperationBuilder> configurator) { configurator(ReadOperation); return this; }
-        public DataSourceBuilder PageSize(int pageSize) { Size = pageSize; return this; }
-        /// <summary>The server pages, sorts and filters (the read sends the request's page and size).</summary>
-        public DataSourceBuilder ServerOperation(bool enabled) { return this; }
-        internal void MergeInto(TagBuilder tag)
-        {
-            tag.MergeAttribute("data-read-url", ReadOperation.ReadUrl ?? "");
-            if (ReadOperation.DataFunction != null) tag.MergeAttribute("data-read-data", ReadOperation.DataFunction);
-            if (Size > 0) tag.MergeAttribute("data-page-size", Size.ToString());
-        }
-    }
-
-    /// <summary>An empty list element that the client fills from the read URL with the named template.</summary>
+    /// <summary>
+    /// A list element filled with the named template: from an action's read, by a Kendo list view over the Ajax transport
+    /// (quabelor.kendo.grid.js); from a plain read URL, by the page's own script (the element names the URL), with no widget.
+    /// </summary>
     public class ListViewBuilder<T> : WidgetBuilder<ListViewBuilder<T>>
     {
-        private string _tagName = "div", _templateId;
-        private readonly DataSourceBuilder _dataSource = new DataSourceBuilder();
+        private string _tagName = "div", _templateId, _pageable;
+        private readonly DataSourceBuilder<T> _dataSource = new DataSourceBuilder<T>();
 
         public ListViewBuilder<T> TagName(string tagName) { _tagName = tagName; return this; }
         public ListViewBuilder<T> ClientTemplateId(string id) { _templateId = id; return this; }
-        public ListViewBuilder<T> DataSource(Action<DataSourceBuilder> configurator) { configurator(_dataSource); return this; }
+        public ListViewBuilder<T> DataSource(Action<DataSourceBuilder<T>> configurator) { configurator(_dataSource); return this; }
         public ListViewBuilder<T> Events(Action<ListViewEventBuilder> configurator) { configurator(new ListViewEventBuilder(EventHandlers)); return this; }
+        public ListViewBuilder<T> Navigatable() { return this; }
+
+        public ListViewBuilder<T> Pageable(Action<PageableBuilder> configurator)
+        {
+            var pageable = new PageableBuilder();
+            configurator(pageable);
+            _pageable = Js.Object(pageable.Options);
+            return this;
+        }
 
         public override string ToHtmlString()
         {
             var tag = Tag(_tagName, "listview");
             tag.MergeAttribute("data-template", _templateId ?? "");
-            _dataSource.MergeInto(tag);
-            return tag.ToString();
+            if (!_dataSource.ReadOperation.IsAction)
+            {
+                tag.MergeAttribute("data-read-url", _dataSource.ReadOperation.ReadUrl ?? "");
+                if (_dataSource.Size > 0) tag.MergeAttribute("data-page-size", _dataSource.Size.ToString());
+                return tag.ToString();
+            }
+            var options = new Dictionary<string, string>
+            {
+                { "dataSource", _dataSource.ToJs(null) },
+                { "template", "kendo.template(jQuery(" + Js.Text("#" + _templateId) + ").html())" }
+            };
+            var html = WithInitScript(tag, "kendoListView", options);
+            if (_pageable == null) return html;
+            var pager = new TagBuilder("div");
+            pager.MergeAttribute("id", tag.Attributes["id"] + "-pager");
+            pager.AddCssClass("k-pager-wrap");
+            return html + pager + "<script>jQuery(function(){jQuery(" + Js.Text("#" + tag.Attributes["id"] + "-pager") + ").kendoPager(jQuery.extend(" + _pageable +
+                   ",{dataSource:jQuery(" + Js.Text("#" + tag.Attributes["id"]) + ").data(\"kendoListView\").dataSource}));});</script>";
         }
     }
 
-    /// <summary>A select with the bound items; the item whose value equals Value() is selected.</summary>
+    /// <summary>A select with the bound items (the item whose value equals Value() is selected), or filled from a read.</summary>
     public class DropDownListBuilder : WidgetBuilder<DropDownListBuilder>
     {
         private IEnumerable<SelectListItem> _items = Enumerable.Empty<SelectListItem>();
         private string _value;
         private bool _valuePrimitive;
-
-        private readonly DataSourceBuilder _dataSource = new DataSourceBuilder();
-        private string _textField, _valueField;
-        private int? _selectedIndex;
+        protected readonly Dictionary<string, string> Options = new Dictionary<string, string>();
+        protected DataSourceBuilder<object> Source;
 
         public DropDownListBuilder BindTo(IEnumerable<SelectListItem> items) { _items = items; return this; }
-        /// <summary>The items read from the URL (JSON rows with the text and value fields).</summary>
-        public DropDownListBuilder DataSource(Action<DataSourceBuilder> configurator) { configurator(_dataSource); return this; }
-        public DropDownListBuilder DataTextField(string field) { _textField = field; return this; }
-        public DropDownListBuilder DataValueField(string field) { _valueField = field; return this; }
-        public DropDownListBuilder SelectedIndex(int index) { _selectedIndex = index; return this; }
         public DropDownListBuilder Value(string value) { _value = value; return this; }
         public DropDownListBuilder ValuePrimitive(bool valuePrimitive) { _valuePrimitive = valuePrimitive; return this; }
         public DropDownListBuilder Events(Action<DropDownListEventBuilder> configurator) { configurator(new DropDownListEventBuilder(EventHandlers)); return this; }
         /// <summary>Defers the initialisation script to DeferredScripts; the HTML is still written where the builder is.</summary>
         public DropDownListBuilder Deferred() { IsDeferred = true; return this; }
+        public DropDownListBuilder OptionLabel(string label) { Options["optionLabel"] = Js.Text(label); return this; }
+        public DropDownListBuilder DataTextField(string field) { Options["dataTextField"] = Js.Text(field); return this; }
+        public DropDownListBuilder DataValueField(string field) { Options["dataValueField"] = Js.Text(field); return this; }
+        public DropDownListBuilder AutoBind(bool autoBind) { Options["autoBind"] = autoBind ? "true" : "false"; return this; }
+        public DropDownListBuilder SelectedIndex(int index) { Options["index"] = index.ToString(); return this; }
+        public DropDownListBuilder CascadeFrom(string name) { Options["cascadeFrom"] = Js.Text(name); return this; }
+        public DropDownListBuilder Enable(bool enable) { Options["enable"] = enable ? "true" : "false"; return this; }
+        public DropDownListBuilder Filter(string filter) { Options["filter"] = Js.Text(filter); return this; }
+
+        public DropDownListBuilder DataSource(Action<DataSourceBuilder<object>> configurator)
+        {
+            Source = new DataSourceBuilder<object>();
+            configurator(Source);
+            return this;
+        }
+
+        public DropDownListBuilder Items(Action<DropDownListItemFactory> configurator)
+        {
+            var factory = new DropDownListItemFactory();
+            configurator(factory);
+            _items = factory.Items.Select(i => new SelectListItem { Text = i.ItemText, Value = i.ItemValue, Selected = i.IsSelected }).ToList();
+            return this;
+        }
+
+        /// <summary>The data source's options: the read's answer is the list itself (no Data/Total).</summary>
+        protected string SourceJs()
+        {
+            var read = new Dictionary<string, string>
+            {
+                { "url", Js.Text(Source.ReadOperation.ReadUrl) }, { "data", Source.ReadOperation.DataHandler }, { "type", Js.Text("POST") }, { "dataType", Js.Text("json") }
+            };
+            return Js.Object(new Dictionary<string, string>
+            {
+                { "transport", Js.Object(new Dictionary<string, string> { { "read", Js.Object(read) } }) },
+                { "serverFiltering", Source.ServerFilters ? "true" : null }
+            });
+        }
 
         public override string ToHtmlString()
         {
@@ -254,15 +300,27 @@ namespace Kendo.Mvc.UI.Fluent
                 options.Append(option.ToString());
             }
             tag.InnerHtml = options.ToString();
-            var settings = new Dictionary<string, string>();
+            var settings = new Dictionary<string, string>(Options);
             if (_valuePrimitive) settings["valuePrimitive"] = "true";
-            if (_dataSource.ReadOperation.ReadUrl != null)
-                settings["dataSource"] = "{transport:{read:{url:" + HttpUtility.JavaScriptStringEncode(_dataSource.ReadOperation.ReadUrl, true) + ",dataType:\"json\"}}}";
-            if (_textField != null) settings["dataTextField"] = HttpUtility.JavaScriptStringEncode(_textField, true);
-            if (_valueField != null) settings["dataValueField"] = HttpUtility.JavaScriptStringEncode(_valueField, true);
-            if (_selectedIndex.HasValue) settings["index"] = _selectedIndex.Value.ToString();
+            if (Source != null) settings["dataSource"] = SourceJs();
+            if (_value != null && Source != null) settings["value"] = Js.Text(_value);
             return WithInitScript(tag, "kendoDropDownList", settings);
         }
+    }
+
+    public class DropDownListItemBuilder
+    {
+        internal string ItemText, ItemValue;
+        internal bool IsSelected;
+        public DropDownListItemBuilder Text(string text) { ItemText = text; return this; }
+        public DropDownListItemBuilder Value(string value) { ItemValue = value; return this; }
+        public DropDownListItemBuilder Selected(bool selected) { IsSelected = selected; return this; }
+    }
+
+    public class DropDownListItemFactory
+    {
+        internal readonly List<DropDownListItemBuilder> Items = new List<DropDownListItemBuilder>();
+        public DropDownListItemBuilder Add() { var item = new DropDownListItemBuilder(); Items.Add(item); return item; }
     }
 
     public abstract class NavigationItemBuilder<TBuilder> where TBuilder : NavigationItemBuilder<TBuilder>

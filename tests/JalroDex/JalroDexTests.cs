@@ -24,7 +24,24 @@ namespace SIGE.Tests.JalroDex
     [Collection("Database")]
     public partial class JalroDexTests : IClassFixture<JalroDexTests.Site>
     {
-        public class Site : PortalSite { public Site() : base(false, "007_JalroDex", "/PortalServerInfo/GetVersion") { } }
+        /// <summary>The site, whose hub pushes (doors, the devices' events) reach the back office's hub, hosted beside it.</summary>
+        public class Site : PortalSite, IDisposable
+        {
+            public readonly PortalSite BackOffice;
+            public Site() : this(new PortalSite(false)) { }
+            Site(PortalSite backOffice) : base(false, "007_JalroDex", "/PortalServerInfo/GetVersion", Hub(backOffice.Serve())) { BackOffice = backOffice; }
+
+            static Action<string> Hub(string url)
+            {
+                return root => File.WriteAllText(Path.Combine(root, "Web.config"), File.ReadAllText(Path.Combine(root, "Web.config")).Replace("value=\"http://localhost:8080/\"", "value=\"" + url + "\""));
+            }
+
+            void IDisposable.Dispose()
+            {
+                Dispose();
+                BackOffice.Dispose();
+            }
+        }
 
         static readonly Random Numbers = new Random();
         readonly Site _site;
@@ -106,9 +123,9 @@ namespace SIGE.Tests.JalroDex
             Assert.True(200 == home.Status, home.ToString());
             Assert.Contains("Aluno Portal", home.Body);
             DOConfigParam.SaveParam("WebMenuMensagens", "1");
-            try { Assert.Contains("href=\"/Messages/Index\"", _site.Get("/Home/Index", cookie: cookie).Body); }
+            try { Assert.Contains("<li><a href=\"/Messages/Index\">", _site.Get("/Home/Index", cookie: cookie).Body); }
             finally { DOConfigParam.SaveParam("WebMenuMensagens", "0"); }
-            Assert.DoesNotContain("href=\"/Messages/Index\"", _site.Get("/Home/Index", cookie: cookie).Body);
+            Assert.DoesNotContain("<li><a href=\"/Messages/Index\">", _site.Get("/Home/Index", cookie: cookie).Body);
 
             var anonymous = _site.Get("/Home/Index", cookie: ".ASPXAUTH" + DOLicenca.SysIDSemEspacos() + "=estragado");
             Assert.Equal(302, anonymous.Status);
