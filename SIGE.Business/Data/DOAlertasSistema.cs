@@ -95,16 +95,13 @@ namespace SIGE.Business.Data
         public long? refFamilia { get; set; }
         /// <summary>The days a pre-sold product stays valid.</summary>
         public int ValidadeDias { get; set; }
-        /// <summary>The product's price (a fee band's price, tblProdutoEscalao, takes its place for the users of the band).</summary>
-        public decimal Preco { get; set; }
-
         /// <summary>The price of the product (not a meal) for the user: its fee band's, else the product's.</summary>
         public PrecoProduto GetPrecoSeNaoForRefeicao(DOUtilizador utilizador, UtilizadorContaTipos tipoConta, long refEntidade = 0, DateTime? data = null, bool semMulta = false)
         {
             var escalao = utilizador == null ? null : utilizador.Escalao;
             var precoEscalao = escalao == null ? null : App.DB2.Query<DOProdutoEscalao>().Where("refProduto = @Produto and refEscalao = @Escalao")
                 .Parameters(new { Produto = ID, Escalao = escalao.ID }).FirstOrDefault();
-            return new PrecoProduto { Preco = precoEscalao == null ? Preco : precoEscalao.Preco };
+            return new PrecoProduto { Preco = precoEscalao == null ? PrecoBase : precoEscalao.Preco };
         }
 
         /// <summary>The price of the product as a meal of the schedule (its price when it has one, else the fee band's or the
@@ -114,13 +111,16 @@ namespace SIGE.Business.Data
             escalao = escalao ?? (utilizador == null ? null : utilizador.Escalao);
             var precoEscalao = escalao == null ? null : App.DB2.Query<DOProdutoEscalao>().Where("refProduto = @Produto and refEscalao = @Escalao")
                 .Parameters(new { Produto = ID, Escalao = escalao.ID }).FirstOrDefault();
-            var preco = agenda != null && agenda.Preco > 0 ? agenda.Preco : precoEscalao == null ? Preco : precoEscalao.Preco;
+            var preco = agenda != null && agenda.Preco > 0 ? agenda.Preco : precoEscalao == null ? PrecoBase : precoEscalao.Preco;
             var multa = !semMulta && precoEscalao != null && precoEscalao.MultaActiva ? precoEscalao.MultaPreco : 0;
             return new PrecoProduto { Preco = preco, Multa = multa };
         }
 
         /// <summary>Its sales leave the stock to a later update (AtualizarStockComLancamentoDeferido).</summary>
         public bool LancamentoDeferido { get; set; }
+        /// <summary>Sold at the canteen (meals on sale) at its base price.</summary>
+        public bool PodeVender { get; set; }
+        public decimal PrecoBase { get; set; }
 
         /// <summary>Takes from the stock of the products with a deferred update the quantities of their closed sales' lines
         /// not yet taken (tblDocumentoLinha.StockLancado), and marks those lines taken.</summary>

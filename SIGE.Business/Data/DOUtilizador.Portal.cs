@@ -26,9 +26,15 @@ namespace SIGE.Business.Data
             get { return refUtilizadorClasse.HasValue ? App.DB2.FindByKey<DOUtilizadorClasse>(refUtilizadorClasse.Value) : null; }
         }
 
+        /// <summary>The user's fee band: its enrolment's of the active school year, else its own.</summary>
         public DOEscaloes Escalao
         {
-            get { return refEscalao.HasValue ? App.DB2.FindByKey<DOEscaloes>(refEscalao.Value) : null; }
+            get
+            {
+                var matricula = UtilizadorAnoLetivo;
+                var escalao = matricula != null && matricula.refEscalao.HasValue ? matricula.refEscalao : refEscalao;
+                return escalao.HasValue ? App.DB2.FindByKey<DOEscaloes>(escalao.Value) : null;
+            }
         }
 
         /// <summary>The class of the user as shown (year and class), or empty.</summary>

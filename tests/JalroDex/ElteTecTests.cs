@@ -358,7 +358,7 @@ namespace SIGE.Tests.JalroDex
             var dia = new DateTime(2040, 1, 1).AddDays(Numbers.Next(0, 20000));
             var aluno = Utilizador();
             var normal = aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value;
-            var siga = Novo(new DOUtilizadorConta { refUtilizador = aluno.ID, Tipo = 9 });
+            var siga = Novo(new DOUtilizadorConta { refUtilizador = aluno.ID, Tipo = (UtilizadorContaTipos)9 });
             Func<int, decimal, DOUtilizadorConta, DODocumento> documento = (tipo, total, conta) =>
                 Novo(new DODocumento { Data = dia.AddHours(10), TipoDocumentoTipo = tipo, Total = total, Status = 30, refUtilizadorConta = conta.ID });
             documento(9, 20, normal);

@@ -168,7 +168,7 @@ namespace SIGE.Tests.JalroDex
         {
             DOUtilizador aluno;
             var cookie = Aluno("6161", out aluno);
-            var produto = new DOProduto { Descricao = "Certidão", Preco = 2.5m };
+            var produto = new DOProduto { Descricao = "Certidão", PrecoBase = 2.5m };
             Assert.True(App.DB2.Insert(produto).Ok);
             var certidao = new DORequisicao { Nome = "Certidão " + aluno.ID, refProduto = produto.ID, DiasDePreparacao = 5 };
             Assert.True(App.DB2.Insert(certidao).Ok);

@@ -187,7 +187,7 @@ namespace SIGE.Tests.JalroDex
             Matricula(aluno);
             var conta = aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value;
             Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = conta.refPlano.Value, Valor = -30, Data = DateTime.Now }).Ok);
-            var produto = new DOProduto { Descricao = "Natação", Preco = 10 };
+            var produto = new DOProduto { Descricao = "Natação", PrecoBase = 10 };
             Assert.True(App.DB2.Insert(produto).Ok);
             var atividade = new DOAFAtividade { Nome = "Natação " + aluno.ID, refProduto = produto.ID, Inicio = DateTime.Today.AddDays(-1), Fim = DateTime.Today.AddDays(60) };
             Assert.True(App.DB2.Insert(atividade).Ok);
