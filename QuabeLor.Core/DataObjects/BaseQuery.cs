@@ -174,6 +174,12 @@ namespace QuabeLor.Core.DataObjects
             return AddJoin<TJ>("inner join", on, "");
         }
 
+        /// <summary>The form some callers name joinType (it changes nothing in the SQL).</summary>
+        public BaseQuery<T> InnerJoin<TJ>(string on, bool? joinType) where TJ : class, new()
+        {
+            return AddJoin<TJ>("inner join", on, "");
+        }
+
         /// <summary>The form some callers name runSql and noLock (nullable only to keep positional calls on the form above).</summary>
         public BaseQuery<T> InnerJoin<TJ>(string on, string alias, bool? runSql, bool noLock) where TJ : class, new()
         {

@@ -20,6 +20,8 @@ namespace QuabeLor.Core.DataObjects
         /// <summary>Canteens and user groups chosen in the screens' lists: no permission restricts them.</summary>
         Refeitorios,
         Grupo,
+        /// <summary>A value shown read-only (the users' portal's canteen of a menu): no permission restricts it.</summary>
+        ReadOnly,
         /// <summary>An establishment chosen in a list (the left menu's): it must equal one of those the operator may see.</summary>
         Igual = Estabelecimento
     }

@@ -27,6 +27,11 @@ namespace QuabeLor.Core.Types
             return new Result { Ok = false, Message = message };
         }
 
+        public static Result<T> Error<T>()
+        {
+            return Result<T>.Error(null);
+        }
+
         public static Result<T> Error<T>(string message)
         {
             return Result<T>.Error(message);

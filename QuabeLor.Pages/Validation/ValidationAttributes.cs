@@ -55,4 +55,17 @@ namespace QuabeLor.Pages.Validation
             return value != null && Convert.ToDecimal(value) > 0;
         }
     }
+
+    /// <summary>Digits only (a tax number, a phone); an empty value is left to [Required].</summary>
+    public class IsNumericAttribute : ValidationAttribute
+    {
+        public override bool IsValid(object value)
+        {
+            var texto = value == null ? "" : value.ToString().Trim();
+            if (texto.Length == 0) return true;
+            foreach (var c in texto)
+                if (!char.IsDigit(c)) return false;
+            return true;
+        }
+    }
 }

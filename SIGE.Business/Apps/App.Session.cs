@@ -45,7 +45,8 @@ namespace SIGE.Business.Apps
             get { return Operador == null ? 0 : Operador.UserId; }
         }
 
-        public static long GetEntidadeID()
+        /// <summary>The entity the session is signed in to (0 with no session).</summary>
+        public static long? GetEntidadeID()
         {
             return Operador == null ? 0 : Operador.EntidadeID;
         }

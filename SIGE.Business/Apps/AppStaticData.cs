@@ -18,6 +18,18 @@ namespace SIGE.Business.Apps
         public long VendingID { get; set; }
         public bool Confirmado { get; set; }
         public string Erro { get; set; }
+        /// <summary>The machine read it (VerificaVending), once.</summary>
+        public bool Entregue { get; set; }
+    }
+
+    /// <summary>A session the app asked a vending machine to start: the request (to confirm), the user, its card and balance.</summary>
+    public class InicioSessao
+    {
+        public Guid Guid { get; set; }
+        public long UtilizadorID { get; set; }
+        public string Nome { get; set; }
+        public long CardNumber { get; set; }
+        public decimal Saldo { get; set; }
     }
 
     /// <summary>The pending session requests of the app, by request ID; the machine reads its own and confirms them.</summary>
@@ -44,6 +56,29 @@ namespace SIGE.Business.Apps
             if (!TryGetValue(id, out pedido)) return Result.Error<string>("");
             if (pedido.Confirmado) return Result.NewOk("");
             return Result.Error<string>(pedido.Erro ?? "");
+        }
+
+        /// <summary>The machine's next request not read yet (marked read): the session to start; an error when there is none.</summary>
+        public Result<InicioSessao> VerificaVending(long vendingID)
+        {
+            foreach (var pedido in this)
+            {
+                if (pedido.Value.VendingID != vendingID || pedido.Value.Confirmado || pedido.Value.Entregue) continue;
+                lock (pedido.Value)
+                {
+                    if (pedido.Value.Entregue) continue;
+                    pedido.Value.Entregue = true;
+                }
+                var utilizador = SIGE.Business.Data.DOUtilizador.GetById(pedido.Value.UtilizadorID);
+                var cartao = utilizador == null ? null : utilizador.CartaoAtivo;
+                return Result.NewOk(new InicioSessao
+                {
+                    Guid = pedido.Key, UtilizadorID = pedido.Value.UtilizadorID, Nome = utilizador == null ? "" : utilizador.Nome,
+                    CardNumber = cartao == null ? 0 : cartao.CardNumber.GetValueOrDefault(),
+                    Saldo = SIGE.Business.Data.DOUtilizadorConta.GetSaldoNormal(pedido.Value.UtilizadorID).GetValueOrDefault()
+                });
+            }
+            return Result.Error<InicioSessao>("");
         }
 
         public void Remove(Guid id)

@@ -121,6 +121,10 @@ namespace SIGE.Business.Apps
         public string TermosCondicoesWallet { get { return Parametros.Get("TermosCondicoesWallet", ""); } }
         public string TermosCondicoesWalletPdf { get { return Parametros.Get("TermosCondicoesWalletPdf", ""); } }
         public string WalletBaseUrl { get { return Parametros.Get("WalletBaseUrl", ""); } }
+        /// <summary>The till accounts the gateway's payments (CaixaMB) and top-ups (CaixaCarregamentoMB) go into, and the top-ups' series.</summary>
+        public DOPlano CaixaMB { get { return App.DB2.FindByKey<DOPlano>(Parametros.Get("CaixaMB", 0L)); } }
+        public DOPlano CaixaCarregamentoMB { get { return App.DB2.FindByKey<DOPlano>(Parametros.Get("CaixaCarregamentoMB", 0L)); } }
+        public long SerieCarregamentoMB { get { return Parametros.Get("SerieCarregamentoMB", 0L); } }
     }
 
     public class ParametrosPOS

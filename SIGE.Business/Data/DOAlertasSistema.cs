@@ -90,6 +90,12 @@ namespace SIGE.Business.Data
         }
 
         public string Descricao { get; set; }
+        /// <summary>Whether it is sold (ProdutoEstadoTipos).</summary>
+        public ProdutoEstadoTipos? Estado { get; set; }
+        /// <summary>The product's picture (tblImagem), its code and its longer description.</summary>
+        public long? refImagem { get; set; }
+        public string Codigo { get; set; }
+        public string DescricaoCompleta { get; set; }
         /// <summary>The product's kind (2: a meal).</summary>
         public int Tipo { get; set; }
         public long? refFamilia { get; set; }
@@ -229,6 +235,14 @@ namespace SIGE.Business.Data
     {
         public long refDocumentoLinha { get; set; }
         public bool Entregue { get; set; }
+        /// <summary>The users' shop's order: the buyer, the sale, its state and when, its number, and its pick-up point.</summary>
+        public long? refUtilizador { get; set; }
+        public long? refDocumento { get; set; }
+        public EstadoVendaPortal? Estado { get; set; }
+        public DateTime? DataCompra { get; set; }
+        public DateTime? DataEstado { get; set; }
+        public long? NumeroPedido { get; set; }
+        public long? refPontoEntrega { get; set; }
 
         /// <summary>The pending sales with their document line, document and buyer (tblDocumentoLinha, tblDocumento, tblUtilizador).</summary>
         public static BaseQuery<DOVendaPortalEstado> VendasPortalPendentes()

@@ -46,6 +46,35 @@ namespace SIGE.Business.Data
         public int Status { get; set; }
         /// <summary>The vending machine the document was made on.</summary>
         public long? refVending { get; set; }
+        /// <summary>The entity (company) the document is of (several sharing a database), the workstation it was made on, when it
+        /// was written, and the document a receipt pays.</summary>
+        public long? refEntidade { get; set; }
+        public long? refPosto { get; set; }
+        public DateTime? DataCriacao { get; set; }
+        public long? refDocumentoOrigem { get; set; }
+
+        /// <summary>The document's lines.</summary>
+        public static System.Collections.Generic.List<Projections.DocDetails> GetDetalhesDocumento(long documentoID)
+        {
+            return App.DB2.Query<DODocumentoLinha>().Where("refDocumento = @Documento").Parameters(new { Documento = documentoID })
+                .Columns("ID", "Descricao", "Quant as Quantidade", "PrecoUnitario", "Preco as PrecoTotal").OrderBy("ID").ToList<Projections.DocDetails>();
+        }
+
+        /// <summary>What the document still owes: its total less its payments and the receipts of it.</summary>
+        public decimal GetPorPagar()
+        {
+            var pago = App.DB2.Query<DODocumentoPagamento>().Where("refDocumento = @ID").Parameters(new { ID = ID }).Columns("coalesce(sum(Valor), 0)").Scalar<decimal>();
+            var recibos = App.DB2.Query<DODocumento>().Where("refDocumentoOrigem = @ID and Status = 30").Parameters(new { ID = ID }).Columns("coalesce(sum(Total), 0)").Scalar<decimal>();
+            return Total.GetValueOrDefault() - pago - recibos;
+        }
+
+        /// <summary>Who the document is made out to: its customer, else its user's account; null when neither.</summary>
+        public SIGE.Business.Logica.Documentos.Bases.IEntidadeDeFacturacao GetEntidadeFaturacao()
+        {
+            if (refTerceiro.HasValue) return App.DB2.FindByKey<DOTerceiro>(refTerceiro.Value);
+            if (refUtilizadorConta.HasValue) return App.DB2.FindByKey<DOUtilizadorConta>(refUtilizadorConta.Value);
+            return null;
+        }
 
         /// <summary>The top-ups of today less those undone.</summary>
         public static decimal TotalCarregamentoDoDia()
@@ -60,18 +89,21 @@ namespace SIGE.Business.Data
             return App.DB2.FindByKey<DODocumento>(id);
         }
 
-        /// <summary>The documents of the ledger account's movements (tblPlanoCC).</summary>
+        /// <summary>The documents of the ledger account's movements (tblPlanoCC), with the workstation they were made on (corPosto)
+        /// and the user's account of that kind the ledger account is (tblUtilizadorConta).</summary>
         public static BaseQuery<DODocumento> GetDocumentosByConta(long planoID, UtilizadorContaTipos tipo)
         {
             return App.DB2.Query<DODocumento>()
                 .InnerJoin<DOPlanoCC>("tblPlanoCC.refDocumento = tblDocumento.DocumentoID")
-                .Where("tblPlanoCC.refPlano = @Plano").Parameters(new { Plano = planoID });
+                .LeftJoin<DOPosto>("corPosto.PostoID = tblDocumento.refPosto", "corPosto")
+                .LeftJoin<DOUtilizadorConta>("tblUtilizadorConta.refPlano = tblPlanoCC.refPlano and tblUtilizadorConta.Tipo = @Tipo")
+                .Where("tblPlanoCC.refPlano = @Plano").Parameters(new { Plano = planoID, Tipo = (int)tipo });
         }
     }
 
     /// <summary>A user's account; its balance is that of its ledger account (refPlano).</summary>
     [Table("tblUtilizadorConta")]
-    public class DOUtilizadorConta : DataObject
+    public class DOUtilizadorConta : DataObject, SIGE.Business.Logica.Documentos.Bases.IEntidadeDeFacturacao
     {
         [Key]
         public long ContaUtilizadorID { get; set; }
@@ -99,6 +131,13 @@ namespace SIGE.Business.Data
         {
             var conta = GetByUserAndTipo(utilizadorID, UtilizadorContaTipos.Normal);
             return conta == null ? (decimal?)null : conta.GetSaldo();
+        }
+
+        /// <summary>The balance of the account (of that kind) of that ID.</summary>
+        public static decimal GetSaldo(long contaID, UtilizadorContaTipos tipo)
+        {
+            var conta = App.DB2.FindByKey<DOUtilizadorConta>(contaID);
+            return conta == null ? 0 : conta.GetSaldo();
         }
 
         /// <summary>The balance: credits less debits of the ledger account's movements.</summary>

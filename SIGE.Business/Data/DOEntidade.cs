@@ -13,6 +13,9 @@ namespace SIGE.Business.Data
         /// <summary>Offered in the sign-in form's list.</summary>
         public bool Login { get; set; }
         public bool PorDefeito { get; set; }
+        /// <summary>The entity of the portal's own database (App.ConnectionList), not a column.</summary>
+        [NotMapped]
+        public bool? Principal { get; set; }
 
         public static List<DOEntidade> GetAll()
         {

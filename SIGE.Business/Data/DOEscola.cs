@@ -7,6 +7,9 @@ namespace SIGE.Business.Data
     [Table("tblEscola")]
     public class DOEscola : DataObject
     {
+        [NotMapped]
+        public long EscolaID { get { return ID; } set { ID = value; } }
+
         public string Nome { get; set; }
         public string Email { get; set; }
         public string Telefone { get; set; }

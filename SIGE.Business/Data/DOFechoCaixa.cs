@@ -27,6 +27,16 @@ namespace SIGE.Business.Data
             return GetCaixaAberta(plano) != null;
         }
 
+        /// <summary>Opens the till of that account (at the workstation: a till opened by the server, with nothing in it).</summary>
+        public static Result AbrirCaixa(DOPlano plano, DOPosto posto)
+        {
+            if (plano == null) return Result.Error("Plano de caixa não configurado");
+            if (CheckCaixaAberta(plano)) return Result.Error("A caixa já está aberta");
+            var caixa = new DOFechoCaixa { refPlano = plano.ID, DataAbertura = App.DB2.Now, ValorAbertura = 0 };
+            var inserted = App.DB2.Insert(caixa);
+            return inserted.Ok ? Result.NewOk(caixa) : Result.Error(inserted.Message);
+        }
+
         /// <summary>Opens the register of the setting PlanoCaixa with <paramref name="valor"/>.</summary>
         public static Result AbrirCaixa(decimal valor)
         {

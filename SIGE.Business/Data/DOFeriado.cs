@@ -9,7 +9,10 @@ namespace SIGE.Business.Data
     public class DOFeriado : DataObject
     {
         public string Nome { get; set; }
-        public DateTime Data { get; set; }
+        public DateTime? Data { get; set; }
+
+        [NotMapped]
+        public long FeriadoID { get { return ID; } set { ID = value; } }
 
         public static bool EmFeriado(DateTime dia)
         {

@@ -49,6 +49,16 @@ namespace SIGE.Business.Data
             return false;
         }
 
+        public static bool IsDrarafen()
+        {
+            return false;
+        }
+
+        public static bool IsSaoJoaoBrito()
+        {
+            return false;
+        }
+
         public static bool IsPRINEBEX()
         {
             return false;

@@ -10,5 +10,8 @@ namespace SIGE.Business.Data
         public long refMenuAgenda { get; set; }
         public MenuComponenteTipos Tipo { get; set; }
         public string NomeProduto { get; set; }
+        /// <summary>The component's product (its allergens, image) and the component's name (soup, dish ...).</summary>
+        public long? refProduto { get; set; }
+        public string NomeComponente { get; set; }
     }
 }

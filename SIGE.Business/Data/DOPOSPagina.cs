@@ -22,6 +22,14 @@ namespace SIGE.Business.Data
         public bool VisivelSigePortal { get; set; }
         public long? refEntidade { get; set; }
 
+        /// <summary>The products of the page, in its order.</summary>
+        public static BaseQuery<DOProduto> GetInfoProdutos(long paginaID)
+        {
+            return App.DB2.Query<DOProduto>().InnerJoin<DOPOSPaginaProduto>("corPOSPaginaProduto.refProduto = tblProduto.ProdutoID")
+                .Where("corPOSPaginaProduto.refPOSPagina = @Pagina").Parameters(new { Pagina = paginaID })
+                .Columns("tblProduto.*").OrderBy("corPOSPaginaProduto.Ordem", "tblProduto.ProdutoID");
+        }
+
         /// <summary>The shop pages the users' portal shows.</summary>
         public static List<DOPOSPagina> GetVisivelSigePortal()
         {

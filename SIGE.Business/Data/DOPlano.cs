@@ -30,6 +30,12 @@ namespace SIGE.Business.Data
             return -DOPlanoCC.GetSaldoAData(ID, null);
         }
 
+        /// <summary>The balance of the ledger account of that ID (credits less debits).</summary>
+        public static decimal GetSaldoByPlano(long planoID)
+        {
+            return -DOPlanoCC.GetSaldoAData(planoID, null);
+        }
+
         /// <summary>The tills' accounts (those a till opening of tblFechoCaixa names) with their ledger lines, one group per
         /// account; the caller chooses the columns (tblPlano.Nome, sum(Valor)).</summary>
         public static BaseQuery<DOPlano> GetSaldosCaixas()

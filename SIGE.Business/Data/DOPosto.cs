@@ -18,6 +18,7 @@ namespace SIGE.Business.Data
         }
 
         public string Nome { get; set; }
+        public string Descricao { get; set; }
         /// <summary>The application the workstation runs (AppIDs).</summary>
         public int? Aplicacao { get; set; }
 

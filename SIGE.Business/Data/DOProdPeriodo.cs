@@ -23,6 +23,11 @@ namespace SIGE.Business.Data
         public TimeSpan? HoraInicio { get; set; }
         public TimeSpan? HoraFim { get; set; }
 
+        public static DOProdPeriodo GetPeriodo(long id)
+        {
+            return App.DB2.FindByKey<DOProdPeriodo>(id);
+        }
+
         public static BaseQuery<DOProdPeriodo> GetPeriodos()
         {
             return App.DB2.Query<DOProdPeriodo>().OrderBy("ProdPeriodoID");

@@ -25,6 +25,11 @@ namespace SIGE.Business.Data
         public decimal CustoRefeicao { get; set; }
         public decimal ValorMulta { get; set; }
         public bool IsMulta { get; set; }
+        /// <summary>The components (products) the user chose of the menu booked (MenuMeals).</summary>
+        public long? refSopa { get; set; }
+        public long? refPrato { get; set; }
+        public long? refSalada { get; set; }
+        public long? refSobremesa { get; set; }
 
         public DOProduto Produto
         {

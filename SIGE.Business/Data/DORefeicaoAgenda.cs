@@ -20,6 +20,23 @@ namespace SIGE.Business.Data
         public DateTime? Inicio { get; set; }
         public DateTime? Fim { get; set; }
         public decimal Preco { get; set; }
+        /// <summary>The dishes of its courses (tblRefeicaoEmenta).</summary>
+        public long? refEmentaPrato1 { get; set; }
+        public long? refEmentaPrato2 { get; set; }
+        public long? refEmentaSopa { get; set; }
+        public long? refEmentaSobremesa { get; set; }
+        public long? refEmentaOutros { get; set; }
+
+        public DORefeicaoEmenta EmentaPrato1 { get { return Ementa(refEmentaPrato1); } }
+        public DORefeicaoEmenta EmentaPrato2 { get { return Ementa(refEmentaPrato2); } }
+        public DORefeicaoEmenta EmentaSopa { get { return Ementa(refEmentaSopa); } }
+        public DORefeicaoEmenta EmentaSobremesa { get { return Ementa(refEmentaSobremesa); } }
+        public DORefeicaoEmenta EmentaOutros { get { return Ementa(refEmentaOutros); } }
+
+        static DORefeicaoEmenta Ementa(long? id)
+        {
+            return id.HasValue ? App.DB2.FindByKey<DORefeicaoEmenta>(id.Value) : null;
+        }
 
         List<string> Componentes(MenuComponenteTipos tipo)
         {
@@ -65,6 +82,14 @@ namespace SIGE.Business.Data
         {
             return App.DB2.Query<DORefeicaoAgenda>().Where("cast(Inicio as date) <= @Dia and cast(Fim as date) >= @Dia")
                 .Parameters(new { Dia = dia.Date }).OrderBy("refPeriodo", "ID");
+        }
+
+        /// <summary>The agendas of the day at the canteen, in the period and of the product (each when given).</summary>
+        public static BaseQuery<DORefeicaoAgenda> GetRefeicaoAgendas(DateTime dia, long? refeitorioID, long? periodoID, long? produtoID)
+        {
+            var query = GetRefeicaoAgendas(refeitorioID, periodoID, dia);
+            if (produtoID > 0) query.Where("tblRefeicaoAgenda.refProduto = @Produto").Parameters(new { Produto = produtoID });
+            return query.Columns("tblRefeicaoAgenda.*");
         }
 
         /// <summary>The canteens it serves: its own and those of tblRefeicaoAgendaRefeitorio.</summary>

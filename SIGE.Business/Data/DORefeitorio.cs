@@ -10,6 +10,21 @@ namespace SIGE.Business.Data
     public class DORefeitorio : DataObject
     {
         public string Nome { get; set; }
+        /// <summary>The school (establishment) it is in.</summary>
+        public long? refEstabelecimento { get; set; }
+
+        /// <summary>The canteen's name ("" when there is none of that ID).</summary>
+        public static string GetNome(long id)
+        {
+            var refeitorio = App.DB2.FindByKey<DORefeitorio>(id);
+            return refeitorio == null ? "" : refeitorio.Nome;
+        }
+
+        /// <summary>The canteens the workstation's screens serve.</summary>
+        public static List<DORefeitorio> GetRefeitoriosByPostoID(long postoID)
+        {
+            return App.DB2.Query<DORefeitorio>().In("ID", GetIDRefeitoriosByPostoID(postoID)).OrderBy("ID").ToList();
+        }
 
         public static List<DORefeitorio> All()
         {

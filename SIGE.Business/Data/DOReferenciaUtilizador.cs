@@ -19,6 +19,10 @@ namespace SIGE.Business.Data
         public string EmailCliente { get; set; }
         public string Telemovel { get; set; }
         public bool Ativo { get; set; }
+        /// <summary>The amounts the reference takes and the day it stops being valid.</summary>
+        public decimal MontanteMinimo { get; set; }
+        public decimal MontanteMaximo { get; set; }
+        public System.DateTime? DataLimite { get; set; }
 
         /// <summary>The user's active registration, or null.</summary>
         public static DOReferenciaUtilizador GetAtivoByUtilizador(long utilizadorID)

@@ -12,6 +12,12 @@ namespace SIGE.Business.Data
         public string IDSiga { get; set; }
         public bool? TemWallet { get; set; }
 
+        /// <summary>The user's SIGA registration, or null.</summary>
+        public static DOSIGAUtilizador GetByIDUtilizador(long utilizadorID)
+        {
+            return App.DB2.Query<DOSIGAUtilizador>().Where("refUtilizador = @Utilizador").Parameters(new { Utilizador = utilizadorID }).FirstOrDefault();
+        }
+
         /// <summary>The balance of the user's SIGA wallet, asked of SIGA (stubs/SIGA) within the timeout (ms).</summary>
         public Result<decimal?> GetSaldoFromSIGA(int timeout)
         {

@@ -5,7 +5,7 @@ namespace SIGE.Business.Data
 {
     /// <summary>A third party (customer or supplier) of the accounting, known by its tax number.</summary>
     [Table("tblTerceiro")]
-    public class DOTerceiro : DataObject, IPerson
+    public class DOTerceiro : DataObject, IPerson, SIGE.Business.Logica.Documentos.Bases.IEntidadeDeFacturacao
     {
         public string Nome { get; set; }
         public string NIF { get; set; }

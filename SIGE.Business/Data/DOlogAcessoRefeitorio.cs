@@ -14,9 +14,12 @@ namespace SIGE.Business.Data
         public DateTime Data { get; set; }
         public bool AcessoValido { get; set; }
         public string Motivo { get; set; }
+        /// <summary>The canteen's service (none: the canteen's meals).</summary>
+        public SIGE.Business.Enums.RefeitorioServicos? Servico { get; set; }
 
         /// <summary>Records an attempt (user 0: unknown).</summary>
-        public static void RegistoAcesso(long utilizadorID, bool valido, long refeitorioID, long? produtoID, string motivo)
+        public static void RegistoAcesso(long utilizadorID, bool valido, long refeitorioID, long? produtoID, string motivo,
+                                         SIGE.Business.Enums.RefeitorioServicos? servico = null)
         {
             App.DB2.Insert(new DOlogAcessoRefeitorio
             {
@@ -25,7 +28,8 @@ namespace SIGE.Business.Data
                 refProduto = produtoID,
                 Data = DateTime.Now,
                 AcessoValido = valido,
-                Motivo = motivo
+                Motivo = motivo,
+                Servico = servico
             });
         }
     }

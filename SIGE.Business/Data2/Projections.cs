@@ -76,5 +76,16 @@ namespace SIGE.Business.Data2.Projections
         public decimal stockUnits { get; set; }
         public ProdutoTipos tipo { get; set; }
         public ShoppingBasketRefInfoViewModel refInfo { get; set; }
+        /// <summary>The users' portal's basket: the entity selling the item (0: the signed-in one) and the buyer's account it is
+        /// charged to.</summary>
+        public long EntidadeID { get; set; }
+        public UtilizadorContaTipos tipoConta { get; set; }
+    }
+
+    /// <summary>A product ordered (DocOperations.Encomenda) and how many.</summary>
+    public class ItemEncomendaIV
+    {
+        public long ProdutoID { get; set; }
+        public int Quantity { get; set; }
     }
 }

@@ -44,7 +44,19 @@ namespace SIGE.Business.Enums
         /// <summary>The pupil's own (card) account, as the activities' enrolments name it.</summary>
         Educando = Normal,
         /// <summary>The current account of the user's purchases.</summary>
-        ContaCorrente = Normal
+        ContaCorrente = Normal,
+        /// <summary>The users' portal's shop accounts: the consumer's (its purchases), the take-away orders' (TAO), the SIGA wallet's
+        /// (MagicMoney: its balance is SIGA's) and the supplements' (Continente).</summary>
+        Consumidor = Normal,
+        TAO = 8,
+        MagicMoney = 9,
+        Continente = 10,
+        /// <summary>The customer's own current account (its ledger account), and the residences' accounts (staff's, guests',
+        /// pupils') a statement shows without their balance.</summary>
+        ClienteParente = Cliente,
+        CasaDoColaborador = 11,
+        CasaConvidados = 12,
+        CasaAlunos = 13
     }
 
     /// <summary>How a user of the users' portal signed in (tblAcessoPortalValido.Tipo).</summary>
@@ -62,7 +74,18 @@ namespace SIGE.Business.Enums
         /// <summary>A user of a payment terminal's account.</summary>
         TPA = 5,
         /// <summary>A guardian signed in on the portal for a user.</summary>
-        Portal = 6
+        Portal = 6,
+        /// <summary>The users' portal's names: a user (pupil or staff) signed in as itself, a reseller's user, a customer (third
+        /// party: its own ID signed in), a pupil, a guardian, and an account holder with dependants.</summary>
+        User = Utilizador,
+        UserReseller = 7,
+        Client = Terceiro,
+        Terceiros = Terceiro,
+        Aluno = Utilizador,
+        ResponsavelEducativo = EncarregadoDeEducacao,
+        Titular = CustomerAccount,
+        /// <summary>A customer signed in to the users' portal with its own account.</summary>
+        ClientePortal = Terceiro
     }
 
     /// <summary>The cultures the users' portal offers (the cookie portal-culture).</summary>

@@ -6,7 +6,10 @@ using QuabeLor.Core.Types;
 using QuabeLor.Core.Utils;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
+using SIGE.Business.Enums;
+using SIGE.Business.Logica.Acessos;
 using SIGE.Business.Logica.ChamadaAcompanhada;
+using SIGE.Business.Logica.Refeicoes;
 
 namespace SIGE.Business.SignalR
 {
@@ -23,7 +26,8 @@ namespace SIGE.Business.SignalR
 
         /// <summary>The hub's groups (HardwareHub's constants).</summary>
         const string GrupoHardware = "HardwareHub-", GrupoApp = "HardwareHub-app-", GrupoBiomini = "HardwareHub-Biomini",
-                     GrupoChamadaAcompanhada = "SigeWebGroupNameChamadaAcompanhada-", GrupoLoginApp = "SigeWebGroupNameLoginApp-";
+                     GrupoChamadaAcompanhada = "SigeWebGroupNameChamadaAcompanhada-", GrupoLoginApp = "SigeWebGroupNameLoginApp-",
+                     GrupoPontoAcesso = "PontoAcesso-", GrupoRefeitorio = "Refeitorio-";
 
         static IHubContext Hub
         {
@@ -55,19 +59,56 @@ namespace SIGE.Business.SignalR
         /// <summary>The hardware service of the request's workstation (its hostname cookie) prints the text.</summary>
         public void PrintTextTicketServer(string printerName, int numberOfCopies, string text)
         {
-            Hub.Clients.Group(GrupoHardware + App.HostName).PrintTextTicket(printerName, numberOfCopies, text);
+            PrintTextTicketPosto(App.HostName, printerName, numberOfCopies, text);
+        }
+
+        /// <summary>The hardware service of the workstation of that name prints the text.</summary>
+        public void PrintTextTicketPosto(string posto, string printerName, int numberOfCopies, string text)
+        {
+            if (NoHubDoSite("PrintTextTicketPosto", posto, printerName, numberOfCopies, text)) return;
+            Hub.Clients.Group(GrupoHardware + posto).PrintTextTicket(printerName, numberOfCopies, text);
         }
 
         /// <summary>The screens of the workstation show the call.</summary>
         public void ChamadaAcompanhadaChamada(long postoID, ChamadaAcompanhada chamada)
         {
+            if (NoHubDoSite("ChamadaAcompanhadaChamada", postoID, chamada)) return;
             Hub.Clients.Group(GrupoChamadaAcompanhada + postoID).ChamadaAcompanhadaChamada(chamada);
         }
 
         /// <summary>The screens of the workstation drop the calls (the pupils left).</summary>
         public void ChamadaAcompanhadaSaida(long postoID, List<long> chamadas)
         {
+            if (NoHubDoSite("ChamadaAcompanhadaSaida", postoID, chamadas)) return;
             Hub.Clients.Group(GrupoChamadaAcompanhada + postoID).ChamadaAcompanhadaSaida(chamadas);
+        }
+
+        /// <summary>An access another SIGE server (v3) decided, to the screens of the access point (PontoAcesso-{ponto}): the user,
+        /// in or out, granted or not.</summary>
+        public void NewAccessoSIGE3(long utilizadorID, long pontoAcessoID, AcessoTipos tipo, AcessoResultSIGE3 resultado)
+        {
+            if (NoHubDoSite("NewAccessoSIGE3", utilizadorID, pontoAcessoID, tipo, resultado)) return;
+            var utilizador = DOUtilizador.GetById(utilizadorID);
+            var ponto = App.DB2.FindByKey<DOAcessoPonto>(pontoAcessoID);
+            var acesso = new AccessResult
+            {
+                userId = utilizadorID, name = utilizador == null ? "" : utilizador.Nome, dateAccess = App.DB2.Now, granted = resultado == AcessoResultSIGE3.Permitido,
+                reason = resultado == AcessoResultSIGE3.Permitido ? "" : "Acesso negado", direction = AccessResult.Direcao(tipo), accessPoint = ponto == null ? null : ponto.Nome,
+                imageUrl = utilizador != null && utilizador.refImagem > 0 ? "../Imagem/View/" + utilizador.refImagem : AccessResult.ImagemDesconhecida
+            };
+            Hub.Clients.Group(GrupoPontoAcesso + pontoAcessoID).NewAcess(acesso);
+        }
+
+        /// <summary>A meal access another SIGE server (v3) decided (1: served), to the screens of the canteen (Refeitorio-{canteen}).</summary>
+        public void NewAccessoRefeitorioSIGE3(long utilizadorID, long refeitorioID, int resultado)
+        {
+            if (NoHubDoSite("NewAccessoRefeitorioSIGE3", utilizadorID, refeitorioID, resultado)) return;
+            var utilizador = DOUtilizador.GetById(utilizadorID);
+            Hub.Clients.Group(GrupoRefeitorio + refeitorioID).NewAcess(new RefeicaoResult
+            {
+                userId = utilizadorID, name = utilizador == null ? "" : utilizador.Nome, processNumber = utilizador == null ? null : utilizador.Processo,
+                dateAccess = App.DB2.Now, granted = resultado == (int)AcessoResultSIGE3.Permitido, reason = resultado == (int)AcessoResultSIGE3.Permitido ? "" : "Sem refeição"
+            });
         }
 
         /// <summary>The user's card, as read, to the application (kiosk, point of sale ...) of the workstation: it starts the user's session there without PIN.</summary>
@@ -107,5 +148,15 @@ namespace SIGE.Business.SignalR
                 if (!NoHubDoSite("Open", d.ID)) Hub.Clients.Group(GrupoHardware + d.ID).Open(d.ID);
             return Result.NewOk("");
         }
+    }
+}
+
+namespace SIGE.Business.SignalR
+{
+    /// <summary>What another SIGE server (v3) decided of an access or meal it reports.</summary>
+    public enum AcessoResultSIGE3
+    {
+        Negado = 0,
+        Permitido = 1
     }
 }

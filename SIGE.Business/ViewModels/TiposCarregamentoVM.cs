@@ -11,6 +11,9 @@ namespace SIGE.Business.ViewModels
         public decimal ValorMinimo { get; set; }
         public decimal ValorMaximo { get; set; }
         public List<LvComissoes> Comissoes { get; set; }
+        /// <summary>The amount a user asked to top up, and the phone of an MB WAY request.</summary>
+        public decimal Valor { get; set; }
+        public string NumeroTelemovel { get; set; }
     }
 
     /// <summary>A commission for top-ups from Minimo to Maximo: an amount or a percentage.</summary>

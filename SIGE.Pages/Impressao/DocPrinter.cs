@@ -34,6 +34,22 @@ namespace SIGE.Pages
             Imprime(ticket.Linha("Consulta de mesa - não serve de recibo"));
         }
 
+        /// <summary>The document's ticket.</summary>
+        public static void Print(DODocumento documento)
+        {
+            Imprime(DocPrinterFactory.Current.GetTicketPrint(documento, false));
+        }
+
+        /// <summary>The kitchen's preparation slip of take-away orders: each product and how many, for the day.</summary>
+        public static void PrintSenhaPreparacao(System.Collections.Generic.List<DOTakeawayEncomendas> encomendas)
+        {
+            if (encomendas == null || encomendas.Count == 0) return;
+            var ticket = DocPrinterFactory.Novo("Take-away - preparação");
+            foreach (var encomenda in encomendas)
+                ticket.Linha(encomenda.Quantidade.ToString("0.##") + " x " + encomenda.Descricao, true);
+            Imprime(ticket.Linha(encomendas[0].Data.ToString("dd-MM-yyyy")));
+        }
+
         static void Imprime(Ticket ticket)
         {
             HardwareHubInvoker.Instance.PrintTextTicketServer(App.Parametros.QuabeLor.PrinterDefaultName, 1, ticket.GetDocString());

@@ -1,9 +1,13 @@
 // Stand-in for the outside payment services the top-ups and meal payments go through: the wallet platform (a customer
-// registration with its Multibanco reference, PayShop references, top-up requests) and the payment gateway (Multibanco
-// references and MB WAY requests). No money moves here: every reference and request is kept in this process and stays
-// unpaid; only a test's own call to MarcarPago marks one paid.
+// registration with its Multibanco reference, PayShop references, top-up requests and their checkout, the documents it is
+// told of) and the payment gateways (Multibanco references and MB WAY requests, cancellations and refunds, their signed and
+// encrypted notifications). No money moves here: every reference and request is kept in this process and stays unpaid;
+// only a test's own call to MarcarPago marks one paid. A notification or signature is valid only as this process makes it
+// (NotificacaoCifrada, Assinatura, with a key of its own), and a notification says paid only of a payment marked paid.
 using System;
 using System.Collections.Concurrent;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
 
 namespace Pagamentos
@@ -17,6 +21,10 @@ namespace Pagamentos
         public decimal Valor { get; set; }
         public string Chave { get; set; }
         public bool Pago { get; set; }
+        public bool Cancelado { get; set; }
+        public bool Reembolsado { get; set; }
+        /// <summary>The document the platform was told the payment made (RegistaDocumento).</summary>
+        public string Documento { get; set; }
     }
 
     public static class Servico
@@ -56,13 +64,83 @@ namespace Pagamentos
             return referencia != null && pedidos.TryGetValue(referencia, out pedido) ? pedido : null;
         }
 
-        /// <summary>Marks a payment paid (only tests call this: nothing here pays).</summary>
-        public static bool MarcarPago(string referencia)
+        /// <summary>Marks a payment paid (only tests call this: nothing here pays); of <paramref name="valor"/> when given (a
+        /// reference of any amount).</summary>
+        public static bool MarcarPago(string referencia, decimal valor = 0)
+        {
+            var pedido = Get(referencia);
+            if (pedido == null || pedido.Cancelado) return false;
+            pedido.Pago = true;
+            if (valor > 0) pedido.Valor = valor;
+            return true;
+        }
+
+        public static bool Pago(string referencia)
+        {
+            var pedido = Get(referencia);
+            return pedido != null && pedido.Pago && !pedido.Cancelado;
+        }
+
+        /// <summary>Cancels a payment not paid yet.</summary>
+        public static bool Cancelar(string referencia)
+        {
+            var pedido = Get(referencia);
+            if (pedido == null || pedido.Pago) return false;
+            pedido.Cancelado = true;
+            return true;
+        }
+
+        /// <summary>Refunds a paid payment, once.</summary>
+        public static bool Reembolsar(string referencia)
+        {
+            var pedido = Get(referencia);
+            if (pedido == null || !pedido.Pago || pedido.Reembolsado) return false;
+            pedido.Reembolsado = true;
+            return true;
+        }
+
+        /// <summary>The platform is told the document a payment made.</summary>
+        public static bool RegistaDocumento(string referencia, string documento)
         {
             var pedido = Get(referencia);
             if (pedido == null) return false;
-            pedido.Pago = true;
+            pedido.Documento = documento;
             return true;
+        }
+
+        static readonly byte[] chave = Guid.NewGuid().ToByteArray();
+
+        /// <summary>The signature of a notification's body, as the gateway signs it (a key of this process).</summary>
+        public static string Assinatura(string corpo)
+        {
+            using (var hmac = new HMACSHA256(chave))
+                return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(corpo ?? "")));
+        }
+
+        public static bool AssinaturaValida(string corpo, string assinatura)
+        {
+            return !string.IsNullOrEmpty(assinatura) && assinatura == Assinatura(corpo);
+        }
+
+        /// <summary>The gateway's encrypted notification of a payment's state (Success when paid, else Pending), as it posts it:
+        /// its initialization vector, authentication tag and body.</summary>
+        public static string[] NotificacaoCifrada(string referencia, string tipoPagamento = "PURS")
+        {
+            var pedido = Get(referencia);
+            var estado = pedido == null ? "Error" : pedido.Cancelado ? "Canceled" : pedido.Pago ? "Success" : "Pending";
+            var json = "{\"NotificationID\":\"" + Guid.NewGuid().ToString("N") + "\",\"TransactionID\":\"" + referencia + "\",\"PaymentStatus\":\"" + estado
+                + "\",\"PaymentType\":\"" + tipoPagamento + "\"}";
+            var corpo = Convert.ToBase64String(Encoding.UTF8.GetBytes(json));
+            var iv = Convert.ToBase64String(Guid.NewGuid().ToByteArray());
+            return new[] { iv, Assinatura(iv + corpo), corpo };
+        }
+
+        /// <summary>The notification's text; refused (ArgumentException) when its tag is not the gateway's.</summary>
+        public static string DecifrarNotificacao(string iv, string tag, string corpo)
+        {
+            if (!AssinaturaValida((iv ?? "") + (corpo ?? ""), tag))
+                throw new ArgumentException("Notificação inválida");
+            return Encoding.UTF8.GetString(Convert.FromBase64String(corpo));
         }
     }
 }

@@ -8,7 +8,7 @@ namespace SIGE.Business.Logica.Autenticacao
 {
     /// <summary>A user of the users' portal (not an operator of the back office): who signed in, as what kind of account,
     /// and the account (own or of a dependant) being looked at.</summary>
-    public class PortalUserInfo : UserInfo
+    public class PortalUserInfo : SIGE.Business.Data.DOUserInfo
     {
         public PortalUserInfo()
         {

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Data2.Projections;
+using SIGE.Business.Logica.Documentos.Faturacao;
 
 namespace SIGE.Business.Logica.Documentos.Bases
 {
@@ -92,20 +94,34 @@ namespace SIGE.Business.Logica.Documentos.Bases
             if (valor <= 0) return Result.Error<DODocumento>("Valor a carregar inválido");
             var utilizador = utilizadorID.HasValue ? DOUtilizador.GetById(utilizadorID.Value) : null;
             if (utilizador == null) return Result.Error<DODocumento>("Utilizador não encontrado");
-            var conta = utilizador.GetUtilizadorContaNormal();
+            return Carregamento(valor, utilizador.GetUtilizadorContaNormal(), pagamento, 0, App.Parametros.Contabilidade.PlanoCaixa);
+        }
+
+        /// <summary>
+        /// Tops up the account with <paramref name="valor"/> paid into the till <paramref name="caixa"/>, which must be open: a
+        /// top-up document of the series <paramref name="serie"/> (else the active top-up series), as above. (The callers' last
+        /// two arguments change nothing here.)
+        /// </summary>
+        public static Result<DODocumento> Carregamento(decimal valor, long contaID, ModosPagamentoDetailsViewModel pagamento, long serie, DOPlano caixa,
+                                                       object opcao6, bool opcao7)
+        {
+            if (valor <= 0) return Result.Error<DODocumento>("Valor a carregar inválido");
+            return Carregamento(valor, App.DB2.FindByKey<DOUtilizadorConta>(contaID), pagamento, serie, caixa);
+        }
+
+        static Result<DODocumento> Carregamento(decimal valor, DOUtilizadorConta conta, ModosPagamentoDetailsViewModel pagamento, long serieID, DOPlano plano)
+        {
             if (conta == null || !conta.refPlano.HasValue) return Result.Error<DODocumento>("O utilizador não tem conta");
-            var plano = App.Parametros.Contabilidade.PlanoCaixa;
             if (plano == null) return Result.Error<DODocumento>("Plano de caixa não configurado");
             var caixa = DOFechoCaixa.GetCaixaAberta(plano);
             if (caixa == null) return Result.Error<DODocumento>("A caixa não está aberta");
-            var serie = App.DB2.Query<DOTipoDocumentoSerie>()
+            var serie = serieID > 0 ? App.DB2.FindByKey<DOTipoDocumentoSerie>(serieID) : App.DB2.Query<DOTipoDocumentoSerie>()
                 .InnerJoin<DOTipoDocumento>("tblTipoDocumento.TipoDocumentoID = tblTipoDocumentoSerie.refTipoDocumento and tblTipoDocumento.Tipo = @Tipo")
                 .Where("tblTipoDocumentoSerie.Activa = true").Parameters(new { Tipo = TipoDocumentoCarregamento })
                 .Columns("tblTipoDocumentoSerie.*").OrderBy("tblTipoDocumentoSerie.ID").FirstOrDefault();
             if (serie == null) return Result.Error<DODocumento>("Sem série de carregamentos ativa");
 
-            var numero = App.DB2.Query<DODocumento>().Where("refTipoDocumentoSerie = @Serie").Parameters(new { Serie = serie.ID })
-                .Columns("coalesce(max(Numero), 0) + 1").Scalar<long>();
+            var numero = ProximoNumero(serie.ID);
             var documento = Novo(conta, TipoDocumentoCarregamento, "Carregamento " + numero, valor, serie.ID);
             documento.Data = App.DB2.Now;
             documento.Numero = numero;
@@ -114,17 +130,28 @@ namespace SIGE.Business.Logica.Documentos.Bases
             return Documento(documento, conta, -valor, plano.ID, new DODocumentoLinha { Descricao = "Carregamento", Quant = 1, Preco = valor });
         }
 
+        /// <summary>The next number of the series.</summary>
+        public static long ProximoNumero(long serieID)
+        {
+            return App.DB2.Query<DODocumento>().Where("refTipoDocumentoSerie = @Serie").Parameters(new { Serie = serieID })
+                .Columns("coalesce(max(Numero), 0) + 1").Scalar<long>();
+        }
+
         /// <summary>
         /// An invoice of the products (each must exist) to the customer: a third party (DOTerceiro) or a user's account
         /// (DOUtilizadorConta, whose ledger is debited the total). A line without a price is priced at the product's price for
         /// the user's fee band (else its base price), but for an offer (oferta), which costs nothing. A meal's line (refInfo)
         /// books the meal for the account's user on its day, canteen and period, the line being its voucher
-        /// (tblRefeicaoHistorico). The callers' other options of a sale (arguments 3 to 16, 18 and 19) change nothing here.
+        /// (tblRefeicaoHistorico). The sale is of the entity <paramref name="refEntidade"/> when given; the payments given
+        /// (<paramref name="linhasTesouraria"/>: mode, amount, till account) are recorded with it and move the till's account.
+        /// The callers' other options of a sale (arguments 3 to 16, 18 to 22 and 25 to 28) change nothing here.
         /// </summary>
         public static ResultDocumento Venda(object entidade, List<ItemVendaIV> produtos, object opcao3 = null, string observacoes = "", bool opcao5 = false,
                                             object opcao6 = null, object opcao7 = null, bool? opcao8 = null, bool opcao9 = false, object opcao10 = null,
                                             bool opcao11 = false, object opcao12 = null, bool opcao13 = false, bool opcao14 = false, object opcao15 = null,
-                                            bool opcao16 = false, bool oferta = false, object opcao18 = null, object opcao19 = null)
+                                            bool opcao16 = false, bool oferta = false, object opcao18 = null, object opcao19 = null,
+                                            bool opcao20 = false, bool opcao21 = false, bool opcao22 = false, List<LinhaTesouraria> linhasTesouraria = null,
+                                            long? refEntidade = null, object opcao25 = null, bool isPortal = false, object opcao27 = null, bool opcao28 = false)
         {
             var terceiro = entidade as DOTerceiro;
             var conta = entidade as DOUtilizadorConta;
@@ -145,12 +172,20 @@ namespace SIGE.Business.Logica.Documentos.Bases
             {
                 Data = DateTime.Now, Total = total, Descricao = terceiro != null ? terceiro.Nome : utilizador == null ? "" : utilizador.Nome, NomeDocumento = "Fatura",
                 TipoDocumentoTipo = 1, Status = Fechado, refTerceiro = terceiro == null ? (long?)null : terceiro.ID,
-                refUtilizadorConta = conta == null ? (long?)null : conta.ID, refUtilizador = conta == null ? (long?)null : conta.refUtilizador
+                refUtilizadorConta = conta == null ? (long?)null : conta.ID, refUtilizador = conta == null ? (long?)null : conta.refUtilizador,
+                refEntidade = refEntidade
             };
             using (var scope = App.DB2.GetTransationScope())
             {
                 var r = Documento(documento, conta, total, null, linhas.ToArray());
                 if (!r.Ok) return ResultDocumento.Of(r);
+                foreach (var linha in linhasTesouraria ?? new List<LinhaTesouraria>())
+                {
+                    var p = App.DB2.Insert(new DODocumentoPagamento { refDocumento = documento.ID, refModoPagamento = linha.refModoPagamento, Valor = linha.Valor, refPlano = linha.refPlano });
+                    if (p.Ok && linha.refPlano.HasValue)
+                        p = App.DB2.Insert(new DOPlanoCC { refPlano = linha.refPlano.Value, Valor = linha.Valor, Data = documento.Data.Value, Descricao = documento.Descricao, refDocumento = documento.ID });
+                    if (!p.Ok) return ResultDocumento.Of(Result.Error<DODocumento>(p.Message));
+                }
                 for (int i = 0; i < produtos.Count; i++)
                 {
                     var refInfo = produtos[i].refInfo;
@@ -167,6 +202,36 @@ namespace SIGE.Business.Logica.Documentos.Bases
                 scope.Complete();
             }
             return ResultDocumento.Of(Result.NewOk(documento));
+        }
+
+        /// <summary>The kind of an order (tblDocumento.TipoDocumentoTipo): it moves no account.</summary>
+        public const int TipoDocumentoEncomenda = 20;
+
+        /// <summary>An order of the products (each must exist; a quantity above 0) by the customer: a document of its lines at the
+        /// products' prices for the user (an account's), which moves no account until it is invoiced.</summary>
+        public static ResultDocumento Encomenda(IEntidadeDeFacturacao entidade, List<ItemEncomendaIV> produtos, string observacoes)
+        {
+            var conta = entidade as DOUtilizadorConta;
+            var terceiro = entidade as DOTerceiro;
+            if (conta == null && terceiro == null) return ResultDocumento.Of(Result.Error<DODocumento>("Cliente não encontrado"));
+            if (produtos == null || produtos.Count == 0) return ResultDocumento.Of(Result.Error<DODocumento>("A encomenda não tem produtos"));
+            var utilizador = conta == null ? null : DOUtilizador.GetById(conta.refUtilizador);
+            var linhas = new List<DODocumentoLinha>();
+            foreach (var item in produtos)
+            {
+                var produto = App.DB2.FindByKey<DOProduto>(item.ProdutoID);
+                if (produto == null) return ResultDocumento.Of(Result.Error<DODocumento>("Produto " + item.ProdutoID + " não existe"));
+                if (item.Quantity <= 0) return ResultDocumento.Of(Result.Error<DODocumento>("Quantidade inválida"));
+                var preco = Preco(produto, utilizador);
+                linhas.Add(new DODocumentoLinha { refProduto = produto.ID, Descricao = produto.Descricao, Quant = item.Quantity, PrecoUnitario = preco, TotalSemIva = preco * item.Quantity, Preco = preco * item.Quantity });
+            }
+            var documento = new DODocumento
+            {
+                Data = App.DB2.Now, Total = linhas.Sum(l => l.Preco), Descricao = observacoes, NomeDocumento = "Encomenda", TipoDocumentoTipo = TipoDocumentoEncomenda,
+                Status = Fechado, refTerceiro = terceiro == null ? (long?)null : terceiro.ID, refUtilizadorConta = conta == null ? (long?)null : conta.ID,
+                refUtilizador = conta == null ? (long?)null : conta.refUtilizador
+            };
+            return ResultDocumento.Of(Documento(documento, null, 0, null, linhas.ToArray()));
         }
 
         /// <summary>The product's price for the user's fee band in the active school year, else its base price.</summary>

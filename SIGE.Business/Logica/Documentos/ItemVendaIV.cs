@@ -10,5 +10,11 @@ namespace SIGE.Business.Logica.Documentos
         {
             return new ResultDocumento { Ok = result.Ok, Message = result.Message, Value = result.Value };
         }
+
+        /// <summary>The outcome without the document: its ID when made.</summary>
+        public Result ToResult()
+        {
+            return Ok ? Result.NewOk(Value == null ? 0 : Value.ID, Message) : Result.Error(Message);
+        }
     }
 }

@@ -90,7 +90,7 @@ namespace SIGE.Business.Logica.Inovar
                 {
                     ID = a.ID, ProdutoID = a.Produto.ID, Produto = a.Produto.Name, PeriodoID = a.Periodo.ID, Periodo = a.Periodo.Name, Preco = a.Preco,
                     Marcadas = a.Marcadas, Consumidas = a.Consumidas,
-                    Refeitorios = a.Refeitorios.Select(r => new ApiRefeitorio { ID = r.ID, Nome = r.Name, Value = a.Marcadas > 0 && r.ID == a.RefeitorioMarcadoID }).ToList()
+                    Refeitorios = a.Refeitorios.Select(r => new ApiRefeitorio { ID = r.ID, Nome = r.Name, Value = r.Value }).ToList()
                 }).ToList()
             }).ToList();
         }

@@ -11,12 +11,19 @@ namespace SIGE.Business.Logica.PlataformaPagamentos
     /// <summary>
     /// Top-ups through the wallet platform (stubs/Pagamentos): a user registers its customer data once and gets a
     /// Multibanco reference of its own (DOReferenciaUtilizador); it may then ask for a PayShop reference or a top-up by
-    /// Multibanco or MB WAY. The fee (commission) is paid by the user unless the entity pays it.
+    /// Multibanco, MB WAY or the wallet's checkout. The fee (commission) is paid by the user unless the entity pays it. Each
+    /// request carries its key, WALLET_USER_{user} (the user's own references) or WALLET_CARR_{user} (a top-up), which the
+    /// platform hands back once it is paid (VerificaCallback); the platform is then told the document made (RegistaDocumento).
     /// </summary>
     public static class PlataformaCarregamento
     {
         /// <summary>The commission of a top-up: 1.5% between the minimum and maximum amounts.</summary>
         static readonly LvComissoes Comissao = new LvComissoes { TipoValor = ValorTipos.Percentagem, Valor = 1.5m };
+
+        static string Chave(string tipo, long utilizadorID)
+        {
+            return "WALLET_" + tipo + "_" + utilizadorID;
+        }
 
         static LvComissoes ComissaoAtual()
         {
@@ -29,25 +36,26 @@ namespace SIGE.Business.Logica.PlataformaPagamentos
                 return Result.Error("Nome e NIF obrigatórios");
             if (DOReferenciaUtilizador.GetAtivoByUtilizador(utilizador.ID) != null)
                 return Result.Error("O utilizador já tem registo ativo");
-            var pedido = Pagamentos.Servico.PedidoReferencia(App.Parametros.Multibanco.SIBSEntidade, 0, "cliente:" + utilizador.ID);
+            var pedido = Pagamentos.Servico.PedidoReferencia(App.Parametros.Multibanco.SIBSEntidade, 0, Chave("USER", utilizador.ID));
             var registo = new DOReferenciaUtilizador
             {
                 refUtilizador = utilizador.ID, Entidade = pedido.Entidade, Referencia = pedido.Referencia, Ativo = true,
                 NomeCliente = nome, MoradaCliente = morada, LocalidadeCliente = localidade, CodigoPostal = codigoPostal, NIFCliente = nif,
-                EmailCliente = email, Telemovel = telemovel
+                EmailCliente = email, Telemovel = telemovel, MontanteMinimo = App.Parametros.Multibanco.MontanteMinimo,
+                MontanteMaximo = App.Parametros.Multibanco.MontanteMaximo, DataLimite = App.DB2.Now.AddYears(1)
             };
             var r = App.DB2.Insert(registo);
             return r.Ok ? Result.NewOk(registo.ID) : Result.Error(r.Message);
         }
 
-        public static Result AlteraDadosUtilizador(DOReferenciaUtilizador registo, DOUtilizador utilizador, string nome, string morada, string localidade, string codigoPostal, string nif, string email, string telemovel, string observacoes)
+        public static Result<string> AlteraDadosUtilizador(DOReferenciaUtilizador registo, DOUtilizador utilizador, string nome, string morada, string localidade, string codigoPostal, string nif, string email, string telemovel, string observacoes)
         {
             if (registo == null)
-                return Result.Error("Não tem registo ativo na valnotrawallet");
+                return Result.Error<string>("Não tem registo ativo na valnotrawallet");
             registo.NomeCliente = nome; registo.MoradaCliente = morada; registo.LocalidadeCliente = localidade; registo.CodigoPostal = codigoPostal;
             registo.NIFCliente = nif; registo.EmailCliente = email; registo.Telemovel = telemovel;
             var r = App.DB2.Update(registo);
-            return r.Ok ? Result.NewOk(registo.ID) : Result.Error(r.Message);
+            return r.Ok ? Result.NewOk(registo.ID.ToString()) : Result.Error<string>(r.Message);
         }
 
         /// <summary>The ways a user of that kind can top up, with the amounts of the settings MontanteMinimo/MontanteMaximo: a
@@ -85,7 +93,7 @@ namespace SIGE.Business.Logica.PlataformaPagamentos
 
         public static Result<PedidoReferenciaResponse> PedidoReferenciaPayShop(DOUtilizador utilizador)
         {
-            var pedido = Pagamentos.Servico.PedidoReferencia("", 0, "payshop:" + utilizador.ID);
+            var pedido = Pagamentos.Servico.PedidoReferencia("", 0, Chave("USER", utilizador.ID));
             return Result.NewOk(new PedidoReferenciaResponse { Referencia = pedido.Referencia });
         }
 
@@ -94,7 +102,7 @@ namespace SIGE.Business.Logica.PlataformaPagamentos
         {
             var taxa = GetTaxa(valor.ToString(CultureInfo.InvariantCulture), (int)TiposCarregamentosMultibanco.Multibanco);
             if (!taxa.Value.Ok) return Result.Error<PedidoReferenciaResponse>(taxa.Value.Message);
-            var pedido = Pagamentos.Servico.PedidoReferencia(registo.Entidade, valor, "carregamento:" + registo.refUtilizador);
+            var pedido = Pagamentos.Servico.PedidoReferencia(registo.Entidade, valor, Chave("CARR", registo.refUtilizador));
             return Result.NewOk(new PedidoReferenciaResponse { Entidade = pedido.Entidade, Referencia = pedido.Referencia, Valor = pedido.Valor });
         }
 
@@ -105,13 +113,42 @@ namespace SIGE.Business.Logica.PlataformaPagamentos
             if (!taxa.Value.Ok) return Result.Error<CarregamentoPagamentoResponse>(taxa.Value.Message);
             try
             {
-                var pedido = Pagamentos.Servico.PedidoMBWay(telemovel, valor, "carregamento:" + tipo + ":" + registo.refUtilizador);
+                var pedido = Pagamentos.Servico.PedidoMBWay(telemovel, valor, Chave("CARR", registo.refUtilizador));
                 return Result.NewOk(new CarregamentoPagamentoResponse { Referencia = pedido.Referencia, Valor = pedido.Valor });
             }
             catch (System.ArgumentException e)
             {
                 return Result.Error<CarregamentoPagamentoResponse>(e.Message);
             }
+        }
+
+        /// <summary>A top-up through the wallet's checkout: the address of its page (setting WalletBaseUrl).</summary>
+        public static Result<CarregamentoPagamentoResponse> CarregarUtilizador(DOReferenciaUtilizador registo, decimal valor)
+        {
+            if (registo == null) return Result.Error<CarregamentoPagamentoResponse>("Não tem registo ativo na valnotrawallet");
+            var taxa = GetTaxa(valor.ToString(CultureInfo.InvariantCulture), (int)TiposCarregamentosMultibanco.MeoWallet);
+            if (!taxa.Value.Ok) return Result.Error<CarregamentoPagamentoResponse>(taxa.Value.Message);
+            var pedido = Pagamentos.Servico.PedidoReferencia(registo.Entidade, valor, Chave("CARR", registo.refUtilizador));
+            return Result.NewOk(new CarregamentoPagamentoResponse
+            {
+                Referencia = pedido.Referencia, Valor = pedido.Valor, Url = App.Parametros.Multibanco.WalletBaseUrl.TrimEnd('/') + "/checkout/" + pedido.Referencia
+            });
+        }
+
+        /// <summary>The wallet's answer for the operation it returned to (opid): its key, operation and amount once paid; an error
+        /// while it is not paid or the platform does not know it.</summary>
+        public static Result<CallBackResponse> VerificaCallback(string operacao)
+        {
+            var pedido = Pagamentos.Servico.Get(operacao);
+            if (pedido == null) return Result.Error<CallBackResponse>("Operação desconhecida");
+            if (!Pagamentos.Servico.Pago(operacao)) return Result.Error<CallBackResponse>("Operação não paga");
+            return Result.NewOk(new CallBackResponse { Chave = pedido.Chave, OperationID = pedido.Referencia, Valor = pedido.Valor });
+        }
+
+        /// <summary>Tells the platform the document the operation made.</summary>
+        public static Result RegistaDocumento(string operacao, string documento)
+        {
+            return Pagamentos.Servico.RegistaDocumento(operacao, documento) ? Result.NewOk("") : Result.Error("Operação desconhecida");
         }
 
         /// <summary>The terms of the wallet service (the setting TermosCondicoesWallet, HTML).</summary>

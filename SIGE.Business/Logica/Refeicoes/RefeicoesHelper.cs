@@ -35,11 +35,14 @@ namespace SIGE.Business.Logica.Refeicoes
                         Preco = a.Preco,
                         Produto = produtos.FirstOrDefault(p => p.ID == a.refProduto) ?? new NamedItem(a.refProduto, ""),
                         Periodo = periodos.FirstOrDefault(p => p.ID == a.refPeriodo) ?? new NamedItem(a.refPeriodo.GetValueOrDefault(), ""),
-                        Refeitorios = ids.Select(id => refeitorios.FirstOrDefault(r => r.ID == id) ?? new NamedItem(id, "")).ToList(),
                         RefeitorioMarcadoID = marcadas.Where(r => r.RefeicoesMarcadas > 0).Select(r => r.refRefeitorio.GetValueOrDefault()).FirstOrDefault(),
                         Marcadas = marcadas.Sum(r => r.RefeicoesMarcadas),
-                        Consumidas = marcadas.Sum(r => r.RefeicoesConsumidas)
+                        Consumidas = marcadas.Sum(r => r.RefeicoesConsumidas),
+                        Data = dia,
+                        TotalMarcadasDataPeriodo = refeicoes.Where(r => r.DataRefeicao.Value.Date == dia && r.refPeriodo == a.refPeriodo).Sum(r => r.RefeicoesMarcadas)
                     };
+                    info.Refeitorios = ids.Select(id => new NamedItem<long, bool>(id, (refeitorios.FirstOrDefault(r => r.ID == id) ?? new NamedItem(id, "")).Name,
+                                                                                   info.Marcadas > 0 && id == info.RefeitorioMarcadoID)).ToList();
                     total.Agendas.Add(info);
                 }
                 total.Marcadas = total.Agendas.Sum(a => a.Marcadas);
@@ -60,15 +63,23 @@ namespace SIGE.Business.Logica.Refeicoes
                 var produtoID = agenda != null ? agenda.refProduto : item.ProdutoID;
                 var periodoID = agenda != null ? agenda.refPeriodo.GetValueOrDefault() : item.PeriodoID;
                 var refeicao = Marcada(utilizadorID, item.Data, periodoID, item.RefeitorioID, produtoID);
-                if (refeicao != null && refeicao.RefeicoesConsumidas > item.Quantidade)
+                if (refeicao != null && refeicao.RefeicoesConsumidas > item.QuantidadePedida)
                     return Result.Error("A refeição já foi consumida");
                 refeicao = refeicao ?? new DORefeicao { refUtilizador = utilizadorID, DataRefeicao = item.Data.Date, refPeriodo = periodoID, refRefeitorio = item.RefeitorioID, refProduto = produtoID };
-                refeicao.RefeicoesMarcadas = item.Quantidade;
+                refeicao.RefeicoesMarcadas = item.QuantidadePedida;
                 if (agenda != null) refeicao.CustoRefeicao = agenda.Preco;
                 var r = App.DB2.Save(refeicao);
                 if (!r.Ok) return Result.Error(r.Message);
             }
             return Result.NewOk("");
+        }
+
+        /// <summary>Books (or cancels) the user's meals as the users' portal asks; who asks, the notifications, the tax number and
+        /// blocked meals named by its callers change nothing here.</summary>
+        public static Result Marcar(long utilizadorID, List<RefeicoesInfo> items, int? tipoRequerente, bool notificationByEmail, object notificationSync,
+                                    bool? pedirNif, bool releaseBlockedMeals)
+        {
+            return Marcar(utilizadorID, items);
         }
 
         /// <summary>Moves the user's booking of a day, period and canteen from one product (dish) to another.</summary>

@@ -45,6 +45,24 @@ namespace SIGEPortal.Hubs
             HardwareHubInvoker.Instance.ConsumirRefeicaoQRCode(utilizadorID, postoID, aplicacao);
         }
 
+        /// <summary>An access another SIGE server (v3) decided, to the access point's screens (pushed by the users' portal).</summary>
+        public void NewAccessoSIGE3(long utilizadorID, long pontoAcessoID, AcessoTipos tipo, SIGE.Business.SignalR.AcessoResultSIGE3 resultado)
+        {
+            HardwareHubInvoker.Instance.NewAccessoSIGE3(utilizadorID, pontoAcessoID, tipo, resultado);
+        }
+
+        /// <summary>A meal access another SIGE server (v3) decided, to the canteen's screens (pushed by the users' portal).</summary>
+        public void NewAccessoRefeitorioSIGE3(long utilizadorID, long refeitorioID, int resultado)
+        {
+            HardwareHubInvoker.Instance.NewAccessoRefeitorioSIGE3(utilizadorID, refeitorioID, resultado);
+        }
+
+        /// <summary>A ticket to the hardware service of the workstation of that name (pushed by the users' portal).</summary>
+        public void PrintTextTicketPosto(string posto, string printerName, int numberOfCopies, string text)
+        {
+            HardwareHubInvoker.Instance.PrintTextTicketPosto(posto, printerName, numberOfCopies, text);
+        }
+
         public AccessResultModel NewAccessDetected(string card, bool serial, long pontoAcessoID, AcessoTipos acessoTipo, AcessoTipos forcedSentido)
         {
             var t = serial ? TipoLeituraCartoes.TryCardSerial : TipoLeituraCartoes.TryCardNumber;
