@@ -81,11 +81,12 @@ namespace SIGE.Tests.JalroDex
             return u;
         }
 
-        /// <summary>A new active school year from a month ago to ten months ahead, the user enrolled in it (with the tier).</summary>
+        /// <summary>The active school year (one, as the code's SQL reads it; else a new one from a month ago to ten months ahead), the user enrolled in it (with the tier).</summary>
         static DOAnoLectivo Matricula(DOUtilizador utilizador, long? escalao = null)
         {
-            var ano = new DOAnoLectivo { Nome = "Ano ET", Ano = DateTime.Today.Year, Inicio = DateTime.Today.AddMonths(-1), Fim = DateTime.Today.AddMonths(10), Activo = true };
-            Assert.True(App.DB2.Insert(ano).Ok);
+            var ano = DOAnoLectivo.GetAnoLectivoActivo();
+            if (ano == null || !ano.Activo)
+                Assert.True(App.DB2.Insert(ano = new DOAnoLectivo { Nome = "Ano ET", Ano = DateTime.Today.Year, Inicio = DateTime.Today.AddMonths(-1), Fim = DateTime.Today.AddMonths(10), Activo = true }).Ok);
             Assert.True(App.DB2.Insert(new DOUtilizadorAnoLectivo { refUtilizador = utilizador.ID, refAnoLectivo = ano.ID, refEscalao = escalao }).Ok);
             return ano;
         }

@@ -158,7 +158,7 @@ namespace JalroDex.Controllers
                         // meal booked but not yet fully consumed only shows as not consumed once
                         // that hour has passed; before it, the later branches decide. HoraFim is
                         // read with .Value, so a period with no end hour throws here.
-                        if ((App.DB2.Now.TimeOfDay > periodo.HoraFim.Value.TimeOfDay && data.Data.Date == currentDate) && (value.Marcadas > 0 && value.Marcadas > value.Consumidas))
+                        if ((App.DB2.Now.TimeOfDay > periodo.HoraFim.Value && data.Data.Date == currentDate) && (value.Marcadas > 0 && value.Marcadas > value.Consumidas))
                         {
                             eventJson.@class += "sg-meals-not-consumed";
 

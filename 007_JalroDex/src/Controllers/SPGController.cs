@@ -9,6 +9,7 @@ using QuabeLor.Pages;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
+using SIGE.Business.ViewModels;
 using JalroDex.Filters;
 using JalroDex.ViewModels;
 using System.ComponentModel.Composition;
@@ -20,7 +21,6 @@ using Kendo.Mvc.UI;
 using QuabeLor.Pages.Extensions;
 using Newtonsoft.Json;
 using System.Net.Http;
-using static AMA.Data.DODOmovimentosAMANewVersion;
 
 namespace JalroDex.Controllers
 {

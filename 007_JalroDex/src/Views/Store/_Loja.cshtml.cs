@@ -9,6 +9,7 @@ namespace JalroDex.Views.Store
     using System.Web.Routing;
     using System.Web.Security;
     using System.Web.UI;
+    using Kendo.Mvc.UI;
     using System.IO;
     
     [System.CodeDom.Compiler.GeneratedCode("RazorGenerator", "2.0.0.0")]
