@@ -33,7 +33,9 @@ namespace SIGE.Tests.Portal
                 var message = JToken.Parse(data) as JObject;
                 if (message != null && message["M"] != null) lock (_received) _received.Add(message);
             };
-            Connection.Start(new LongPollingTransport()).Wait();
+            for (var tries = 1; ; tries++) // (under a loaded machine the in-process listener may drop a negotiation)
+                try { Connection.Start(new LongPollingTransport()).Wait(); break; }
+                catch (AggregateException) when (tries < 3) { Thread.Sleep(500); }
         }
 
         public T Call<T>(string method, params object[] args)
