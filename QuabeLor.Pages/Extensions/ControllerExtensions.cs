@@ -16,13 +16,13 @@ namespace QuabeLor.Pages.Extensions
         }
 
         /// <summary>Runs the query (of any data object: TDO names the rows' one), its rows read as TVM (the projected columns by
-        /// name), and filters, sorts and pages them for a Kendo grid or list; not paged: every row that passes the filter, sorted.</summary>
+        /// name), and filters, sorts and pages them for a Kendo grid or list (its Data a list of TVM); not paged: every row that passes the filter, sorted.</summary>
         public static DataSourceResult ToDataSourceResult<TDO, TVM>(this BaseQuery query, DataSourceRequest request, bool paged = true) where TVM : new()
         {
             IEnumerable<TVM> rows = query.ToList<TVM>();
             if (!paged)
                 request.PageSize = 0;
-            return rows.ToDataSourceResult(request);
+            return rows.ToDataSourceResult(request, row => row);
         }
     }
 }

@@ -1,0 +1,42 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using SIGE.Business.Apps;
+using SIGE.Business.Data;
+using SIGE.Business.Enums;
+using SIGE.Business.Logica.Documentos.Bases;
+using Xunit;
+
+namespace SIGE.Tests.JalroDex
+{
+    /// <summary>The users' portal's money pages (J2): statements, top-ups, the shop, meals.</summary>
+    public partial class JalroDexTests
+    {
+        [Fact]
+        public void StatementsListTheAccountsDocumentsWithTheirRunningBalanceAndHideAnothersDocument()
+        {
+            DOUtilizador aluno, outro;
+            var cookie = Aluno("8181", out aluno);
+            Aluno("8282", out outro);
+            var conta = aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value;
+            var doOutro = DocOperations.Carregamento(3m, outro.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value).Value;
+            var primeiro = DocOperations.Carregamento(10m, conta).Value;
+            Assert.True(DocOperations.Carregamento(5m, conta).Ok);
+            foreach (var documento in new[] { primeiro, doOutro })
+                Assert.True(App.DB2.Insert(new DODocumentoLinha { refDocumento = documento.ID, Descricao = "Carregamento", Quant = 1, Preco = documento.Total.Value }).Ok);
+
+            var linhas = Rows(_site.Get("/Transactions/GetDocumentosByConta?TipoConta=1&page=1&pageSize=50", cookie: cookie)).OrderBy(l => (long)l["ID"]).ToList();
+            Assert.Equal(new[] { 10m, 5m }, linhas.Select(l => (decimal)l["Total"]));
+            Assert.Equal((decimal)linhas[0]["Saldo"] + 5m, (decimal)linhas[1]["Saldo"]);
+            Assert.Equal(15m, (decimal)Json(_site.Post("/Transactions/GetSaldo", "tipo=1", cookie: cookie))["Value"]);
+            Assert.Equal(15m, (decimal)Json(_site.Post("/Transactions/GetSaldoContaNormal", "", cookie: cookie))["Value"]);
+
+            Assert.Equal("Carregamento", (string)Rows(_site.Get("/Transactions/_NormalDetails_Read?documentoId=" + primeiro.ID, cookie: cookie)).Single()["Descricao"]);
+            Assert.Empty(Rows(_site.Get("/Transactions/_NormalDetails_Read?documentoId=" + doOutro.ID, cookie: cookie)));
+            var pdf = _site.Get("/Transactions/DocumentEntidadeToPDF?id=" + doOutro.ID + "&entidideid=0", cookie: cookie);
+            Assert.True((bool)Json(pdf)["Ok"]);
+            Assert.Equal("", (string)Json(pdf)["Value"]);
+            Assert.Contains("transactions-client-row-template", _site.Get("/Transactions/_Transaction?contaId=" + conta.ID + "&contaName=Eu&tipo=1", ajax: true, cookie: cookie).Body);
+            Assert.Equal(200, _site.Get("/Transactions/Index", cookie: cookie).Status);
+        }
+    }
+}
