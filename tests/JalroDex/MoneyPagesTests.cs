@@ -1,9 +1,11 @@
+using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
 using SIGE.Business.Logica.Documentos.Bases;
+using SIGE.Tests.Portal;
 using Xunit;
 
 namespace SIGE.Tests.JalroDex
@@ -37,6 +39,39 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal("", (string)Json(pdf)["Value"]);
             Assert.Contains("transactions-client-row-template", _site.Get("/Transactions/_Transaction?contaId=" + conta.ID + "&contaName=Eu&tipo=1", ajax: true, cookie: cookie).Body);
             Assert.Equal(200, _site.Get("/Transactions/Index", cookie: cookie).Status);
+        }
+    
+        [Fact]
+        public void AGatewayTopUpStaysPendingUntilItsPaidCallbackTopsUpTheAccountOnce()
+        {
+            DOUtilizador aluno;
+            var cookie = Aluno("9191", out aluno);
+            aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal);
+            var caixa = new DOPlano { Nome = "Caixa MB" };
+            Assert.True(App.DB2.Insert(caixa).Ok);
+            var tipo = new DOTipoDocumento { Descricao = "Recibo", Tipo = 9 };
+            Assert.True(App.DB2.Insert(tipo).Ok);
+            var serie = new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, Activa = true };
+            Assert.True(App.DB2.Insert(serie).Ok);
+            DOConfigParam.SaveParam("CaixaCarregamentoMB", caixa.ID.ToString());
+            DOConfigParam.SaveParam("SerieCarregamentoMB", serie.ID.ToString());
+            DOConfigParam.SaveParam("SIBSEntidade", "21098");
+
+            var pedido = Json(_site.Post("/Charging/Carregar", "Tipo=Gateway_Multibanco&Valor=20", cookie: cookie));
+            Assert.True((bool)pedido["Ok"], pedido.ToString());
+            var referencia = (string)pedido["Value"]["Referencia"];
+            Assert.Equal("21098", (string)pedido["Value"]["Entidade"]);
+            Assert.NotEqual("Success", DODocumentoAPI.GetByTransactionID(referencia).Estado);
+            Func<string, Response> notificacao = id => _site.Post("/Charging/CallbackEasypay", "{\"id\":\"" + id + "\",\"status\":\"success\"}", contentType: "application/json");
+            Assert.Equal(500, notificacao(referencia).Status);
+            Assert.Equal(0m, aluno.GetSaldoNormal());
+
+            Assert.True((bool)_site.Call("Pagamentos.Servico, Pagamentos", "MarcarPago", referencia, 0m));
+            Assert.Equal(200, notificacao(referencia).Status);
+            Assert.Equal(200, notificacao(referencia).Status);
+            Assert.Equal(20m, aluno.GetSaldoNormal());
+            Assert.Equal("Success", DODocumentoAPI.GetByTransactionID(referencia).Estado);
+            Assert.Equal(500, notificacao("desconhecida").Status);
         }
     }
 }

@@ -58,6 +58,12 @@ namespace SIGE.Tests.Portal
             return _host.Send("POST", url, form, false, signedIn, cookie, contentType == null ? null : new[] { "Content-Type: " + contentType });
         }
 
+        /// <summary>A static method of a type (assembly-qualified name) run in the site's domain.</summary>
+        public object Call(string type, string method, params object[] args)
+        {
+            return _host.Call(type, method, args);
+        }
+
         /// <summary>A request as an outside system sends it to an API: its headers ("Name: value"), a JSON body when given, over
         /// https when <paramref name="https"/> (the request is secure, as the web server hands on a TLS one).</summary>
         public Response Api(string method, string url, string json = null, bool https = false, params string[] headers)
@@ -150,6 +156,12 @@ namespace SIGE.Tests.Portal
             var ticket = new FormsAuthenticationTicket(1, "teste", DateTime.Now, DateTime.Now.AddHours(1), false,
                                                        "{\"UserId\":1,\"OperadorId\":null,\"Name\":\"teste\"}");
             _authCookie = "AUTH=" + FormsAuthentication.Encrypt(ticket);
+        }
+
+        /// <summary>A static method of the site's own copy of a type (e.g. a stand-in's state, which the site's domain holds).</summary>
+        public object Call(string type, string method, params object[] args)
+        {
+            return Type.GetType(type, true).GetMethod(method).Invoke(null, args);
         }
 
         public Response Send(string method, string url, string form, bool ajax, bool signedIn, string cookie, string[] apiHeaders = null, bool https = false)
