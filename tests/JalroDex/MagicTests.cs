@@ -243,7 +243,7 @@ namespace SIGE.Tests.JalroDex
         }
 
         /// <summary>The app's QR code of a workstation, as base64 JSON.</summary>
-        static string QRCode(QRCodeTipos tipo, string chave, int? aplicacao = null)
+        internal static string QRCode(QRCodeTipos tipo, string chave, int? aplicacao = null)
         {
             return Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(new { Tipo = tipo, Chave = chave, Aplicacao = aplicacao }))));
         }
