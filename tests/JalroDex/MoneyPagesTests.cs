@@ -73,5 +73,38 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal("Success", DODocumentoAPI.GetByTransactionID(referencia).Estado);
             Assert.Equal(500, notificacao("desconhecida").Status);
         }
+    
+        [Fact]
+        public void TheShopSellsAPickupPointsPageToTheUsersAccountsAndRefusesAnAccountItLacks()
+        {
+            DOUtilizador aluno;
+            var cookie = Aluno("7373", out aluno);
+            Assert.True(DocOperations.Carregamento(10m, aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value).Ok);
+            var ponto = new DOPontoEntrega { Descricao = "Papelaria " + aluno.ID, DisponivelPortal = true };
+            var pagina = new DOPOSPagina { Nome = "Material", VisivelSigePortal = true };
+            var produto = new DOProduto { Descricao = "Caderno", PrecoBase = 2.5m, PodeVender = true };
+            Assert.True(App.DB2.Insert(ponto).Ok && App.DB2.Insert(pagina).Ok && App.DB2.Insert(produto).Ok);
+            Assert.True(App.DB2.Insert(new DOPOSPaginaPontoEntrega { refPOSPagina = pagina.ID, refPontoEntrega = ponto.ID }).Ok);
+            Assert.True(App.DB2.Insert(new DOPOSPaginaProduto { refPOSPagina = pagina.ID, refProduto = produto.ID }).Ok);
+
+            Assert.Contains(ponto.Descricao, _site.Get("/Store/Postos", cookie: cookie).Body);
+            Assert.Contains("Material", _site.Get("/Store/Posto?posto=" + ponto.ID, cookie: cookie).Body);
+            var oferta = Rows(_site.Get("/Store/GetProdutosDisponiveis?listID=" + pagina.ID + "&pontoID=" + ponto.ID, cookie: cookie)).Single();
+            Assert.Equal(2.5m, (decimal)oferta["PrecoBase"]);
+            Assert.Contains("GetProdutosDisponiveis", _site.Get("/Store/_Loja?listID=" + pagina.ID + "&pontoID=" + ponto.ID, ajax: true, cookie: cookie).Body);
+
+            var cesto = "pontoID=" + ponto.ID + "&items[0].id=" + produto.ID + "&items[0].quantity=2&items[0].tipoConta=";
+            Assert.False((bool)Json(_site.Post("/Store/FinalizarVendaMultiplasContas", cesto + "SubsidioAlimentacao", cookie: cookie))["Ok"]);
+            Assert.True((bool)Json(_site.Post("/Store/FinalizarVendaMultiplasContas", cesto + "Normal", cookie: cookie))["Ok"]);
+            Assert.Equal(5m, (decimal)Json(_site.Get("/Store/Saldos", cookie: cookie))["Normal"]);
+            var compra = Rows(_site.Get("/Store/GetHistorico", cookie: cookie)).Single();
+            Assert.Equal(ponto.Descricao, (string)compra["PontoEntrega"]);
+            Assert.True((long)compra["NumeroPedido"] > 0);
+            var encomenda = Json(_site.Post("/Store/FinalizarEncomenda", cesto + "Normal", cookie: cookie));
+            Assert.Equal(DocOperations.TipoDocumentoEncomenda, App.DB2.FindByKey<DODocumento>((long)encomenda["Value"]).TipoDocumentoTipo);
+            Assert.Equal(5m, aluno.GetSaldoNormal());
+            Assert.Contains("/Store/Postos", _site.Get("/Store/Index", cookie: cookie).Body);
+            Assert.Contains("sg-grid-store-history", _site.Get("/Store/Historico", cookie: cookie).Body);
+        }
     }
 }
