@@ -106,5 +106,38 @@ namespace SIGE.Tests.JalroDex
             Assert.Contains("/Store/Postos", _site.Get("/Store/Index", cookie: cookie).Body);
             Assert.Contains("sg-grid-store-history", _site.Get("/Store/Historico", cookie: cookie).Body);
         }
+    
+        [Fact]
+        public void TheMealsCalendarShowsTheDaysBookingsHolidaysAndBreaksAndASchedulesMenu()
+        {
+            DOUtilizador aluno;
+            var cookie = Aluno("6464", out aluno);
+            var perfil = Numbers.Next(100000, int.MaxValue);
+            App.DB2.Execute("update tblUtilizador set refFeriasPerfil = @Perfil where UtilizadorID = @ID", new { Perfil = perfil, aluno.ID });
+            var dia = DateTime.Today.AddDays(21 + (int)DayOfWeek.Monday - (int)DateTime.Today.DayOfWeek); // a Monday three weeks on
+            var periodo = new DOProdPeriodo { Nome = "Jantar " + aluno.ID, HoraInicio = new TimeSpan(19, 0, 0), HoraFim = new TimeSpan(21, 0, 0) };
+            var produto = new DOProduto { Descricao = "Jantar completo", Tipo = 2 };
+            var refeitorio = new DORefeitorio { Nome = "Cantina" };
+            Assert.True(App.DB2.Insert(periodo).Ok && App.DB2.Insert(produto).Ok && App.DB2.Insert(refeitorio).Ok);
+            var agenda = new DORefeicaoAgenda { refPeriodo = periodo.ID, refProduto = produto.ID, refRefeitorio = refeitorio.ID, Inicio = dia, Fim = dia.AddDays(1), Preco = 2m };
+            Assert.True(App.DB2.Insert(agenda).Ok);
+            Assert.True(App.DB2.Insert(new DORefeicao { refUtilizador = aluno.ID, refProduto = produto.ID, refPeriodo = periodo.ID, refRefeitorio = refeitorio.ID, DataRefeicao = dia.AddDays(1), RefeicoesMarcadas = 1 }).Ok);
+            var feriado = new DOFeriado { Nome = "Feriado " + aluno.ID, Data = dia.AddDays(3) };
+            var ferias = new DOFerias { Nome = "Férias " + aluno.ID, Inicio = dia.AddDays(5), Fim = dia.AddDays(6), refFeriasPerfil = perfil };
+            Assert.True(App.DB2.Insert(feriado).Ok && App.DB2.Insert(ferias).Ok);
+
+            Func<DateTime, double> ms = d => (d.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
+            Func<DateTime, long> inicio = d => (long)(d - new DateTime(1970, 1, 1)).TotalMilliseconds + (long)TimeZoneInfo.Local.GetUtcOffset(d).TotalMilliseconds + 5 * 3600000L;
+            var eventos = (JArray)Json(_site.Get("/Meals/GetRefeicoes?from=" + ms(dia.AddHours(12)) + "&to=" + ms(dia.AddHours(36)), cookie: cookie))["result"];
+            var meus = eventos.Where(e => (string)e["id"] == "event-" + periodo.ID).ToDictionary(e => (long)e["start"], e => (string)e["class"]);
+            Assert.Equal(7, meus.Count);
+            Assert.Equal("sg-meals sg-meals-available", meus[inicio(dia)]);
+            Assert.Equal("sg-meals sg-meals-booked", meus[inicio(dia.AddDays(1))]);
+            Assert.Equal("sg-meals sg-meals-not-available", meus[inicio(dia.AddDays(2))]);
+            Assert.Equal("sg-holidays", (string)eventos.Single(e => (string)e["title"] == feriado.Nome)["class"]);
+            Assert.Equal(inicio(dia.AddDays(6)), (long)eventos.Single(e => (string)e["title"] == ferias.Nome)["end"]);
+            Assert.Equal("Jantar completo", (string)Json(_site.Get("/Meals/GetMenuByRefeicaoAgenda?refeicaoAgenda=" + agenda.ID, cookie: cookie))["Produto"]);
+            Assert.Equal(200, _site.Get("/Meals/Index", cookie: cookie).Status);
+        }
     }
 }
