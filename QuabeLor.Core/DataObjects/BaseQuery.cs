@@ -104,6 +104,22 @@ namespace QuabeLor.Core.DataObjects
             return this;
         }
 
+        /// <summary>More columns, after those already chosen (the table's own when none were).</summary>
+        public BaseQuery<T> AddColumns(params string[] columns)
+        {
+            if (ColumnList.Count == 0) ColumnList.Add(MainName + ".*");
+            ColumnList.AddRange(columns);
+            return this;
+        }
+
+        /// <summary>The last condition, or this one.</summary>
+        public BaseQuery<T> WhereOR(string condition)
+        {
+            if (WhereList.Count == 0) return Where(condition);
+            WhereList[WhereList.Count - 1] = "(" + WhereList[WhereList.Count - 1] + ") or (" + condition + ")";
+            return this;
+        }
+
         public BaseQuery<T> OrderBy(params string[] columns)
         {
             OrderList.AddRange(columns);

@@ -120,6 +120,12 @@ namespace QuabeLor.Core.DataObjects
             return SoftDeleteRange(new[] { obj });
         }
 
+        /// <summary>Marks the row whose key is key deleted.</summary>
+        public Result SoftDelete<T>(long key) where T : DataObject, new()
+        {
+            return Write<T>(new Dictionary<string, object> { { "deleted", true } }, KeyOf<T>().Name + " = @__key", new { __key = key });
+        }
+
         public Result SoftDeleteRange<T>(IEnumerable<T> objs) where T : DataObject, new()
         {
             return Write<T>(new Dictionary<string, object> { { "deleted", true } }, KeyOf<T>().Name + " = any(@__keys)",

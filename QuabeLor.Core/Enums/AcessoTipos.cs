@@ -20,7 +20,10 @@ namespace QuabeLor.Core.Enums
         EntradaNoPosto = 7,
         SaidaDoPosto = 8,
         Saida = 9,
-        ChamadaAcompanhada = 10
+        ChamadaAcompanhada = 10,
+        /// <summary>An escorted pupil's entry or exit, recorded at the gatehouse with the escort.</summary>
+        AcompanhadoEntrada = Entrada,
+        AcompanhadoSaida = Saida
     }
 
     /// <summary>The direction a reader sends when it leaves the choice to the server (compared with the AcessoTipos value).</summary>

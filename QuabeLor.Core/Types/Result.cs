@@ -37,6 +37,19 @@ namespace QuabeLor.Core.Types
             return new Result<T> { Ok = false, Value = value, Message = message };
         }
 
+        /// <summary>Whether the operation failed (its data did not validate or could not be written).</summary>
+        [System.Web.Script.Serialization.ScriptIgnore]
+        public bool FailValidation
+        {
+            get { return !Ok; }
+        }
+
+        /// <summary>The messages of the failure, joined by the separator.</summary>
+        public string Validate(string separator)
+        {
+            return string.Join(separator, (Message ?? "").Split(new[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries));
+        }
+
         public override string ToString()
         {
             return (Ok ? "Ok" : "Error") + (string.IsNullOrEmpty(Message) ? "" : ": " + Message) + (Value == null ? "" : " (" + Value + ")");

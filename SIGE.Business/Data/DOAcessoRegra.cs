@@ -41,7 +41,7 @@ namespace SIGE.Business.Data
         public static List<DOAcessoRegra> RegrasGrupo(long utilizadorID)
         {
             return App.DB2.Query<DOAcessoRegra>()
-                .Where("ID in (select g.refAcessoRegra from tblAcessoRegraGrupo g inner join tblUtilizadorGrupos u on u.refGrupo = g.refGrupo and u.deleted = false " +
+                .Where("ID in (select g.refAcessoRegra from tblAcessoRegraGrupo g inner join tblUtilizadorGrupos u on u.refUtilizadorGrupo = g.refGrupo and u.deleted = false " +
                        "where g.deleted = false and u.refUtilizador = @Utilizador)")
                 .Parameters(new { Utilizador = utilizadorID }).ToList();
         }

@@ -2,6 +2,7 @@ using System;
 using QuabeLor.Core.DataObjects;
 using SIGE.Business.Apps;
 using SIGE.Business.Enums;
+using SIGE.Business.Data2.Projections;
 
 namespace SIGE.Business.Data
 {
@@ -22,6 +23,33 @@ namespace SIGE.Business.Data
         public int Finalizado { get; set; }
         /// <summary>The access the pupil left with.</summary>
         public long? refUtilizadorAcesso { get; set; }
+
+        /// <summary>Whether a call of the pupil is open.</summary>
+        public static bool ChamadaAtiva(long acompanhadoID)
+        {
+            return Abertas(acompanhadoID).Any();
+        }
+
+        /// <summary>The pupil's open call (the latest), or null.</summary>
+        public static ChamadaAcompanhantes ChamadaByAcompanhado(long acompanhadoID)
+        {
+            return Abertas(acompanhadoID).OrderByDescending("ID").FirstOrDefault<ChamadaAcompanhantes>();
+        }
+
+        static BaseQuery<DOChamadaAcompanhantes> Abertas(long acompanhadoID)
+        {
+            return App.DB2.Query<DOChamadaAcompanhantes>().Where("refAcompanhado = @Acompanhado and Finalizado = 0").Parameters(new { Acompanhado = acompanhadoID });
+        }
+
+        /// <summary>Today's calls with the pupil's name, the latest first.</summary>
+        public static BaseQuery<ChamadaAcompanhantes> GetChamadaAcompanhantes()
+        {
+            return App.DB2.Query<DOChamadaAcompanhantes>()
+                .InnerJoin<DOUtilizador>("tblUtilizador.UtilizadorID = tblChamadaAcompanhantes.refAcompanhado")
+                .Where("tblChamadaAcompanhantes.DataChamada >= current_date")
+                .Columns("tblChamadaAcompanhantes.*", "tblUtilizador.Nome", "tblUtilizador.refImagem as refImagemUtilizador")
+                .OrderByDescending("tblChamadaAcompanhantes.DataChamada").Convert<ChamadaAcompanhantes>();
+        }
 
         /// <summary>Ends the call: the pupil left now, as <paramref name="tipo"/> says, with the access <paramref name="acessoID"/>.</summary>
         public void RegistarSaida(SaidaAcompanhadaTipos tipo, long acessoID)

@@ -13,6 +13,12 @@ namespace SIGE.Business.Data
         public long? refLocal { get; set; }
         public long? refRefeitorio { get; set; }
 
+        /// <summary>The configuration of the workstation.</summary>
+        public static BaseQuery<DOConfigPorteiroPostoLocal> GetPorteiroByPosto(long postoID)
+        {
+            return App.DB2.Query<DOConfigPorteiroPostoLocal>().Where("tblConfigPorteiroPostoLocal.refPosto = @PostoPorteiro").Parameters(new { PostoPorteiro = postoID });
+        }
+
         /// <summary>The configuration of the workstation of that name (ignoring case).</summary>
         public static List<DOConfigPorteiroPostoLocal> GetByMachineName(string nome)
         {

@@ -9,6 +9,12 @@ namespace SIGE.Business.Data
     [Table("tblUtilizadorAcessoInfo")]
     public class DOUtilizadorAcessoInfo : DataObject
     {
+        /// <summary>The information of the access, or null.</summary>
+        public static DOUtilizadorAcessoInfo GetByUtilizadorAcesso(long utilizadorAcessoID)
+        {
+            return SIGE.Business.Apps.App.DB2.FindByReference<DOUtilizadorAcessoInfo>("refUtilizadorAcesso", utilizadorAcessoID).OrderByDescending("ID").FirstOrDefault();
+        }
+
         public long refUtilizadorAcesso { get; set; }
         public string QRCode { get; set; }
         public string Matricula { get; set; }

@@ -22,6 +22,10 @@ namespace SIGE.Business.Data
         public bool AlmocoQua { get; set; }
         public bool AlmocoQui { get; set; }
         public bool AlmocoSex { get; set; }
+        public bool AlmocoSab { get; set; }
+        public bool AlmocoDom { get; set; }
+        /// <summary>Leaves only with an escort.</summary>
+        public bool SaidaAcompanhado { get; set; }
 
         public DOEstablecimento Estabelecimento
         {

@@ -1,4 +1,5 @@
 using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
@@ -7,6 +8,13 @@ namespace SIGE.Business.Data
     public class DOUtilizadorGrupos : DataObject
     {
         public long refUtilizador { get; set; }
-        public long refGrupo { get; set; }
+        public long refUtilizadorGrupo { get; set; }
+
+        /// <summary>The group's name.</summary>
+        [NotMapped]
+        public string Nome
+        {
+            get { var grupo = App.DB2.FindByKey<DOUtilizadorGrupo>(refUtilizadorGrupo); return grupo == null ? null : grupo.Nome; }
+        }
     }
 }

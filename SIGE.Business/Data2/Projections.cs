@@ -36,4 +36,46 @@ namespace SIGE.Business.Data2.Projections
         public long TipoPagamentoId { get; set; }
         public decimal DinheiroValor { get; set; }
     }
+
+    /// <summary>An escort of a pupil, as the escorted exits list them.</summary>
+    public class Acompanhante
+    {
+        public long ID { get; set; }
+        public string Nome { get; set; }
+        public long? NumCartao { get; set; }
+        public string NumDocumento { get; set; }
+        public string Parentesco { get; set; }
+        public bool Selecionado { get; set; }
+        public int Index { get; set; }
+        public long? refImagemUtilizador { get; set; }
+    }
+
+    /// <summary>An escorted pupil, as the escorted exits list them: whether a call of theirs is open.</summary>
+    public class Acompanhado
+    {
+        public long ID { get; set; }
+        public string Nome { get; set; }
+        public long? NumCartao { get; set; }
+        public long? NumProcesso { get; set; }
+        public bool EmChamada { get; set; }
+        public bool Selecionado { get; set; }
+        public int Index { get; set; }
+        public long? refImagemUtilizador { get; set; }
+    }
+
+    /// <summary>A call of an escorted pupil with the pupil's name.</summary>
+    public class ChamadaAcompanhantes
+    {
+        public long ID { get; set; }
+        public string Nome { get; set; }
+        public long? refAcompanhado { get; set; }
+        public long? refAcompanhante { get; set; }
+        public long? refAcessoPonto { get; set; }
+        public DateTime? DataChamada { get; set; }
+        public DateTime? DataSaida { get; set; }
+        public int Finalizado { get; set; }
+        public long refSala { get; set; }
+        public long? refUtilizadorAcesso { get; set; }
+        public long? refImagemUtilizador { get; set; }
+    }
 }

@@ -12,8 +12,13 @@ namespace SIGE.Business.Enums
         Nenhuma = OK,
         /// <summary>Allowed by an operator (exits of escorted pupils and their escorts).</summary>
         Aceite = OK,
+        Permitido = OK,
+        UserPermitted = OK,
+        /// <summary>A manual access an operator recorded at the gatehouse.</summary>
+        CartaoManual = OK,
         NOK = 1,
         NotAuth = NOK,
+        UserDenied = NOK,
         /// <summary>Refused by a biometric terminal.</summary>
         Desconhecido = 2,
         /// <summary>Refused before the access rules: unknown card or user, inactive, expired.</summary>
@@ -48,7 +53,25 @@ namespace SIGE.Business.Enums
     public enum CartaoTipos
     {
         Utilizador = 1,
-        Grupo = 2
+        Grupo = 2,
+        /// <summary>A visitor's card, lent at the gatehouse.</summary>
+        Visitante = 3,
+        /// <summary>A card lent while the user's own is replaced.</summary>
+        TemporarioSubstituicao = 4
+    }
+
+    /// <summary>The direction a gatehouse operator records (AcessoTipos' numbers: 1 in, 9 out).</summary>
+    public enum AcessoSentidos
+    {
+        Entrada = 1,
+        Saida = 9
+    }
+
+    /// <summary>What a reason (tblMotivo) is for.</summary>
+    public enum MotivoTipos
+    {
+        Acessos = 1,
+        SubstituicaoCartao = 2
     }
 
     /// <summary>

@@ -21,6 +21,8 @@ namespace SIGE.Business.Enums
         AppAssiduidade = 9,
         /// <summary>PaperCut's PINs, a licensed module of the Gestor.</summary>
         PaperCut = 10,
+        /// <summary>The gatehouse (008).</summary>
+        Porteiro = 2,
         /// <summary>An application other than the Gestor (the operator may not use the Gestor).</summary>
         Outro = 11
     }

@@ -3,13 +3,19 @@ namespace SIGE.Business.Enums
     /// <summary>The kind of a user (tblUtilizador.Tipo).</summary>
     public enum UtilizadorGrupoTipos
     {
+        /// <summary>No kind given.</summary>
+        Grupo = 0,
         Aluno = 1,
         Docente = 2,
+        /// <summary>Staff, as the teachers' lookups search them.</summary>
+        DocenteOuColaborador = Docente,
         NaoDocente = 3,
         Formando = 4,
         EncarregadoEducacao = 5,
         /// <summary>A user that Inovar signs in (handed over to the outside system by SSO).</summary>
-        Inovar = 6
+        Inovar = 6,
+        /// <summary>A visitor registered at the gatehouse.</summary>
+        Visitante = 8
     }
 
     /// <summary>The staff kinds of <see cref="UtilizadorGrupoTipos"/>, as the sign-in of staff compares a user's Tipo with them.</summary>

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using SIGE.Business.Data;
 
 namespace IntegracoesDeDados.Logica.Inovar.Models
@@ -53,8 +55,21 @@ namespace IntegracoesDeDados.Logica.Inovar.Models
         NaoDocente = 3
     }
 
-    /// <summary>A guardian's attendance request as Inovar describes it.</summary>
+    /// <summary>A guardian's attendance request (a meeting with the class director) as Inovar describes it.</summary>
     public class InovarPedidoAtendimentoEE
     {
+        public long Id { get; set; }
+        public DateTime Data { get; set; }
+        public string Hora { get; set; }
+        public string Sala { get; set; }
+        public string NomeAluno { get; set; }
+        public string Processo { get; set; }
+        public string Ano { get; set; }
+        public string Turma { get; set; }
+        public List<string> NomesDT { get; set; }
+        public string NomeEE { get; set; }
+        public string NifEE { get; set; }
+        /// <summary>The QR code the guardian shows at the gatehouse.</summary>
+        public string QRCode { get; set; }
     }
 }

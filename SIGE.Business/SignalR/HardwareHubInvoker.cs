@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNet.SignalR;
 using QuabeLor.Core.Enums;
+using QuabeLor.Core.Hardware;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
@@ -90,6 +91,12 @@ namespace SIGE.Business.SignalR
             foreach (var d in dispositivos)
                 Hub.Clients.Group(GrupoHardware + d.ID).Open(d.ID);
             return Result.NewOk("");
+        }
+
+        /// <summary>Tells the terminal's device to open (the hub's Open to "HardwareHub-{device}").</summary>
+        public void OpenDoor(TerminalInfo terminal)
+        {
+            Hub.Clients.Group(GrupoHardware + terminal.DeviceID).Open(terminal.DeviceID);
         }
     }
 }

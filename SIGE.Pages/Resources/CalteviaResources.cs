@@ -26,5 +26,36 @@ namespace CalteviaResources
         public static string TemNCartoesPendentesSolicitadosEE { get { return ResourceManager.GetString("TemNCartoesPendentesSolicitadosEE", Culture); } }
         public static string Acesso_indevido { get { return ResourceManager.GetString("Acesso_indevido", Culture); } }
         public static string AlarmedePanico { get { return ResourceManager.GetString("AlarmedePanico", Culture); } }
+        public static string Acessos { get { return ResourceManager.GetString("Acessos", Culture); } }
+        public static string AcessosAcompanhados { get { return ResourceManager.GetString("AcessosAcompanhados", Culture); } }
+        public static string Acompanhados { get { return ResourceManager.GetString("Acompanhados", Culture); } }
+        public static string Acompanhante { get { return ResourceManager.GetString("Acompanhante", Culture); } }
+        public static string Atribuir { get { return ResourceManager.GetString("Atribuir", Culture); } }
+        public static string Atribuir_cartao { get { return ResourceManager.GetString("Atribuir_cartao", Culture); } }
+        public static string Cartao { get { return ResourceManager.GetString("Cartao", Culture); } }
+        public static string CartaoComValidadeExpirada { get { return ResourceManager.GetString("CartaoComValidadeExpirada", Culture); } }
+        public static string CartaoInativo { get { return ResourceManager.GetString("CartaoInativo", Culture); } }
+        public static string CartaoNaoRegistado { get { return ResourceManager.GetString("CartaoNaoRegistado", Culture); } }
+        public static string CartaoSemUtilizadorAtribuido { get { return ResourceManager.GetString("CartaoSemUtilizadorAtribuido", Culture); } }
+        public static string Data { get { return ResourceManager.GetString("Data", Culture); } }
+        public static string Devolver { get { return ResourceManager.GetString("Devolver", Culture); } }
+        public static string DiasComPermissaoAcessoAoAlmoco { get { return ResourceManager.GetString("DiasComPermissaoAcessoAoAlmoco", Culture); } }
+        public static string ErroIntroduzirRegisto { get { return ResourceManager.GetString("ErroIntroduzirRegisto", Culture); } }
+        public static string Grupo { get { return ResourceManager.GetString("Grupo", Culture); } }
+        public static string HistoricoDeAcessos { get { return ResourceManager.GetString("HistoricoDeAcessos", Culture); } }
+        public static string Horario { get { return ResourceManager.GetString("Horario", Culture); } }
+        public static string LibertarCartao { get { return ResourceManager.GetString("LibertarCartao", Culture); } }
+        public static string Local { get { return ResourceManager.GetString("Local", Culture); } }
+        public static string NCartao { get { return ResourceManager.GetString("NCartao", Culture); } }
+        public static string Nao_existem_impressoras_configuradas { get { return ResourceManager.GetString("Nao_existem_impressoras_configuradas", Culture); } }
+        public static string Nome { get { return ResourceManager.GetString("Nome", Culture); } }
+        public static string Nome_cartao_ou_processo { get { return ResourceManager.GetString("Nome_cartao_ou_processo", Culture); } }
+        public static string Pesquisa { get { return ResourceManager.GetString("Pesquisa", Culture); } }
+        public static string Processo { get { return ResourceManager.GetString("Processo", Culture); } }
+        public static string Selecionar_movimento { get { return ResourceManager.GetString("Selecionar_movimento", Culture); } }
+        public static string Turma { get { return ResourceManager.GetString("Turma", Culture); } }
+        public static string Utilizador { get { return ResourceManager.GetString("Utilizador", Culture); } }
+        public static string Visitante { get { return ResourceManager.GetString("Visitante", Culture); } }
+        public static string Visitantes_Dentro { get { return ResourceManager.GetString("Visitantes_Dentro", Culture); } }
     }
 }

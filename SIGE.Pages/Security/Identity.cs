@@ -39,6 +39,16 @@ namespace SIGE.Business.Apps
     {
         public SIGECultureInfo(string name) : base(name) { }
     }
+
+    public static class PrincipalExtensions
+    {
+        /// <summary>The signed-in user's data (a SigeWebIdentity's), or null.</summary>
+        public static UserInfo GetUserInfo(this IPrincipal principal)
+        {
+            var identity = principal == null ? null : principal.Identity as SigeWebIdentity;
+            return identity == null ? null : identity.UserInfo;
+        }
+    }
 }
 
 namespace SIGE.Pages
@@ -64,4 +74,5 @@ namespace SIGE.Pages
             return new HttpCookie(CookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true };
         }
     }
+
 }

@@ -1,5 +1,10 @@
 // Stand-in for the Inovar API's guardian attendance service (the school management system's outside server, not part of
-// this code). It cannot reach it, so the client (InovarApiService) answers every guardian attendance key with an error.
+// this code): the meetings Inovar schedules are kept in the process (none until a test's own call puts one in with
+// Agenda), each with the QR code of its key ({"Tipo": 1, "Valor": key}); validation finds them, and the notices to the
+// class director are recorded (Notificacoes).
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using IntegracoesDeDados.Logica.Inovar.Models;
 using QuabeLor.Core.Types;
 
@@ -7,10 +12,48 @@ namespace IntegracoesDeDados.Logica.Inovar
 {
     public static class InovarAtendimentoEE
     {
-        /// <summary>The guardian attendance (atendimento EE) of a QR code's key: always an error here.</summary>
+        static readonly List<InovarPedidoAtendimentoEE> Reunioes = new List<InovarPedidoAtendimentoEE>();
+
+        /// <summary>The meetings whose class director was told of the guardian's arrival.</summary>
+        public static readonly List<long> Notificacoes = new List<long>();
+
+        /// <summary>Inovar schedules the meeting, whose QR code carries <paramref name="chave"/>.</summary>
+        public static void Agenda(InovarPedidoAtendimentoEE reuniao, string chave)
+        {
+            reuniao.QRCode = "{\"Tipo\":1,\"Valor\":\"" + chave + "\"}";
+            lock (Reunioes) Reunioes.Add(reuniao);
+        }
+
+        static Result<InovarPedidoAtendimentoEE> Procura(Func<InovarPedidoAtendimentoEE, bool> criterio)
+        {
+            InovarPedidoAtendimentoEE reuniao;
+            lock (Reunioes) reuniao = Reunioes.FirstOrDefault(criterio);
+            return reuniao == null ? Result.Error<InovarPedidoAtendimentoEE>("Reunião não encontrada no Inovar.") : Result.NewOk(reuniao);
+        }
+
+        /// <summary>The guardian attendance of a QR code's key.</summary>
         public static Result<InovarPedidoAtendimentoEE> AtendimentoEE_ValidaByChave(this InovarApiService service, string chave)
         {
-            return Result.Error<InovarPedidoAtendimentoEE>("Inovar indisponível nesta instalação.");
+            return Procura(r => r.QRCode == "{\"Tipo\":1,\"Valor\":\"" + chave + "\"}");
+        }
+
+        public static Result<InovarPedidoAtendimentoEE> AtendimentoEE_ValidaById(this InovarApiService service, int id)
+        {
+            return Procura(r => r.Id == id);
+        }
+
+        /// <summary>The meetings scheduled between the dates.</summary>
+        public static Result<List<InovarPedidoAtendimentoEE>> AtendimentoEE_GetReunioesAgendadas(this InovarApiService service, DateTime inicio, DateTime fim)
+        {
+            lock (Reunioes) return Result.NewOk(Reunioes.Where(r => r.Data >= inicio && r.Data <= fim).ToList());
+        }
+
+        /// <summary>Tells the meeting's class director the guardian arrived.</summary>
+        public static Result TryNotificarDT(this InovarApiService service, int id)
+        {
+            if (!Procura(r => r.Id == id).Ok) return Result.Error("Não foi possível notificar o diretor de turma.");
+            lock (Notificacoes) Notificacoes.Add(id);
+            return Result.NewOk("", "Diretor de turma notificado.");
         }
     }
 }

@@ -87,6 +87,7 @@ namespace Kendo.Mvc.UI.Fluent
     {
         internal string IdField;
         public void Id<TValue>(Expression<Func<T, TValue>> expression) { IdField = Js.MemberName(expression); }
+        public void Id(string field) { IdField = field; }
         public DataSourceModelFieldBuilder Field<TValue>(Expression<Func<T, TValue>> expression) { return new DataSourceModelFieldBuilder(); }
     }
 

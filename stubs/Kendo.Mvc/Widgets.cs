@@ -35,8 +35,6 @@ namespace Kendo.Mvc.UI
 
         public ListViewBuilder<T> ListView<T>(IEnumerable<T> data) { return new ListViewBuilder<T>(); }
 
-        public ListViewBuilder<TModel> ListView(TModel data) { return new ListViewBuilder<TModel>(); }
-
         public GridBuilder<T> Grid<T>() { return new GridBuilder<T>(null); }
 
         public GridBuilder<T> Grid<T>(IEnumerable<T> data) { return new GridBuilder<T>(data); }
@@ -243,6 +241,8 @@ namespace Kendo.Mvc.UI.Fluent
         /// <summary>Defers the initialisation script to DeferredScripts; the HTML is still written where the builder is.</summary>
         public DropDownListBuilder Deferred() { IsDeferred = true; return this; }
         public DropDownListBuilder OptionLabel(string label) { Options["optionLabel"] = Js.Text(label); return this; }
+        /// <summary>An item (its text and value fields) shown first, standing for none.</summary>
+        public DropDownListBuilder OptionLabel(object item) { Options["optionLabel"] = Newtonsoft.Json.JsonConvert.SerializeObject(item); return this; }
         public DropDownListBuilder DataTextField(string field) { Options["dataTextField"] = Js.Text(field); return this; }
         public DropDownListBuilder DataValueField(string field) { Options["dataValueField"] = Js.Text(field); return this; }
         public DropDownListBuilder AutoBind(bool autoBind) { Options["autoBind"] = autoBind ? "true" : "false"; return this; }

@@ -1,3 +1,4 @@
+using QuabeLor.Core.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -288,9 +289,10 @@ namespace SIGE.Tests.Portal
             Assert.True(App.DB2.Insert(grupo).Ok && App.DB2.Insert(escalao).Ok);
             var dentro = new[] { Utilizador(grupo.ID, escalao.ID), Utilizador(grupo.ID, escalao.ID) };
             var saiu = Utilizador(grupo.ID);
-            foreach (var u in dentro) Assert.True(App.DB2.Insert(new DOAcessoLocalUtilizador { refUtilizador = u, DataEntrada = DateTime.Now }).Ok);
-            Assert.True(App.DB2.Insert(new DOAcessoLocalUtilizador { refUtilizador = saiu, DataEntrada = DateTime.Now, DataSaida = DateTime.Now }).Ok);
-            Assert.True(App.DB2.Insert(new DOAcessoLocalUtilizador { refUtilizador = saiu, DataEntrada = DateTime.Today.AddDays(-1) }).Ok);
+            foreach (var u in dentro) Assert.True(App.DB2.Insert(new DOAcessoLocalUtilizador { refUtilizador = u, refAcessoLocal = 1, AcessoTipo = AcessoTipos.Entrada, Data = DateTime.Now }).Ok);
+            Assert.True(App.DB2.Insert(new DOAcessoLocalUtilizador { refUtilizador = saiu, refAcessoLocal = 1, AcessoTipo = AcessoTipos.Entrada, Data = DateTime.Today.AddDays(-1) }).Ok);
+            Assert.True(App.DB2.Insert(new DOAcessoLocalUtilizador { refUtilizador = saiu, refAcessoLocal = 1, AcessoTipo = AcessoTipos.Entrada, Data = DateTime.Now.AddMinutes(-1) }).Ok);
+            Assert.True(App.DB2.Insert(new DOAcessoLocalUtilizador { refUtilizador = saiu, refAcessoLocal = 1, AcessoTipo = AcessoTipos.Saida, Data = DateTime.Now }).Ok);
             foreach (var tipoAcesso in new[] { 0, 0, 0, 3 })
                 Assert.True(App.DB2.Insert(new DOUtilizadorAcesso { refUtilizador = saiu, Data = DateTime.Now, TipoAcesso = (SIGE.Business.Enums.AccessValidation)tipoAcesso }).Ok);
             Assert.True(App.DB2.Insert(new DOUtilizadorAcesso { refUtilizador = saiu, Data = DateTime.Today.AddDays(-1) }).Ok);

@@ -44,12 +44,6 @@ namespace SIGE.Tests.Portal
         public ActionResult Hardware() { return Content("ok"); }
     }
 
-    /// <summary>An application bound to a workstation (/Apps/Porteiro).</summary>
-    public class PorteiroController : Controller
-    {
-        public ActionResult Index() { return Content("porteiro"); }
-    }
-
     [Collection("Database")]
     public class SignInTests : IClassFixture<SignInTests.Site>
     {
@@ -229,7 +223,9 @@ namespace SIGE.Tests.Portal
         public void PostoBoundApplicationWithoutAPostoRedirectsToSemPostoConfigurado()
         {
             DOOperador operador;
-            var cookie = AuthCookie(Login(Operador("5656", out operador), "5656"));
+            var card = Operador("5656", out operador);
+            GiveKeys(operador, "AppPorteiro");
+            var cookie = AuthCookie(Login(card, "5656"));
             var posto = new DOPosto { Nome = "posto-" + Guid.NewGuid().ToString("N") };
             Assert.True(App.DB2.Insert(posto).Ok);
 
@@ -238,7 +234,7 @@ namespace SIGE.Tests.Portal
             var location = Regex.Match(redirect.Headers, "^Location: (.*/Account/SemPostoConfigurado)$", RegexOptions.Multiline);
             Assert.True(location.Success, redirect.Headers);
             Assert.Contains(HttpUtility.HtmlEncode(CalteviaResources.Strings.SemPostoConfigurado), _site.Get(location.Groups[1].Value, cookie: cookie).Body);
-            Assert.Equal("porteiro", _site.Get("/Apps/Porteiro/Index", cookie: cookie + "; hostname=" + posto.Nome).Body);
+            Assert.Contains("porteiro-feed", _site.Get("/Apps/Porteiro/PorteiroHorizontal", cookie: cookie + "; hostname=" + posto.Nome).Body);
         }
     }
 }

@@ -1,3 +1,4 @@
+using IntegracoesDeDados.Logica.Inovar;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Types;
 using QuabeLor.Pages;
@@ -38,12 +39,12 @@ namespace SIGEPorteiro.Controllers
         /// client element IDs, so two grids on one page need different values. ReadAction must name
         /// a read action on this controller.
         /// </summary>
-        public ActionResult GridProcuraUtilizadores(string gridName = "gridProcuraUtilizadores", string selectedId = "selectedProcuraUtilizadores", bool SoAlunosEProfessores = false, string ReadAction = "GridProcuraUtilizadores_Read")
+        public ActionResult GridProcuraUtilizadores(string gridName = "gridProcuraUtilizadores", string selectedId = "selectedProcuraUtilizadores", bool SoAlunosEProfessores = false, string ReadAction = "GridProcuraUtilizadores_Read", string auxGridId = null, string inputEncontrado = null, string UserId = null)
         {
             GridProcuraGenericaViewModel<UtilizadorFirstCartao> vm = new GridProcuraGenericaViewModel<UtilizadorFirstCartao>
             {
-                GridId = gridName,
-                SelectedId = selectedId,
+                GridId = auxGridId ?? gridName,
+                SelectedId = inputEncontrado ?? UserId ?? selectedId,
                 ControllerName = "Grids",
                 ActionName = ReadAction,
                 SoProfessoresEAlunos = SoAlunosEProfessores
@@ -56,12 +57,12 @@ namespace SIGEPorteiro.Controllers
         /// Hosts the grid of scheduled parent meetings. Its data comes from the external service,
         /// not the local database.
         /// </summary>
-        public ActionResult GridProcuraReunioes(string gridName = "_GridProcuraReunioes", string selectedId = "selectedProcuraReunioes", bool SoAlunosEProfessores = false, string ReadAction = "GridProcuraReunioes_Read")
+        public ActionResult GridProcuraReunioes(string gridName = "_GridProcuraReunioes", string selectedId = "selectedProcuraReunioes", bool SoAlunosEProfessores = false, string ReadAction = "GridProcuraReunioes_Read", string gridId = null, string reuniaoId = null)
         {
             var wizards = new GridProcuraGenericaViewModel<ReunioesWizardModel>
             {
-                GridId = gridName,
-                SelectedId = selectedId,
+                GridId = gridId ?? gridName,
+                SelectedId = reuniaoId ?? selectedId,
                 ControllerName = "Grids",
                 ActionName = ReadAction,
                 SoProfessoresEAlunos = SoAlunosEProfessores
@@ -108,12 +109,12 @@ namespace SIGEPorteiro.Controllers
 
             return this.PartialView("_GridProcuraTurmas", vm);
         }
-        public ActionResult GridUltimoTempo(string gridName = "gridUltimoTempo", string selectedId = "selectedUltimoTempo")
+        public ActionResult GridUltimoTempo(string gridName = "gridUltimoTempo", string selectedId = "selectedUltimoTempo", string dest = null, string resultPropertyId = null)
         {
             GridViewModel vm = new GridViewModel
             {
-                GridId = gridName,
-                SelectedId = selectedId,
+                GridId = dest ?? gridName,
+                SelectedId = resultPropertyId ?? selectedId,
                 ControllerName = "Grids",
                 ActionName = "GridUltimoTempo_Read"
             };
@@ -266,12 +267,12 @@ namespace SIGEPorteiro.Controllers
             return Json(query.ToDataSourceResult(request, false));
         }
 
-        public ActionResult GridProcuraVisitantes(string gridName = "gridProcuraVisitantes", string selectedId = "selectedProcuraVisitantes")
+        public ActionResult GridProcuraVisitantes(string gridName = "gridProcuraVisitantes", string selectedId = "selectedProcuraVisitantes", string fieldId = null)
         {
             GridProcuraGenericaViewModel<Visitante> vm = new GridProcuraGenericaViewModel<Visitante>
             {
                 GridId = gridName,
-                SelectedId = selectedId,
+                SelectedId = fieldId ?? selectedId,
                 ControllerName = "Grids",
                 ActionName = "GridProcuraVisitantes_Read"
             };
@@ -284,12 +285,12 @@ namespace SIGEPorteiro.Controllers
             return Json(query.ToDataSourceResult<DOUtilizador, Visitante>(request, false));
         }
 
-        public ActionResult GridProcuraVisitantesAtribuirCartao(string gridName = "gridProcuraVisitantesAtribuirCartao", string selectedId = "selectedProcuraVisitantesAtribuirCartao")
+        public ActionResult GridProcuraVisitantesAtribuirCartao(string gridName = "gridProcuraVisitantesAtribuirCartao", string selectedId = "selectedProcuraVisitantesAtribuirCartao", string fieldId = null)
         {
             GridProcuraGenericaViewModel<CTuple<long, long>> vm = new GridProcuraGenericaViewModel<CTuple<long, long>>
             {
                 GridId = gridName,
-                SelectedId = selectedId,
+                SelectedId = fieldId ?? selectedId,
                 ControllerName = "Grids",
                 ActionName = "GridProcuraVisitantesAtribuirCartao_Read"
             };
@@ -305,12 +306,12 @@ namespace SIGEPorteiro.Controllers
             return Json(query.ToDataSourceResult<DOCartao, CTuple<long, long>>(request, false));
         }
 
-        public ActionResult GridProcuraVisitantesDentro(string gridName = "gridProcuraVisitantesDentro", string selectedId = "selectedProcuraVisitantesDentro")
+        public ActionResult GridProcuraVisitantesDentro(string gridName = "gridProcuraVisitantesDentro", string selectedId = "selectedProcuraVisitantesDentro", string fieldId = null)
         {
             GridProcuraGenericaViewModel<Visitante> vm = new GridProcuraGenericaViewModel<Visitante>
             {
                 GridId = gridName,
-                SelectedId = selectedId,
+                SelectedId = fieldId ?? selectedId,
                 ControllerName = "Grids",
                 ActionName = "GridProcuraVisitantesDentro_Read"
             };
@@ -327,12 +328,12 @@ namespace SIGEPorteiro.Controllers
             return Json(query.ToDataSourceResult<DOUtilizador, Visitante>(request, false));
         }
 
-        public ActionResult GridProcuraVisitantesLibertarCartao(string gridName = "gridProcuraVisitantesLibertarCartao", string selectedId = "selectedProcuraVisitantesLibertarCartao")
+        public ActionResult GridProcuraVisitantesLibertarCartao(string gridName = "gridProcuraVisitantesLibertarCartao", string selectedId = "selectedProcuraVisitantesLibertarCartao", string fieldId = null)
         {
             GridProcuraGenericaViewModel<UtilizadorFirstCartaoExtended> vm = new GridProcuraGenericaViewModel<UtilizadorFirstCartaoExtended>()
             {
                 GridId = gridName,
-                SelectedId = selectedId,
+                SelectedId = fieldId ?? selectedId,
                 ControllerName = "Grids",
                 ActionName = "GridProcuraVisitantesLibertarCartao_Read"
             };

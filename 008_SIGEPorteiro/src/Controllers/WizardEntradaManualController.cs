@@ -261,7 +261,7 @@ namespace SIGEPorteiro.Controllers
 
             r.Data = App.DB2.Now;
             r.Hora = r.Data;
-            r.InOut = model.Direction;
+            r.InOut = (QuabeLor.Core.Enums.AcessoTipos)model.Direction;
             r.Manual = true;
             r.Motivo = model.Reason;
             r.Obs = model.Observations;

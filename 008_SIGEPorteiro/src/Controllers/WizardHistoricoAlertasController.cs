@@ -1,11 +1,8 @@
 using System.Web.SessionState;
 using System.Web.UI;
-using Microsoft.Reporting.WebForms;
-using QuabeLor.Pages.Attributes;
 using NLog;
 using SIGE.Business.Data;
 using SIGEPorteiro.Models.Wizards;
-using SIGEPorteiro.Properties;
 using System;
 using System.ComponentModel.Composition;
 using System.Web;

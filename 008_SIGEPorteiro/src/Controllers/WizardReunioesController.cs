@@ -193,7 +193,7 @@ namespace SIGEPorteiro.Controllers
 
             acesso.Data = time;
             acesso.Hora = time;
-            acesso.InOut = model.Direction;
+            acesso.InOut = (AcessoTipos)model.Direction;
             acesso.Manual = !model.FromQRCode;
             acesso.Motivo = "Reunião com o diretor de turma";
             UserInfo ui = this.User.GetUserInfo();

@@ -20,7 +20,6 @@ using SIGE.Business.Data2.Projections;
 using SIGE.Business.Logica;
 using SIGE.Business.Logica.Acessos;
 using SIGE.Business.Logica.ChamadaAcompanhada;
-using SIGE.Classes;
 using SIGE.Pages;
 using SIGEPorteiro.ViewModels;
 

@@ -1,17 +1,13 @@
 using SIGE.Business.Data;
-using SIGE.Business.Security;
 using SIGEPorteiro.Models.Wizards;
-using SIGEPorteiro.Properties;
 using SIGEPorteiro.ViewModels;
 using System;
 using System.Linq;
 using System.Web.Mvc;
 using System.Web.UI;
 using System.ComponentModel.Composition;
-using QuabeLor.Pages.Attributes;
 using System.Web.SessionState;
 using SIGE.Business.Apps;
-using SIGE.Business.Logica.Notifications;
 using NLog;
 using QuabeLor.Core.Types;
 using SIGE.Business.Logica.Acessos;

@@ -7,7 +7,6 @@ using System;
 using System.Linq;
 using System.Web.Mvc;
 using System.ComponentModel.Composition;
-using QuabeLor.Pages.Attributes;
 using System.Web.SessionState;
 using Kendo.Mvc.Extensions;
 

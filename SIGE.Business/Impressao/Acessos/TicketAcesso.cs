@@ -14,7 +14,7 @@ namespace SIGE.Business.Impressao.Acessos
             Linha(escola == null ? "" : escola.Nome, true).Linha("Acesso", true)
                 .Linha(utilizador == null ? "" : utilizador.Nome)
                 .Linha(ponto == null ? "" : ponto.Nome)
-                .Linha(acesso.Data.ToString("dd-MM-yyyy HH:mm") + "  " + (acesso.InOut.HasValue ? AccessResult.Direcao(acesso.InOut.Value) : ""));
+                .Linha(acesso.Data.GetValueOrDefault().ToString("dd-MM-yyyy HH:mm") + "  " + (acesso.InOut.HasValue ? AccessResult.Direcao(acesso.InOut.Value) : ""));
         }
     }
 }

@@ -32,6 +32,12 @@ namespace SIGE.Business.Logica.Acessos
             _validaRegras = validaRegras;
         }
 
+        /// <summary>A direction as the gatehouse's forms give it.</summary>
+        public AcessoUtilizador(DOUtilizador utilizador, DOAcessoPonto ponto, SIGE.Business.Enums.AcessoSentidos sentido, DateTime data, bool validaRegras = true)
+            : this(utilizador, ponto, (AcessoTipos)sentido, data, validaRegras)
+        {
+        }
+
         public UserAccessResults CanAccess()
         {
             var result = new UserAccessResults { AccessTypes = _tipo, Data = _data, Utilizador = _utilizador, Permit = true, Motivo = "" };
@@ -43,7 +49,7 @@ namespace SIGE.Business.Logica.Acessos
             result.PontoAcessoID = _ponto.ID;
             result.CartaoID = cartao == null ? (long?)null : cartao.ID;
             var grupo = _utilizador.Grupos.FirstOrDefault();
-            result.UtilizadorGrupoID = _utilizador.refUtilizadorGrupo ?? (grupo == null ? (long?)null : grupo.refGrupo);
+            result.UtilizadorGrupoID = _utilizador.refUtilizadorGrupo ?? (grupo == null ? (long?)null : grupo.refUtilizadorGrupo);
             result.AccessTypes = Sentido();
             if (_validaRegras)
             {

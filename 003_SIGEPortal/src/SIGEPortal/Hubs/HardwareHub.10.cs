@@ -236,6 +236,14 @@ namespace SIGEPortal.Hubs
         }
 
         #endregion
+        /// <summary>The gatehouse's forms name only the pupil: the screens drop the pupil's latest call of today.</summary>
+        public void SaidaAcompanhante(long userid)
+        {
+            var chamada = App.DB2.Query<DOChamadaAcompanhantes>().Where("refAcompanhado = @Acompanhado and DataChamada >= current_date")
+                .Parameters(new { Acompanhado = userid }).OrderByDescending("ID").FirstOrDefault();
+            if (chamada != null) SaidaAcompanhante(userid, chamada.ID);
+        }
+
         public void SaidaAcompanhante(long userid, long chamadaID)
         {
             var PostoSalas = DOPostoSala.GetPostoSalaByUserID(userid);

@@ -3,11 +3,9 @@ using CalleNor;
 using SIGE.Business.Data;
 using SIGE.Business.Data.Projections;
 using SIGE.Business.Enums;
-using SIGE.Business.Integracoes;
 using System;
 using System.Web;
 using System.ComponentModel.DataAnnotations;
-using CalleNor.Globalization;
 
 namespace SIGEPorteiro.Models.Wizards
 {

@@ -8,6 +8,7 @@ namespace SIGEPorteiro.Views.WizardChamadaAutomaticaAcompanhado {
     using System.Web.Routing;
     
     using System.Web.UI;
+    using QuabeLor.Pages.MVC.Extensions;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/WizardChamadaAutomaticaAcompanhado/_SaidaAcompanhadaAutomaticaWizardForm" +

@@ -35,7 +35,6 @@ namespace SIGEPorteiro.Views.WizardChamadaAutomaticaAcompanhado
     #line hidden
     
     #line 7 "..\..\Views\WizardChamadaAutomaticaAcompanhado\_Step1.cshtml"
-    using QuabeLor.Pages.Mvc;
     
     #line default
     #line hidden
@@ -53,19 +52,18 @@ namespace SIGEPorteiro.Views.WizardChamadaAutomaticaAcompanhado
     #line hidden
     
     #line 8 "..\..\Views\WizardChamadaAutomaticaAcompanhado\_Step1.cshtml"
-    using SIGE.Pages.Utils;
     
     #line default
     #line hidden
     
     #line 6 "..\..\Views\WizardChamadaAutomaticaAcompanhado\_Step1.cshtml"
     using SIGEPorteiro.ViewModels;
+    using Kendo.Mvc.UI;
     
     #line default
     #line hidden
     
     #line 10 "..\..\Views\WizardChamadaAutomaticaAcompanhado\_Step1.cshtml"
-    using SIGEPorteiro.Utils;
     
     #line default
     #line hidden

@@ -12,32 +12,16 @@ namespace SIGEPorteiro.Views.WizardChamadaAutomaticaAcompanhante {
     using System.Web.UI;
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;
-    using Microsoft.References.Jquery;
-    using Microsoft.References.Kendo;
-    using Microsoft.References.Modernizr;
-    using QuabeLor.Business;
-    using QuabeLor.Pages.MVC.JUI;
-    using QuabeLor.Pages.MVC.Page;
-    using QuabeLor.Pages.MVC.Page.Html;
     using QuabeLor.Pages.MVC.Extensions;
-    using QuabeLor.Pages.MVC.Projections;
-    using QuabeLor.Utils;
     using MioResources;
     using SIGE.Business;
-    using SIGE.Resources.ViewModels;
     using SIGE.Business.Data;
     using SIGE.Business.Data2.Projections;
-    using SIGE.Localization;
-    using SIGE.Resources;
     using System.Linq.Expressions;
     using System.IO;
-    using QuabeLor.Pages.MVC.Controls;
-    using QuabeLor.Utils.Security;
     using System.Web.UI.WebControls;
     using System.Linq;
     using System.ComponentModel.DataAnnotations;
-    using SIGE.Business.Persistence;
-    using QuabeLor.Pages.MVC.Validation;
     using SIGEPorteiro.ViewModels;
 
 

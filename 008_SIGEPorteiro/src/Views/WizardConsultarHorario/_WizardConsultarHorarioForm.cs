@@ -15,7 +15,6 @@ using MioResources;
 #line hidden
 
 #line 9 "..\..\Views\WizardConsultarHorario\_WizardConsultarHorarioForm.cshtml"
-using QuabeLor.Core.Constants;
 
 #line default
 #line hidden
@@ -151,7 +150,6 @@ using MioResources;
 #line hidden
 
 #line 9 "..\..\Views\WizardConsultarHorario\_WizardConsultarHorarioForm.cshtml"
-using QuabeLor.Core.Constants;
 
 #line default
 #line hidden

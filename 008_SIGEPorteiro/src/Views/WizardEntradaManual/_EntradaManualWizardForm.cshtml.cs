@@ -13,7 +13,6 @@ namespace SIGEPorteiro.Views.WizardEntradaManual
     using System.Web.UI;
     using System.Web.WebPages;
     using QuabeLor.Pages.MVC.Extensions;
-    using QuabeLor.Pages.MVC.ViewModels;
     using QuabeLor.Pages.MVC.Views;
     using SIGEPorteiro.Models.Wizards;
 

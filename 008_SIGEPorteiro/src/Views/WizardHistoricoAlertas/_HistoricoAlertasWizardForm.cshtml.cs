@@ -34,7 +34,6 @@ namespace SIGEPorteiro.Views.WizardHistoricoAlertas
     #line hidden
     
     #line 4 "..\..\Views\WizardHistoricoAlertas\_HistoricoAlertasWizardForm.cshtml"
-    using QuabeLor.Pages.Mvc;
     
     #line default
     #line hidden

@@ -8,12 +8,9 @@ namespace SIGEPorteiro.Views.WizardHistoricoAlertas
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using QuabeLor.Core.Business;
-    using QuabeLor.Pages.MVC.Helpers;
     using QuabeLor.Pages.MVC.Views;
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;
-    using SIGEPorteiro.Helpers;
     using MioResources;
     
     #line 2 "..\..\Views\WizardHistoricoAlertas\_Step1.cshtml"
@@ -29,7 +26,6 @@ namespace SIGEPorteiro.Views.WizardHistoricoAlertas
     #line hidden
     
     #line 4 "..\..\Views\WizardHistoricoAlertas\_Step1.cshtml"
-    using SIGEPorteiro.Helpers;
     
     #line default
     #line hidden
@@ -45,14 +41,12 @@ namespace SIGEPorteiro.Views.WizardHistoricoAlertas
     using System.ComponentModel.DataAnnotations;
     
     #line 7 "..\..\Views\WizardHistoricoAlertas\_Step1.cshtml"
-    using QuabeLor.Core.Framework;
     
     #line default
     #line hidden
     
     
     #line 6 "..\..\Views\WizardHistoricoAlertas\_Step1.cshtml"
-    using QuabeLor.Pages.MVC.Models;
     
     #line default
     #line hidden
@@ -71,11 +65,9 @@ namespace SIGEPorteiro.Views.WizardHistoricoAlertas
     #line hidden
     
     #line 10 "..\..\Views\WizardHistoricoAlertas\_Step1.cshtml"
-    using QuabeLor.Core.Web;
     
     #line default
     #line hidden
-    using SIGE.Business.Reports;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/WizardHistoricoAlertas/_Step1.cshtml")]

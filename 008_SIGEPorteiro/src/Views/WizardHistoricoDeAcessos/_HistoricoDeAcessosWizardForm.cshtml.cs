@@ -8,12 +8,9 @@ namespace SIGEPorteiro.Views.WizardHistoricoDeAcessos
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using QuabeLor.Core.Business;
-    using QuabeLor.Pages.MVC.Helpers;
     using QuabeLor.Pages.MVC.Views;
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;
-    using SIGEPorteiro.Helpers;
     using SIGEPorteiro.Models.Wizards;
     
     #line 5 "..\..\Views\WizardHistoricoDeAcessos\_HistoricoDeAcessosWizardForm.cshtml"
@@ -23,7 +20,6 @@ namespace SIGEPorteiro.Views.WizardHistoricoDeAcessos
     #line hidden
     
     #line 4 "..\..\Views\WizardHistoricoDeAcessos\_HistoricoDeAcessosWizardForm.cshtml"
-    using SIGEPorteiro.Helpers;
     
     #line default
     #line hidden
@@ -55,7 +51,6 @@ namespace SIGEPorteiro.Views.WizardHistoricoDeAcessos
     
     #line default
     #line hidden
-    using SIGE.Business.Reports;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/WizardHistoricoDeAcessos/_HistoricoDeAcessosWizardForm.cshtml")]

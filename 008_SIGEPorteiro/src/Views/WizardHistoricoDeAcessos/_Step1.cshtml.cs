@@ -65,25 +65,20 @@ using QuabeLor.Pages.MVC.Attributes;
     using QuabeLor.Pages.MVC.Extensions;
     
     #line 10 ".\Views\WizardHistoricoDeAcessos\_Step1.cshtml"
-using QuabeLor.Resources;
     
     #line default
     #line hidden
-    using Mioid.Controllers;
     
     #line 11 ".\Views\WizardHistoricoDeAcessos\_Step1.cshtml"
-using MioMobile.Controllers;
     
     #line default
     #line hidden
     using SIGEPorteiro.Controllers;
     
     #line 12 ".\Views\WizardHistoricoDeAcessos\_Step1.cshtml"
-using SIGEPorteiro.Other;
     
     #line default
     #line hidden
-    using SIGEPorteiro.Other.Resources;
     
     #line 14 ".\Views\WizardHistoricoDeAcessos\_Step1.cshtml"
     using MioResources;    

@@ -19,7 +19,6 @@ namespace SIGEPorteiro.Views.WizardHistoricoDeAcessos
     using System.Web.UI;
     using System.Web.WebPages;
 
-    using QuabeLor.Pages.Controls;
 
     using Kendo.Mvc.UI;
 
@@ -34,11 +33,8 @@ namespace SIGEPorteiro.Views.WizardHistoricoDeAcessos
     using System.Linq.Expressions;
 
 
-    using SIGE.Business.Entities.GestaoCursosModelosCursosClasses;
 
-    using QuabeLor.Pages.Scheduler;
 
-    using QuabeLor.Pages.Security;
 
     #line 11 "..\..\Views\WizardHistoricoDeAcessos\_Step2.cshtml"
     using SIGEPorteiro.Models.Wizards;
@@ -47,7 +43,6 @@ namespace SIGEPorteiro.Views.WizardHistoricoDeAcessos
     #line hidden
     
     #line 9 "..\..\Views\WizardHistoricoDeAcessos\_Step2.cshtml"
-    using SIGE.Business.Constants;
     
     #line default
     #line hidden
@@ -59,7 +54,6 @@ namespace SIGEPorteiro.Views.WizardHistoricoDeAcessos
     #line hidden
     
     #line 5 "..\..\Views\WizardHistoricoDeAcessos\_Step2.cshtml"
-    using SIGE.Pages.Controllers;
     
     #line default
     #line hidden
@@ -69,7 +63,6 @@ namespace SIGEPorteiro.Views.WizardHistoricoDeAcessos
     
     #line default
     #line hidden
-    using SIGE.Pages.Resources;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/WizardHistoricoDeAcessos/_Step2.cshtml")]

@@ -53,7 +53,6 @@ namespace SIGEPorteiro.Views.WizardSaidaAcompanhada
     #line default
     #line hidden
     #line 12 "..\..\Views\WizardSaidaAcompanhada\_SaidaAcompanhadaWizardForm.cshtml"
-    using QuabeLor.Core.Interop;
 
     #line default
     #line hidden
@@ -78,7 +77,6 @@ namespace SIGEPorteiro.Views.WizardSaidaAcompanhada
     #line default
     #line hidden
     #line 17 "..\..\Views\WizardSaidaAcompanhada\_SaidaAcompanhadaWizardForm.cshtml"
-    using Timeout = Kendo.Mvc.UI.Timeout;
 
     #line default
     #line hidden

@@ -12,7 +12,6 @@ namespace SIGEPorteiro.Views.WizardSaidaAcompanhada
     using System.Web.UI;
     using System.Web.WebPages;
     using QuabeLor.Pages.MVC.Extensions;
-    using QuabeLor.Pages.MVC.Helpers;
     using QuabeLor.Pages.MVC.Views;
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;

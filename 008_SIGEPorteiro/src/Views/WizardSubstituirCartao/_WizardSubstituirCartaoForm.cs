@@ -16,7 +16,6 @@ using MioResources;
 #line hidden
 
 #line 9 "..\..\Views\WizardSubstituirCartao\_WizardSubstituirCartaoForm.cshtml"
-using QuabeLor.Core.Constants;
 
 #line default
 #line hidden

@@ -15,29 +15,22 @@ namespace SIGEPorteiro.Views.WizardUltimoTempo
     using QuabeLor.Pages.MVC.Extensions;
     
     #line 3 "..\..\Views\WizardUltimoTempo\_UltimoTempolWizardForm.cshtml"
-    using SIGEPorteiro.Models.Ajax;
     
     #line default
     #line hidden
-    using SIGEPorteiro.Models.Grids;
-    using SIGEPorteiro.Models.MasterPages;
     using SIGEPorteiro.Models.Wizards;
-    using SIGEPorteiro.Views._Shared.Grids;
     
     #line 4 "..\..\Views\WizardUltimoTempo\_UltimoTempolWizardForm.cshtml"
-    using SIGEPorteiro.Views.Forms;
     
     #line default
     #line hidden
     
     #line 5 "..\..\Views\WizardUltimoTempo\_UltimoTempolWizardForm.cshtml"
-    using SIGEPorteiro.Views.Grids;
     
     #line default
     #line hidden
     
     #line 2 "..\..\Views\WizardUltimoTempo\_UltimoTempolWizardForm.cshtml"
-    using MioResources.Porteiro;
     
     #line default
     #line hidden
@@ -49,7 +42,6 @@ namespace SIGEPorteiro.Views.WizardUltimoTempo
     
     #line default
     #line hidden
-    using MioResources.Resources;
     
     #line 13 "..\..\Views\WizardUltimoTempo\_UltimoTempolWizardForm.cshtml"
     

@@ -13,12 +13,8 @@ namespace SIGEPorteiro.Views.WizardUtlizadoresDentro
     using QuabeLor.Core.Utils;
     using CalteviaResources;
     using QuabeLor.Pages;
-    using QuabeLor.Pages.MVC.Kendo.UI;
     using QuabeLor.Pages.MVC.Views;
-    using SIGE.Business.Controllers;
     using SIGE.Pages;
-    using SIGE.Pages.MVC;
-    using SIGE.Pages.MVC.Kendo.UI;
     using SIGEPorteiro.ViewModels;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

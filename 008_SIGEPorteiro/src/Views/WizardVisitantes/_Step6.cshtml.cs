@@ -4,7 +4,6 @@ namespace SIGEPorteiro.Views.WizardVisitantes
     
     #line default
     #line hidden
-    using System.EnterpriseServices;
     using System.Transactions;
     using System.Web.Configuration;
     using System.Web.Mvc;
@@ -15,38 +14,23 @@ namespace SIGEPorteiro.Views.WizardVisitantes
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
-    using QuabeLor.Pages.Enumerations;
     using QuabeLor.Pages.MVC.Attributes;
-    using QuabeLor.Pages.MVC.ClientResources;
     using QuabeLor.Pages.MVC.Extensions;
     
     #line default
     #line hidden
     using Kendo.Mvc.Extensions;
     using QuabeLor;
-    using QuabeLor.Extensions;
     using QuabeLor.Pages;
     using QuabeLor.Pages.MVC;
     using QuabeLor.Pages.MVC.Views;
     using CalteviaResources;
-    using CalteviaResources.Properties;
     using SIGEPorteiro;
     using SIGEPorteiro.Controllers;
-    using SIGEPorteiro.Repositories;
     using SIGEPorteiro.ViewModels;
     using SIGE.Business.Data;
-    using SIGE.Business.Data.Entities;
     using SIGE.Business.Data.Projections;
-    using SIGE.Business.Filters;
-    using SIGE.Business.Repositories;
     using SIGE.Pages;
-    using SIGE.Pages.Core.Repositories;
-    using SIGE.Pages.Extensions;
-    using SIGE.Pages.KendoBindings;
-    using SIGE.Pages.Managers;
-    using SIGE.Pages.MVC;
-    using SIGE.Pages.MVC.ClientResources;
-    using SIGE.Pages.MVC.ClientResources.Javascript;
     
     #line 2 "..\..\Views\WizardVisitantes\_Step6.cshtml"
     using ViewStrings = CalteviaResources.Strings;

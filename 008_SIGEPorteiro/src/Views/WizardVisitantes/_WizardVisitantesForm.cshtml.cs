@@ -52,7 +52,6 @@ namespace SIGEPorteiro.Views.WizardVisitantes
 	#line hidden
 	
 	#line 12 "..\..\Views\WizardVisitantes\_WizardVisitantesForm.cshtml"
-    using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 	
 	#line default
 	#line hidden
@@ -64,7 +63,6 @@ namespace SIGEPorteiro.Views.WizardVisitantes
 	#line hidden
 	
 	#line 19 "..\..\Views\WizardVisitantes\_WizardVisitantesForm.cshtml"
-    using AjaxForms = QuabeLor.Pages.MVC.Controllers.Forms;
 	
 	#line default
 	#line hidden
@@ -81,7 +79,6 @@ namespace SIGEPorteiro.Views.WizardVisitantes
 	#line hidden
 	
 	#line 20 "..\..\Views\WizardVisitantes\_WizardVisitantesForm.cshtml"
-    using QuabeLor.Pages.MVC.Binders;
 	
 	#line default
 	#line hidden
@@ -104,7 +101,6 @@ namespace SIGEPorteiro.Views.WizardVisitantes
 	#line hidden
 	
 	#line 17 "..\..\Views\WizardVisitantes\_WizardVisitantesForm.cshtml"
-    using QuabeLor.Pages.Resources.Controls.Wizard;
 	
 	#line default
 	#line hidden
@@ -120,13 +116,11 @@ namespace SIGEPorteiro.Views.WizardVisitantes
 	#line hidden
 	
 	#line 13 "..\..\Views\WizardVisitantes\_WizardVisitantesForm.cshtml"
-    using QuabeLor.Core.OmniMessageBroker;
 	
 	#line default
 	#line hidden
 	
 	#line 10 "..\..\Views\WizardVisitantes\_WizardVisitantesForm.cshtml"
-    using UtilityCommons.Extensions;
 	
 	#line default
 	#line hidden

@@ -1,0 +1,195 @@
+// The gatehouse's client (the bundle quabelor-porteiro): the search grids (quabelor.GridProcuraGenerica) and the wizards
+// of its left menu panel (quabelor.Wizard*): each takes the user (or the row) chosen in its grid, asks its action for the
+// data the next step shows, and, once its form is answered, puts the access in the screen's feed.
+var quabelor = quabelor || {};
+
+(function ($) {
+    quabelor.grids = quabelor.grids || {};
+
+    // a search grid (its selector): the row chosen (its idField, and the extra fields to other inputs) goes to the input
+    // selected; filters maps each read parameter to the input (a Kendo list or auto-complete, or a plain one) that gives it
+    quabelor.GridProcuraGenerica = function () { };
+
+    quabelor.GridProcuraGenerica.prototype.init = function (grid, selected, filters, idField, extras) {
+        var that = this;
+        that.grid = grid;
+        that.updateId = function () {
+            var g = $(grid).data("kendoGrid"), item = g && g.dataItem(g.select());
+            $(selected).val(item ? item[idField || "ID"] : "").trigger("change");
+            $.each(extras || {}, function (field, input) { $(input).val(item ? item[field] : ""); });
+        };
+        that.filterApply = function () {
+            var valores = {};
+            $.each(filters || {}, function (parametro, input) {
+                var $input = $(input), widget = $input.data("kendoDropDownList") || $input.data("kendoAutoComplete");
+                valores[parametro] = widget ? widget.value() : $input.val();
+            });
+            return valores;
+        };
+        that.filterChange = function () {
+            var g = $(grid).data("kendoGrid");
+            if (g) g.dataSource.read();
+        };
+        that.onGridDataBound = function () { };
+        quabelor.grids[grid.replace("#", "")] = that;
+        return that;
+    };
+
+    // a names lookup (auto-complete): the item chosen's ID goes to the input selected; the text typed is the read's "text"
+    quabelor.GridProcuraGenerica.lookupSelect = function (selected) {
+        return function (e) { var item = this.dataItem(e.item); $(selected).val(item ? item.ID : ""); };
+    };
+
+    quabelor.GridProcuraGenerica.lookupText = function (input) {
+        return function () { return { text: $(input).val() }; };
+    };
+
+    function mostra(resultado) {
+        if (resultado.Ok) quabelor.showAlertSuccess(resultado.Message || "OK");
+        else quabelor.showAlertError(resultado.Message);
+    }
+
+    // a wizard over a user chosen in its grid ($grid or #users-grid) into its user field ($fieldUser or #WizardUserId)
+    function WizardUtilizador() { }
+
+    WizardUtilizador.prototype.init = function (options) {
+        this.options = options || {};
+        return this;
+    };
+
+    WizardUtilizador.prototype.selecionado = function () {
+        var $grid = $("#users-grid"), g = $grid.data("kendoGrid");
+        return g ? g.dataItem(g.select()) : null;
+    };
+
+    WizardUtilizador.prototype.setSelectedUser = function () {
+        var item = this.selecionado(), $campo = $(this.options.$fieldUser || "#WizardUserId");
+        if (item) $campo.val(item.ID);
+        return $campo.val();
+    };
+
+    // the chosen user's data (the wizard's info action), with the extra values
+    WizardUtilizador.prototype.info = function (extra) {
+        var item = this.selecionado();
+        var dados = $.extend({ uid: this.setSelectedUser(), card: item ? (item.NumCartao || item.CardNumber) : null }, extra);
+        return $.ajax({ url: this.options.ajaxUrl, data: dados, cache: false });
+    };
+
+    function especializa(nome, metodos) {
+        var Tipo = function () { };
+        Tipo.prototype = new WizardUtilizador();
+        $.extend(Tipo.prototype, metodos);
+        quabelor[nome] = Tipo;
+        return Tipo;
+    }
+
+    // the manual entry: Entrada/Saida ask the rule check's answer for the user, which the second step shows
+    especializa("WizardEntradaManual", {
+        sentido: function (botao) {
+            var that = this;
+            $(that.options.$direction || "#direction-entrada-manual-wizard-step").val(botao.attr.value);
+            return that.info({ direction: botao.attr.value }).then(function (info) {
+                $("#CardNumber").val(info.CardNumber);
+                $("#entrada-manual-nome").text(info.Name);
+                $("#entrada-manual-cartao").text(info.CardNumber);
+                $("#entrada-manual-bi").text(info.BI);
+                $("#entrada-manual-tipo").text(info.Tipo || "");
+                $("#entrada-manual-turmas").text(info.Turmas || "");
+                $("#entrada-manual-regras").text(info.Regras || "");
+                $("#entrada-manual-resultado").text(info.AccessResult || "");
+                if (info.ImageURL) $("#entrada-manual-foto").attr("src", info.ImageURL);
+                return true;
+            });
+        },
+        accessButtonEntrada: function () { return this.sentido(this.options.buttonEntrada); },
+        accessButtonSaida: function () { return this.sentido(this.options.buttonSaida); },
+        accessDetails: function () { return true; }
+    });
+
+    // the card replacement: the user's card, then the card lent in its place
+    especializa("WizardSubstituirCartao", {
+        accessButtonSubstituir: function () {
+            return this.info().then(function (info) {
+                $("#CardNumber").val(info.CardNumber);
+                $("#substituir-cartao-atual").text(info.CardNumber);
+                $("#substituir-cartao-nome").text(info.Name);
+                $("#substituir-cartao-validade").text(kendo.toString(kendo.parseDate(info.ValidDate), "dd-MM-yyyy") || "");
+                return true;
+            });
+        }
+    });
+
+    // the accesses consult and the timetable: the user's accesses
+    especializa("WizardConsultaDeAcessos", {
+        updateUserInfo: function () { this.setSelectedUser(); return true; },
+        gridAcessosByUtilizadorUpdate: function () {
+            var g = $("#gridHistoricoAcessosByUtilizador").data("kendoGrid");
+            if (g) g.dataSource.read();
+            return true;
+        },
+        schedulerUpdate: function () { return true; }
+    });
+    especializa("WizardConsultarHorario", { schedulerUpdate: function () { this.setSelectedUser(); return true; } });
+    especializa("WizardHistoricoDeAcessos", {});
+    especializa("WizardHistoricoAlertas", {});
+
+    // the meetings: the meeting chosen in its grid, the guardian in or out
+    especializa("WizardReunioes", {
+        setSelectedRe: function () {
+            var item = this.selecionado();
+            if (item) $("#WizardReuniaoId").val(item.Id);
+            return !!item;
+        },
+        sentido: function (valor) { $("#Direction").val(valor); return this.setSelectedRe(); },
+        accessButtonEntrada: function () { return this.sentido(1); },
+        accessButtonSaida: function () { return this.sentido(9); }
+    });
+
+    // the escorted exits: an escort with pupils (path 1) or a pupil with escorts (path 2)
+    var SaidaAcompanhada = especializa("WizardSaidaAcompanhada", {
+        caminho: function (n) { $("#SelectedPath").val(n); return true; },
+        accessButtonAcompanhante: function () { return this.caminho(1); },
+        accessButtonAcompanhado: function () { return this.caminho(2); },
+        accessAcompanhantePesquisa: function () { return true; },
+        accessAcompanhadoPesquisa: function () { return true; },
+        isAcompanhantes: function () { return $("#SelectedPath").val() === "1"; }
+    });
+
+    // calls the pupils (or escorts) chosen; the workstations of their rooms show the calls
+    SaidaAcompanhada.chamar = function (url, dados) {
+        return $.ajax({ url: url, data: dados, type: "POST", traditional: true }).done(mostra);
+    };
+    quabelor.WizardSaidaAcompanhada.chamar = SaidaAcompanhada.chamar;
+
+    // the early releases: a new one, the one chosen to change or to delete (WizardUltimoTempo/Del)
+    especializa("WizardUltimoTempo", {
+        novo: function () { $("#UltimoTempoID").val(0); return true; },
+        edit: function () { return !!$("#UltimoTempoID").val(); },
+        del: function () {
+            var id = $("#UltimoTempoID").val();
+            if (!id) return false;
+            return $.post(quabelor.siteRoot() + "/Apps/WizardUltimoTempo/Del", { id: id }).then(function (r) {
+                mostra(r);
+                var g = $("#ultimo-tempo-grid").data("kendoGrid");
+                if (g) g.dataSource.read();
+                return false;
+            });
+        }
+    });
+
+    // the visitors: the path taken (in without or with a card, out, a card freed) into the form
+    especializa("WizardVisitantes", {
+        caminho: function (n) { $("#PathTaken, #visitor-path, #new-visitor-path").val(n); return true; },
+        accessButtonEntrar: function (n) { return this.caminho(n); },
+        accessButtonSair: function (n) { return this.caminho(n); },
+        accessButtonLibertarCartao: function (n) { return this.caminho(n); },
+        accessButtonExisting: function () {
+            var id = $("#VisitorId").val();
+            $("#visitor-id").val(id);
+            return $.ajax({ url: this.options.ajaxUrl, data: { id: id }, cache: false }).then(function (v) {
+                $("#visitante-existente-nome").text(v ? v.NomeCompleto : "");
+                return true;
+            });
+        }
+    });
+})(jQuery);
