@@ -67,3 +67,11 @@ do $$ begin
     create operator ~~~ (leftarg = text, rightarg = text, function = sige_like_ci_ai);
   end if;
 end $$;
+
+-- a number like a text (the gatehouse's "CardNumber like @n"): T-SQL compares the number's text
+create or replace function sige_int8_like(a bigint, b text) returns boolean language sql immutable strict as $$ select a::text like b $$;
+do $$ begin
+  if not exists (select 1 from pg_operator where oprname = '~~' and oprleft = 'bigint'::regtype and oprright = 'text'::regtype) then
+    create operator ~~ (leftarg = bigint, rightarg = text, function = sige_int8_like);
+  end if;
+end $$;
