@@ -11,7 +11,8 @@ namespace SIGE.Tests.Portal
 {
     /// <summary>
     /// A client of the site's hub HardwareHub, as a workstation's hardware service (app, machineName) or a browser's page
-    /// (app=browser, its hostname and AUTH cookies) connects; it keeps what the hub sends it.
+    /// (app=browser, its hostname and AUTH cookies) or an AccessIO door controller (Identificador) connects; it keeps what the
+    /// hub sends it.
     /// </summary>
     sealed class HubClient : IDisposable
     {
@@ -19,10 +20,12 @@ namespace SIGE.Tests.Portal
         public readonly IHubProxy Hub;
         readonly List<JObject> _received = new List<JObject>();
 
-        public HubClient(string url, string app, string machineName = null, string hostname = null, string authCookie = null, string callerMachineName = null)
+        public HubClient(string url, string app, string machineName = null, string hostname = null, string authCookie = null, string callerMachineName = null,
+                         string identificador = null)
         {
             var query = new Dictionary<string, string> { { "app", app } };
             if (machineName != null) query["machineName"] = machineName;
+            if (identificador != null) query["Identificador"] = identificador;
             Connection = new HubConnection(url, query) { CookieContainer = new CookieContainer() };
             if (hostname != null) Connection.CookieContainer.Add(new Uri(url), new Cookie("hostname", hostname));
             if (authCookie != null) Connection.CookieContainer.Add(new Uri(url), new Cookie("AUTH", authCookie.Substring("AUTH=".Length)));
@@ -33,7 +36,10 @@ namespace SIGE.Tests.Portal
                 var message = JToken.Parse(data) as JObject;
                 if (message != null && message["M"] != null) lock (_received) _received.Add(message);
             };
-            Connection.Start(new LongPollingTransport()).Wait();
+            // (the in-process server now and then answers a negotiation badly under load: the client tries again)
+            for (var tentativa = 1; ; tentativa++)
+                try { Connection.Start(new LongPollingTransport()).Wait(); break; }
+                catch (AggregateException) when (tentativa < 3) { Thread.Sleep(500); }
         }
 
         public T Call<T>(string method, params object[] args)

@@ -26,7 +26,7 @@ namespace SIGE.Tests.Portal
     /// a workstation's hardware service (app, machineName) or a browser's page (app=browser, hostname and AUTH cookies).
     /// </summary>
     [Collection("Database")]
-    public class HubTests : IClassFixture<HubTests.Site>
+    public partial class HubTests : IClassFixture<HubTests.Site>
     {
         public class Site : PortalSite
         {
@@ -37,7 +37,7 @@ namespace SIGE.Tests.Portal
         readonly Site _site;
         public HubTests(Site site) { _site = site; }
 
-        static string Nome(string prefix) { return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 10); }
+        internal static string Nome(string prefix) { return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 10); }
 
         static DOPosto Posto()
         {

@@ -362,7 +362,7 @@ namespace SIGEPorteiro.Controllers
                     "tblUtilizador.Tipo as TipoUtilizador",
                     "COALESCE(UtilizadorID, 0) as UtilizadorID",
                         "cast(case when TipoAcesso=0 then 1 else 0 end as Bit) as Granted",
-                        "Motivo as Reason",
+                        "tblUtilizadorAcesso.Motivo as Reason",
                     "tblUtilizadorAcesso.Obs",
                     "Hora as Time",
                     "tblUtilizador.refImagem as refImage",

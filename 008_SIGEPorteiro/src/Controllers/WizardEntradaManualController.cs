@@ -47,8 +47,9 @@ namespace SIGEPorteiro.Controllers
         public ActionResult Utilizadores_Read([DataSourceRequest] DataSourceRequest request,
             [ParameterValidation(FilterTypes.String)] long? grupoID, long? turmaID, string nomeOuCartaoOuProcesso)
         {
-            BaseQuery<DOUtilizador> qry = DOUtilizador.GetUtilizadoresFirstCartao(grupoID, turmaID, nomeOuCartaoOuProcesso);
-            
+            // (as the rows the search grids list: a user's lazy members would be serialized without end)
+            var qry = DOUtilizador.GetUtilizadoresFirstCartao(grupoID, turmaID, nomeOuCartaoOuProcesso).Convert<SIGE.Business.Data.Projections.UtilizadorFirstCartao>("_Converted");
+
             return Json(qry.ToDataSourceResult(request, false), JsonRequestBehavior.AllowGet);
         }
 

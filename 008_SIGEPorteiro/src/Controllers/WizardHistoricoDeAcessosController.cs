@@ -86,7 +86,7 @@ namespace SIGEPorteiro.Controllers
                 )
                 .Columns("turmas.NomeTurma as ClassName", "tblUtilizadorAcesso.InOut as Direction", "COALESCE(tblUtilizador.Nome, '') as Name", "COALESCE(CardNumber, -1) as CardNumber",
                     "tblUtilizador.Tipo as TipoUtilizador",
-                    "COALESCE(UtilizadorID, 0) as UtilizadorID", "cast(case when TipoAcesso=0 then 1 else 0 end as Bit) as Granted", "Motivo as Reason", "tblUtilizadorAcesso.Obs", "Hora as Time",
+                    "COALESCE(UtilizadorID, 0) as UtilizadorID", "cast(case when TipoAcesso=0 then 1 else 0 end as Bit) as Granted", "tblUtilizadorAcesso.Motivo as Reason", "tblUtilizadorAcesso.Obs", "Hora as Time",
                     "tblUtilizador.refImagem as refImage", "tblAcessoPonto.Nome as PontoAcesso", "case when Cast(coalesce(Cm.TemC,0) as bit)=1 and @PodeVerCamara=1 then  cast(1 as bit) else cast(0 as bit) end  as TemCamara"
                     , "tblUtilizadorAcesso.UtilizadorAcessoID as ID")
          .Where("tblUtilizadorAcesso.ID = @ID")

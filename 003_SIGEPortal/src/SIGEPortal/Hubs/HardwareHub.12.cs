@@ -140,7 +140,7 @@ namespace SIGEPortal.Hubs
                     var doSaida = new DOUtilizadorAcesso
                     {
                         TipoAcesso = AccessValidation.Aceite,
-                        refUtilizador = id,
+                        refUtilizador = acompanhado.ID,
                         Data = App.DB2.Now,
                         Hora = App.DB2.Now,
                         Operador = App.DOOperador.Nome,
@@ -165,7 +165,7 @@ namespace SIGEPortal.Hubs
                     granted = true,
                     number = acompanhado.CardNumber == null ? 0 : int.Parse(acompanhado.CardNumber),
                     imageUrl = acompanhado.refImagem > 0 && acompanhado.Imagem.Foto != null ? "../Imagem/View/" + acompanhado.refImagem : "../Content/images/utilizador_foto_desconhecido_padding.svg",
-                    userId = id,
+                    userId = acompanhado.ID,
                     name = acompanhado.Nome,
                     dateAccess = App.DB2.Now,
                     direction = "S"

@@ -33,6 +33,8 @@ namespace SIGEPortal.Hubs
 
         private static Dictionary<long, Dictionary<string, DateTime>> SupemaLogEventos = new Dictionary<long, Dictionary<string, DateTime>>();
         public static ListaDuplaPassagem DuplaPassagem = new ListaDuplaPassagem();
+        /// <summary>The rooms' repeated reads, apart from the access points' (their IDs are of another table).</summary>
+        public static ListaDuplaPassagem DuplaPassagemSalas = new ListaDuplaPassagem();
         public static readonly ConcurrentDictionary<string, string> LastResponses = new ConcurrentDictionary<string, string>();
         private static readonly ConnectionMapping _browserConectionsPorteiroAndRefeitorio = new ConnectionMapping();
 

@@ -245,7 +245,7 @@ namespace SIGEPortal.Hubs
 
             try
             {
-                if (!DuplaPassagem.Check(salaId, card))
+                if (!DuplaPassagemSalas.Check(salaId, card))
                 {
                     return new AccessResultModel(false, DateTime.Now);
                 }
