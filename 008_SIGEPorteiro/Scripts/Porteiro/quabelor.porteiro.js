@@ -145,14 +145,42 @@ var quabelor = quabelor || {};
         accessButtonSaida: function () { return this.sentido(9); }
     });
 
-    // the escorted exits: an escort with pupils (path 1) or a pupil with escorts (path 2)
+    // the escorted exits: an escort with pupils (path 1, step 5) or a pupil with escorts (path 2, step 4), chosen in the
+    // search grids or found by card (PesquisaCartao); the person's name, card and photo, and the grid of the other side
+    // (read by the person's ID) fill the step
     var SaidaAcompanhada = especializa("WizardSaidaAcompanhada", {
-        caminho: function (n) { $("#SelectedPath").val(n); return true; },
-        accessButtonAcompanhante: function () { return this.caminho(1); },
-        accessButtonAcompanhado: function () { return this.caminho(2); },
-        accessAcompanhantePesquisa: function () { return true; },
-        accessAcompanhadoPesquisa: function () { return true; },
-        isAcompanhantes: function () { return $("#SelectedPath").val() === "1"; }
+        caminho: function (n) { $(this.options.$fieldSelectedPath || "#SelectedPath").val(n); return true; },
+        pessoa: function (lado, nome, cartao, imagem, id) {
+            var o = this.options, acompanhante = lado === "Acompanhante";
+            $(o["$field" + lado] || "#WizardUser" + lado + "Id").val(id);
+            $(o["$fieldNome" + lado + "Selecionado"]).text(nome || "");
+            $(o["$fieldNumCartao" + lado + "Selecionado"]).text(cartao || "");
+            $(o["$fieldFoto" + lado + "Selecionado"]).attr("src", imagem ? o.imageUrlBase + "/" + imagem : quabelor.siteRoot() + "/Content/images/utilizador_foto_desconhecido_padding.svg");
+            var $grid = $(acompanhante ? "#grid-utilizadores-acompanhados-by-acompanhante" : "#grid-utilizadores-acompanhantes-by-acompanhado");
+            var vazio = acompanhante ? o.emptyGridAcompanhadosByAcompanhanteMsg : o.emptyGridAcompanhantesByAcompanhadoMsg;
+            return $.ajax({ url: acompanhante ? o.ajaxUrlAcompanhadosByAcompanhanteID : o.ajaxUrlAcompanhantesByAcompanhadoID, data: { id: id }, cache: false })
+                .then(function (lista) {
+                    var g = $grid.data("kendoGrid");
+                    if (g) g.dataSource.data(lista || []);
+                    if (!lista || !lista.length) quabelor.showAlertWarning($("<div/>").html(vazio || "").text());
+                    return true;
+                });
+        },
+        escolhido: function (grid, lado, caminho) {
+            var g = $(grid).data("kendoGrid"), item = g && g.dataItem(g.select());
+            if (!item) return false;
+            this.caminho(caminho);
+            return this.pessoa(lado, item.Nome, item.NumCartao, item.refImagemUtilizador, item.ID);
+        },
+        accessButtonAcompanhante: function () { return this.escolhido("#acompanhantes-grid", "Acompanhante", 1); },
+        accessButtonAcompanhado: function () { return this.escolhido("#acompanhados-grid", "Acompanhado", 2); },
+        pesquisado: function (lado, caminho, passo, nome, cartao, imagem, id) {
+            this.caminho(caminho);
+            return this.pessoa(lado, nome, cartao, imagem, id).then(function () { $("#mio-wizard-form").wizard("jump", passo, false); });
+        },
+        accessAcompanhantePesquisa: function (nome, cartao, imagem, id) { return this.pesquisado("Acompanhante", 1, 5, nome, cartao, imagem, id); },
+        accessAcompanhadoPesquisa: function (nome, cartao, imagem, id) { return this.pesquisado("Acompanhado", 2, 4, nome, cartao, imagem, id); },
+        isAcompanhantes: function () { return $(this.options.$fieldSelectedPath || "#SelectedPath").val() === "1"; }
     });
 
     // calls the pupils (or escorts) chosen; the workstations of their rooms show the calls

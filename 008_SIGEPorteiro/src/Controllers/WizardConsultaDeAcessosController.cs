@@ -47,7 +47,8 @@ namespace SIGEPorteiro.Controllers
         /// </summary>
         public ActionResult Utilizadores_Read([DataSourceRequest] DataSourceRequest request, [ParameterValidation(FilterTypes.Equals)]long? grupoID, long? estabId, long? turmaID, string nomeOuCartaoOuProcesso)
         {
-            var query = DOUtilizador.GetUtilizadoresConsulta(grupoID, estabId, turmaID, nomeOuCartaoOuProcesso);
+            // (as the consult grid's rows: a user's lazy members would be serialized without end)
+            var query = DOUtilizador.GetUtilizadoresConsulta(grupoID, estabId, turmaID, nomeOuCartaoOuProcesso).Convert<SIGE.Business.Data.Projections.UtilizadorConsulta>("_Converted");
 
             return Json(query.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
         }

@@ -37,7 +37,8 @@ namespace SIGEPorteiro.Controllers
         public ActionResult Utilizadores_Read([DataSourceRequest] DataSourceRequest request,
             [ParameterValidation(FilterTypes.String)] long? grupoId, long? turmaId, string nomeOuCartaoOuProcesso)
         {
-            BaseQuery<DOUtilizador> qry = DOUtilizador.GetUtilizadoresFirstCartao(grupoId, turmaId, nomeOuCartaoOuProcesso);
+            // (as the search grids' rows: a user's lazy members would be serialized without end)
+            var qry = DOUtilizador.GetUtilizadoresFirstCartao(grupoId, turmaId, nomeOuCartaoOuProcesso).Convert<SIGE.Business.Data.Projections.UtilizadorFirstCartao>("_Converted");
 
             return Json(qry.ToDataSourceResult(request, false), JsonRequestBehavior.AllowGet);
         }

@@ -12,3 +12,10 @@ quabelor.ajax.blockCall = function (url, data, blockOptions, ajaxOptions) {
     $overlay.children("span").text((blockOptions && blockOptions.message) || "");
     return quabelor.ajax.nonBlockCall(url, data, ajaxOptions).always(function () { $overlay.remove(); });
 };
+
+// a Result's answer ({ Ok, Message }) shown as the top right message: its text in green when Ok, else in red
+quabelor.ajax.handleResultAlertMessages = function (result) {
+    if (!result) return;
+    if (result.Ok) { if (result.Message) quabelor.showAlertSuccess(result.Message); }
+    else quabelor.showAlertError(result.Message || "Erro");
+};
