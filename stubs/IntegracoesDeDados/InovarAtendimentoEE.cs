@@ -17,11 +17,18 @@ namespace IntegracoesDeDados.Logica.Inovar
         /// <summary>The meetings whose class director was told of the guardian's arrival.</summary>
         public static readonly List<long> Notificacoes = new List<long>();
 
-        /// <summary>Inovar schedules the meeting, whose QR code carries <paramref name="chave"/>.</summary>
-        public static void Agenda(InovarPedidoAtendimentoEE reuniao, string chave)
+        static readonly HashSet<long> SemNotificacao = new HashSet<long>();
+
+        /// <summary>Inovar schedules the meeting, whose QR code carries <paramref name="chave"/> (its class director can't be
+        /// told of the guardian's arrival unless <paramref name="notificavel"/>).</summary>
+        public static void Agenda(InovarPedidoAtendimentoEE reuniao, string chave, bool notificavel = true)
         {
             reuniao.QRCode = "{\"Tipo\":1,\"Valor\":\"" + chave + "\"}";
-            lock (Reunioes) Reunioes.Add(reuniao);
+            lock (Reunioes)
+            {
+                Reunioes.Add(reuniao);
+                if (!notificavel) SemNotificacao.Add(reuniao.Id);
+            }
         }
 
         static Result<InovarPedidoAtendimentoEE> Procura(Func<InovarPedidoAtendimentoEE, bool> criterio)
@@ -51,7 +58,9 @@ namespace IntegracoesDeDados.Logica.Inovar
         /// <summary>Tells the meeting's class director the guardian arrived.</summary>
         public static Result TryNotificarDT(this InovarApiService service, int id)
         {
-            if (!Procura(r => r.Id == id).Ok) return Result.Error("Não foi possível notificar o diretor de turma.");
+            bool notificavel;
+            lock (Reunioes) notificavel = !SemNotificacao.Contains(id);
+            if (!notificavel || !Procura(r => r.Id == id).Ok) return Result.Error("Não foi possível notificar o diretor de turma.");
             lock (Notificacoes) Notificacoes.Add(id);
             return Result.NewOk("", "Diretor de turma notificado.");
         }

@@ -16,9 +16,9 @@ namespace SIGE.Tests.Portal
     /// <summary>Inovar's meetings (the stand-in's, in the site's process) as a test schedules them.</summary>
     public class InovarProbeController : Controller
     {
-        public ActionResult Agenda(long id, string nif, string chave, int dias = 0)
+        public ActionResult Agenda(long id, string nif, string chave, int dias = 0, bool notificavel = true)
         {
-            InovarAtendimentoEE.Agenda(new InovarPedidoAtendimentoEE { Id = id, Data = DateTime.Today.AddDays(dias), Hora = "10:00", NomeEE = "Encarregado " + id, NifEE = nif, NomeAluno = "Aluno" }, chave);
+            InovarAtendimentoEE.Agenda(new InovarPedidoAtendimentoEE { Id = id, Data = DateTime.Today.AddDays(dias), Hora = "10:00", NomeEE = "Encarregado " + id, NifEE = nif, NomeAluno = "Aluno" }, chave, notificavel);
             return Content("ok");
         }
 
@@ -28,7 +28,7 @@ namespace SIGE.Tests.Portal
     /// <summary>The gatehouse (SIGEPorteiro, 008) in the portal: an operator with AppPorteiro at a workstation whose screens show
     /// a gate (HubTests.Portao), its manual point the gate's.</summary>
     [Collection("Database")]
-    public class PorteiroTests : IClassFixture<PorteiroTests.Site>
+    public partial class PorteiroTests : IClassFixture<PorteiroTests.Site>
     {
         public class Site : PortalSite { public Site() : base(false) { } }
 
