@@ -417,7 +417,7 @@ namespace SIGE.Tests.JalroDex
         public void DgesteGivesTerminalAdminAndDeletesAStaffMembersGroupsRulesAndPersonalData()
         {
             var funcionario = Utilizador(UtilizadorGrupoTipos.NaoDocente, Nif());
-            Novo(new DOUtilizadorGrupos { refUtilizador = funcionario.ID, refGrupo = 1 });
+            Novo(new DOUtilizadorGrupos { refUtilizador = funcionario.ID, refUtilizadorGrupo = 1 });
             Novo(new DOAcessoRegraUtilizador { refUtilizador = funcionario.ID, refAcessoRegra = 1 });
 
             Assert.True((bool)Json(Call("POST", "DGESTE/PermissaoTerminais?externalID=" + funcionario.ExternalID + "&administrador=true", Dgeste))["Ok"]);

@@ -160,7 +160,7 @@ namespace SIGE.Tests.JalroDex
 
             var acompanhante = "{\"NumeroCartao\":\"" + cardDocente + "\",\"Pin\":\"1234\"}";
             Assert.False((bool)Json(Api("Autenticacao/LoginAcompanhantes", post: acompanhante))["Ok"]);
-            Assert.True(App.DB2.Insert(new DOAcessosAcompanhados { refAcompanhante = docente.ID, refAcompanhado = aluno.ID }).Ok);
+            Assert.True(App.DB2.Insert(new DOAcessosAcompanhados { refUtilizadorAcompanhante = docente.ID, refUtilizadorAcompanhado = aluno.ID }).Ok);
             Assert.True((bool)Json(Api("Autenticacao/LoginAcompanhantes", post: acompanhante))["Ok"]);
         }
 
