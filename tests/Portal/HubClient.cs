@@ -27,6 +27,8 @@ namespace SIGE.Tests.Portal
             if (machineName != null) query["machineName"] = machineName;
             if (identificador != null) query["Identificador"] = identificador;
             Connection = new HubConnection(url, query) { CookieContainer = new CookieContainer() };
+            // (a client process opens 2 connections a server by default: the clients' long polls would hold the sends back)
+            ServicePointManager.FindServicePoint(new Uri(url)).ConnectionLimit = 100;
             if (hostname != null) Connection.CookieContainer.Add(new Uri(url), new Cookie("hostname", hostname));
             if (authCookie != null) Connection.CookieContainer.Add(new Uri(url), new Cookie("AUTH", authCookie.Substring("AUTH=".Length)));
             Hub = Connection.CreateHubProxy("HardwareHub");
