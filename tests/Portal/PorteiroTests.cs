@@ -207,14 +207,27 @@ namespace SIGE.Tests.Portal
         }
 
         [Fact]
-        public void TheTeachersAndClassesLookupsIgnoreAccentsAndAreReadOnlyByPost()
+        public void TheTeachersAndClassesLookupsIgnoreAccentsAndAreReadOnlyByPostAndTheFiltersListTheYearsClassesAndTheirUsersGroups()
         {
             var portao = new HubTests.Portao();
             var professor = new DOUtilizador { Nome = "Prof", NomeCompleto = "João " + HubTests.Nome("Gonçalves"), Tipo = UtilizadorGrupoTipos.Docente };
             Assert.True(App.DB2.Insert(professor).Ok);
-            var turma = new DOTurma { Nome = HubTests.Nome("Ção"), Ano = "7", refAnoLectivo = HubTests.Portao.AnoLectivo().ID };
+            var turma = new DOTurma { Nome = HubTests.Nome("Ção"), Ano = "7", AnoTurma = HubTests.Nome("7"), refAnoLectivo = HubTests.Portao.AnoLectivo().ID };
             Assert.True(App.DB2.Insert(turma).Ok);
+            var antiga = new DOTurma { Nome = "Antiga", Ano = "7", AnoTurma = HubTests.Nome("7"), refAnoLectivo = HubTests.Portao.AnoLectivo().ID + 1000000 };
+            Assert.True(App.DB2.Insert(antiga).Ok);
+            var grupos = new[] { new DOUtilizadorGrupo { Nome = HubTests.Nome("Professores") }, new DOUtilizadorGrupo { Nome = HubTests.Nome("Funcionarios") } };
+            foreach (var grupo in grupos) Assert.True(App.DB2.Insert(grupo).Ok);
+            App.DB2.UpdateProperties<DOUtilizador>(new { refUtilizadorGrupo = grupos[0].ID }, professor.ID);
+            var funcionario = new DOUtilizador { Nome = "Func", Tipo = UtilizadorGrupoTipos.NaoDocente, refUtilizadorGrupo = grupos[1].ID };
+            Assert.True(App.DB2.Insert(funcionario).Ok);
             var cookie = Porteiro(portao);
+            Func<string, JArray> lista = url => (JArray)Json(url, cookie);
+            Assert.Contains(lista("Turma/GetTurmasActivas"), t => (long)t["ID"] == turma.ID && (string)t["Name"] == turma.AnoTurma);
+            Assert.DoesNotContain(lista("Turma/GetTurmasActivas"), t => (long)t["ID"] == antiga.ID);
+            Assert.Contains(lista("UtilizadorGrupo/GetGruposPofessoresEAlunos"), g => (long)g["ID"] == grupos[0].ID);
+            Assert.DoesNotContain(lista("UtilizadorGrupo/GetGruposPofessoresEAlunos"), g => (long)g["ID"] == grupos[1].ID);
+            Assert.Contains(lista("UtilizadorGrupo/GetGruposActivos"), g => (long)g["ID"] == grupos[1].ID);
             Assert.Equal(professor.ID, (long)Post("Grids/GridProcuraProfessores_Read", "text=" + HttpUtility.UrlEncode("joao " + professor.NomeCompleto.Substring(5).Replace("ç", "c")), cookie).Single()["ID"]);
             Assert.Equal("7 - " + turma.Nome, (string)Post("Grids/GridProcuraTurmas_Read", "text=" + HttpUtility.UrlEncode(turma.Nome.Replace("Ç", "C").Replace("ã", "a")), cookie).Single()["Name"]);
             Assert.NotEqual(200, Get("Grids/GridProcuraTurmas_Read?text=x", cookie).Status);
