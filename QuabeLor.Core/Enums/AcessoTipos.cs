@@ -33,7 +33,10 @@ namespace QuabeLor.Core.Enums
         ERRO_IDENTIFICACAO = 13,
         Identificacao = ERRO_IDENTIFICACAO,
         /// <summary>The door was left open.</summary>
-        ERRO_AOPEN = 14
+        ERRO_AOPEN = 14,
+        /// <summary>An escorted pupil's entry or exit, recorded at the gatehouse with the escort.</summary>
+        AcompanhadoEntrada = Entrada,
+        AcompanhadoSaida = Saida
     }
 
     /// <summary>The direction a reader sends when it leaves the choice to the server (compared with the AcessoTipos value).</summary>

@@ -1,4 +1,5 @@
 using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
 
 namespace SIGE.Business.Data
 {
@@ -32,6 +33,24 @@ namespace SIGE.Business.Data
         {
             var utilizador = DOUtilizador.GetById(utilizadorID);
             return utilizador == null ? null : utilizador.GetTurma();
+        }
+
+        /// <summary>The classes of the active school year.</summary>
+        public static BaseQuery<DOTurma> GetTurmasActivas()
+        {
+            var ano = DOAnoLectivo.GetAnoLectivoActivo();
+            return App.DB2.Query<DOTurma>().Where("tblTurma.refAnoLectivo = @AnoLectivo").Parameters(new { AnoLectivo = ano == null ? 0 : ano.ID });
+        }
+
+        /// <summary>Each user's class in the active school year, as a query to join: refUtilizador, refTurma, NomeTurma.</summary>
+        public static BaseQuery<DOTurma> GetFirstTurmas()
+        {
+            var ano = DOAnoLectivo.GetAnoLectivoActivo();
+            return App.DB2.Query<DOTurma>()
+                .InnerJoin<DOUtilizadorAnoLectivo>("tblTurma.TurmaID = tblUtilizadorAnoLectivo.refTurma and tblUtilizadorAnoLectivo.refAnoLectivo = @AnoLectivoTurmas")
+                .Parameters(new { AnoLectivoTurmas = ano == null ? 0 : ano.ID })
+                .Columns("tblUtilizadorAnoLectivo.refUtilizador", "max(tblUtilizadorAnoLectivo.refTurma) as refTurma", "max(tblTurma.AnoTurma) as NomeTurma")
+                .GroupBy("tblUtilizadorAnoLectivo.refUtilizador");
         }
     }
 }

@@ -23,6 +23,12 @@ namespace SIGE.Business.Data
             return "cast(" + column + " as date) = cast(" + date + " as date)";
         }
 
+        /// <summary>The date of the column equals the date of the other expression (e.g. getdate()).</summary>
+        public static string DataIgual(string column, string other)
+        {
+            return IsSameDate(column, other);
+        }
+
         /// <summary>The time of day of time lies between the times of the columns start and end.</summary>
         public static string BetweenTime(DateTime time, string start, string end)
         {

@@ -411,5 +411,66 @@ namespace MioResources
         public static string Intervalos { get { return ResourceManager.GetString("Intervalos", Culture); } }
         public static string O_valor_tem_de_ser_numerico { get { return ResourceManager.GetString("O_valor_tem_de_ser_numerico", Culture); } }
         public static string UltimosTempos { get { return ResourceManager.GetString("UltimosTempos", Culture); } }
+        public static string A_executar_pedido { get { return ResourceManager.GetString("A_executar_pedido", Culture); } }
+        public static string Acompanhados { get { return ResourceManager.GetString("Acompanhados", Culture); } }
+        public static string Acompanhantes { get { return ResourceManager.GetString("Acompanhantes", Culture); } }
+        public static string Actualizar { get { return ResourceManager.GetString("Actualizar", Culture); } }
+        public static string ApenasEntradasAceites { get { return ResourceManager.GetString("ApenasEntradasAceites", Culture); } }
+        public static string ApenasEntradasNegadas { get { return ResourceManager.GetString("ApenasEntradasNegadas", Culture); } }
+        public static string ApenasSaidasAceites { get { return ResourceManager.GetString("ApenasSaidasAceites", Culture); } }
+        public static string ApenasSaidasNegadas { get { return ResourceManager.GetString("ApenasSaidasNegadas", Culture); } }
+        public static string Atribuir { get { return ResourceManager.GetString("Atribuir", Culture); } }
+        public static string Atualizar { get { return ResourceManager.GetString("Atualizar", Culture); } }
+        public static string Chamar { get { return ResourceManager.GetString("Chamar", Culture); } }
+        public static string Devolver { get { return ResourceManager.GetString("Devolver", Culture); } }
+        public static string Em { get { return ResourceManager.GetString("Em", Culture); } }
+        public static string Erro { get { return ResourceManager.GetString("Erro", Culture); } }
+        public static string ErroIntroduzirRegisto { get { return ResourceManager.GetString("ErroIntroduzirRegisto", Culture); } }
+        public static string Estabelecimento { get { return ResourceManager.GetString("Estabelecimento", Culture); } }
+        public static string Filtro { get { return ResourceManager.GetString("Filtro", Culture); } }
+        public static string Fim { get { return ResourceManager.GetString("Fim", Culture); } }
+        public static string Grupo { get { return ResourceManager.GetString("Grupo", Culture); } }
+        public static string HistoricoAlertas { get { return ResourceManager.GetString("HistoricoAlertas", Culture); } }
+        public static string HistoricoDeAcessos { get { return ResourceManager.GetString("HistoricoDeAcessos", Culture); } }
+        public static string Inicio { get { return ResourceManager.GetString("Inicio", Culture); } }
+        public static string Ir_para_a_pagina_anterior { get { return ResourceManager.GetString("Ir_para_a_pagina_anterior", Culture); } }
+        public static string Ir_para_a_primeira_pagina { get { return ResourceManager.GetString("Ir_para_a_primeira_pagina", Culture); } }
+        public static string Ir_para_a_proxima_pagina { get { return ResourceManager.GetString("Ir_para_a_proxima_pagina", Culture); } }
+        public static string Ir_para_a_ultima_pagina { get { return ResourceManager.GetString("Ir_para_a_ultima_pagina", Culture); } }
+        public static string LibertarCartao { get { return ResourceManager.GetString("LibertarCartao", Culture); } }
+        public static string Local { get { return ResourceManager.GetString("Local", Culture); } }
+        public static string Motivo { get { return ResourceManager.GetString("Motivo", Culture); } }
+        public static string NCartao { get { return ResourceManager.GetString("NCartao", Culture); } }
+        public static string Nao_foi_possivel_efectuar_a_entrada_manual { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_entrada_manual", Culture); } }
+        public static string Nao_foi_possivel_efectuar_a_entrada_ou_saida_do_visitante { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_entrada_ou_saida_do_visitante", Culture); } }
+        public static string Nao_foi_possivel_efectuar_a_reuniao { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_reuniao", Culture); } }
+        public static string Nao_foi_possivel_efectuar_a_saida_acompanhada { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_saida_acompanhada", Culture); } }
+        public static string Nao_foi_possivel_efectuar_a_substituicao_de_cartao { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_substituicao_de_cartao", Culture); } }
+        public static string Nenhum { get { return ResourceManager.GetString("Nenhum", Culture); } }
+        public static string Nenhum_acompanhado_cartao_activo { get { return ResourceManager.GetString("Nenhum_acompanhado_cartao_activo", Culture); } }
+        public static string Nenhum_acompanhante_cartao_activo { get { return ResourceManager.GetString("Nenhum_acompanhante_cartao_activo", Culture); } }
+        public static string Nenhum_registo_encontrado { get { return ResourceManager.GetString("Nenhum_registo_encontrado", Culture); } }
+        public static string Nome_Ou_Num_Cartao { get { return ResourceManager.GetString("Nome_Ou_Num_Cartao", Culture); } }
+        public static string Nome_cartao_ou_processo { get { return ResourceManager.GetString("Nome_cartao_ou_processo", Culture); } }
+        public static string NovoVisitante { get { return ResourceManager.GetString("NovoVisitante", Culture); } }
+        public static string Ok { get { return ResourceManager.GetString("Ok", Culture); } }
+        public static string Pagina { get { return ResourceManager.GetString("Pagina", Culture); } }
+        public static string Pesquisa { get { return ResourceManager.GetString("Pesquisa", Culture); } }
+        public static string PesquisarAcompanhantes { get { return ResourceManager.GetString("PesquisarAcompanhantes", Culture); } }
+        public static string PesquisarAlunos { get { return ResourceManager.GetString("PesquisarAlunos", Culture); } }
+        public static string PesquisarCartao { get { return ResourceManager.GetString("PesquisarCartao", Culture); } }
+        public static string RegistarSaida { get { return ResourceManager.GetString("RegistarSaida", Culture); } }
+        public static string Sair { get { return ResourceManager.GetString("Sair", Culture); } }
+        public static string SeleccionarReuniao { get { return ResourceManager.GetString("SeleccionarReuniao", Culture); } }
+        public static string SeleccionarUtilizador { get { return ResourceManager.GetString("SeleccionarUtilizador", Culture); } }
+        public static string Selecionar_movimento { get { return ResourceManager.GetString("Selecionar_movimento", Culture); } }
+        public static string SemCartao { get { return ResourceManager.GetString("SemCartao", Culture); } }
+        public static string SemTurma { get { return ResourceManager.GetString("SemTurma", Culture); } }
+        public static string Sem_utilizador { get { return ResourceManager.GetString("Sem_utilizador", Culture); } }
+        public static string Substituir { get { return ResourceManager.GetString("Substituir", Culture); } }
+        public static string TodasAsPassagens { get { return ResourceManager.GetString("TodasAsPassagens", Culture); } }
+        public static string UltimoTempo { get { return ResourceManager.GetString("UltimoTempo", Culture); } }
+        public static string UtilizadorNaoTemCartaoRegistado { get { return ResourceManager.GetString("UtilizadorNaoTemCartaoRegistado", Culture); } }
+        public static string registos_por_pagina { get { return ResourceManager.GetString("registos_por_pagina", Culture); } }
     }
 }

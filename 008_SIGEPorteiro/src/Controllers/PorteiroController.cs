@@ -11,24 +11,17 @@ using SIGE.Business.Data;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using QuabeLor.Pages.Models;
-using SIGE.Business.Reports;
 using QuabeLor.Pages.Extensions;
-using QuabeLor.Pages.Conf;
 using QuabeLor.Pages.Controllers;
 using QuabeLor.Pages.Menus;
-using SIGE.Pages.Menus;
 using SIGE.Pages;
-using SIGE.Business.Politicas;
 using SIGE.Business.Enums;
-using SIGE.Pages.ViewModels.Porteiro;
 using SIGE.Pages.ViewModels.Gestor;
-using SIGE.Pages.Classes;
 using CalleNor;
 using SIGE.Business.Logica.Acessos;
 using SIGE.Business.Types;
 using QuabeLor.Core.Enums;
 using QuabeLor.Core.DataObjects;
-using SIGE.Pages.Controllers;
 using SIGE.Business.Data.Projections;
 using SIGE.Business.SignalR;
 using QuabeLor.Core.Hardware;
@@ -369,7 +362,7 @@ namespace SIGEPorteiro.Controllers
                     "tblUtilizador.Tipo as TipoUtilizador",
                     "COALESCE(UtilizadorID, 0) as UtilizadorID",
                         "cast(case when TipoAcesso=0 then 1 else 0 end as Bit) as Granted",
-                        "Motivo as Reason",
+                        "tblUtilizadorAcesso.Motivo as Reason",
                     "tblUtilizadorAcesso.Obs",
                     "Hora as Time",
                     "tblUtilizador.refImagem as refImage",
