@@ -25,7 +25,7 @@ namespace SIGE.Business.Data
         public static List<CKeyValue<string, string>> GetAcompanhantes(long acompanhadoID)
         {
             return App.DB2.Query<DOUtilizador>()
-                .InnerJoin<DOAcessosAcompanhados>("tblAcessosAcompanhados.refAcompanhante = tblUtilizador.UtilizadorID and tblAcessosAcompanhados.refAcompanhado = @Acompanhado")
+                .InnerJoin<DOAcessosAcompanhados>("tblAcessosAcompanhados.refUtilizadorAcompanhante = tblUtilizador.UtilizadorID and tblAcessosAcompanhados.refUtilizadorAcompanhado = @Acompanhado")
                 .Parameters(new { Acompanhado = acompanhadoID }).OrderBy("tblUtilizador.Nome")
                 .Columns("tblUtilizador.Nome as Key", "coalesce(cast(tblUtilizador.Tipo as varchar), '') as Value").ToList<CKeyValue<string, string>>();
         }

@@ -56,13 +56,13 @@ namespace SIGE.Business.Data
             var query = App.DB2.Query<DOUtilizador>()
                 .LeftJoin<DOCartao>("tblCartao.CartaoID = (select min(c.CartaoID) from tblCartao c where c.refUtilizador = tblUtilizador.UtilizadorID and c.deleted = false)")
                 .LeftJoin<DOUtilizadorAnoLectivo>("tblUtilizadorAnoLectivo.refUtilizador = tblUtilizador.UtilizadorID and tblUtilizadorAnoLectivo.refAnoLectivo = @AnoLectivoPesquisa")
-                .LeftJoin<DOEstablecimento>("tblEstablecimento.ID = tblUtilizadorAnoLectivo.refEstablecimento")
+                .LeftJoin<DOEstablecimento>("tblEstablecimento.ID = tblUtilizadorAnoLectivo.refEstabelecimento")
                 .Parameters(new { AnoLectivoPesquisa = ano == null ? 0 : ano.ID });
             if (grupoID > 0)
                 query.Where("(tblUtilizador.refUtilizadorGrupo = @GrupoPesquisa or tblUtilizador.UtilizadorID in " +
                             "(select refUtilizador from tblUtilizadorGrupos where refUtilizadorGrupo = @GrupoPesquisa and deleted = false))").Parameters(new { GrupoPesquisa = grupoID });
             if (estabelecimentoID > 0)
-                query.Where("tblUtilizadorAnoLectivo.refEstablecimento = @EstabelecimentoPesquisa").Parameters(new { EstabelecimentoPesquisa = estabelecimentoID });
+                query.Where("tblUtilizadorAnoLectivo.refEstabelecimento = @EstabelecimentoPesquisa").Parameters(new { EstabelecimentoPesquisa = estabelecimentoID });
             if (turmaID > 0)
                 query.Where("tblUtilizadorAnoLectivo.refTurma = @TurmaPesquisa").Parameters(new { TurmaPesquisa = turmaID });
             if (!string.IsNullOrWhiteSpace(texto))
@@ -123,7 +123,7 @@ namespace SIGE.Business.Data
             var query = App.DB2.Query<DOCartao>()
                 .InnerJoin<DOUtilizador>("tblUtilizador.UtilizadorID = tblCartao.refUtilizador")
                 .LeftJoin<DOUtilizadorAnoLectivo>("tblUtilizadorAnoLectivo.refUtilizador = tblUtilizador.UtilizadorID")
-                .LeftJoin<DOEstablecimento>("tblEstablecimento.ID = tblUtilizadorAnoLectivo.refEstablecimento")
+                .LeftJoin<DOEstablecimento>("tblEstablecimento.ID = tblUtilizadorAnoLectivo.refEstabelecimento")
                 .Where("tblCartao.Tipo = @CartaoVisitante and coalesce(tblCartao.Estado, 1) = 1").Parameters(new { CartaoVisitante = (int)CartaoTipos.Visitante });
             if (!string.IsNullOrWhiteSpace(texto))
                 query.Where("(tblUtilizador.NomeCompleto ilike @TextoVisitante or tblUtilizador.Nome ilike @TextoVisitante or tblUtilizador.BI ilike @TextoVisitante " +
