@@ -57,15 +57,15 @@ namespace SIGE.Business.Logica.Refeicoes
         {
             foreach (var item in items ?? new List<RefeicoesInfo>())
             {
-                if (item.Data.Date < DateTime.Today)
+                if (item.data.Date < DateTime.Today)
                     return Result.Error("Não é possível marcar refeições de dias anteriores");
                 var agenda = item.AgendaID > 0 ? App.DB2.FindByKey<DORefeicaoAgenda>(item.AgendaID) : null;
                 var produtoID = agenda != null ? agenda.refProduto : item.ProdutoID;
                 var periodoID = agenda != null ? agenda.refPeriodo.GetValueOrDefault() : item.PeriodoID;
-                var refeicao = Marcada(utilizadorID, item.Data, periodoID, item.RefeitorioID, produtoID);
+                var refeicao = Marcada(utilizadorID, item.data, periodoID, item.RefeitorioID, produtoID);
                 if (refeicao != null && refeicao.RefeicoesConsumidas > item.QuantidadePedida)
                     return Result.Error("A refeição já foi consumida");
-                refeicao = refeicao ?? new DORefeicao { refUtilizador = utilizadorID, DataRefeicao = item.Data.Date, refPeriodo = periodoID, refRefeitorio = item.RefeitorioID, refProduto = produtoID };
+                refeicao = refeicao ?? new DORefeicao { refUtilizador = utilizadorID, DataRefeicao = item.data.Date, refPeriodo = periodoID, refRefeitorio = item.RefeitorioID, refProduto = produtoID };
                 refeicao.RefeicoesMarcadas = item.QuantidadePedida;
                 if (agenda != null) refeicao.CustoRefeicao = agenda.Preco;
                 var r = App.DB2.Save(refeicao);
