@@ -230,6 +230,11 @@ namespace MioResources
         public static string PostoSemPontosDeAcessoAVisualizar { get { return ResourceManager.GetString("PostoSemPontosDeAcessoAVisualizar", Culture); } }
         public static string Tipo_de_cliente_nao_suportado { get { return ResourceManager.GetString("Tipo_de_cliente_nao_suportado", Culture); } }
         public static string Zonas { get { return ResourceManager.GetString("Zonas", Culture); } }
+        public static string A_carregar { get { return ResourceManager.GetString("A_carregar", Culture); } }
+        public static string Entidade { get { return ResourceManager.GetString("Entidade", Culture); } }
+        public static string Montante { get { return ResourceManager.GetString("Montante", Culture); } }
+        public static string Referencia { get { return ResourceManager.GetString("Referencia", Culture); } }
+        public static string Valor { get { return ResourceManager.GetString("Valor", Culture); } }
         public static string Aderir { get { return ResourceManager.GetString("Aderir", Culture); } }
         public static string Alarmes { get { return ResourceManager.GetString("Alarmes", Culture); } }
         public static string Alternar { get { return ResourceManager.GetString("Alternar", Culture); } }

@@ -139,5 +139,25 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal("Jantar completo", (string)Json(_site.Get("/Meals/GetMenuByRefeicaoAgenda?refeicaoAgenda=" + agenda.ID, cookie: cookie))["Produto"]);
             Assert.Equal(200, _site.Get("/Meals/Index", cookie: cookie).Status);
         }
+    
+        [Fact]
+        public void TheTopUpPageIsTheConfiguredPlatformsAndTheFeeOfACreditAuthorisationIsNone()
+        {
+            DOUtilizador aluno;
+            var cookie = Aluno("1717", out aluno);
+            Func<string, string> pagina = tipo => _site.Get("/Charging/Index?tipo=" + tipo, ajax: true, cookie: cookie).Body;
+            Assert.Contains("sg-subscribe-form", pagina("MeoWallet"));
+            Assert.Contains("/SPG/MetodosCarregamento", pagina("SIBSPaymentGateway"));
+            Assert.Contains("/Charging/MetodosCarregamento", pagina("PTPaymentGateway"));
+            Assert.Contains("/SIBS/MetodosCarregamento", pagina("DPGMBWayGateway"));
+            Assert.Contains("sg-charging-mbway", _site.Get("/Charging/MetodosCarregamento", ajax: true, cookie: cookie).Body);
+
+            var gratis = Json(_site.Post("/Charging/CalculateTax", "montante=20&tipo=100", cookie: cookie))["Value"];
+            Assert.Equal(0m, (decimal)gratis["Taxa"]);
+            DOConfigParam.SaveParam("MontanteMinimo", "5");
+            DOConfigParam.SaveParam("MontanteMaximo", "200");
+            Assert.Equal(0.3m, (decimal)Json(_site.Post("/Charging/CalculateTax", "montante=20&tipo=1", cookie: cookie))["Value"]["Taxa"]);
+            Assert.False((bool)Json(_site.Post("/Charging/CalculateTax", "montante=1&tipo=1", cookie: cookie))["Value"]["Ok"]);
+        }
     }
 }
