@@ -7,6 +7,7 @@ using System.Text;
 using IntegracoesDeDados.Logica.Inovar;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json.Linq;
+using QuabeLor.Core.Enums;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
@@ -426,6 +427,73 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal(new[] { true, true, false, true }, eventos.Select(e => e.Manual));
             Assert.All(eventos, e => Assert.Equal(41.15, e.Latitude));
             Assert.Equal(4, Json(Api("Autocarro/GetHistorico?OperadorID=" + operador.ID + "&autocarroID=" + autocarro.ID + "&percursoID=" + percurso.ID + "&linesPerPage=10&page=1", token))["Value"].Count());
+        }
+
+        [Fact]
+        public void AccessPointsListedInTheirHoursOpenThroughTheHubAndTheAccessesAndGatekeepersChecksAreListed()
+        {
+            long card;
+            var utilizador = Utilizador("6174", out card);
+            utilizador.ExternalID = card.ToString();
+            Assert.True(App.DB2.Update(utilizador).Ok);
+            var escola = new DOEstablecimento { Nome = "Escola " + card, IDMISI = 4321 };
+            Assert.True(App.DB2.Insert(escola).Ok);
+            var local = new DOAcessoLocal { Nome = "Local " + card, refEstablecimento = escola.ID };
+            DOAcessoRegraTime sempre = new DOAcessoRegraTime { AllDay = true, Feriados = true, DowDom = true, DowSeg = true, DowTer = true, DowQua = true, DowQui = true, DowSex = true, DowSab = true },
+                              nunca = new DOAcessoRegraTime { AllDay = true, Feriados = true };
+            Assert.True(App.DB2.Insert(local).Ok && App.DB2.Insert(sempre).Ok && App.DB2.Insert(nunca).Ok);
+            DOAcessoPonto porta = new DOAcessoPonto { Nome = "Porta " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = sempre.ID },
+                          fechada = new DOAcessoPonto { Nome = "Fechada " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = nunca.ID };
+            var regra = new DOAcessoRegra { Nome = "Regra " + card };
+            Assert.True(App.DB2.Insert(porta).Ok && App.DB2.Insert(fechada).Ok && App.DB2.Insert(regra).Ok);
+            Assert.True(App.DB2.Insert(new DOAcessoRegraUtilizador { refAcessoRegra = regra.ID, refUtilizador = utilizador.ID }).Ok);
+            foreach (var ponto in new[] { porta, fechada })
+            {
+                App.DB2.Execute("insert into tblAcessoRegraPonto (refAcessoRegra, refAcessoPonto) values (@Regra, @Ponto)", new { Regra = regra.ID, Ponto = ponto.ID });
+                Assert.True(App.DB2.Insert(new DOAcessoTerminal { refAcessoPonto = ponto.ID, refRedeEthernet = 1 }).Ok);
+            }
+            var controlador = new DOPostoHardware { refAcessoPonto = porta.ID };
+            Assert.True(App.DB2.Insert(controlador).Ok);
+            var token = Token(utilizador.ID);
+            var u = "utilizadorID=" + utilizador.ID;
+
+            Assert.Contains("Local " + card, Json(Api("Locais/Lista", token)).Select(l => (string)l["Nome"]));
+            Assert.Equal(new[] { porta.ID }, Json(Api("PontosAcesso/ByUtilizadorID?" + u + "&localID=" + local.ID, token)).Select(p => (long)p["Id"]));
+            using (var porteiro = new HubClient(_sites.HubUrl, "HardwareInterface", "porta" + card))
+            {
+                porteiro.Call("JoinGroupHardwareService", controlador.ID.ToString(), 0);
+                Assert.Equal("Fora do horário permitido", (string)Json(Api("PontosAcesso/Abrir?" + u + "&pontoAcessoID=" + fechada.ID, token))["Message"]);
+                Assert.True((bool)Json(Api("PontosAcesso/Abrir?" + u + "&pontoAcessoID=" + porta.ID, token))["Ok"]);
+                Assert.Equal(controlador.ID, (long)porteiro.WaitFor("Open")[0]);
+                Assert.Single(porteiro.Received("Open"));
+            }
+            var abertas = App.DB2.Query<DOUtilizadorAcesso>().Where("refUtilizador = @U").Parameters(new { U = utilizador.ID }).OrderBy("UtilizadorAcessoID").ToList();
+            Assert.Equal(new AccessValidation?[] { AccessValidation.NotAuth, AccessValidation.Ok }, abertas.Select(a => a.TipoAcesso));
+            Assert.All(abertas, a => Assert.StartsWith("[APP]", a.Motivo));
+
+            var validar = "OperadorID=1&pontoAcesso=" + porta.ID + "&tipo=1&";
+            Assert.Equal("E", (string)Json(Api("Porteiro/ValidaAcessoSerial?" + validar + "serial=S" + card, token))["Value"]["Sentido"]);
+            Assert.True((bool)Json(Api("Porteiro/ValidaAcessoCartao?" + validar + "NumeroCartao=" + card, token))["Value"]["Autorizado"]);
+            Assert.Equal("Cartão não registado", (string)Json(Api("Porteiro/ValidaAcessoCartao?" + validar + "NumeroCartao=1", token))["Value"]["Motivo"]);
+            Assert.Contains(porta.ID, Json(Api("Porteiro/GetPostosAcesso?OperadorID=1", token))["Value"].Select(p => (long)p["ID"]));
+            Assert.Equal(4, Json(Api("Porteiro/GetHistorico?OperadorID=1&pontoAcesso=" + porta.ID + "&linesPerPage=10&page=1", token))["Value"].Count());
+            Assert.Equal(3, Json(Api("PontosAcesso/Eventos?pontoAcessoID=" + porta.ID + "&linesPerPage=10&page=1", token)).Count()); // the unknown card's has no user
+
+            var acessos = Json(Api("Acessos/ByUtilizadorID?" + u + "&linesPerPage=10&page=1", token));
+            Assert.Equal(4, acessos.Count());
+            Assert.Equal(acessos.Count(), Json(Api("Acessos/TotalByUtilizadorID?" + u, token)).Value<int>());
+            Assert.Equal(2, Json(Api("Acessos/ByProcesso?processo=" + card + "&linesPerPage=2&page=2", token)).Count());
+            Assert.Contains("Fechada " + card, Json(Api("Acessos/ListaPontosDeAcesso", token)).Select(p => (string)p["Nome"]));
+
+            var entrada = DateTime.Today.AddHours(8);
+            Assert.True(App.DB2.Insert(new DOUtilizadorAcesso { refUtilizador = utilizador.ID, refPontoAcesso = porta.ID, refLocal = local.ID, Data = entrada, Hora = entrada, InOut = AcessoTipos.Entrada, TipoAcesso = AccessValidation.Ok }).Ok);
+            DORelogioRegisto.AddRelogioRegisto(utilizador.ID, porta.ID, false, "", entrada, AcessoTipos.Saida);
+            var pedido = "{\"ExternalIDS\":[" + card + "],\"IDsPontosDeAcesso\":[" + porta.ID + "],\"De\":\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\",\"Ate\":\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\"}";
+            var assiduidade = Json(Api("Acessos/AssiduidadeByExtermnalIDS", token, pedido));
+            Assert.Equal(4, assiduidade.Count());
+            var relogio = assiduidade.Single(a => (DateTime)a["Data"] == entrada);
+            Assert.Equal("Saída", (string)relogio["Sentido"]);
+            Assert.Equal(4321, (int)relogio["CodigoEscolaMISI"]);
         }
 
         [Fact]

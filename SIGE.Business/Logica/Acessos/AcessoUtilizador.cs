@@ -12,8 +12,8 @@ namespace SIGE.Business.Logica.Acessos
     /// the user at that time and direction: one of the point's own rules for the user's group or for everyone, or a rule given
     /// to the user, to a group of the user or the school's rule (UsaAcessoEscolar) that opens the point (the point's own first,
     /// its group's before everyone's); it allows or refuses, and the point's time profile must allow the moment (hour, weekday,
-    /// holiday).
-    /// Without <c>validaRegras</c> (an exit an operator allows) no rule is read.
+    /// holiday). Commands of a person (<c>leitura</c> false: an operator's manual pass, the app's remote opening) follow the
+    /// same rules as a device's read.
     /// </summary>
     public class AcessoUtilizador
     {
@@ -21,15 +21,13 @@ namespace SIGE.Business.Logica.Acessos
         readonly DOAcessoPonto _ponto;
         readonly AcessoTipos _tipo;
         readonly DateTime _data;
-        readonly bool _validaRegras;
 
-        public AcessoUtilizador(DOUtilizador utilizador, DOAcessoPonto ponto, AcessoTipos tipo, DateTime data, bool validaRegras = true)
+        public AcessoUtilizador(DOUtilizador utilizador, DOAcessoPonto ponto, AcessoTipos tipo, DateTime data, bool leitura = true)
         {
             _utilizador = utilizador;
             _ponto = ponto;
             _tipo = tipo;
             _data = data;
-            _validaRegras = validaRegras;
         }
 
         public UserAccessResults CanAccess()
@@ -45,21 +43,18 @@ namespace SIGE.Business.Logica.Acessos
             var grupo = _utilizador.Grupos.FirstOrDefault();
             result.UtilizadorGrupoID = _utilizador.refUtilizadorGrupo ?? (grupo == null ? (long?)null : grupo.refGrupo);
             result.AccessTypes = Sentido();
-            if (_validaRegras)
+            var regra = Regra(result);
+            if (regra == null)
+                return Recusa(result, "Sem permissão para " + _ponto.Nome);
+            result.Permit = regra.Permite;
+            result.Motivo = regra.Motivo ?? "";
+            result.ContaLotacao = regra.ContaLotacao;
+            result.AcessoRegraID = regra.ID;
+            if (result.Permit && _ponto.refAcessoRegraTimeProfile.HasValue)
             {
-                var regra = Regra(result);
-                if (regra == null)
-                    return Recusa(result, "Sem permissão para " + _ponto.Nome);
-                result.Permit = regra.Permite;
-                result.Motivo = regra.Motivo ?? "";
-                result.ContaLotacao = regra.ContaLotacao;
-                result.AcessoRegraID = regra.ID;
-                if (result.Permit && _ponto.refAcessoRegraTimeProfile.HasValue)
-                {
-                    var perfil = App.DB2.FindByKey<DOAcessoRegraTime>(_ponto.refAcessoRegraTimeProfile.Value);
-                    if (perfil != null && !Permite(perfil, _data, DOFeriado.EmFeriado(_data)))
-                        return Recusa(result, "Fora do horário permitido");
-                }
+                var perfil = App.DB2.FindByKey<DOAcessoRegraTime>(_ponto.refAcessoRegraTimeProfile.Value);
+                if (perfil != null && !Permite(perfil, _data, DOFeriado.EmFeriado(_data)))
+                    return Recusa(result, "Fora do horário permitido");
             }
             if (result.AccessTypes == AcessoTipos.Saida && _utilizador.IsAcompanhante())
                 result.ChamadaAcompanhante = App.DB2.Query<DOChamadaAcompanhantes>().Where("refAcompanhante = @Acompanhante and Finalizado = 0")
