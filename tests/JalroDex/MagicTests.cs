@@ -497,6 +497,110 @@ namespace SIGE.Tests.JalroDex
         }
 
         [Fact]
+        public void MovementsCarryTheRunningBalanceAndTheirTotalOpenPurchasesSplitByThePrintModeAndExitPermissionsAreUpdatedAndLogged()
+        {
+            long card;
+            var utilizador = Utilizador("5937", out card);
+            var conta = utilizador.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value;
+            var primeiro = SIGE.Business.Logica.Documentos.Bases.DocOperations.Carregamento(7m, conta).Value;
+            Assert.True(App.DB2.Insert(new DODocumentoLinha { refDocumento = primeiro.ID, Descricao = "Carregamento", Quant = 1, PrecoUnitario = 7, TotalSemIva = 7 }).Ok);
+            Assert.True(SIGE.Business.Logica.Documentos.Bases.DocOperations.Carregamento(5m, conta).Ok);
+            Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = conta.refPlano.Value, Valor = 2, Data = DateTime.Now, Descricao = "Acerto" }).Ok);
+            var token = Token(utilizador.ID);
+            var u = "utilizadorID=" + utilizador.ID + "&tipoConta=1";
+
+            var extrato = Json(Api("Movimentos/ByProcesso?processo=" + card + "&tipoConta=1&linesPerPage=10&page=1", token));
+            Assert.Equal(new[] { 10m, 12m, 7m }, extrato.Select(m => (decimal)m["Saldo"]));
+            Assert.Equal("Lançamento", (string)extrato[0]["Operacao"]);
+            var movimentos = Json(Api("Movimentos/ByUtilizadorID?" + u + "&linesPerPage=10&page=1", token));
+            Assert.Equal(new[] { 12m, 7m }, movimentos.Select(m => (decimal)m["Saldo"]));
+            Assert.Equal(movimentos.Count(), Json(Api("Movimentos/TotalByUtilizadorID?" + u, token)).Value<int>());
+            Assert.Equal(7m, (decimal)Json(Api("Movimentos/DetalhesByMovimento?documentoID=" + primeiro.ID, token)).Single()["Total"]);
+
+            var produto = new DOProduto { Descricao = "Senha " + card, ValidadeDias = 30 };
+            Assert.True(App.DB2.Insert(produto).Ok);
+            var compra = new DODocumento { Data = DateTime.Now, Descricao = "Compra " + card, Status = 30, refUtilizador = utilizador.ID };
+            Assert.True(App.DB2.Insert(compra).Ok);
+            var linha = new DODocumentoLinha { refDocumento = compra.ID, refProduto = produto.ID, Quant = 3, PrecoUnitario = 1.5m };
+            var entrega = new DOEntregaIncremental { refDocumento = compra.ID };
+            Assert.True(App.DB2.Insert(linha).Ok && App.DB2.Insert(entrega).Ok);
+            Assert.True(App.DB2.Insert(new DOEntregaIncrementalDetalhe { refEntregaPai = entrega.ID, refProduto = produto.ID, Quantidade = 3, refDocumentoLinha = linha.ID }).Ok);
+            Assert.True(App.DB2.Insert(new DOEntregaIncrementalDetalhe { refEntregaPai = entrega.ID, refProduto = produto.ID, Quantidade = -1, Tipo = 1 }).Ok);
+            var compras = "Compras/ByProcesso?processo=" + card + "&linesPerPage=1&page=";
+            try
+            {
+                DOConfigParam.SaveParam("SenhaValidadeDias", "10");
+                DOConfigParam.SaveParam("ImprimePreVenda", ImprimePreVendaTipos.Agrupado.ToString());
+                var agrupada = Json(Api(compras + "1", token)).Single();
+                Assert.Equal(compra.ID, (long)agrupada["ID"]);
+                Assert.Equal(2, (int)agrupada["Produtos"].Single()["Quantidade"]);
+                DOConfigParam.SaveParam("ImprimePreVenda", ImprimePreVendaTipos.CadaPedidoImpresso.ToString());
+                Assert.Equal(1, (int)Json(Api(compras + "2", token)).Single()["Produtos"][0]["Quantidade"]);
+                Assert.Empty(Json(Api(compras + "3", token)));
+                DOConfigParam.SaveParam("SenhaValidadeDias", "0");
+                Assert.Empty(Json(Api(compras + "1", token)));
+            }
+            finally { App.DB2.Delete<DOConfigParam>("Chave in ('SenhaValidadeDias', 'ImprimePreVenda') and refPosto is null", new { }); }
+
+            var ano = Matricula(utilizador);
+            var autorizacoes = "{\"refUtilizador\":" + utilizador.ID + ",\"PermissaoTotal\":true,\"HorasAlmoco\":false,\"Segunda\":true}";
+            Assert.True((bool)Json(Api("AutorizacoesSaida/UpdateAutorizacoes", token, autorizacoes))["Ok"]);
+            var guardadas = Json(Api("AutorizacoesSaida/GetAutorizacoes?utilizadorID=" + utilizador.ID, token));
+            Assert.True((bool)guardadas["PermissaoTotal"]);
+            Assert.False((bool)guardadas["Segunda"]);
+            var registo = App.DB2.Query<DOAcessoEscolar>().Where("refUtilizador = @U").Parameters(new { U = utilizador.ID }).ToList().Single();
+            Assert.True(registo.AcessoSeg && registo.AcessoLivre);
+            Assert.Equal(ano.ID, registo.refAnoLetivo);
+            Assert.Equal("Não existem tuplos", (string)Json(Api("AutorizacoesSaida/UpdateAutorizacoes", token, "{\"refUtilizador\":-1}"))["Message"]);
+        }
+
+        [Fact]
+        public void PhotosAndNewsPicturesAnswerTheirBytesAndTimetablesTheClassesOrTheUsersOwnEntries()
+        {
+            long card, cardDocente;
+            var aluno = Utilizador("7395", out card);
+            byte[] png;
+            using (var imagem = new System.Drawing.Bitmap(4, 4))
+            using (var bytes = new MemoryStream())
+            {
+                imagem.Save(bytes, System.Drawing.Imaging.ImageFormat.Png);
+                png = bytes.ToArray();
+            }
+            var foto = new DOImagem { Tipo = 2, Nome = "foto" + card, Imagem = png };
+            Assert.True(App.DB2.Insert(foto).Ok);
+            aluno.refImagem = foto.ID;
+            Assert.True(App.DB2.Update(aluno).Ok);
+            var token = Token(aluno.ID);
+            var u = "utilizadorID=" + aluno.ID;
+
+            var jpeg = Convert.FromBase64String((string)Json(Api("Utilizador/GetFotografia?" + u, token))["Value"]);
+            Assert.Equal(new byte[] { 0xFF, 0xD8, 0xFF }, jpeg.Take(3));
+            Assert.Equal(jpeg, Convert.FromBase64String(Json(Api("Utilizador/GetFotografiaUser?" + u, token)).Value<string>()));
+            var anexo = Api("Utilizador/GetFotografiaUsers?" + u, token);
+            Assert.Contains("Content-Type: image/jpeg", anexo.Headers);
+            Assert.Contains("filename=foto" + card + ".jpeg", anexo.Headers);
+
+            Assert.True(App.DB2.Insert(new DOInformacaoPortal { Titulo = "Notícia " + card, Conteudo = "Texto", refImagem = foto.ID, refPortalChaveLocalizacao = 5 }).Ok);
+            Assert.True(App.DB2.Insert(new DOInformacaoPortal { Titulo = "Antiga " + card, TemValidade = true, DataInicio = DateTime.Today.AddDays(-9), DataFim = DateTime.Today.AddDays(-2), refPortalChaveLocalizacao = 5 }).Ok);
+            Assert.True(App.DB2.Insert(new DOInformacaoPortal { Titulo = "Outra " + card, refPortalChaveLocalizacao = 1 }).Ok);
+            var noticia = Json(Api("Noticias/GetNoticias", token)).Single(n => ((string)n["Titulo"]).EndsWith(" " + card));
+            Assert.Equal("Notícia " + card, (string)noticia["Titulo"]);
+            Assert.Contains("attachment; filename=\"imagem.jpg\"", Api("Noticias/GetImagem?imagemID=" + noticia["refImagem"], token).Headers);
+
+            var ano = Matricula(aluno);
+            var turma = new DOTurma { Nome = "Turma " + card };
+            var disciplina = new DODisciplina { Nome = "Matemática" };
+            Assert.True(App.DB2.Insert(turma).Ok && App.DB2.Insert(disciplina).Ok);
+            App.DB2.Execute("update tblUtilizadorAnoLectivo set refTurma = @Turma where refUtilizador = @Aluno", new { Turma = turma.ID, Aluno = aluno.ID });
+            var docente = Utilizador("7396", out cardDocente, (int)UtilizadorGrupoTipos.Docente);
+            if (!ano.Inicio.HasValue) Assert.True(App.DB2.UpdateProperties<DOAnoLectivo>(new { Inicio = DateTime.Today.AddMonths(-6), Fim = DateTime.Today.AddMonths(6) }, ano.ID).Ok);
+            foreach (var tipo in new[] { 0, 1, 2 })
+                Assert.True(App.DB2.Insert(new DOHorario { refTurma = tipo == 0 ? turma.ID : (long?)null, refUtilizador = docente.ID, refDisciplina = disciplina.ID, Tipo = tipo, DiaDaSemana = DayOfWeek.Monday, Inicio = DateTime.Today.AddHours(8 + tipo) }).Ok);
+            Assert.Equal("Matemática", (string)Json(Api("Horario/ByUtilizadorID?" + u, token)).Single()["Disciplina"]);
+            Assert.Equal(3, Json(Api("Horario/ByUtilizadorID?utilizadorID=" + docente.ID, Token(docente.ID))).Count());
+        }
+
+        [Fact]
         public void MessagesAnswerAnErrorOnMagicWhereNoPrincipalOfThePortalIsSet()
         {
             long card;
