@@ -263,7 +263,7 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal(12.5m, (decimal)Json(Call("GET", "UtilizadoresApp/GetSaldoNormal?utilizadorID=" + aluno.ID, Inovar)));
         }
         /// <summary>A canteen, a period and a meal with its schedule tomorrow (its menu: a dish and a soup; cancel until 10:00 the day before).</summary>
-        static DORefeicaoAgenda Agenda(decimal preco = 1.46m)
+        internal static DORefeicaoAgenda Agenda(decimal preco = 1.46m)
         {
             var regra = Novo(new DORefeicaoRegra { Nome = "Regra ET", CancelarHora = new DateTime(2000, 1, 1, 10, 0, 0), CancelarDias = 1 });
             var agenda = Novo(new DORefeicaoAgenda

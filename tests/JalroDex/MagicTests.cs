@@ -102,6 +102,22 @@ namespace SIGE.Tests.JalroDex
             return ano;
         }
 
+        /// <summary>Puts back, when disposed, the settings' values (or their absence) as they are now.</summary>
+        sealed class Parametros : IDisposable
+        {
+            readonly System.Collections.Generic.Dictionary<string, string> _antes;
+            public Parametros(params string[] chaves)
+            {
+                _antes = chaves.ToDictionary(c => c, c => App.DB2.Query<DOConfigParam>().Where("Chave = @c and refPosto is null").Parameters(new { c }).FirstOrDefault()?.Valor);
+            }
+            public void Dispose()
+            {
+                foreach (var p in _antes)
+                    if (p.Value == null) App.DB2.Delete<DOConfigParam>("Chave = @Chave and refPosto is null", new { Chave = p.Key });
+                    else DOConfigParam.SaveParam(p.Key, p.Value);
+            }
+        }
+
         static string JwtOf(DateTime expires, string key)
         {
             var credentials = new SigningCredentials(new SymmetricSecurityKey(Encoding.UTF8.GetBytes(key)), SecurityAlgorithms.HmacSha256);
@@ -365,6 +381,30 @@ namespace SIGE.Tests.JalroDex
             Assert.True((bool)Json(Api("Carregamento/CarregamentoMBWAY?" + u + "&numeroTelemovel=912345678&valor=10", token, ""))["Ok"]);
             Assert.NotEmpty((string)Json(Api("Carregamento/CarregamentoGatewayMultibanco?" + u + "&valor=10", token, ""))["Value"]["Referencia"]);
             Assert.Equal(12.5m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>());
+
+            using (new Parametros("MultibancoVisivel", "APIPagamentoTipos", "IntegracaoSIGAActiva", "VendeProdutosPelaContaSIGA", "MontanteMinimo", "MontanteMaximo", "TermosCondicoesWallet", "TermosCondicoesWalletPdf"))
+            {
+                foreach (var p in new[] { "MultibancoVisivel=true", "APIPagamentoTipos=ValnotraWallet", "IntegracaoSIGAActiva=false", "MontanteMinimo=5", "MontanteMaximo=100", "TermosCondicoesWallet=<p>Termos</p>", "TermosCondicoesWalletPdf=termos.pdf" })
+                    DOConfigParam.SaveParam(p.Split('=')[0], p.Split('=')[1]);
+                Assert.True((bool)Json(Api("Carregamento/CarregamentoAtivo", token))["Value"]);
+                Assert.Equal(4, Json(Api("Carregamento/GetModosDisponiveis?" + u, token))["Value"].Count());
+                var carteira = Json(Api("Carregamento/CarregamentoDisponivel?" + u, token))["Value"];
+                Assert.Equal(1, (int)carteira["Interface"]);
+                Assert.EndsWith(" - 1,5%", (string)carteira["Tipos"][0]["Comissoes"][0]);
+                var taxa = Json(Api("Carregamento/CalcularTaxa?montante=10,00&tipo=1", token))["Value"];
+                Assert.Equal(0.15m, (decimal)taxa["Taxa"]);
+                Assert.False((bool)Json(Api("Carregamento/CalcularTaxa?montante=1&tipo=1", token))["Value"]["Ok"]);
+                Assert.Equal("<p>Termos</p>", (string)Json(Api("Carregamento/GetTermosCondicoes?" + u, token))["Value"]);
+                Assert.Equal("termos.pdf", (string)Json(Api("Carregamento/GetTermosCondicoesPdf?" + u, token))["Value"]);
+                DOConfigParam.SaveParam("APIPagamentoTipos", "Gateway");
+                var gateway = Json(Api("Carregamento/CarregamentoDisponivel?" + u, token))["Value"];
+                Assert.Equal(2, (int)gateway["Interface"]);
+                Assert.Equal(100m, (decimal)gateway["Tipos"][1]["ValorMaximo"]);
+                DOConfigParam.SaveParam("IntegracaoSIGAActiva", "true");
+                Assert.Equal(3, (int)Json(Api("Carregamento/CarregamentoDisponivel?" + u, token))["Value"]["Interface"]);
+                DOConfigParam.SaveParam("VendeProdutosPelaContaSIGA", "true");
+                Assert.False((bool)Json(Api("Carregamento/CarregamentoAtivo", token))["Value"]);
+            }
         }
 
         [Fact]
@@ -598,6 +638,68 @@ namespace SIGE.Tests.JalroDex
                 Assert.True(App.DB2.Insert(new DOHorario { refTurma = tipo == 0 ? turma.ID : (long?)null, refUtilizador = docente.ID, refDisciplina = disciplina.ID, Tipo = tipo, DiaDaSemana = DayOfWeek.Monday, Inicio = DateTime.Today.AddHours(8 + tipo) }).Ok);
             Assert.Equal("Matemática", (string)Json(Api("Horario/ByUtilizadorID?" + u, token)).Single()["Disciplina"]);
             Assert.Equal(3, Json(Api("Horario/ByUtilizadorID?utilizadorID=" + docente.ID, Token(docente.ID))).Count());
+        }
+
+        [Fact]
+        public void MealsAreBookedPaidAndChangedTheirMenusReadByTheMealSettingAndSIGAGivesItsLinksInstead()
+        {
+            long card;
+            var aluno = Utilizador("8264", out card);
+            Matricula(aluno);
+            var agenda = ElteTecTests.Agenda();
+            var peixe = new DOProduto { Descricao = "Peixe " + card, Tipo = 2 };
+            Assert.True(App.DB2.Insert(peixe).Ok);
+            var outra = new DORefeicaoAgenda { refProduto = peixe.ID, refRefeitorio = agenda.refRefeitorio, refPeriodo = agenda.refPeriodo, Inicio = agenda.Inicio, Fim = agenda.Fim, Preco = 2 };
+            Assert.True(App.DB2.Insert(outra).Ok);
+            var amanha = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
+            var token = Token(aluno.ID);
+            var u = "utilizadorID=" + aluno.ID;
+            Func<int, string> refeicoes = n => "[{\"Data\":\"" + amanha + "\",\"AgendaID\":" + agenda.ID + ",\"RefeitorioID\":" + agenda.refRefeitorio + ",\"Quantidade\":" + n + "}]";
+            Func<int> marcadas = () => (int)Json(Api("Refeicoes/EntreDatas?inicio=" + amanha + "&fim=" + amanha + "&" + u, token))[0]["Agendas"].Single(a => (long)a["ID"] == agenda.ID)["Marcadas"];
+            var dia = "&periodoID=" + agenda.refPeriodo + "&refeitorioID=" + agenda.refRefeitorio;
+
+            Assert.False((bool)Json(Api("Refeicoes/TemRefeicoesMultiplas?" + u, token))["Value"]);
+            Assert.True((bool)Json(Api("Refeicoes/Marcar?" + u, token, refeicoes(1)))["Ok"]);
+            Assert.Equal(1, marcadas());
+            Assert.Equal("", (string)Json(Api("Refeicoes/EmentaUrl", token))["Value"]);
+            Assert.False((bool)Json(Api("Refeicoes/PermiteTrocarPrato", token))["Value"]);
+            using (new Parametros("TipoDeRefeicoes", "RefeicaoVendaDinheiro", "IntegracaoSIGAActiva", "UrlSIGA"))
+            {
+                var ementa = "Refeicoes/Ementa?data=" + amanha + "&" + u + dia + "&produtoID=" + agenda.refProduto;
+                DOConfigParam.SaveParam("TipoDeRefeicoes", "Simples");
+                Assert.Equal("Bacalhau à Brás", (string)Json(Api(ementa, token))["Prato1"]);
+                DOConfigParam.SaveParam("TipoDeRefeicoes", "Complexas");
+                var menu = new DOMenu { Nome = "Menu " + card };
+                Assert.True(App.DB2.Insert(menu).Ok);
+                App.DB2.Execute("update tblMenuAgenda set refMenu = @Menu where refRefeicaoAgenda = @Agenda", new { Menu = menu.ID, Agenda = agenda.ID });
+                var composta = Json(Api(ementa, token));
+                Assert.Equal("Sopa de legumes", (string)composta["Sopa"]);
+                Assert.Equal("Pode cancelar esta refeição até as 10:00 do dia " + DateTime.Today.ToString("dd/MM/yyyy"), (string)composta["NotaDesmarcarRefeicao"]);
+
+                Assert.Empty(Json(Api("Refeicoes/GetModoPagamento", token))["Value"]);
+                DOConfigParam.SaveParam("RefeicaoVendaDinheiro", "Faturacao");
+                Assert.Equal(new[] { 1, 10 }, Json(Api("Refeicoes/GetModoPagamento", token))["Value"].Select(m => (int)m));
+                Assert.True((bool)Json(Api("Refeicoes/Comprar?" + u + "&modoPagamento=ContaCartao", token, refeicoes(2)))["Ok"]);
+                Assert.Equal(2, marcadas());
+                var mbway = Json(Api("Refeicoes/Comprar?" + u + "&modoPagamento=MBWAY&telemovel=912345678", token, refeicoes(3)));
+                Assert.NotEmpty((string)mbway["Value"]["Referencia"]);
+                Assert.Equal(2, marcadas());
+
+                var pratos = Json(Api("Refeicoes/GetPratosDia?targetDate=" + amanha + dia, token))["Value"];
+                Assert.Equal(new[] { agenda.ID, outra.ID }, pratos.Select(p => (long)p["ID"]).OrderBy(id => id));
+                var troca = Json(Api("Refeicoes/ModificarPrato?" + u + "&data=" + amanha + dia + "&produtoID=" + agenda.refProduto + "&quantidade=1&produtoNovoID=" + peixe.ID, token, ""));
+                Assert.Equal("Almoço: Peixe " + card, (string)troca["Message"]);
+                Assert.Equal(peixe.ID, App.DB2.Query<DORefeicao>().Where("refUtilizador = @U").Parameters(new { U = aluno.ID }).FirstOrDefault().refProduto);
+
+                Assert.Equal("A integração com o SIGA não está ativa", (string)Json(Api("Refeicoes/GetUrlSIGAEmenta?" + u, token))["Message"]);
+                DOConfigParam.SaveParam("IntegracaoSIGAActiva", "true");
+                DOConfigParam.SaveParam("UrlSIGA", "http://siga.example/");
+                Assert.True(App.DB2.Insert(new DOSIGAUtilizador { refUtilizador = aluno.ID, IDSiga = "S" + card }).Ok);
+                Assert.Null((string)Json(Api(ementa, token))["Prato1"]);
+                Assert.Equal("\"http://siga.example/refeicoes?id=S" + card + "\"", Api("Refeicoes/GetUrlSIGA?" + u, token).Body);
+                Assert.Equal("http://siga.example/ementa?id=S" + card, (string)Json(Api("Refeicoes/GetUrlSIGAEmenta?" + u, token))["Value"]);
+                Assert.Equal("http://siga.example/carregamento?id=S" + card, (string)Json(Api("Carregamento/GetUrlSIGA?" + u, token))["Value"]);
+            }
         }
 
         [Fact]
