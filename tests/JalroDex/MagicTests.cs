@@ -396,6 +396,10 @@ namespace SIGE.Tests.JalroDex
                 Assert.False((bool)Json(Api("Carregamento/CalcularTaxa?montante=1&tipo=1", token))["Value"]["Ok"]);
                 Assert.Equal("<p>Termos</p>", (string)Json(Api("Carregamento/GetTermosCondicoes?" + u, token))["Value"]);
                 Assert.Equal("termos.pdf", (string)Json(Api("Carregamento/GetTermosCondicoesPdf?" + u, token))["Value"]);
+                Assert.NotEmpty((string)Json(Api("Carregamento/CarregamentoMultibancoOnline?" + u + "&valor=20", token, ""))["Value"]["Referencia"]);
+                Assert.False((bool)Json(Api("Carregamento/CarregamentoMultibancoOnline?" + u + "&valor=200", token, ""))["Ok"]);
+                Assert.True((bool)Json(Api("Carregamento/CarregamentoGatewayMBWAY?" + u + "&numeroTelemovel=912345678&valor=10", token, ""))["Ok"]);
+                Assert.Equal(12.5m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>());
                 DOConfigParam.SaveParam("APIPagamentoTipos", "Gateway");
                 var gateway = Json(Api("Carregamento/CarregamentoDisponivel?" + u, token))["Value"];
                 Assert.Equal(2, (int)gateway["Interface"]);
@@ -436,6 +440,7 @@ namespace SIGE.Tests.JalroDex
             Assert.True(Json(Api("Alertas/SetLida?alertaID=" + alerta.ID, token)).Value<bool>());
             Assert.True(App.DB2.FindByKey<DOUtilizadorAlerta>(alerta.ID).Lida);
             Assert.Single(Json(Api("NorlaRio/GetFerias?" + u, token)));
+            Assert.True(Json(Api("NorlaRio/SetLida?alertaID=" + alerta.ID, token)).Value<bool>());
         }
 
         [Fact]
@@ -467,6 +472,14 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal(new[] { true, true, false, true }, eventos.Select(e => e.Manual));
             Assert.All(eventos, e => Assert.Equal(41.15, e.Latitude));
             Assert.Equal(4, Json(Api("Autocarro/GetHistorico?OperadorID=" + operador.ID + "&autocarroID=" + autocarro.ID + "&percursoID=" + percurso.ID + "&linesPerPage=10&page=1", token))["Value"].Count());
+            var qrcode = Uri.EscapeDataString(SIGE.Business.QRCode.QRCodeAccess.Generate(aluno));
+            Assert.True((bool)Json(Api("Autocarro/ValidaAcessoQRCode?" + viagem + "&qrcode=" + qrcode, token))["Value"]["Autorizado"]);
+
+            DOBusParagem primeira = new DOBusParagem { Designacao = "Escola" }, segunda = new DOBusParagem { Designacao = "Praça" };
+            Assert.True(App.DB2.Insert(segunda).Ok && App.DB2.Insert(primeira).Ok);
+            Assert.True(App.DB2.Insert(new DOBusPrecursoParagem { refPrecurso = percurso.ID, refParagem = segunda.ID, Ordem = 2 }).Ok);
+            Assert.True(App.DB2.Insert(new DOBusPrecursoParagem { refPrecurso = percurso.ID, refParagem = primeira.ID, Ordem = 1 }).Ok);
+            Assert.Equal(new[] { "Escola", "Praça" }, Json(Api("Autocarro/GetParagens?percursoID=" + percurso.ID, token))["Value"].Select(p => (string)p["Nome"]));
         }
 
         [Fact]
@@ -710,6 +723,13 @@ namespace SIGE.Tests.JalroDex
             var resposta = Api("Mensagens/GetMensagens?utilizadorID=" + utilizador.ID, Token(utilizador.ID));
             Assert.Equal(500, resposta.Status);
             Assert.Contains("InvalidCastException", resposta.Body);
+
+            var mensagem = new DOMensagem { Assunto = "Reunião", Texto = "Texto", DataEnvio = DateTime.Now };
+            Assert.True(App.DB2.Insert(mensagem).Ok);
+            var destino = new DOMensagemDestino { refMensagem = mensagem.ID, refUtilizador = utilizador.ID };
+            Assert.True(App.DB2.Insert(destino).Ok);
+            Assert.True(Json(Api("Mensagens/SetMensagemLidaByMensagemId?mensagemOrigemId=" + destino.ID + "&utilizadorID=" + utilizador.ID, Token(utilizador.ID))).Value<bool>());
+            Assert.NotNull(App.DB2.FindByKey<DOMensagemDestino>(destino.ID).DataLeitura);
         }
     }
 }
