@@ -488,6 +488,7 @@ namespace SIGE.Tests.JalroDex
             long card;
             var utilizador = Utilizador("6174", out card);
             utilizador.ExternalID = card.ToString();
+            utilizador.UsaAcessoEscolar = true;
             Assert.True(App.DB2.Update(utilizador).Ok);
             var escola = new DOEstablecimento { Nome = "Escola " + card, IDMISI = 4321 };
             Assert.True(App.DB2.Insert(escola).Ok);
@@ -496,22 +497,25 @@ namespace SIGE.Tests.JalroDex
                               nunca = new DOAcessoRegraTime { AllDay = true, Feriados = true };
             Assert.True(App.DB2.Insert(local).Ok && App.DB2.Insert(sempre).Ok && App.DB2.Insert(nunca).Ok);
             DOAcessoPonto porta = new DOAcessoPonto { Nome = "Porta " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = sempre.ID },
-                          fechada = new DOAcessoPonto { Nome = "Fechada " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = nunca.ID };
-            var regra = new DOAcessoRegra { Nome = "Regra " + card };
-            Assert.True(App.DB2.Insert(porta).Ok && App.DB2.Insert(fechada).Ok && App.DB2.Insert(regra).Ok);
+                          fechada = new DOAcessoPonto { Nome = "Fechada " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = nunca.ID },
+                          patio = new DOAcessoPonto { Nome = "Entrada " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = sempre.ID },
+                          semTerminal = new DOAcessoPonto { Nome = "Sem terminal " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = sempre.ID };
+            DOAcessoRegra regra = new DOAcessoRegra { Nome = "Regra " + card }, escolar = new DOAcessoRegra { Nome = "Escolar " + card };
+            Assert.True(new[] { porta, fechada, patio, semTerminal }.All(o => App.DB2.Insert(o).Ok) && App.DB2.Insert(regra).Ok && App.DB2.Insert(escolar).Ok);
             Assert.True(App.DB2.Insert(new DOAcessoRegraUtilizador { refAcessoRegra = regra.ID, refUtilizador = utilizador.ID }).Ok);
-            foreach (var ponto in new[] { porta, fechada })
+            foreach (var ponto in new[] { porta, fechada, patio, semTerminal })
             {
-                App.DB2.Execute("insert into tblAcessoRegraPonto (refAcessoRegra, refAcessoPonto) values (@Regra, @Ponto)", new { Regra = regra.ID, Ponto = ponto.ID });
-                Assert.True(App.DB2.Insert(new DOAcessoTerminal { refAcessoPonto = ponto.ID, refRedeEthernet = 1 }).Ok);
+                App.DB2.Execute("insert into tblAcessoRegraPonto (refAcessoRegra, refAcessoPonto) values (@Regra, @Ponto)", new { Regra = ponto == patio ? escolar.ID : regra.ID, Ponto = ponto.ID });
+                if (ponto != semTerminal) Assert.True(App.DB2.Insert(new DOAcessoTerminal { refAcessoPonto = ponto.ID, refRedeEthernet = 1 }).Ok);
             }
+            Assert.True(App.DB2.UpdateProperties<DOUtilizador>(new { refAcessoRegraEscolar = escolar.ID }, utilizador.ID).Ok);
             var controlador = new DOPostoHardware { refAcessoPonto = porta.ID };
             Assert.True(App.DB2.Insert(controlador).Ok);
             var token = Token(utilizador.ID);
             var u = "utilizadorID=" + utilizador.ID;
 
             Assert.Contains("Local " + card, Json(Api("Locais/Lista", token)).Select(l => (string)l["Nome"]));
-            Assert.Equal(new[] { porta.ID }, Json(Api("PontosAcesso/ByUtilizadorID?" + u + "&localID=" + local.ID, token)).Select(p => (long)p["Id"]));
+            Assert.Equal(new[] { patio.ID, porta.ID }, Json(Api("PontosAcesso/ByUtilizadorID?" + u + "&localID=" + local.ID, token)).Select(p => (long)p["Id"]));
             using (var porteiro = new HubClient(_sites.HubUrl, "HardwareInterface", "porta" + card))
             {
                 porteiro.Call("JoinGroupHardwareService", controlador.ID.ToString(), 0);
