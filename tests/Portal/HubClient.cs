@@ -11,7 +11,8 @@ namespace SIGE.Tests.Portal
 {
     /// <summary>
     /// A client of the site's hub HardwareHub, as a workstation's hardware service (app, machineName) or a browser's page
-    /// (app=browser, its hostname and AUTH cookies) connects; it keeps what the hub sends it.
+    /// (app=browser, its hostname and AUTH cookies) or an AccessIO door controller (Identificador) connects; it keeps what the
+    /// hub sends it.
     /// </summary>
     sealed class HubClient : IDisposable
     {
@@ -19,11 +20,15 @@ namespace SIGE.Tests.Portal
         public readonly IHubProxy Hub;
         readonly List<JObject> _received = new List<JObject>();
 
-        public HubClient(string url, string app, string machineName = null, string hostname = null, string authCookie = null, string callerMachineName = null)
+        public HubClient(string url, string app, string machineName = null, string hostname = null, string authCookie = null, string callerMachineName = null,
+                         string identificador = null)
         {
             var query = new Dictionary<string, string> { { "app", app } };
             if (machineName != null) query["machineName"] = machineName;
+            if (identificador != null) query["Identificador"] = identificador;
             Connection = new HubConnection(url, query) { CookieContainer = new CookieContainer() };
+            // (a client process opens 2 connections a server by default: the clients' long polls would hold the sends back)
+            ServicePointManager.FindServicePoint(new Uri(url)).ConnectionLimit = 100;
             if (hostname != null) Connection.CookieContainer.Add(new Uri(url), new Cookie("hostname", hostname));
             if (authCookie != null) Connection.CookieContainer.Add(new Uri(url), new Cookie("AUTH", authCookie.Substring("AUTH=".Length)));
             Hub = Connection.CreateHubProxy("HardwareHub");
