@@ -103,7 +103,7 @@ namespace SIGE.Tests.JalroDex
         }
 
         /// <summary>Puts back, when disposed, the settings' values (or their absence) as they are now.</summary>
-        sealed class Parametros : IDisposable
+        internal sealed class Parametros : IDisposable
         {
             readonly System.Collections.Generic.Dictionary<string, string> _antes;
             public Parametros(params string[] chaves)
@@ -728,9 +728,9 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal(500, resposta.Status);
             Assert.Contains("InvalidCastException", resposta.Body);
 
-            var mensagem = new DOMensagem { Assunto = "Reunião", Texto = "Texto", DataEnvio = DateTime.Now };
+            var mensagem = new DOMensagemOrigem { Assunto = "Reunião", Text = "Texto", DataEnvio = DateTime.Now };
             Assert.True(App.DB2.Insert(mensagem).Ok);
-            var destino = new DOMensagemDestino { refMensagem = mensagem.ID, refUtilizador = utilizador.ID };
+            var destino = new DOMensagemDestino { refMensagemOrigem = mensagem.ID, refDestinatario = utilizador.ID };
             Assert.True(App.DB2.Insert(destino).Ok);
             Assert.True(Json(Api("Mensagens/SetMensagemLidaByMensagemId?mensagemOrigemId=" + destino.ID + "&utilizadorID=" + utilizador.ID, Token(utilizador.ID))).Value<bool>());
             Assert.NotNull(App.DB2.FindByKey<DOMensagemDestino>(destino.ID).DataLeitura);

@@ -40,7 +40,7 @@ namespace SIGE.Tests.JalroDex
             Assert.Contains("transactions-client-row-template", _site.Get("/Transactions/_Transaction?contaId=" + conta.ID + "&contaName=Eu&tipo=1", ajax: true, cookie: cookie).Body);
             Assert.Equal(200, _site.Get("/Transactions/Index", cookie: cookie).Status);
         }
-    
+
         [Fact]
         public void AGatewayTopUpStaysPendingUntilItsPaidCallbackTopsUpTheAccountOnce()
         {
@@ -53,27 +53,30 @@ namespace SIGE.Tests.JalroDex
             Assert.True(App.DB2.Insert(tipo).Ok);
             var serie = new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, Activa = true };
             Assert.True(App.DB2.Insert(serie).Ok);
-            DOConfigParam.SaveParam("CaixaCarregamentoMB", caixa.ID.ToString());
-            DOConfigParam.SaveParam("SerieCarregamentoMB", serie.ID.ToString());
-            DOConfigParam.SaveParam("SIBSEntidade", "21098");
+            using (new MagicTests.Parametros("CaixaCarregamentoMB", "SerieCarregamentoMB", "SIBSEntidade"))
+            {
+                DOConfigParam.SaveParam("CaixaCarregamentoMB", caixa.ID.ToString());
+                DOConfigParam.SaveParam("SerieCarregamentoMB", serie.ID.ToString());
+                DOConfigParam.SaveParam("SIBSEntidade", "21098");
 
-            var pedido = Json(_site.Post("/Charging/Carregar", "Tipo=Gateway_Multibanco&Valor=20", cookie: cookie));
-            Assert.True((bool)pedido["Ok"], pedido.ToString());
-            var referencia = (string)pedido["Value"]["Referencia"];
-            Assert.Equal("21098", (string)pedido["Value"]["Entidade"]);
-            Assert.NotEqual("Success", DODocumentoAPI.GetByTransactionID(referencia).Estado);
-            Func<string, Response> notificacao = id => _site.Post("/Charging/CallbackEasypay", "{\"id\":\"" + id + "\",\"status\":\"success\"}", contentType: "application/json");
-            Assert.Equal(500, notificacao(referencia).Status);
-            Assert.Equal(0m, aluno.GetSaldoNormal());
+                var pedido = Json(_site.Post("/Charging/Carregar", "Tipo=Gateway_Multibanco&Valor=20", cookie: cookie));
+                Assert.True((bool)pedido["Ok"], pedido.ToString());
+                var referencia = (string)pedido["Value"]["Referencia"];
+                Assert.Equal("21098", (string)pedido["Value"]["Entidade"]);
+                Assert.NotEqual("Success", DODocumentoAPI.GetByTransactionID(referencia).Estado);
+                Func<string, Response> notificacao = id => _site.Post("/Charging/CallbackEasypay", "{\"id\":\"" + id + "\",\"status\":\"success\"}", contentType: "application/json");
+                Assert.Equal(500, notificacao(referencia).Status);
+                Assert.Equal(0m, aluno.GetSaldoNormal());
 
-            Assert.True((bool)_site.Call("Pagamentos.Servico, Pagamentos", "MarcarPago", referencia, 0m));
-            Assert.Equal(200, notificacao(referencia).Status);
-            Assert.Equal(200, notificacao(referencia).Status);
-            Assert.Equal(20m, aluno.GetSaldoNormal());
-            Assert.Equal("Success", DODocumentoAPI.GetByTransactionID(referencia).Estado);
-            Assert.Equal(500, notificacao("desconhecida").Status);
+                Assert.True((bool)_site.Call("Pagamentos.Servico, Pagamentos", "MarcarPago", referencia, 0m));
+                Assert.Equal(200, notificacao(referencia).Status);
+                Assert.Equal(200, notificacao(referencia).Status);
+                Assert.Equal(20m, aluno.GetSaldoNormal());
+                Assert.Equal("Success", DODocumentoAPI.GetByTransactionID(referencia).Estado);
+                Assert.Equal(500, notificacao("desconhecida").Status);
+            }
         }
-    
+
         [Fact]
         public void TheShopSellsAPickupPointsPageToTheUsersAccountsAndRefusesAnAccountItLacks()
         {
@@ -106,7 +109,7 @@ namespace SIGE.Tests.JalroDex
             Assert.Contains("/Store/Postos", _site.Get("/Store/Index", cookie: cookie).Body);
             Assert.Contains("sg-grid-store-history", _site.Get("/Store/Historico", cookie: cookie).Body);
         }
-    
+
         [Fact]
         public void TheMealsCalendarShowsTheDaysBookingsHolidaysAndBreaksAndASchedulesMenu()
         {
@@ -139,7 +142,7 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal("Jantar completo", (string)Json(_site.Get("/Meals/GetMenuByRefeicaoAgenda?refeicaoAgenda=" + agenda.ID, cookie: cookie))["Produto"]);
             Assert.Equal(200, _site.Get("/Meals/Index", cookie: cookie).Status);
         }
-    
+
         [Fact]
         public void TheTopUpPageIsTheConfiguredPlatformsAndTheFeeOfACreditAuthorisationIsNone()
         {
@@ -154,10 +157,13 @@ namespace SIGE.Tests.JalroDex
 
             var gratis = Json(_site.Post("/Charging/CalculateTax", "montante=20&tipo=100", cookie: cookie))["Value"];
             Assert.Equal(0m, (decimal)gratis["Taxa"]);
-            DOConfigParam.SaveParam("MontanteMinimo", "5");
-            DOConfigParam.SaveParam("MontanteMaximo", "200");
-            Assert.Equal(0.3m, (decimal)Json(_site.Post("/Charging/CalculateTax", "montante=20&tipo=1", cookie: cookie))["Value"]["Taxa"]);
-            Assert.False((bool)Json(_site.Post("/Charging/CalculateTax", "montante=1&tipo=1", cookie: cookie))["Value"]["Ok"]);
+            using (new MagicTests.Parametros("MontanteMinimo", "MontanteMaximo"))
+            {
+                DOConfigParam.SaveParam("MontanteMinimo", "5");
+                DOConfigParam.SaveParam("MontanteMaximo", "200");
+                Assert.Equal(0.3m, (decimal)Json(_site.Post("/Charging/CalculateTax", "montante=20&tipo=1", cookie: cookie))["Value"]["Taxa"]);
+                Assert.False((bool)Json(_site.Post("/Charging/CalculateTax", "montante=1&tipo=1", cookie: cookie))["Value"]["Ok"]);
+            }
         }
     }
 }
