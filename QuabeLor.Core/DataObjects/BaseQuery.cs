@@ -311,6 +311,14 @@ namespace QuabeLor.Core.DataObjects
             return Db.FetchColumn(ToSql(), Values).Select(v => v == null ? (TV?)null : (TV)Database.FromDbValue(v, typeof(TV))).ToList();
         }
 
+        /// <summary>The values of column (or of the first column set with Columns, when column is empty) as text.</summary>
+        public List<string> ToValueList(string column, bool distinct = false)
+        {
+            if (!string.IsNullOrEmpty(column) && ColumnList.Count == 0) Columns(column);
+            if (distinct) IsDistinct = true;
+            return Db.FetchColumn(ToSql(), Values).Select(v => v == null ? null : System.Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)).ToList();
+        }
+
         /// <summary>ID and Name pairs: idColumn (the key when null) and nameColumn (Nome when empty), ordered by name when ordered.</summary>
         public List<NamedItem> ToNamedItemList(string nameColumn = "Nome", string idColumn = null, bool ordered = true)
         {

@@ -2,7 +2,7 @@ using QuabeLor.Core.Enums;
 
 namespace QuabeLor.Core.Utils
 {
-    public static class StringExtensions
+    public static class TextExtensions
     {
         /// <summary>The first <paramref name="length"/> characters, or the whole text when shorter ("" for null).</summary>
         public static string SafeLeft(this string text, int length)

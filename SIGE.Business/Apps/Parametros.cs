@@ -127,6 +127,10 @@ namespace SIGE.Business.Apps
     {
         public bool BoxAtiva { get { return Parametros.Get("BoxAtiva", false); } }
         public string MensagemDisplaysDefault { get { return Parametros.Get("MensagemDisplaysDefault", ""); } }
+        /// <summary>The page of the point of sale (and kiosk) that opens first; null when none is set.</summary>
+        public DOPOSPagina PaginaInicial { get { return App.DB2.FindByKey<DOPOSPagina>(Parametros.Get("PaginaInicial", 0L)); } }
+        /// <summary>After an operation the kiosk asks whether to do more (else it ends the user's session).</summary>
+        public bool POSMultioperacoes { get { return Parametros.Get("POSMultioperacoes", false); } }
     }
 
     public class ParametrosPorteiro
@@ -141,6 +145,10 @@ namespace SIGE.Business.Apps
     {
         public SIGE.Business.Enums.ImprimePreVendaTipos ImprimePreVenda { get { return Parametros.Get("ImprimePreVenda", (SIGE.Business.Enums.ImprimePreVendaTipos)0); } }
         public bool PerguntaImpressao { get { return Parametros.Get("PerguntaImpressao", false); } }
+        /// <summary>The point of sale may print a document again.</summary>
+        public bool POSCanPrint { get { return Parametros.Get("POSCanPrint", false); } }
+        /// <summary>The point of sale prints tickets (e.g. the cash balance).</summary>
+        public bool POSPrintTicket { get { return Parametros.Get("POSPrintTicket", false); } }
         public string PrinterDefaultName { get { return Parametros.Get("PrinterDefaultName", ""); } }
         public bool SenhaImprime { get { return Parametros.Get("SenhaImprime", false); } }
         public bool SenhaMostraValidadeProduto { get { return Parametros.Get("SenhaMostraValidadeProduto", false); } }

@@ -27,6 +27,19 @@ namespace SIGE.Business.Data
             return GetCaixaAberta(plano) != null;
         }
 
+        /// <summary>Closes the open period of the register of the setting PlanoCaixa with its balance (ValorFecho).</summary>
+        public static Result<DOFechoCaixa> FecharCaixa()
+        {
+            var plano = App.Parametros.Contabilidade.PlanoCaixa;
+            if (plano == null) return Result.Error<DOFechoCaixa>("Plano de caixa não configurado");
+            var caixa = GetCaixaAberta(plano);
+            if (caixa == null) return Result.Error<DOFechoCaixa>("A caixa não está aberta");
+            caixa.DataFecho = App.DB2.Now;
+            caixa.ValorFecho = DOPlanoCC.GetSaldoAData(plano.ID, null);
+            var r = App.DB2.UpdateProperties<DOFechoCaixa>(new { caixa.DataFecho, caixa.ValorFecho }, caixa.ID);
+            return r.Ok ? Result.NewOk(caixa) : Result.Error<DOFechoCaixa>(r.Message);
+        }
+
         /// <summary>Opens the register of the setting PlanoCaixa with <paramref name="valor"/>.</summary>
         public static Result AbrirCaixa(decimal valor)
         {

@@ -59,6 +59,11 @@ namespace SIGE.Business.Data
             return false;
         }
 
+        public static bool IsBRIBERIX()
+        {
+            return false;
+        }
+
         public static bool IsGuimaraes()
         {
             return false;

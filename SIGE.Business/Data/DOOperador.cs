@@ -36,7 +36,7 @@ namespace SIGE.Business.Data
 
         /// <summary>
         /// What the security profiles given to the operator grant (tblSecurityOperatorProfile -> tblSecurityProfileKey, keys
-        /// that tblSecurityKey makes available), for any of the keys given. The operator's keys are read once and kept in the cache scope
+        /// that tblSecurityKey makes available), for any of the keys given; "SemSeguranca" (no security) is always granted, as menus read it. The operator's keys are read once and kept in the cache scope
         /// "Security{ID}" (dropped when the session ends).
         /// </summary>
         public bool CanExecute(params string[] securityKeys)
@@ -48,7 +48,7 @@ namespace SIGE.Business.Data
                 .Parameters(new { Operador = ID })
                 .Columns("tblSecurityProfileKey.SecurityKey").ToList().Select(k => k.SecurityKey).ToList();
             if (!cached.Ok) CacheLogic.Cache.AddOrUpdate("Security" + ID, "Keys", keys);
-            return securityKeys.Any(keys.Contains);
+            return securityKeys.Any(k => k == "SemSeguranca" || keys.Contains(k));
         }
 
         public static DOOperador GetOperadorById(long operadorID)

@@ -21,6 +21,10 @@ namespace SIGE.Business.Data
         public string Nome { get; set; }
         public bool VisivelSigePortal { get; set; }
         public long? refEntidade { get; set; }
+        /// <summary>Its colour (a decimal RGB) or picture (tblImagem) on the pager, and its kind.</summary>
+        public string Cor { get; set; }
+        public long? refImagem { get; set; }
+        public int Tipo { get; set; }
 
         /// <summary>The shop pages the users' portal shows.</summary>
         public static List<DOPOSPagina> GetVisivelSigePortal()

@@ -14,6 +14,8 @@ namespace SIGE.Business.Enums
         KIDS = 3,
         /// <summary>The point of sale: HomeController compares the session's application with 4.</summary>
         POS = 4,
+        /// <summary>The self-service kiosk (/Apps/Quiosque).</summary>
+        Quiosque = 5,
         MinhaEscola = 6,
         ChamadaAcompanhada = 7,
         AppChamadaAcompanhada = 8,
@@ -88,6 +90,8 @@ namespace SIGE.Business.Enums
     {
         Login = 1,
         Posto = 2,
+        /// <summary>A workstation's application (the kiosk's standby): the key the app's IniciarSessao reads for Posto.</summary>
+        Aplicacao = Posto,
         Carregamento = 3,
         CartaoApp = 4,
         CartaoExtra = 5,

@@ -10,6 +10,10 @@ namespace SIGEBusiness.Enums
         Diaria = 3,
         Agendadas_E_Diaria = 4,
         Reservas = 5,
-        Menus = 6
+        Menus = 6,
+        /// <summary>Integrated menus (the Business edition's menu tiles).</summary>
+        MenuIntegrado = 7,
+        /// <summary>Meals by timetable (the Business edition's standby shows the week's menu).</summary>
+        RefeicoesDeHorario = 8
     }
 }

@@ -101,4 +101,13 @@ namespace SIGE.Business.Enums
     {
         GestaoUtilizadores_Utilizador = 1
     }
+
+    /// <summary>The state of a user's request of a document (tblRequisicaoUtilizador.Estado); Nenhum: not asked.</summary>
+    public enum RequisicaoUtilizadorEstado
+    {
+        Nenhum = 0,
+        Solicitada = 1,
+        Pronta = 2,
+        Entregue = 3
+    }
 }

@@ -230,5 +230,41 @@ namespace MioResources
         public static string PostoSemPontosDeAcessoAVisualizar { get { return ResourceManager.GetString("PostoSemPontosDeAcessoAVisualizar", Culture); } }
         public static string Tipo_de_cliente_nao_suportado { get { return ResourceManager.GetString("Tipo_de_cliente_nao_suportado", Culture); } }
         public static string Zonas { get { return ResourceManager.GetString("Zonas", Culture); } }
+    
+        public static string Aceder_a_venda_direta { get { return ResourceManager.GetString("Aceder_a_venda_direta", Culture); } }
+        public static string Carregar { get { return ResourceManager.GetString("Carregar", Culture); } }
+        public static string Categorias { get { return ResourceManager.GetString("Categorias", Culture); } }
+        public static string CodigoPostal { get { return ResourceManager.GetString("CodigoPostal", Culture); } }
+        public static string Comprar_produtos { get { return ResourceManager.GetString("Comprar_produtos", Culture); } }
+        public static string Confirmar { get { return ResourceManager.GetString("Confirmar", Culture); } }
+        public static string Continuar { get { return ResourceManager.GetString("Continuar", Culture); } }
+        public static string Contribuinte { get { return ResourceManager.GetString("Contribuinte", Culture); } }
+        public static string E_acede_ao_quiosque { get { return ResourceManager.GetString("E_acede_ao_quiosque", Culture); } }
+        public static string Fecho_de_caixa { get { return ResourceManager.GetString("Fecho_de_caixa", Culture); } }
+        public static string Hora { get { return ResourceManager.GetString("Hora", Culture); } }
+        public static string Insira_um_valor { get { return ResourceManager.GetString("Insira_um_valor", Culture); } }
+        public static string Introduza_o_PIN { get { return ResourceManager.GetString("Introduza_o_PIN", Culture); } }
+        public static string Local { get { return ResourceManager.GetString("Local", Culture); } }
+        public static string Localidade { get { return ResourceManager.GetString("Localidade", Culture); } }
+        public static string Marcar_refeicoes { get { return ResourceManager.GetString("Marcar_refeicoes", Culture); } }
+        public static string Morada { get { return ResourceManager.GetString("Morada", Culture); } }
+        public static string MovimentosPosto { get { return ResourceManager.GetString("MovimentosPosto", Culture); } }
+        public static string Nome { get { return ResourceManager.GetString("Nome", Culture); } }
+        public static string Num_contribuinte { get { return ResourceManager.GetString("Num_contribuinte", Culture); } }
+        public static string Opcoes { get { return ResourceManager.GetString("Opcoes", Culture); } }
+        public static string Passa_o_teu_cartao { get { return ResourceManager.GetString("Passa_o_teu_cartao", Culture); } }
+        public static string Pedir { get { return ResourceManager.GetString("Pedir", Culture); } }
+        public static string PedirDocumentos { get { return ResourceManager.GetString("PedirDocumentos", Culture); } }
+        public static string Pr_sub { get { return ResourceManager.GetString("Pr_sub", Culture); } }
+        public static string Preco { get { return ResourceManager.GetString("Preco", Culture); } }
+        public static string Produto { get { return ResourceManager.GetString("Produto", Culture); } }
+        public static string Qtd { get { return ResourceManager.GetString("Qtd", Culture); } }
+        public static string Quantidade { get { return ResourceManager.GetString("Quantidade", Culture); } }
+        public static string SIGA { get { return ResourceManager.GetString("SIGA", Culture); } }
+        public static string Sair { get { return ResourceManager.GetString("Sair", Culture); } }
+        public static string Subsidiada { get { return ResourceManager.GetString("Subsidiada", Culture); } }
+        public static string Ultimo_valor_introduzido { get { return ResourceManager.GetString("Ultimo_valor_introduzido", Culture); } }
+        public static string VendaDirecta { get { return ResourceManager.GetString("VendaDirecta", Culture); } }
+        public static string VerDocumento { get { return ResourceManager.GetString("VerDocumento", Culture); } }
     }
 }

@@ -25,11 +25,11 @@ namespace Kendo.Mvc.UI
         }
     }
 
-    public class WidgetFactory<TModel>
+    public class WidgetFactory<TModel> : Fluent.WidgetFactory
     {
         private readonly HtmlHelper<TModel> _html;
 
-        public WidgetFactory(HtmlHelper<TModel> html) { _html = html; }
+        public WidgetFactory(HtmlHelper<TModel> html) : base(html) { _html = html; }
 
         public ListViewBuilder<T> ListView<T>() { return new ListViewBuilder<T>(); }
 
@@ -125,6 +125,7 @@ namespace Kendo.Mvc.UI.Fluent
     {
         public ListViewEventBuilder(IDictionary<string, string> h) : base(h) { }
         public ListViewEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
+        public ListViewEventBuilder Change(string handler) { Handler("change", handler); return this; }
     }
 
     public class DropDownListEventBuilder : EventBuilder

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
@@ -9,7 +10,7 @@ namespace SIGE.Business.Logica.Documentos.Bases
 {
     /// <summary>
     /// The documents of the users' accounts and the till: each is a closed document (Status 30) of its kind (TipoDocumentoTipo: 1 a
-    /// sale, 9 a top-up, -9 a return of the balance, 12 a credit authorisation), with its lines, and a movement of the account's
+    /// sale, 9 a top-up, -9 a return of the balance, -1 a credit note, 12 a credit authorisation), with its lines, and a movement of the account's
     /// ledger (tblPlanoCC: a credit is negative, so the balance, credits less debits, grows) and of a counter account (the till's).
     /// </summary>
     public static class DocOperations
@@ -112,6 +113,38 @@ namespace SIGE.Business.Logica.Documentos.Bases
             documento.refModoPagamento = pagamento == null ? (long?)null : pagamento.TipoPagamentoId;
             documento.refFechoCaixa = caixa.ID;
             return Documento(documento, conta, -valor, plano.ID, new DODocumentoLinha { Descricao = "Carregamento", Quant = 1, Preco = valor });
+        }
+
+        /// <summary>
+        /// A sale of the products paid from the user's account (the kiosk's and point of sale's sale by card): the account is
+        /// debited with the total; refused when the account's balance does not cover it.
+        /// </summary>
+        public static ResultDocumento Venda(DOUtilizadorConta conta, List<ItemVendaIV> produtos)
+        {
+            if (conta == null || !conta.refPlano.HasValue) return ResultDocumento.Of(Result.Error<DODocumento>("O utilizador não tem conta"));
+            if (produtos == null || produtos.Count == 0) return ResultDocumento.Of(Result.Error<DODocumento>("Sem produtos"));
+            var linhas = new List<DODocumentoLinha>();
+            foreach (var item in produtos)
+            {
+                var produto = App.DB2.FindByKey<DOProduto>(item.id);
+                if (produto == null) return ResultDocumento.Of(Result.Error<DODocumento>("Produto " + item.id + " não existe"));
+                linhas.Add(new DODocumentoLinha { refProduto = produto.ID, Descricao = item.name ?? produto.Descricao, Quant = item.quantity, PrecoUnitario = item.pricePerUnit, TotalSemIva = item.price, Total2SemIva = item.price2 });
+            }
+            var total = linhas.Sum(l => l.TotalSemIva);
+            if (conta.GetSaldo() < total) return ResultDocumento.Of(Result.Error<DODocumento>("Saldo insuficiente"));
+            var documento = Novo(conta, 1, "Venda", total, null);
+            documento.Data = App.DB2.Now;
+            return ResultDocumento.Of(Documento(documento, conta, total, null, linhas.ToArray()));
+        }
+
+        /// <summary>Credits the user's account with the amount of cancelled meals (a credit note of kind -1).</summary>
+        public static Result<DODocumento> AnulacaoRefeicoes(DOUtilizadorConta conta, decimal valor, string descricao)
+        {
+            if (conta == null || !conta.refPlano.HasValue) return Result.Error<DODocumento>("O utilizador não tem conta");
+            if (valor <= 0) return Result.NewOk<DODocumento>(null);
+            var documento = Novo(conta, -1, "Anulação de refeições", valor, null);
+            documento.Data = App.DB2.Now;
+            return Documento(documento, conta, -valor, null, new DODocumentoLinha { Descricao = descricao, Quant = 1, PrecoUnitario = valor, TotalSemIva = valor });
         }
 
         /// <summary>An invoice to the customer of the products (each must exist).</summary>

@@ -1,0 +1,29 @@
+using QuabeLor.Core.DataObjects;
+using SIGE.Business.Apps;
+using SIGE.Business.Enums;
+
+namespace SIGE.Business.Data
+{
+    /// <summary>A document a user may ask the school for (a certificate ...), its product (price) and days to prepare it.</summary>
+    [Table("tblRequisicao")]
+    public class DORequisicao : DataObject
+    {
+        public string Nome { get; set; }
+        public long? refProduto { get; set; }
+        public int DiasDePreparacao { get; set; }
+
+        /// <summary>The documents the user asked for in that state; Nenhum: those it has not asked for (or whose requests ended).</summary>
+        public static BaseQuery<DORequisicao> GetRequisicoesPorEstado(long utilizadorID, RequisicaoUtilizadorEstado estado)
+        {
+            if (estado == RequisicaoUtilizadorEstado.Nenhum)
+                return App.DB2.Query<DORequisicao>().Where("tblRequisicao.ID not in (select refRequisicao from tblRequisicaoUtilizador where deleted = false " +
+                    "and refUtilizador = @Utilizador and Estado in (@Solicitada, @Pronta))").Parameters(new
+                    {
+                        Utilizador = utilizadorID, Solicitada = (int)RequisicaoUtilizadorEstado.Solicitada, Pronta = (int)RequisicaoUtilizadorEstado.Pronta
+                    }).OrderBy("tblRequisicao.Nome");
+            return App.DB2.Query<DORequisicao>()
+                .InnerJoin<DORequisicaoUtilizador>("tblRequisicaoUtilizador.refRequisicao = tblRequisicao.ID and tblRequisicaoUtilizador.refUtilizador = @Utilizador and tblRequisicaoUtilizador.Estado = @Estado")
+                .Parameters(new { Utilizador = utilizadorID, Estado = (int)estado }).Columns("tblRequisicao.*").OrderBy("tblRequisicao.Nome");
+        }
+    }
+}

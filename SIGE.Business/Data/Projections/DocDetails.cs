@@ -1,0 +1,12 @@
+namespace SIGE.Business.Data.Projections
+{
+    /// <summary>A line of a document as its preview shows it: quantity, description, total and subsidised total.</summary>
+    public class DocDetails
+    {
+        public long ID { get; set; }
+        public decimal Quantidade { get; set; }
+        public string Descricao { get; set; }
+        public decimal PrecoTotal { get; set; }
+        public decimal PrecoTotalSubsidiado { get; set; }
+    }
+}
