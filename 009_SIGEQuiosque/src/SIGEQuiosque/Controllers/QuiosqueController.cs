@@ -13,9 +13,7 @@ using Newtonsoft.Json;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
 using SIGE.Business.Apps;
-using SIGE.Pages.Common;
 using CalteviaResources;
-using SIGE.Pages.Attribute;
 using SIGE.Business.SIGA;
 using QuabeLor.Pages.MVC;
 using SIGE.Pages.Enums;
@@ -25,7 +23,7 @@ namespace SIGEQuiosque.Controllers
 {
     [Authorize]
     [Export(typeof(IController))]
-    public class QuiosqueController : Controller
+    public partial class QuiosqueController : Controller
     {
         private readonly Logger Log = LogManager.GetCurrentClassLogger();
 

@@ -97,6 +97,27 @@ namespace SIGEQuiosque.Utils
             }
         }
 
+        /// <summary>
+        /// The name a function's tile, icon (icone_{name}.svg) and screen share (the screens' functionality bar and the menu's
+        /// scripts read item-func-{name}); other functions keep their own name.
+        /// </summary>
+        public static string GetNomeFuncionalidade(SIGE.Business.Enums.QuiosqueFuncionalidadesTipos tipo)
+        {
+            switch (tipo)
+            {
+                case SIGE.Business.Enums.QuiosqueFuncionalidadesTipos.Carregamento: return "carregar";
+                case SIGE.Business.Enums.QuiosqueFuncionalidadesTipos.VendasComCartao: return "comprar";
+                case SIGE.Business.Enums.QuiosqueFuncionalidadesTipos.MarcacaoRefeicao: return "marcarrefeicoes";
+                case SIGE.Business.Enums.QuiosqueFuncionalidadesTipos.ConsultarSaldoUtilizador: return "saldo";
+                case SIGE.Business.Enums.QuiosqueFuncionalidadesTipos.ConsultarMovimentos: return "movimentos";
+                case SIGE.Business.Enums.QuiosqueFuncionalidadesTipos.ConsultarAcessos: return "acessos";
+                case SIGE.Business.Enums.QuiosqueFuncionalidadesTipos.ConsultarHorarioUtilizador: return "horario";
+                case SIGE.Business.Enums.QuiosqueFuncionalidadesTipos.ConsultarMensagens: return "mensagens";
+                case SIGE.Business.Enums.QuiosqueFuncionalidadesTipos.RegistoAssiduidade: return "assiduidade";
+                default: return Enum.GetName(typeof(SIGE.Business.Enums.QuiosqueFuncionalidadesTipos), tipo).ToLower();
+            }
+        }
+
         public static string GetURLExtraIconeName(SIGE.Business.Enums.QuiosqueFuncionalidadesTipos tipo)
         {
             switch (tipo)

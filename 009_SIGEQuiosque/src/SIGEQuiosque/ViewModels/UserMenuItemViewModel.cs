@@ -226,30 +226,24 @@ namespace SIGEQuiosque.ViewModels
 
             if (!DOLicenca.IsValnotra())
             {
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Consumir);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Poupar);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Carrinho);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.GestaoStock);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Creditar);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Registos);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Vazio);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.AcertoRegisto);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Vazio);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Vazio);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Vazio);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Carregamento);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.VendasComCartao);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.MarcacaoRefeicao);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.ConsultarSaldoUtilizador);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.ConsultarMovimentos);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.ConsultarAcessos);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.ConsultarHorarioUtilizador);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.ConsultarMensagens);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.PedirDocumentos);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.AlterarPin);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.AssociarCartao);
+                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.RegistoAssiduidade);
                 // The support request tile appears only when the integration URL is set; when it
                 // is absent the later items shift back one slot.
                 if (!String.IsNullOrEmpty(App.Parametros.Integracao.GefAPIUrl))
                 {
                     funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.SolicitarApoio);
                 }
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Vazio);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.Menus);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.DatasEspeciais);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.IniciarAti);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.IniciarPreenchimento);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.FecharPosto);
-                funcsDoPosto.Add(QuiosqueFuncionalidadesTipos.FecharAplicação);
                 iconFolder = "/icons/Quiosque/icone_";
             }
             else if (DOLicenca.IsValnotra())
@@ -297,7 +291,7 @@ namespace SIGEQuiosque.ViewModels
                 string subtitle = "";
 
                 // faz esta masult catita para o caso das refeições com reserva
-                if (type == QuiosqueFuncionalidadesTipos.Registos && DOLicenca.IsValnotra() && App.Parametros.Gerais.TipoDeRefeicoes == TipoRefeicoes.Reserva)
+                if (type == QuiosqueFuncionalidadesTipos.Registos && DOLicenca.IsValnotra() && App.Parametros.Gerais.TipoDeRefeicoes == TipoRefeicoes.Reservas)
                 {
                     title = MioResources.Strings.Menus;
                     subtitle = "(reserva)";
@@ -312,8 +306,8 @@ namespace SIGEQuiosque.ViewModels
                     Title = title,
                     SubTitle = subtitle,
                     TypeAndIndex = (QuiosqueFuncionalidadesTipos)((int)type - 1),
-                    IconURL = urlContentFolder + iconFolder + Enum.GetName(typeof(QuiosqueFuncionalidadesTipos), type).ToLower() + ".svg",
-                    ClassCSS = "item-func-" + Enum.GetName(typeof(QuiosqueFuncionalidadesTipos), type).ToLower(),
+                    IconURL = urlContentFolder + iconFolder + QuiosqueFuncionalidadesHelper.GetNomeFuncionalidade(type) + ".svg",
+                    ClassCSS = "item-func-" + QuiosqueFuncionalidadesHelper.GetNomeFuncionalidade(type),
                     ItemMenuType = ItemMenuType.Button,
                     ExpandVertical = tuplaRetorno.Item1,
                     ExpandHorizontal = tuplaRetorno.Item2,

@@ -15,10 +15,8 @@ namespace SIGEQuiosque.Views.Shared
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;
-    using QuabeLor.Pages.Data.Entity;
     using QuabeLor.Pages.HtmlHelpers;
     using QuabeLor.Pages.MVC.Extensions;
-    using QuabeLor.Pages.MVC.Security;
 
     #line 3 "Z:\REPOS\_MIO\Source\Development\SIGEQuiosque\WAquiosqueLogin\Views\Shared\_LoginBusiness.cshtml"
     using QuabeLor.Pages.MVC.Views;
@@ -83,7 +81,7 @@ WriteLiteral(":<br />\r\n                        <input type=\"password\" maxlen
 
             
             #line 30 "Z:\REPOS\_MIO\Source\Development\SIGEQuiosque\WAquiosqueLogin\Views\Shared\_LoginBusiness.cshtml"
-                                     Write(App.Parametros.Gerais.NumeroDeAlgarismosDoPin);
+                                     Write(SIGE.Business.Apps.App.Parametros.Gerais.NumeroDeAlgarismosDoPin);
 
             
             #line default
@@ -148,7 +146,7 @@ WriteLiteral("\r\n                    </button>\r\n                </td>\r\n    
             #line hidden
             
             #line 90 "Z:\REPOS\_MIO\Source\Development\SIGEQuiosque\WAquiosqueLogin\Views\Shared\_LoginBusiness.cshtml"
-                 if (DOLicenca.IsValnotra() && App.Parametros.Gerais.ModoEmpresa)
+                 if (DOLicenca.IsValnotra() && SIGE.Business.Apps.App.Parametros.Gerais.ModoEmpresa)
                 {
 
             
@@ -205,7 +203,7 @@ WriteLiteral(">\r\n\r\n    function _loginFirstTimeViewShownCallback() {\r\n    
 
             
             #line 111 "Z:\REPOS\_MIO\Source\Development\SIGEQuiosque\WAquiosqueLogin\Views\Shared\_LoginBusiness.cshtml"
-                                      Write(App.Parametros.Gerais.NumeroDeAlgarismosDoPin);
+                                      Write(SIGE.Business.Apps.App.Parametros.Gerais.NumeroDeAlgarismosDoPin);
 
             
             #line default

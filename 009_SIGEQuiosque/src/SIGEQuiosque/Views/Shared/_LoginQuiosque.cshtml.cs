@@ -16,10 +16,8 @@ namespace SIGEQuiosque.Views.Shared
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;
-    using QuabeLor.Pages.Data.Entity;
     using QuabeLor.Pages.HtmlHelpers;
     using QuabeLor.Pages.MVC.Extensions;
-    using QuabeLor.Pages.MVC.Security;
 
     #line 3 "Z:\REPOS\_MIO\Source\Development\SIGEQuiosque\WAquiosqueLogin\Views\Shared\_LoginQuiosque.cshtml"
     using QuabeLor.Pages.MVC.Views;
@@ -93,7 +91,7 @@ WriteLiteral(":<br />\r\n                        <input type=\"password\" maxlen
 
             
             #line 31 "Z:\REPOS\_MIO\Source\Development\SIGEQuiosque\WAquiosqueLogin\Views\Shared\_LoginQuiosque.cshtml"
-                                     Write(App.Parametros.Gerais.NumeroDeAlgarismosDoPin);
+                                     Write(SIGE.Business.Apps.App.Parametros.Gerais.NumeroDeAlgarismosDoPin);
 
             
             #line default
@@ -241,7 +239,7 @@ WriteLiteral("\r\n                    </button>\r\n                </td>\r\n    
             #line hidden
             
             #line 132 "Z:\REPOS\_MIO\Source\Development\SIGEQuiosque\WAquiosqueLogin\Views\Shared\_LoginQuiosque.cshtml"
-                 if (DOLicenca.IsValnotra() && App.Parametros.Gerais.ModoEmpresa)
+                 if (DOLicenca.IsValnotra() && SIGE.Business.Apps.App.Parametros.Gerais.ModoEmpresa)
                 {
 
             
@@ -311,7 +309,7 @@ WriteLiteral(">\r\n\r\n    function _loginFirstTimeViewShownCallback() {\r\n    
 
             
             #line 152 "Z:\REPOS\_MIO\Source\Development\SIGEQuiosque\WAquiosqueLogin\Views\Shared\_LoginQuiosque.cshtml"
-                                      Write(App.Parametros.Gerais.NumeroDeAlgarismosDoPin);
+                                      Write(SIGE.Business.Apps.App.Parametros.Gerais.NumeroDeAlgarismosDoPin);
 
             
             #line default

@@ -20,7 +20,6 @@ using SIGE.Pages.Enums;
 #line 6 "..\..\Views\Shared\_MoneyReader.cshtml"
 using SIGE.Pages.Models;
 #line 7 "..\..\Views\Shared\_MoneyReader.cshtml"
-using SIGE.Pages.Utilities;
 
 #line 10 "..\..\Views\Shared\_MoneyReader.cshtml"
 using SIGE.Pages;

@@ -1,12 +1,10 @@
 namespace SIGEQuiosque.Views.Templates {
-    using QuabeLor.Core.Exceptions;
+    using Kendo.Mvc.UI;
     using QuabeLor.Core.Extensions;
     using QuabeLor.Pages;
     using QuabeLor.Pages.HtmlHelpers;
-    using QuabeLor.Pages.JqueryDataSourceConverter;
     using QuabeLor.Pages.MVC.Views;
     using QuabeLor.Pages.ViewModels;
-    using QuabeLor.Utils.Data.Util;
     using MioResources;
     using SIGE.Business.Apps;
     using SIGE.Business.Data2.Projections;

@@ -16,9 +16,7 @@ namespace SIGEQuiosque.Views.Templates
 
     using QuabeLor.Pages;
     using QuabeLor.Pages.HtmlHelpers;
-    using QuabeLor.Pages.JQuery;
     using QuabeLor.Pages.MVC;
-    using QuabeLor.Pages.MVC.Constraints;
     using QuabeLor.Pages.MVC.Extensions;
     using QuabeLor.Pages.MVC.Views;
 
@@ -175,7 +173,7 @@ WriteLiteral("\r\n            </p>\r\n        </div>\r\n    </div>\r\n\r\n");
 
 WriteLiteral("    ");
 
-Write(MvcExtensions.Raw(StringExtensions.ToKendoMvcClientTemplate(Html.Micro().TouchKeyboardQuiosque(MioResources.Strings.Insira_um_valor + "...", "venda-direta-kb", "keyboardCallback").ToHtmlString())));
+Write(MvcExtensions.Raw(QuabeLor.Core.Extensions.StringExtensions.ToKendoMvcClientTemplate(Html.Micro().TouchKeyboardQuiosque(MioResources.Strings.Insira_um_valor + "...", "venda-direta-kb", "keyboardCallback").ToHtmlString())));
 
 WriteLiteral("\r\n</script>\r\n\r\n<script");
 

@@ -2,6 +2,8 @@
 
 namespace SIGEQuiosque.Views.Templates
 {
+    using QuabeLor.Pages.HtmlHelpers;
+    using System.Web.Mvc.Html;
     
     
     /// <summary>

@@ -16,16 +16,13 @@ namespace SIGEQuiosque.Views.Templates
     using SIGE.Business.Data;    
     using Kendo.Mvc.UI;
     using SIGE.Business.Exceptions;
-    using SIGE.Business.Security.Attributes;
     using Microsoft.CSharp;
     using Newtonsoft.Json;
-    using SIGE.Business.Security;
     using CalteviaResources;
     using SIGE.Business.Apps;
     using SIGE.Business.Utils;
     using QuabeLor.Pages;
     using QuabeLor.Pages.HtmlHelpers;
-    using SIGE.Pages.HtmlHelpers;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Templates/_quiosqueEntradaManual.tmpl.cshtml")]
@@ -179,7 +176,7 @@ WriteLiteral(">\r\n\r\n    function _entradaManualFirstTimeViewShownCallback() {
 
             
             #line 139 "..\..\Views\Templates\_quiosqueEntradaManual.tmpl.cshtml"
-                                                                Write(App.Parametros.Gerais.NumeroDeAlgarismosDoPin);
+                                                                Write(SIGE.Business.Apps.App.Parametros.Gerais.NumeroDeAlgarismosDoPin);
 
             
             #line default

@@ -2,6 +2,8 @@
 
 namespace SIGEQuiosque.Views.Templates
 {
+    using QuabeLor.Pages.HtmlHelpers;
+    using Kendo.Mvc.UI;
     
     
     /// <summary>

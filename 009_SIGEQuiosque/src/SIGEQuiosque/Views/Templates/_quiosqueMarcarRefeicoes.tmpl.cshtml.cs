@@ -1,13 +1,11 @@
 namespace SIGEQuiosque.Views.Templates
 {
-    using QuabeLor.Core.Exceptions;
+    using System.Web.Mvc.Html;
     using QuabeLor.Core.Extensions;
     using QuabeLor.Pages;
     using QuabeLor.Pages.HtmlHelpers;
-    using QuabeLor.Pages.JqueryDataSourceConverter;
     using QuabeLor.Pages.MVC.Views;
     using QuabeLor.Pages.ViewModels;
-    using QuabeLor.Utils.Data.Util;
     using MioResources;
     using SIGE.Business.Data2.Projections;
     using SIGEQuiosque.ViewModels;

@@ -14,7 +14,6 @@ namespace SIGEQuiosque.Views.Templates {
     using Kendo.Mvc.UI;
     using QuabeLor.Pages;
     using QuabeLor.Pages.HtmlHelpers;
-    using QuabeLor.Pages.Models;
     using QuabeLor.Pages.MVC;
     using QuabeLor.Pages.MVC.Extensions;
     using QuabeLor.Pages.Resources;

@@ -22,7 +22,6 @@ namespace SIGEQuiosque.Views.Templates
     using SIGE.Business.Data;
     using Microsoft.CSharp;
     using Newtonsoft.Json;
-    using SIGE.Business.Security.Attributes;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Templates/_quiosqueMenuMeals.tmpl.cshtml")]

@@ -19,7 +19,7 @@ namespace SIGEQuiosque.Views.Templates
             
             #line 3 "..\..\..\Views\Templates\_quiosqueOperadorMenu.tmpl.cshtml"
   
-    DateTime iniReal = App.DB2.Now;
+    DateTime iniReal = SIGE.Business.Apps.App.DB2.Now;
 
     
             
@@ -104,7 +104,7 @@ WriteLiteral("\r\n                </div>\r\n            </div>\r\n\r\n");
 
             
             #line 27 "..\..\..\Views\Templates\_quiosqueOperadorMenu.tmpl.cshtml"
-             if( SIGE.Business.Data.DOLicenca.IsValnotra() && App.Parametros.Gerais.ModoEmpresa){
+             if( SIGE.Business.Data.DOLicenca.IsValnotra() && SIGE.Business.Apps.App.Parametros.Gerais.ModoEmpresa){
             
             #line default
             #line hidden

@@ -16,9 +16,7 @@ namespace SIGEQuiosque.Views.Templates
 
     using QuabeLor.Pages;
     using QuabeLor.Pages.HtmlHelpers;
-    using QuabeLor.Pages.JQuery;
     using QuabeLor.Pages.MVC;
-    using QuabeLor.Pages.MVC.Constraints;
     using QuabeLor.Pages.MVC.Extensions;
     using QuabeLor.Pages.MVC.Views;
 
@@ -54,7 +52,7 @@ WriteLiteral(">\r\n");
 
 WriteLiteral("    ");
 
-Write(MvcExtensions.Raw(StringExtensions.ToKendoMvcClientTemplate(Html.Partial("_VendaDiretaMoneyReader").ToHtmlString())));
+Write(MvcExtensions.Raw(QuabeLor.Core.Extensions.StringExtensions.ToKendoMvcClientTemplate(Html.Partial("_VendaDiretaMoneyReader").ToHtmlString())));
 
 WriteLiteral("\r\n</script>\r\n\r\n<script");
 

@@ -11,7 +11,6 @@ namespace SIGEQuiosque.Views.Templates
 	using QuabeLor.Pages.Resources;
 	using SIGE.Pages.Enums;
 	using System.Web.Routing;
-	using SIGE.Pages.Presentation;
 	using SIGE.Business.Data2.Projections;
 	using QuabeLor.Pages.ViewModels;
 	using System.Web.Mvc;
@@ -22,11 +21,9 @@ namespace SIGEQuiosque.Views.Templates
 	using QuabeLor.Pages.HtmlHelpers;
 	using QuabeLor.Pages.MVC.Extensions;
 	using QuabeLor.Pages.ViewModels;
-	using MioResources.Extensions;
 	using Strings = MioResources.Strings;
 	using QuabeLor.Core.Extensions;
 	using SIGE.Business.Apps;
-	using SIGE.Pages.HtmlHelpers;
 	using SIGE.Business.Data2.Projections;
 	
 	#line 2 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
@@ -42,7 +39,6 @@ using System.Collections.Generic;
 	#line hidden
 	
 	#line 4 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using System.Data.Objects.SqlClient;
 	
 	#line default
 	#line hidden
@@ -83,7 +79,6 @@ using QuabeLor.Core.Extensions;
 	#line hidden
 	
 	#line 11 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using QuabeLor.Core.Resources;
 	
 	#line default
 	#line hidden
@@ -119,7 +114,6 @@ using MioResources;
 	#line hidden
 	
 	#line 17 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using MioResources.Extensions;
 	
 	#line default
 	#line hidden
@@ -137,19 +131,16 @@ using SIGE.Business.Data;
 	#line hidden
 	
 	#line 20 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using SIGE.Business.Services;
 	
 	#line default
 	#line hidden
 	
 	#line 21 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using SIGE.Pages.Business.Session;
 	
 	#line default
 	#line hidden
 	
 	#line 22 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using SIGE.Pages.Utils;
 	
 	#line default
 	#line hidden
@@ -213,13 +204,11 @@ using SIGE.Business.Data;
 	#line hidden
 	
 	#line 33 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using SIGE.Pages.ViewModels.Produtos;
 	
 	#line default
 	#line hidden
 	
 	#line 34 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using MioResources.Extensions;
 	
 	#line default
 	#line hidden
@@ -264,19 +253,16 @@ using System.Web.Mvc.Html;
 	#line hidden
 	
 	#line 42 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using SIGE.Pages.Business.Session;
 	
 	#line default
 	#line hidden
 	
 	#line 43 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using SIGE.Pages.HtmlHelpers;
 	
 	#line default
 	#line hidden
 	
 	#line 44 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using SIGE.Pages.Utils;
 	
 	#line default
 	#line hidden
@@ -324,7 +310,6 @@ using MioResources;
 	#line hidden
 	
 	#line 52 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-using SIGE.Pages.Presentation;
 	
 	#line default
 	#line hidden
@@ -454,7 +439,7 @@ WriteLiteral(">\r\n\r\n    function _getPaginasPOSParams() {\r\n        var cont
 
             
             #line 78 "..\..\Views\Templates\_quiosquePager.tmpl.cshtml"
-    var pos = App.Parametros.POS.PaginaInicial != null ? App.Parametros.POS.PaginaInicial.POSPaginaID : 0;
+    var pos = SIGE.Business.Apps.App.Parametros.POS.PaginaInicial != null ? SIGE.Business.Apps.App.Parametros.POS.PaginaInicial.POSPaginaID : 0;
 
             
             #line default

@@ -9,7 +9,6 @@ namespace SIGEQuiosque.Views.Templates
 	using QuabeLor.Pages.Resources;
 	using SIGE.Pages.Enums;
 	using System.Web.Routing;
-	using SIGE.Pages.Presentation;
 	using SIGE.Business.Data2.Projections;
 	using QuabeLor.Pages.ViewModels;
 	using Kendo.Mvc;
@@ -21,11 +20,9 @@ namespace SIGEQuiosque.Views.Templates
 	using QuabeLor.Pages.HtmlHelpers;
 	using QuabeLor.Pages.MVC.Extensions;
 	using QuabeLor.Pages.ViewModels;
-	using MioResources.Extensions;
 	using Strings = MioResources.Strings;
 	using QuabeLor.Core.Extensions;
 	using SIGE.Business.Apps;
-	using SIGE.Pages.HtmlHelpers;
 	using SIGE.Business.Data2.Projections;
 	
 	#line 2 "..\..\Views\Templates\_quiosquePay.tmpl.cshtml"
@@ -40,7 +37,6 @@ using SIGE.Business.Data2.Projections;
 	#line hidden
 	
 	#line 4 "..\..\Views\Templates\_quiosquePay.tmpl.cshtml"
-using System.Data.Objects.SqlClient;
 	
 	#line default
 	#line hidden
@@ -81,7 +77,6 @@ using QuabeLor.Core.Extensions;
 	#line hidden
 	
 	#line 11 "..\..\Views\Templates\_quiosquePay.tmpl.cshtml"
-using QuabeLor.Core.Resources;
 	
 	#line default
 	#line hidden
@@ -117,7 +112,6 @@ using MioResources;
 	#line hidden
 	
 	#line 17 "..\..\Views\Templates\_quiosquePay.tmpl.cshtml"
-using MioResources.Extensions;
 	
 	#line default
 	#line hidden
@@ -135,19 +129,16 @@ using SIGE.Business.Data;
 	#line hidden
 	
 	#line 20 "..\..\Views\Templates\_quiosquePay.tmpl.cshtml"
-using SIGE.Business.Services;
 	
 	#line default
 	#line hidden
 	
 	#line 21 "..\..\Views\Templates\_quiosquePay.tmpl.cshtml"
-using SIGE.Pages.Business.Session;
 	
 	#line default
 	#line hidden
 	
 	#line 22 "..\..\Views\Templates\_quiosquePay.tmpl.cshtml"
-using SIGE.Pages.Utils;
 	
 	#line default
 	#line hidden
@@ -159,7 +150,6 @@ using SIGE.Pages.Enums;
 	#line hidden
 	
 	#line 24 "..\..\Views\Templates\_quiosquePay.tmpl.cshtml"
-using SIGE.Pages.HtmlHelpers;
 	
 	#line default
 	#line hidden
@@ -189,7 +179,6 @@ using SIGE.Business.Apps;
 	#line hidden
 	
 	#line 29 "..\..\Views\Templates\_quiosquePay.tmpl.cshtml"
-using SIGE.Presentation.FrontEnd.Qiosque;
 	
 	#line default
 	#line hidden
@@ -213,7 +202,6 @@ using MioResources;
 	#line hidden
 	
 	#line 33 "..\..\Views\Templates\_quiosquePay.tmpl.cshtml"
-using SIGE.Pages.Presentation;
 	
 	#line default
 	#line hidden

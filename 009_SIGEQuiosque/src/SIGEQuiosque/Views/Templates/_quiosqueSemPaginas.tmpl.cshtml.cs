@@ -10,7 +10,6 @@ namespace SIGEQuiosque.Views.Templates
 	using QuabeLor.Pages.Resources;
 	using SIGE.Pages.Enums;
 	using System.Web.Routing;
-	using SIGE.Pages.Presentation;
 	using QuabeLor.Pages.ViewModels;
 	using System.Web.Mvc;
 	using System.Web.Mvc.Ajax;
@@ -19,11 +18,9 @@ namespace SIGEQuiosque.Views.Templates
 	using QuabeLor.Pages.HtmlHelpers;
 	using QuabeLor.Pages.MVC.Extensions;
 	using QuabeLor.Pages.ViewModels;
-	using MioResources.Extensions;
 	using Strings = MioResources.Strings;
 	using QuabeLor.Core.Extensions;
 	using SIGE.Business.Apps;
-	using SIGE.Pages.HtmlHelpers;
 	using SIGE.Business.Data2.Projections;
 	
 	#line 2 "..\..\Views\Templates\_quiosqueSemPaginas.tmpl.cshtml"
@@ -39,13 +36,11 @@ using SIGE.Business.Apps;
 	#line hidden
 	
 	#line 4 "..\..\Views\Templates\_quiosqueSemPaginas.tmpl.cshtml"
-using SIGE.Pages.HtmlHelpers;
 	
 	#line default
 	#line hidden
 	
 	#line 5 "..\..\Views\Templates\_quiosqueSemPaginas.tmpl.cshtml"
-using SIGE.Pages.Presentation;
 	
 	#line default
 	#line hidden

@@ -10,12 +10,9 @@ namespace SIGEQuiosque.Views.Templates
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;
-    using QuabeLor.Pages.Resources.Strings;
     using QuabeLor.Pages;
     using Kendo.Mvc.UI;
-    using QuabeLor.Pages.MVC.Models;
     using SIGE.Pages.Enums;
-    using QuabeLor.Pages.Enums.Dashboard;
     using QuabeLor.Pages.HtmlHelpers;
     using Kendo.Mvc.UI.Fluent;
     using QuabeLor.Pages.MVC.Extensions;
@@ -41,13 +38,13 @@ var MenuMealsOptions = new MenuMealsOptions { Base = true, HoraFimMarcacao = "",
             #line hidden
             
             #line 5 "..\..\Views\Templates\_quiosqueStandBy.tmpl.cshtml"
-string QRCodeAppRaw = new SIGE.Business.QRCode.QRCodeLoginApp(SIGE.Business.Enums.QRCodeTipos.Aplicacao, 0, SIGE.Business.Data.DOLicenca.SysID() + "_" + SIGE.Business.Apps.App.PostoID).GenerateBase64();
+string QRCodeAppRaw = new SIGE.Business.QRCode.QRCodeLoginApp(SIGE.Business.Enums.QRCodeTipos.Aplicacao, 0, SIGE.Business.Data.DOLicenca.SysID() + "_" + SIGE.Business.Apps.App.PostoID).GenerateBase64ToImageSrc();
             
             #line default
             #line hidden
             
             #line 6 "..\..\Views\Templates\_quiosqueStandBy.tmpl.cshtml"
-string QRCodeApp = string.Format("data:image/gif;base64,{0}", QRCodeAppRaw);
+string QRCodeApp = QRCodeAppRaw;
             
             #line default
             #line hidden

@@ -2,6 +2,7 @@
 
 namespace SIGEQuiosque.Views.Templates
 {
+    using QuabeLor.Pages.HtmlHelpers;
     using System;
     using SIGE.Business.Data;
     using System.Collections.Generic;
@@ -24,7 +25,7 @@ namespace SIGEQuiosque.Views.Templates
             
             #line 2 "..\..\Views\Templates\_quiosqueStandbyPublicidade.tmpl.cshtml"
    
-    List<DOPublicidade> list = App.DB2.Query<DOPublicidade>().ToList();
+    List<DOPublicidade> list = SIGE.Business.Apps.App.DB2.Query<DOPublicidade>().ToList();
 
             
             #line default

@@ -10,12 +10,9 @@ namespace SIGEQuiosque.Views.Templates
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;
-    using QuabeLor.Pages.Resources.Strings;
     using QuabeLor.Pages;
     using Kendo.Mvc.UI;
-    using QuabeLor.Pages.MVC.Models;
     using SIGE.Pages.Enums;
-    using QuabeLor.Pages.Enums.Dashboard;
     using QuabeLor.Pages.HtmlHelpers;
     using Kendo.Mvc.UI.Fluent;
     using QuabeLor.Pages.MVC.Extensions;
