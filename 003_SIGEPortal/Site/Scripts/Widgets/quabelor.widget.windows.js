@@ -23,8 +23,9 @@ quabelor.widget = quabelor.widget || {};
         return ask("Confirmação", message, ["OK", "Cancelar"], callback);
     };
 
-    // options: windowTitle, message
+    // options: windowTitle, message (or the message alone)
     quabelor.widget.showYesNoDialog = function (options, callback) {
+        if (typeof options === "string") options = { windowTitle: "", message: options };
         return ask(options.windowTitle, options.message, ["Sim", "Não"], callback);
     };
 
