@@ -1,0 +1,300 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using SIGE.Business.Apps;
+using SIGE.Business.Data;
+using SIGE.Business.Enums;
+using Xunit;
+
+namespace SIGE.Tests.Portal
+{
+    /// <summary>
+    /// The kiosk (009's SIGEQuiosque plug-in, /Apps/Quiosque) in the portal hosted in-process (licence filter removed) and
+    /// served over HTTP, signed in as a kiosk operator at a registered workstation; hub clients play the workstation's
+    /// hardware service (card reader, money reader) and the kiosk's page.
+    /// </summary>
+    [Collection("Database")]
+    public class QuiosqueTests : IClassFixture<QuiosqueTests.Site>
+    {
+        public class Site : PortalSite
+        {
+            public readonly string Url;
+            public Site() : base(false) { Url = Serve(); }
+        }
+
+        readonly Site _site;
+        public QuiosqueTests(Site site) { _site = site; }
+
+        internal static string Nome(string prefix) { return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 10); }
+
+        /// <summary>A kiosk's operator and workstation: the operator holds the keys, the workstation its card reader and coin
+        /// acceptor; the cookies (AUTH, hostname) of its page.</summary>
+        internal class Quiosque
+        {
+            public DOOperador Operador;
+            public DOPosto Posto;
+            public DOPostoHardware Leitor, Moedeiro;
+            public string Cookie;
+        }
+
+        internal static Quiosque NovoQuiosque(PortalSite site, params string[] keys)
+        {
+            var q = new Quiosque { Posto = new DOPosto { Nome = Nome("quiosque") } };
+            Assert.True(App.DB2.Insert(q.Posto).Ok);
+            q.Leitor = new DOPostoHardware { refPosto = q.Posto.ID, Tipo = 1001 };
+            q.Moedeiro = new DOPostoHardware { refPosto = q.Posto.ID, Tipo = 1003 };
+            Assert.True(App.DB2.Insert(q.Leitor).Ok && App.DB2.Insert(q.Moedeiro).Ok);
+            var card = SignInTests.Operador("1357", out q.Operador);
+            SignInTests.GiveKeys(q.Operador, new[] { "AppQuiosque" }.Concat(keys).ToArray());
+            q.Cookie = SignInTests.AuthCookie(SignInTests.Login(site, card, "1357")) + "; hostname=" + q.Posto.Nome;
+            return q;
+        }
+
+        /// <summary>A pupil the kiosk serves: an active card, enrolled in the school year, a normal account (its ledger).</summary>
+        internal static DOUtilizador Aluno(string pin, out long cardNumber)
+        {
+            DOOperador ignored;
+            cardNumber = SignInTests.Operador(pin, out ignored, false, "Aluno " + Guid.NewGuid().ToString("N").Substring(0, 6));
+            var utilizador = DOCartao.GetValidoByCardNumber(cardNumber).Utilizador;
+            App.DB2.Execute("update tblCartao set Estado = 1 where CardNumber = @Card", new { Card = cardNumber });
+            var ano = DOAnoLectivo.GetAnoLectivoActivo();
+            if (ano == null) Assert.True(App.DB2.Insert(ano = new DOAnoLectivo { Nome = "Ano", Ano = DateTime.Today.Year, Activo = true }).Ok);
+            Assert.True(App.DB2.Insert(new DOUtilizadorAnoLectivo { refUtilizador = utilizador.ID, refAnoLectivo = ano.ID }).Ok);
+            var plano = new DOPlano { Nome = "Conta " + utilizador.Nome };
+            Assert.True(App.DB2.Insert(plano).Ok);
+            Assert.True(App.DB2.Insert(new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID, Tipo = (int)UtilizadorContaTipos.Normal }).Ok);
+            return utilizador;
+        }
+
+        internal static void Parametro(string chave, string valor, long? posto = null)
+        {
+            App.DB2.Execute("delete from corConfigParam where Chave = @Chave and refPosto is not distinct from @Posto", new { Chave = chave, Posto = posto });
+            if (valor != null) Assert.True(App.DB2.Insert(new DOConfigParam { Chave = chave, Valor = valor, refPosto = posto }).Ok);
+        }
+
+        /// <summary>The register (the setting PlanoCaixa: a new till account), open or not, with a top-up series and cash payments.</summary>
+        internal static DOPlano Caixa(bool aberta)
+        {
+            var plano = new DOPlano { Nome = Nome("Caixa") };
+            Assert.True(App.DB2.Insert(plano).Ok);
+            Parametro("PlanoCaixa", plano.ID.ToString());
+            if (aberta) Assert.True(App.DB2.Insert(new DOFechoCaixa { refPlano = plano.ID, DataAbertura = DateTime.Now }).Ok);
+            if (!App.DB2.Query<DOModoPagamento>().Where("Numerario = true").Any())
+                Assert.True(App.DB2.Insert(new DOModoPagamento { Descricao = "Numerário", Numerario = true }).Ok);
+            if (!App.DB2.Query<DOTipoDocumentoSerie>().InnerJoin<DOTipoDocumento>("tblTipoDocumento.TipoDocumentoID = tblTipoDocumentoSerie.refTipoDocumento and tblTipoDocumento.Tipo = 9")
+                    .Where("tblTipoDocumentoSerie.Activa = true").Any())
+            {
+                var tipo = new DOTipoDocumento { Descricao = "Carregamento", Tipo = 9 };
+                Assert.True(App.DB2.Insert(tipo).Ok);
+                Assert.True(App.DB2.Insert(new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, Activa = true }).Ok);
+            }
+            return plano;
+        }
+
+        /// <summary>A product at a price (every fee band's), on the point of sale's page when given.</summary>
+        internal static DOProduto Produto(string nome, decimal preco, DOPOSPagina pagina = null)
+        {
+            var produto = new DOProduto { Descricao = Nome(nome) };
+            Assert.True(App.DB2.Insert(produto).Ok);
+            Assert.True(App.DB2.Insert(new DOProdutoEscalao { refProduto = produto.ID, Preco = preco }).Ok);
+            if (pagina != null) Assert.True(App.DB2.Insert(new DOPOSPaginaProduto { refPOSPagina = pagina.ID, refProduto = produto.ID }).Ok);
+            return produto;
+        }
+
+        /// <summary>A week's meal schedule from today (a lunch of the product, at the price) in a new canteen.</summary>
+        internal static DORefeicaoAgenda Agenda(decimal preco)
+        {
+            var refeitorio = new DORefeitorio { Nome = Nome("Cantina") };
+            var periodo = new DOProdPeriodo { Nome = "Almoço" };
+            Assert.True(App.DB2.Insert(refeitorio).Ok && App.DB2.Insert(periodo).Ok);
+            var agenda = new DORefeicaoAgenda { refProduto = Produto("Prato", preco).ID, refRefeitorio = refeitorio.ID, refPeriodo = periodo.ID, Inicio = DateTime.Today, Fim = DateTime.Today.AddDays(7), Preco = preco };
+            Assert.True(App.DB2.Insert(agenda).Ok);
+            return agenda;
+        }
+
+        /// <summary>Credits the user's normal account with the amount (a top-up of the ledger).</summary>
+        internal static void Credito(DOUtilizador utilizador, decimal valor)
+        {
+            var conta = DOUtilizadorConta.GetByUserAndTipo(utilizador.ID, UtilizadorContaTipos.Normal);
+            Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = conta.refPlano.Value, Valor = -valor, Data = DateTime.Now }).Ok);
+        }
+
+        [Fact]
+        public void ShellOpensForTheKioskOperatorAtARegisteredWorkstationElseSemPermissaoOrSemPostoConfigurado()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            var shell = Send("/Apps/Quiosque");
+            Assert.True(shell.Status == 200, shell.ToString());
+            Assert.Contains("/Apps/Quiosque/GetRoutes", shell.Body);
+            Assert.Contains("OperadorID: " + q.Operador.ID, shell.Body);
+
+            _cookie = q.Cookie.Replace("hostname=" + q.Posto.Nome, "hostname=" + Nome("desconhecido"));
+            var semPosto = Send("/Apps/Quiosque");
+            Assert.True(semPosto.Status == 302 && semPosto.Headers.Contains("/Account/SemPostoConfigurado"), semPosto.ToString());
+
+            DOOperador semChave;
+            var card = SignInTests.Operador("1357", out semChave);
+            _cookie = SignInTests.AuthCookie(SignInTests.Login(_site, card, "1357")) + "; hostname=" + q.Posto.Nome;
+            var page = Send("/Apps/Quiosque");
+            var partial = Send("/Apps/Quiosque", ajax: true);
+            Assert.Contains("class=\"sem-permissao\"", page.Body);
+            Assert.Contains("<html", page.Body);
+            Assert.Contains("class=\"sem-permissao\"", partial.Body);
+            Assert.DoesNotContain("<html", partial.Body);
+        }
+
+        [Fact]
+        public void RoutesTemplatesAndTheOperatorsMissingOptions()
+        {
+            var q = NovoQuiosque(_site, "FecharCaixa", "TestarImpressora");
+            _cookie = q.Cookie;
+            var routes = Send("/Apps/Quiosque/GetRoutes");
+            Assert.Contains("quabelor.quiosque.routes.AllRoutes = [", routes.Body);
+            Assert.Contains("new quabelor.quiosque.routes.RouteInfo(\"/StandBy\",true,'_quiosqueStandBy'", routes.Body);
+
+            var templates = Send("/Apps/Quiosque/RenderQuiosqueTemplatesFiles");
+            Assert.True(templates.Status == 200, templates.ToString());
+            Assert.Contains("id=\"quiosque-standby-template\"", templates.Body);
+            var one = Send("/Templates/GetTemplateByFileName/_quiosqueLogin");
+            Assert.True(one.Status == 200 && one.Body.Contains("<script"), one.ToString());
+
+            var missing = JArray.Parse(Send("/Apps/Quiosque/GetNotPermitedOptions?operadorid=" + q.Operador.ID).Body).Select(k => (string)k).ToList();
+            Assert.Equal(new[] { "RegistoDeAssiduidade", "TestarMoneyReader", "DesligarPosto", "DesligarAplicacao", "MudarDeOperador" }, missing);
+        }
+
+        [Fact]
+        public void SigaLinkIsNullWithoutSigaUserAndScriptErrorsAreLogged()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            long card;
+            var aluno = Aluno("2468", out card);
+            Assert.Equal("\"\"", Send("/Apps/Quiosque/GetSIGAUrl", "utilizadorID=" + aluno.ID).Body);
+            Assert.Equal("true", Send("/Apps/Quiosque/LogErrorJavaScript", "Message=kiosk-script-error&Line=3").Body);
+            Assert.Contains("Quiosque | " + q.Posto.Nome, File.ReadAllLines(Path.Combine(_site.Root, "App_Data", "logs", "portal.log")).Last(l => l.Contains("kiosk-script-error")));
+        }
+
+        [Fact]
+        public void UserSignsInByCardAndPinSeesBalanceAndChangesPin()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            long card;
+            var aluno = Aluno("2468", out card);
+            Credito(aluno, 10);
+            Assert.False((bool)Json(Send("/Apps/Quiosque/LoginUtilizador", "cartao=" + card + "&pin=1111"))["Ok"]);
+            var login = Json(Send("/Apps/Quiosque/LoginUtilizador", "cartao=" + card + "&pin=2468"));
+            Assert.True((bool)login["Ok"], login.ToString());
+            Assert.Equal(aluno.ID, (long)login["Value"]["UserId"]);
+            Assert.Equal(10m, (decimal)login["Value"]["Saldo"]);
+            Assert.Single(login["Value"]["Contas"]);
+            Assert.Equal(10m, (decimal)Json(Send("/Apps/Quiosque/GetSaldo?userId=" + aluno.ID))["Value"]["Saldo"]);
+
+            Assert.False((bool)Json(Send("/Apps/Quiosque/AlterarPin", "userId=" + aluno.ID + "&pin=1357&confirmacao=1358"))["Ok"]);
+            Assert.True((bool)Json(Send("/Apps/Quiosque/AlterarPin", "userId=" + aluno.ID + "&pin=1357&confirmacao=1357"))["Ok"]);
+            Assert.True((bool)Json(Send("/Apps/Quiosque/LoginUtilizador", "cartao=" + card + "&pin=1357"))["Ok"]);
+        }
+
+        [Fact]
+        public void RegisterOpensClosesAndShowsItsBalance()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            Caixa(false);
+            Assert.Equal("false", Send("/Apps/Quiosque/IsCaixaAberta").Body);
+            var plano = Caixa(true);
+            Assert.Equal("true", Send("/Apps/Quiosque/IsCaixaAberta").Body);
+            Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = plano.ID, Valor = 4, Data = DateTime.Now }).Ok);
+            Assert.Equal(4m, (decimal)Json(Send("/Apps/Quiosque/GetSaldoCaixa"))["Value"]["Saldo"]);
+            var fecho = Json(Send("/Apps/Quiosque/FecharCaixa", ""));
+            Assert.True((bool)fecho["Ok"], fecho.ToString());
+            Assert.Equal("false", Send("/Apps/Quiosque/IsCaixaAberta").Body);
+        }
+
+        [Fact]
+        public void SaleByCardNeedsItsKeyAndPaysFromTheChosenAccount()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            long card;
+            var aluno = Aluno("2468", out card);
+            Credito(aluno, 10);
+            var conta = DOUtilizadorConta.GetByUserAndTipo(aluno.ID, UtilizadorContaTipos.Normal);
+            var items = "[{\"id\":" + Produto("Sumo", 2).ID + ",\"quantity\":1,\"pricePerUnit\":2,\"price\":2}]";
+            var form = "userId=" + aluno.ID + "&contaId=" + conta.ID + "&items=" + Uri.EscapeDataString(items);
+            Assert.False((bool)Json(Send("/Apps/Quiosque/VendaComCartao", form))["Ok"]);
+
+            q = NovoQuiosque(_site, "VendasComCartao");
+            _cookie = q.Cookie;
+            var venda = Json(Send("/Apps/Quiosque/VendaComCartao", form));
+            Assert.True((bool)venda["Ok"], venda.ToString());
+            Assert.Equal(8m, DOUtilizadorConta.GetSaldoNormal(aluno.ID));
+        }
+
+        [Fact]
+        public void MealsAreBookedFromTheBasketAndCancelledBackToTheAccount()
+        {
+            var q = NovoQuiosque(_site, "VendasComCartao", "AnularRefeicoes");
+            _cookie = q.Cookie;
+            Parametro("UsaAnulacaoEmContaUtilizador", "1");
+            long card;
+            var aluno = Aluno("2468", out card);
+            Credito(aluno, 10);
+            var agenda = Agenda(3);
+            var conta = DOUtilizadorConta.GetByUserAndTipo(aluno.ID, UtilizadorContaTipos.Normal);
+            var items = "[{\"id\":" + agenda.refProduto + ",\"quantity\":1,\"pricePerUnit\":3,\"price\":3,\"refInfo\":{\"data\":\"" + DateTime.Today.AddDays(1).ToString("yyyy-MM-dd")
+                        + "\",\"periodoId\":" + agenda.refPeriodo + ",\"refeitorioId\":" + agenda.refRefeitorio + ",\"agendaId\":" + agenda.ID + "}}]";
+            var marcacao = Json(Send("/Apps/Quiosque/MarcarRefeicoes", "userId=" + aluno.ID + "&contaId=" + conta.ID + "&items=" + Uri.EscapeDataString(items)));
+            Assert.True((bool)marcacao["Ok"], marcacao.ToString());
+            Assert.Equal(7m, DOUtilizadorConta.GetSaldoNormal(aluno.ID));
+
+            var marcadas = Json(Send("/Apps/Refeicoes/GetRefeicoesParaDesmarcar?utilizadorId=" + aluno.ID))["Data"];
+            Assert.Single(marcadas);
+            var anulacao = Json(Send("/Apps/Quiosque/AnularRefeicoes", "userId=" + aluno.ID + "&ids=" + marcadas[0]["Id"]));
+            Assert.True((bool)anulacao["Ok"], anulacao.ToString());
+            Assert.Empty(Json(Send("/Apps/Refeicoes/GetRefeicoesParaDesmarcar?utilizadorId=" + aluno.ID))["Data"]);
+            Assert.Equal(10m, DOUtilizadorConta.GetSaldoNormal(aluno.ID));
+        }
+
+        [Fact]
+        public void CardAssociatedUnlessAnotherUsersAndAttendanceAtTheWorkstationsPoint()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            long card, outro;
+            var aluno = Aluno("2468", out card);
+            Aluno("2468", out outro);
+            var serial = Nome("serial");
+            Assert.True((bool)Json(Send("/Apps/Quiosque/AssociarCartao", "userId=" + aluno.ID + "&serial=" + serial))["Ok"]);
+            Assert.Equal(aluno.ID, DOCartao.GetBySerial(serial).refUtilizador);
+            App.DB2.Execute("update tblCartao set Serial = @Serial where CardNumber = @Card", new { Serial = serial + "x", Card = outro });
+            Assert.False((bool)Json(Send("/Apps/Quiosque/AssociarCartao", "userId=" + aluno.ID + "&serial=" + serial + "x"))["Ok"]);
+
+            Assert.False((bool)Json(Send("/Apps/Quiosque/RegistoAssiduidade", "userId=" + aluno.ID + "&tipo=Entrada"))["Ok"]);
+            var ponto = new DOAcessoPonto { Nome = Nome("ponto") };
+            Assert.True(App.DB2.Insert(ponto).Ok);
+            Parametro("RegistaAssiduidadePonto", ponto.ID.ToString(), q.Posto.ID);
+            Assert.True((bool)Json(Send("/Apps/Quiosque/RegistoAssiduidade", "userId=" + aluno.ID + "&tipo=Entrada"))["Ok"]);
+            Assert.True(App.DB2.Query<DOUtilizadorAcesso>().Where("refUtilizador = @U and refPontoAcesso = @P").Parameters(new { U = aluno.ID, P = ponto.ID }).Any());
+        }
+
+        string _cookie;
+
+        Response Send(string url, string form = null, bool ajax = false)
+        {
+            var response = form == null ? _site.Get(url, ajax, cookie: _cookie) : _site.Post(url, form, cookie: _cookie);
+            var session = Regex.Match(response.Headers, "^Set-Cookie: (ASP.NET_SessionId=[^;]+)", RegexOptions.Multiline);
+            if (session.Success && !_cookie.Contains("ASP.NET_SessionId")) _cookie += "; " + session.Groups[1].Value;
+            return response;
+        }
+
+        static JObject Json(Response response)
+        {
+            Assert.True(response.Status == 200, response.ToString());
+            return JObject.Parse(response.Body);
+        }
+    }
+}
