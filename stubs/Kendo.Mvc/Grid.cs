@@ -1,7 +1,7 @@
 // Stand-in for Kendo UI for ASP.NET MVC's Button and Grid builders (Telerik, not served here). Own code with only the
 // members this project's views call. A button writes a button element and the script that makes it a Kendo UI core
 // button with its click handler (a function's name or its text). The grid, which Kendo UI core lacks, writes an element
-// and the script that starts the site's own grid widget (Scripts/Widgets/quabelor.widget.grid.js, the jQuery plugin
+// and the script that starts the site's own grid widget (Scripts/quabelor.kendo.grid.js, the jQuery plugin
 // kendoGrid) with its columns and its data source (the read action, paged, sorted and filtered on the server).
 // ToClientTemplate writes either for a Kendo client template (its script's end as <\/script>).
 using System;

@@ -281,6 +281,44 @@ namespace SIGE.Tests.Portal
             Assert.True(App.DB2.Query<DOUtilizadorAcesso>().Where("refUtilizador = @U and refPontoAcesso = @P").Parameters(new { U = aluno.ID, P = ponto.ID }).Any());
         }
 
+        [Fact]
+        public void TopUpThroughTheWorkstationsCoinAcceptorCreditsTheUser()
+        {
+            var q = NovoQuiosque(_site);
+            long card;
+            var aluno = Aluno("2468", out card);
+            Caixa(true);
+            using (var service = new HubClient(_site.Url, "HardwareInterface", machineName: Nome("servico")))
+            using (var page = new HubClient(_site.Url, "browser", hostname: q.Posto.Nome, authCookie: q.Cookie.Split(';')[0]))
+            {
+                service.Call("JoinGroupHardwareService", q.Moedeiro.ID.ToString(), 0);
+                page.Call("JoinGroupHardwareService", q.Moedeiro.ID.ToString(), 0);
+                var sessao = page.Call<long>("OpenMoneyReader", aluno.ID, "carregamento");
+                Assert.Equal(sessao, (long)service.WaitFor("OpenMoedeiroNRI")[0]);
+                service.Call("MoneyRecieved", q.Moedeiro.ID, 2m, 0, 2m, sessao);
+                Assert.Equal(2m, (decimal)page.WaitFor("MoneyRecieved")[1]);
+                service.Call("MoneyReaderClosed", q.Moedeiro.ID, sessao, 2m);
+                var fim = page.WaitFor("moneyReaderPaymentFinished");
+                Assert.True((bool)fim[0]["Ok"], fim.ToString());
+            }
+            Assert.Equal(2m, DOUtilizadorConta.GetSaldoNormal(aluno.ID));
+        }
+
+        [Fact]
+        public void DirectSaleInvoicesTheTaxpayerIntoTheOpenRegister()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            Caixa(true);
+            var nif = new Random().Next(200000000, 299999999).ToString();
+            var items = "[{\"id\":" + Produto("Sumo", 1.5m).ID + ",\"quantity\":2,\"pricePerUnit\":1.5,\"price\":3}]";
+            var venda = Json(Send("/Apps/Quiosque/FinalizarVendaDireta", "nome=Maria+Sousa&nif=" + nif + "&morada=Rua&localidade=Braga&codigoPostal=4700&items=" + Uri.EscapeDataString(items)));
+            Assert.True((bool)venda["Ok"], venda.ToString());
+            var documento = DODocumento.GetByID((long)venda["Value"]);
+            Assert.Equal(3m, documento.Total);
+            Assert.Equal(DOTerceiro.GetClienteByNIF(nif).ID, documento.refTerceiro);
+        }
+
         string _cookie;
 
         Response Send(string url, string form = null, bool ajax = false)
