@@ -232,6 +232,9 @@ namespace SIGE.Tests.Portal
             var venda = Json(Send("/Apps/Quiosque/VendaComCartao", form));
             Assert.True((bool)venda["Ok"], venda.ToString());
             Assert.Equal(8m, DOUtilizadorConta.GetSaldoNormal(aluno.ID));
+            var movimento = Json(Send("/Apps/Documento/GetDocumentosByUtilizadorId?userId=" + aluno.ID))["Data"].Single(d => (long)d["ID"] == (long)venda["Value"]);
+            Assert.Equal(2m, (decimal)movimento["Total"]);
+            Assert.Single(Json(Send("/Apps/Documento/GetDocumentoDetalhes?documentoId=" + movimento["ID"]))["Data"]);
         }
 
         [Fact]
@@ -278,7 +281,9 @@ namespace SIGE.Tests.Portal
             Assert.True(App.DB2.Insert(ponto).Ok);
             Parametro("RegistaAssiduidadePonto", ponto.ID.ToString(), q.Posto.ID);
             Assert.True((bool)Json(Send("/Apps/Quiosque/RegistoAssiduidade", "userId=" + aluno.ID + "&tipo=Entrada"))["Ok"]);
-            Assert.True(App.DB2.Query<DOUtilizadorAcesso>().Where("refUtilizador = @U and refPontoAcesso = @P").Parameters(new { U = aluno.ID, P = ponto.ID }).Any());
+            var acessos = Json(Send("/Apps/Acesso/GetByUtilizador?userId=" + aluno.ID))["Data"];
+            Assert.Equal(ponto.Nome, (string)acessos.Single()["PontoAcesso"]);
+            Assert.Equal(1, (int)acessos.Single()["Tipo"]);
         }
 
         [Fact]
@@ -317,6 +322,41 @@ namespace SIGE.Tests.Portal
             var documento = DODocumento.GetByID((long)venda["Value"]);
             Assert.Equal(3m, documento.Total);
             Assert.Equal(DOTerceiro.GetClienteByNIF(nif).ID, documento.refTerceiro);
+            Assert.Contains(Json(Send("/Apps/Documento/GetDocumentosByPosto"))["Data"], d => (long)d["ID"] == documento.ID);
+        }
+
+        [Fact]
+        public void DocumentsToAskForListedWithTheirPriceUntilAsked()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            long card;
+            var aluno = Aluno("2468", out card);
+            var requisicao = new DORequisicao { Nome = Nome("Declaração"), refProduto = Produto("Declaracao", 2).ID };
+            Assert.True(App.DB2.Insert(requisicao).Ok);
+            var url = "/Apps/Documento/GetPedirDocumentosByUtilizadorId?userId=" + aluno.ID;
+            Assert.Equal(2m, (decimal)Json(Send(url))["Data"].Single(r => (long)r["ID"] == requisicao.ID)["Preco"]);
+            Assert.True((bool)Json(Send("/Apps/Documento/PedirDocumento", "userId=" + aluno.ID + "&reqid=" + requisicao.ID))["Ok"]);
+            Assert.DoesNotContain(Json(Send(url))["Data"], r => (long)r["ID"] == requisicao.ID);
+        }
+
+        [Fact]
+        public void AppSignInReachesTheKioskWithoutPin()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            long card;
+            var aluno = Aluno("2468", out card);
+            using (var service = new HubClient(_site.Url, "HardwareInterface", machineName: Nome("servico")))
+            using (var page = new HubClient(_site.Url, "browser", hostname: q.Posto.Nome, authCookie: q.Cookie.Split(';')[0]))
+            {
+                page.Call("JoinGroupHardwareService", "app-" + q.Posto.Nome, 0);
+                service.Call("IniciarSessaoByApp", aluno.ID, q.Posto.ID, 0L);
+                var lido = page.WaitFor("NewCardDetected");
+                Assert.True((bool)lido[0]["Value"]["SemPin"], lido.ToString());
+                var login = Json(Send("/Apps/Quiosque/LoginUtilizadorSemPin", "utilizadorId=" + lido[0]["Value"]["UserId"]));
+                Assert.Equal(aluno.ID, (long)login["Value"]["UserId"]);
+            }
         }
 
         string _cookie;
