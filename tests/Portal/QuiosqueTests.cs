@@ -223,7 +223,14 @@ namespace SIGE.Tests.Portal
             var aluno = Aluno("2468", out card);
             Credito(aluno, 10);
             var conta = DOUtilizadorConta.GetByUserAndTipo(aluno.ID, UtilizadorContaTipos.Normal);
-            var items = "[{\"id\":" + Produto("Sumo", 2).ID + ",\"quantity\":1,\"pricePerUnit\":2,\"price\":2}]";
+            var pagina = new DOPOSPagina { Nome = Nome("Bebidas") };
+            Assert.True(App.DB2.Insert(pagina).Ok);
+            var sumo = Produto("Sumo", 2, pagina);
+            Assert.Contains(Json(Send("/Apps/Produtos/GetPaginasPOS?tipoConta=1&isQuiosque=true"))["Data"], p => (long)p["POSPaginaID"] == pagina.ID);
+            var linha = Json(Send("/Apps/Produtos/GetProdutosPagina?paginaId=" + pagina.ID + "&userId=" + aluno.ID))["Data"].Single();
+            Assert.Equal(sumo.ID, (long)linha["id"]);
+            Assert.Equal(2m, (decimal)linha["price"]);
+            var items = "[" + linha.ToString(Newtonsoft.Json.Formatting.None) + "]";
             var form = "userId=" + aluno.ID + "&contaId=" + conta.ID + "&items=" + Uri.EscapeDataString(items);
             Assert.False((bool)Json(Send("/Apps/Quiosque/VendaComCartao", form))["Ok"]);
 
@@ -357,6 +364,18 @@ namespace SIGE.Tests.Portal
                 var login = Json(Send("/Apps/Quiosque/LoginUtilizadorSemPin", "utilizadorId=" + lido[0]["Value"]["UserId"]));
                 Assert.Equal(aluno.ID, (long)login["Value"]["UserId"]);
             }
+        }
+
+        [Fact]
+        public void UserMenuShowsTheTilesWhoseKeyTheOperatorHolds()
+        {
+            var q = NovoQuiosque(_site, "Carregamento");
+            _cookie = q.Cookie;
+            var menu = Send("/Templates/GetTemplateByFileName/_quiosqueUserMenu");
+            Assert.True(menu.Status == 200, menu.ToString());
+            Assert.Contains("item-button item-func-carregar", menu.Body);
+            Assert.Contains("item-button item-func-assiduidade", menu.Body);
+            Assert.DoesNotContain("item-button item-func-comprar", menu.Body);
         }
 
         string _cookie;
