@@ -378,6 +378,24 @@ namespace SIGE.Tests.Portal
             Assert.DoesNotContain("item-button item-func-comprar", menu.Body);
         }
 
+        [Fact]
+        public void OperatorOptionsReachTheWorkstationsService()
+        {
+            var q = NovoQuiosque(_site);
+            using (var service = new HubClient(_site.Url, "HardwareInterface", machineName: q.Posto.Nome))
+            using (var page = new HubClient(_site.Url, "browser", hostname: q.Posto.Nome, authCookie: q.Cookie.Split(';')[0]))
+            {
+                service.Call("JoinGroupHardwareService", q.Posto.Nome, 0);
+                service.Call("JoinGroupHardwareService", q.Moedeiro.ID.ToString(), 0);
+                page.Call("OpenMoneyReaderTest");
+                Assert.Equal(0L, (long)service.WaitFor("OpenMoedeiroNRI")[0]);
+                page.Call("PrintTextTicketServer", "", 1, "Teste de impressão");
+                Assert.Equal("Teste de impressão", (string)service.WaitFor("PrintTextTicket")[2]);
+                page.Call("FecharPosto");
+                Assert.NotNull(service.WaitFor("FecharPosto"));
+            }
+        }
+
         string _cookie;
 
         Response Send(string url, string form = null, bool ajax = false)
