@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Newtonsoft.Json.Linq;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
@@ -305,13 +306,16 @@ namespace SIGE.Tests.Portal
             {
                 service.Call("JoinGroupHardwareService", q.Moedeiro.ID.ToString(), 0);
                 page.Call("JoinGroupHardwareService", q.Moedeiro.ID.ToString(), 0);
+                Thread.Sleep(1000); // (the joins do not wait for the group's change)
                 var sessao = page.Call<long>("OpenMoneyReader", aluno.ID, "carregamento");
-                Assert.Equal(sessao, (long)service.WaitFor("OpenMoedeiroNRI")[0]);
+                var aberto = service.WaitFor("OpenMoedeiroNRI");
+                Assert.True(aberto != null && (long)aberto[0] == sessao, "reader not opened for session " + sessao);
                 service.Call("MoneyRecieved", q.Moedeiro.ID, 2m, 0, 2m, sessao);
-                Assert.Equal(2m, (decimal)page.WaitFor("MoneyRecieved")[1]);
+                var valor = page.WaitFor("MoneyRecieved");
+                Assert.True(valor != null && (decimal)valor[1] == 2m, "amount not shown");
                 service.Call("MoneyReaderClosed", q.Moedeiro.ID, sessao, 2m);
                 var fim = page.WaitFor("moneyReaderPaymentFinished");
-                Assert.True((bool)fim[0]["Ok"], fim.ToString());
+                Assert.True(fim != null && (bool)fim[0]["Ok"], "top-up not finished: " + fim);
             }
             Assert.Equal(2m, DOUtilizadorConta.GetSaldoNormal(aluno.ID));
         }
@@ -358,6 +362,7 @@ namespace SIGE.Tests.Portal
             using (var page = new HubClient(_site.Url, "browser", hostname: q.Posto.Nome, authCookie: q.Cookie.Split(';')[0]))
             {
                 page.Call("JoinGroupHardwareService", "app-" + q.Posto.Nome, 0);
+                Thread.Sleep(1000);
                 service.Call("IniciarSessaoByApp", aluno.ID, q.Posto.ID, 0L);
                 var lido = page.WaitFor("NewCardDetected");
                 Assert.True((bool)lido[0]["Value"]["SemPin"], lido.ToString());
@@ -387,6 +392,7 @@ namespace SIGE.Tests.Portal
             {
                 service.Call("JoinGroupHardwareService", q.Posto.Nome, 0);
                 service.Call("JoinGroupHardwareService", q.Moedeiro.ID.ToString(), 0);
+                Thread.Sleep(1000);
                 page.Call("OpenMoneyReaderTest");
                 Assert.Equal(0L, (long)service.WaitFor("OpenMoedeiroNRI")[0]);
                 page.Call("PrintTextTicketServer", "", 1, "Teste de impressão");
@@ -394,6 +400,20 @@ namespace SIGE.Tests.Portal
                 page.Call("FecharPosto");
                 Assert.NotNull(service.WaitFor("FecharPosto"));
             }
+        }
+
+        [Fact]
+        public void StandbyShowsTheAdvertisementsPictures()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            var publicidade = new DOPublicidade { Nome = Nome("cartaz") + ".png", Imagem = new byte[] { 0x89, 0x50, 0x4E, 0x47 } };
+            Assert.True(App.DB2.Insert(publicidade).Ok);
+            var standby = Send("/Templates/GetTemplateByFileName/_quiosqueStandbyPublicidade");
+            var url = Regex.Match(standby.Body, "[^\"']*SlideShow/View\\?fileId=" + publicidade.ID + "\\b").Value;
+            Assert.False(url == "", standby.ToString());
+            var picture = Send(url);
+            Assert.True(picture.Status == 200 && picture.Headers.Contains("Content-Type: image/png"), picture.ToString());
         }
 
         string _cookie;
