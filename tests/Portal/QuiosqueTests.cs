@@ -261,6 +261,9 @@ namespace SIGE.Tests.Portal
             var marcacao = Json(Send("/Apps/Quiosque/MarcarRefeicoes", "userId=" + aluno.ID + "&contaId=" + conta.ID + "&items=" + Uri.EscapeDataString(items)));
             Assert.True((bool)marcacao["Ok"], marcacao.ToString());
             Assert.Equal(7m, DOUtilizadorConta.GetSaldoNormal(aluno.ID));
+            var agendas = Json(Send("/Apps/Quiosque/GetDiasRefeicoes?userId=" + aluno.ID))["Data"].SelectMany(d => d["Agendas"]).Where(a => (long)a["ID"] == agenda.ID).ToList();
+            Assert.Equal(8, agendas.Count);
+            Assert.Equal(1, agendas.Sum(a => (int)a["Marcadas"]));
 
             var marcadas = Json(Send("/Apps/Refeicoes/GetRefeicoesParaDesmarcar?utilizadorId=" + aluno.ID))["Data"];
             Assert.Single(marcadas);
