@@ -377,13 +377,21 @@ namespace SIGE.Tests.Portal
         [Fact]
         public void UserMenuShowsTheTilesWhoseKeyTheOperatorHolds()
         {
-            var q = NovoQuiosque(_site, "Carregamento");
+            var q = NovoQuiosque(_site, "Carregamento", "MarcacaoRefeicao");
             _cookie = q.Cookie;
             var menu = Send("/Templates/GetTemplateByFileName/_quiosqueUserMenu");
             Assert.True(menu.Status == 200, menu.ToString());
             Assert.Contains("item-button item-func-carregar", menu.Body);
             Assert.Contains("item-button item-func-assiduidade", menu.Body);
             Assert.DoesNotContain("item-button item-func-comprar", menu.Body);
+            Assert.EndsWith("/MarcarRefeicoes", Regex.Match(menu.Body, "item-func-marcarrefeicoes[^>]*href=\"([^\"]*)\"").Groups[1].Value);
+            Parametro("IntegracaoSIGAActiva", "1");
+            try
+            {
+                var siga = Send("/Templates/GetTemplateByFileName/_quiosqueUserMenu").Body;
+                Assert.EndsWith("/RefeicoesSIGA", Regex.Match(siga, "item-func-marcarrefeicoes[^>]*href=\"([^\"]*)\"").Groups[1].Value);
+            }
+            finally { Parametro("IntegracaoSIGAActiva", null); }
         }
 
         [Fact]
