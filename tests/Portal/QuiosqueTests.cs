@@ -213,6 +213,17 @@ namespace SIGE.Tests.Portal
             var fecho = Json(Send("/Apps/Quiosque/FecharCaixa", ""));
             Assert.True((bool)fecho["Ok"], fecho.ToString());
             Assert.Equal("false", Send("/Apps/Quiosque/IsCaixaAberta").Body);
+            Parametro("PrinterDefaultName", "talões");
+            using (var service = new HubClient(_site.Url, "HardwareInterface", machineName: q.Posto.Nome))
+            using (var page = new HubClient(_site.Url, "browser", hostname: q.Posto.Nome, authCookie: q.Cookie.Split(';')[0]))
+            {
+                service.Call("JoinGroupHardwareService", q.Posto.Nome, 0);
+                Thread.Sleep(1000);
+                page.Call("PrintFechoCaixa", (long)fecho["Value"]["ID"]);
+                var talao = service.WaitFor("PrintTextTicket");
+                Assert.True(talao != null && (string)talao[0] == "talões", "no ticket");
+            }
+            Parametro("PrinterDefaultName", null);
         }
 
         [Fact]
@@ -331,6 +342,20 @@ namespace SIGE.Tests.Portal
             Caixa(true);
             var nif = new Random().Next(200000000, 299999999).ToString();
             var items = "[{\"id\":" + Produto("Sumo", 1.5m).ID + ",\"quantity\":2,\"pricePerUnit\":1.5,\"price\":3}]";
+            using (var service = new HubClient(_site.Url, "HardwareInterface", machineName: Nome("servico")))
+            using (var page = new HubClient(_site.Url, "browser", hostname: q.Posto.Nome, authCookie: q.Cookie.Split(';')[0]))
+            {
+                service.Call("JoinGroupHardwareService", q.Moedeiro.ID.ToString(), 0);
+                page.Call("JoinGroupHardwareService", q.Moedeiro.ID.ToString(), 0);
+                Thread.Sleep(1000);
+                var sessao = page.Call<long>("OpenMoneyReaderVendaDireta", 3m);
+                var aberto = service.WaitFor("OpenVendaDiretaMoedeiroNRI");
+                Assert.True(aberto != null && (long)aberto[0] == sessao && (decimal)aberto[1] == 3m, "reader not opened for " + sessao);
+                service.Call("MoneyRecieved", q.Moedeiro.ID, 5m, 1, 5m, sessao);
+                service.Call("MoneyReaderClosedVendaDireta", q.Moedeiro.ID, sessao, 5m, 3m);
+                var pago = page.WaitFor("moneyReaderPaymentVendaDiretaFinished");
+                Assert.True(pago != null && (bool)pago[0]["Ok"], "payment not finished: " + pago);
+            }
             var venda = Json(Send("/Apps/Quiosque/FinalizarVendaDireta", "nome=Maria+Sousa&nif=" + nif + "&morada=Rua&localidade=Braga&codigoPostal=4700&items=" + Uri.EscapeDataString(items)));
             Assert.True((bool)venda["Ok"], venda.ToString());
             var documento = DODocumento.GetByID((long)venda["Value"]);
