@@ -69,12 +69,13 @@ namespace QuabeLor.Pages.HtmlHelpers
             return string.IsNullOrEmpty(options.ReadActionName) ? null : _url.Action(options.ReadActionName, options.ReadControllerName);
         }
 
-        private static List<Dictionary<string, object>> Columns<T>(Action<GridColumnFactory<T>> columns, bool clientTemplate)
+        /// <summary>The columns (their templates' '#' unescaped unless the grid is written for a client template).</summary>
+        private static Newtonsoft.Json.Linq.JRaw Columns<T>(Action<GridColumnFactory<T>> columns, bool clientTemplate)
         {
             var factory = new GridColumnFactory<T>();
             columns(factory);
-            return factory.Columns.Select(c => c.ContainsKey("template") && !clientTemplate
-                ? c.ToDictionary(o => o.Key, o => o.Key == "template" ? (object)((string)o.Value).Replace("\\#", "#") : o.Value) : c).ToList();
+            var script = factory.ToJavaScript();
+            return new Newtonsoft.Json.Linq.JRaw(clientTemplate ? script : script.Replace("\\\\#", "#"));
         }
 
         /// <summary>The buttons whose key the signed-in operator holds (none or "SemSeguranca": always, as menus read it), each

@@ -1,147 +1,239 @@
-// Stand-in for Kendo UI for ASP.NET MVC's Button and Grid builders (Telerik, not served here). Own code with only the
-// members this project's views call. A button writes a button element and the script that makes it a Kendo UI core
-// button with its click handler (a function's name or its text). The grid, which Kendo UI core lacks, writes an element
-// and the script that starts the site's own grid widget (Scripts/quabelor.kendo.grid.js, the jQuery plugin
-// kendoGrid) with its columns and its data source (the read action, paged, sorted and filtered on the server).
-// ToClientTemplate writes either for a Kendo client template (its script's end as <\/script>).
+// Stand-in for Kendo UI for ASP.NET MVC's grid and its Ajax data source (see Widgets.cs). The grid writes its element
+// (with the toolbar's HTML) and the script that makes it a kendoGrid over a Kendo data source of type "aspnetmvc-ajax":
+// the site's quabelor.kendo.grid.js gives Kendo UI core that transport (the read action's "page", "pageSize", "sort",
+// "filter" values, its Data and Total answer) and a plain grid widget, which Kendo UI core lacks.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Reflection;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Routing;
 using System.Web.WebPages;
-using Kendo.Mvc.UI.Fluent;
 using Newtonsoft.Json;
 
 namespace Kendo.Mvc.UI
 {
-    public class Button { }
+    public enum GridSelectionMode { Single, Multiple }
 
-    public class Grid<T> { }
+    public enum FilterType { StartsWith, EndsWith, Contains }
 }
 
 namespace Kendo.Mvc.UI.Fluent
 {
-    /// <summary>The factory of the widgets that need no model (the views cast Html.Kendo() to it).</summary>
-    public class WidgetFactory
+    /// <summary>A JavaScript object literal of raw values (each already JavaScript: a quoted text, a number, a function name).</summary>
+    internal static class Js
     {
-        protected readonly HtmlHelper Html;
+        internal static string Text(string value) { return JsonConvert.SerializeObject(value); }
 
-        public WidgetFactory(HtmlHelper html) { Html = html; }
-
-        public ButtonBuilder Button() { return new ButtonBuilder(); }
-
-        public GridBuilder<T> Grid<T>() where T : class { return new GridBuilder<T>(new UrlHelper(Html.ViewContext.RequestContext)); }
-    }
-
-    /// <summary>A widget's builder whose output a Kendo client template can hold.</summary>
-    public abstract class WidgetBuilderBase<TComponent, TBuilder> : WidgetBuilder<TBuilder> where TBuilder : WidgetBuilderBase<TComponent, TBuilder>
-    {
-        protected bool IsClientTemplate;
-
-        /// <summary>The element and the script that starts the widget (the script's text at once, once the page is ready).</summary>
-        protected string WithScript(TagBuilder tag, string script)
+        internal static string Object(IEnumerable<KeyValuePair<string, string>> members)
         {
-            return tag.ToString() + "<script>jQuery(function(){" + script + "});<" + (IsClientTemplate ? "\\" : "") + "/script>";
+            return "{" + string.Join(",", members.Where(m => m.Value != null).Select(m => Text(m.Key) + ":" + m.Value)) + "}";
         }
 
-        public IHtmlString ToClientTemplate()
+        internal static string MemberName<TModel, TValue>(Expression<Func<TModel, TValue>> expression)
         {
-            IsClientTemplate = true;
-            return MvcHtmlString.Create(ToHtmlString());
-        }
-
-        /// <summary>The selector of the element of this id (no '#', which a client template would read).</summary>
-        protected static string ById(string id)
-        {
-            return "jQuery(document.getElementById(" + JsonConvert.ToString(id) + "))";
+            return ExpressionHelper.GetExpressionText(expression);
         }
     }
 
-    public class ButtonEventBuilder : EventBuilder
+    /// <summary>A read of a data source: the action's URL (as the request's routes make it) and the function whose answer
+    /// adds values to the request.</summary>
+    public class CrudOperationBuilder
     {
-        public ButtonEventBuilder(IDictionary<string, string> h) : base(h) { }
-        public ButtonEventBuilder Click(string handler) { Handler("click", handler); return this; }
-        /// <summary>The handler written inline (a function's text).</summary>
-        public ButtonEventBuilder Click(Func<object, object> handler) { Handler("click", Convert.ToString(handler(null) is IHtmlString ? ((IHtmlString)handler(null)).ToHtmlString() : handler(null))); return this; }
+        internal string ReadUrl, DataHandler, Verb;
+        /// <summary>Whether the URL names a controller's action (the Kendo ASP.NET MVC transport), not a plain address.</summary>
+        internal bool IsAction;
+
+        public CrudOperationBuilder Url(string url) { ReadUrl = url; return this; }
+
+        public CrudOperationBuilder Action(string actionName, string controllerName, object routeValues = null)
+        {
+            ReadUrl = new UrlHelper(HttpContext.Current.Request.RequestContext).Action(actionName, controllerName, routeValues);
+            IsAction = true;
+            return this;
+        }
+
+        public CrudOperationBuilder Data(string handler) { DataHandler = handler; return this; }
+
+        /// <summary>The request's method (GET by default).</summary>
+        public CrudOperationBuilder Type(HttpVerbs verb) { Verb = verb.ToString().ToUpperInvariant(); return this; }
     }
 
-    /// <summary>A button (its content and image) made a Kendo UI core button with its click handler (no data-role: a
-    /// template's kendo.bind leaves it as it is).</summary>
-    public class ButtonBuilder : WidgetBuilderBase<Button, ButtonBuilder>
+    public class DataSourceSortDescriptorBuilder
     {
-        private string _content = "", _imageUrl;
+        internal string Field, Dir = "asc";
+        public DataSourceSortDescriptorBuilder Ascending() { Dir = "asc"; return this; }
+        public DataSourceSortDescriptorBuilder Descending() { Dir = "desc"; return this; }
+    }
 
-        public ButtonBuilder Content(string content) { _content = content; return this; }
-        public ButtonBuilder ImageUrl(string url) { _imageUrl = url; return this; }
-        public ButtonBuilder Events(Action<ButtonEventBuilder> configurator) { configurator(new ButtonEventBuilder(EventHandlers)); return this; }
+    public class DataSourceSortDescriptorFactory<T>
+    {
+        internal readonly List<DataSourceSortDescriptorBuilder> Sorts = new List<DataSourceSortDescriptorBuilder>();
 
-        public override string ToHtmlString()
+        public DataSourceSortDescriptorBuilder Add<TValue>(Expression<Func<T, TValue>> expression)
         {
-            var tag = new TagBuilder("button");
-            tag.MergeAttributes(Attributes);
-            tag.MergeAttribute("id", WidgetName);
-            tag.MergeAttribute("type", "button");
-            tag.AddCssClass("k-button");
-            tag.InnerHtml = (_imageUrl == null ? "" : "<img class=\"k-image\" alt=\"\" src=\"" + HttpUtility.HtmlAttributeEncode(_imageUrl) + "\" />") + _content;
-            string click;
-            var settings = EventHandlers.TryGetValue("click", out click) ? "{click:" + click + "}" : "";
-            return WithScript(tag, ById(tag.Attributes["id"]) + ".kendoButton(" + settings + ");");
+            var sort = new DataSourceSortDescriptorBuilder { Field = Js.MemberName(expression) };
+            Sorts.Add(sort);
+            return sort;
         }
     }
 
-    public class GridColumnBuilder
+    public class DataSourceModelFieldBuilder
     {
-        internal readonly Dictionary<string, object> Options = new Dictionary<string, object>();
-
-        public GridColumnBuilder Title(string title) { Options["title"] = title; return this; }
-        public GridColumnBuilder Width(string width) { Options["width"] = width; return this; }
-        public GridColumnBuilder Width(int width) { Options["width"] = width + "px"; return this; }
-        public GridColumnBuilder Format(string format) { Options["format"] = format; return this; }
-        public GridColumnBuilder Hidden() { Options["hidden"] = true; return this; }
-        public GridColumnBuilder Hidden(bool hidden) { Options["hidden"] = hidden; return this; }
-        /// <summary>The cell's Kendo template (as written for a page's template: its '#' escaped as '\#').</summary>
-        public GridColumnBuilder ClientTemplate(string template) { Options["template"] = template; return this; }
+        public DataSourceModelFieldBuilder Editable(bool editable) { return this; }
     }
 
-    public class GridCustomCommandBuilder
+    public class DataSourceModelDescriptorFactory<T>
     {
-        internal readonly Dictionary<string, object> Options = new Dictionary<string, object>();
-        public GridCustomCommandBuilder Click(string handler) { Options["click"] = handler; return this; }
-        public GridCustomCommandBuilder Text(string text) { Options["text"] = text; return this; }
+        internal string IdField;
+        public void Id<TValue>(Expression<Func<T, TValue>> expression) { IdField = Js.MemberName(expression); }
+        public void Id(string field) { IdField = field; }
+        public DataSourceModelFieldBuilder Field<TValue>(Expression<Func<T, TValue>> expression) { return new DataSourceModelFieldBuilder(); }
     }
 
-    public class GridActionCommandFactory
+    /// <summary>The data source of a widget: read from an action (the Ajax transport) or a URL, paged, sorted and filtered by
+    /// the server (ServerOperation) or in the page.</summary>
+    public class DataSourceBuilder<T>
     {
-        internal readonly List<GridCustomCommandBuilder> Commands = new List<GridCustomCommandBuilder>();
-        public GridCustomCommandBuilder Custom(string name)
+        internal readonly CrudOperationBuilder ReadOperation = new CrudOperationBuilder();
+        internal int Size;
+        internal bool ServerOperations = true, ServerFilters;
+        internal readonly DataSourceSortDescriptorFactory<T> SortFactory = new DataSourceSortDescriptorFactory<T>();
+        internal readonly DataSourceModelDescriptorFactory<T> ModelFactory = new DataSourceModelDescriptorFactory<T>();
+
+        public DataSourceBuilder<T> Ajax() { return this; }
+        public DataSourceBuilder<T> Read(Action<CrudOperationBuilder> configurator) { configurator(ReadOperation); return this; }
+        public DataSourceBuilder<T> Read(string actionName, string controllerName) { ReadOperation.Action(actionName, controllerName); return this; }
+        public DataSourceBuilder<T> PageSize(int pageSize) { Size = pageSize; return this; }
+        public DataSourceBuilder<T> ServerOperation(bool enabled) { ServerOperations = enabled; return this; }
+        public DataSourceBuilder<T> ServerFiltering(bool enabled) { ServerFilters = enabled; return this; }
+        public DataSourceBuilder<T> Sort(Action<DataSourceSortDescriptorFactory<T>> configurator) { configurator(SortFactory); return this; }
+        public DataSourceBuilder<T> Model(Action<DataSourceModelDescriptorFactory<T>> configurator) { configurator(ModelFactory); return this; }
+
+        /// <summary>The Kendo data source's options; data: the rows bound on the server, when nothing is read.</summary>
+        internal string ToJs(IEnumerable<T> data)
         {
-            var command = new GridCustomCommandBuilder();
-            command.Options["name"] = name;
-            Commands.Add(command);
-            return command;
+            var options = new Dictionary<string, string>();
+            if (ReadOperation.ReadUrl != null)
+            {
+                var read = new Dictionary<string, string> { { "url", Js.Text(ReadOperation.ReadUrl) }, { "data", ReadOperation.DataHandler }, { "type", ReadOperation.Verb == null ? null : Js.Text(ReadOperation.Verb) } };
+                options["type"] = Js.Text("aspnetmvc-ajax");
+                options["transport"] = Js.Object(new Dictionary<string, string> { { "read", Js.Object(read) } });
+                if (ServerOperations) options["serverPaging"] = options["serverSorting"] = options["serverFiltering"] = "true";
+                if (ServerFilters) options["serverFiltering"] = "true";
+                options["schema"] = Js.Object(new Dictionary<string, string>
+                {
+                    { "data", Js.Text("Data") }, { "total", Js.Text("Total") },
+                    { "model", ModelFactory.IdField == null ? null : Js.Object(new Dictionary<string, string> { { "id", Js.Text(ModelFactory.IdField) } }) }
+                });
+            }
+            else if (data != null) options["data"] = JsonConvert.SerializeObject(data);
+            if (Size > 0) options["pageSize"] = Size.ToString();
+            if (SortFactory.Sorts.Any())
+                options["sort"] = "[" + string.Join(",", SortFactory.Sorts.Select(s => Js.Object(new Dictionary<string, string> { { "field", Js.Text(s.Field) }, { "dir", Js.Text(s.Dir) } }))) + "]";
+            return Js.Object(options);
         }
+    }
+
+    public class GridBoundColumnBuilder<T>
+    {
+        internal readonly Dictionary<string, string> Options = new Dictionary<string, string>();
+        internal bool IsHidden;
+
+        public GridBoundColumnBuilder<T> Title(string text) { Options["title"] = Js.Text(text); return this; }
+        public GridBoundColumnBuilder<T> Width(int pixels) { Options["width"] = pixels.ToString(); return this; }
+        public GridBoundColumnBuilder<T> Width(string width) { Options["width"] = Js.Text(width); return this; }
+        public GridBoundColumnBuilder<T> Hidden(bool hidden = true) { IsHidden = hidden; return this; }
+        public GridBoundColumnBuilder<T> ClientTemplate(string template) { Options["template"] = Js.Text(template); return this; }
+        public GridBoundColumnBuilder<T> Format(string format) { Options["format"] = Js.Text(format); return this; }
+        public GridBoundColumnBuilder<T> Groupable(bool groupable) { return this; }
+        public GridBoundColumnBuilder<T> Sortable(bool sortable) { Options["sortable"] = sortable ? "true" : "false"; return this; }
+        /// <summary>A template run on the server for server-bound rows: the grid here binds by Ajax, so it is not used.</summary>
+        public GridBoundColumnBuilder<T> Template(Action<T> template) { return this; }
+        public GridBoundColumnBuilder<T> Template(Func<T, object> template) { return this; }
     }
 
     public class GridColumnFactory<T>
     {
-        public readonly List<Dictionary<string, object>> Columns = new List<Dictionary<string, object>>();
+        internal readonly List<GridBoundColumnBuilder<T>> Columns = new List<GridBoundColumnBuilder<T>>();
 
-        public GridColumnBuilder Bound<TValue>(Expression<Func<T, TValue>> expression)
+        /// <summary>A column of the member; its title is the member's display name.</summary>
+        public GridBoundColumnBuilder<T> Bound<TValue>(Expression<Func<T, TValue>> expression)
         {
-            var column = new GridColumnBuilder();
-            column.Options["field"] = ExpressionHelper.GetExpressionText(expression);
-            Columns.Add(column.Options);
+            var column = new GridBoundColumnBuilder<T>();
+            var name = Js.MemberName(expression);
+            column.Options["field"] = Js.Text(name);
+            var member = (expression.Body as MemberExpression)?.Member;
+            var display = member == null ? null : member.GetCustomAttribute<DisplayAttribute>();
+            column.Options["title"] = Js.Text(display != null ? display.GetName() : name);
+            Columns.Add(column);
             return column;
         }
 
-        public void Command(Action<GridActionCommandFactory> configurator)
+        /// <summary>The columns shown, as a JavaScript array (also for the site's widgets that start their own grid with them).</summary>
+        public string ToJavaScript() { return "[" + string.Join(",", Columns.Where(c => !c.IsHidden).Select(c => Js.Object(c.Options))) + "]"; }
+
+        /// <summary>A column of its template alone.</summary>
+        public GridBoundColumnBuilder<T> Template(Action<T> template)
         {
-            var factory = new GridActionCommandFactory();
-            configurator(factory);
-            Columns.Add(new Dictionary<string, object> { { "command", factory.Commands.Select(c => c.Options).ToList() } });
+            var column = new GridBoundColumnBuilder<T>();
+            column.Options["title"] = Js.Text("");
+            Columns.Add(column);
+            return column;
         }
+    }
+
+    public class PageableMessagesBuilder
+    {
+        internal readonly Dictionary<string, string> Messages = new Dictionary<string, string>();
+        PageableMessagesBuilder Set(string name, string text) { Messages[name] = Js.Text(text); return this; }
+        public PageableMessagesBuilder Display(string text) { return Set("display", text); }
+        public PageableMessagesBuilder Empty(string text) { return Set("empty", text); }
+        public PageableMessagesBuilder Page(string text) { return Set("page", text); }
+        public PageableMessagesBuilder Of(string text) { return Set("of", text); }
+        public PageableMessagesBuilder ItemsPerPage(string text) { return Set("itemsPerPage", text); }
+        public PageableMessagesBuilder First(string text) { return Set("first", text); }
+        public PageableMessagesBuilder Last(string text) { return Set("last", text); }
+        public PageableMessagesBuilder Next(string text) { return Set("next", text); }
+        public PageableMessagesBuilder Previous(string text) { return Set("previous", text); }
+        public PageableMessagesBuilder Refresh(string text) { return Set("refresh", text); }
+    }
+
+    public class PageableBuilder
+    {
+        internal readonly Dictionary<string, string> Options = new Dictionary<string, string>();
+        public PageableBuilder ButtonCount(int count) { Options["buttonCount"] = count.ToString(); return this; }
+
+        public PageableBuilder Messages(Action<PageableMessagesBuilder> configurator)
+        {
+            var messages = new PageableMessagesBuilder();
+            configurator(messages);
+            Options["messages"] = Js.Object(messages.Messages);
+            return this;
+        }
+    }
+
+    public class GridSelectionSettingsBuilder
+    {
+        internal bool IsEnabled = true, IsMultiple;
+        public GridSelectionSettingsBuilder Enabled(bool enabled) { IsEnabled = enabled; return this; }
+        public GridSelectionSettingsBuilder Mode(GridSelectionMode mode) { IsMultiple = mode == GridSelectionMode.Multiple; return this; }
+    }
+
+    public class GridScrollSettingsBuilder
+    {
+        internal int HeightPixels;
+        public GridScrollSettingsBuilder Height(int pixels) { HeightPixels = pixels; return this; }
+    }
+
+    public class GridToolBarCommandFactory
+    {
+        internal string Html;
+        public GridToolBarCommandFactory Template(Func<object, HelperResult> template) { Html = template(null).ToHtmlString(); return this; }
+        public GridToolBarCommandFactory Template(string html) { Html = html; return this; }
     }
 
     public class GridEventBuilder : EventBuilder
@@ -151,104 +243,74 @@ namespace Kendo.Mvc.UI.Fluent
         public GridEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
     }
 
-    public class PageableBuilder
+    /// <summary>A grid of rows of T: its columns, data source, pager, selection, sorting, toolbar and row template.</summary>
+    public class GridBuilder<T> : WidgetBuilder<GridBuilder<T>>
     {
-        internal int Buttons = 10;
-        public PageableBuilder ButtonCount(int count) { Buttons = count; return this; }
-    }
-
-    public class CrudOperationBuilderWithAction
-    {
-        private readonly UrlHelper _url;
-        internal string ReadUrl, DataHandler, Verb = "POST";
-        public CrudOperationBuilderWithAction(UrlHelper url) { _url = url; }
-        public CrudOperationBuilderWithAction Action(string action, string controller) { ReadUrl = _url.Action(action, controller); return this; }
-        public CrudOperationBuilderWithAction Action(string action, string controller, object routeValues) { ReadUrl = _url.Action(action, controller, routeValues); return this; }
-        public CrudOperationBuilderWithAction Data(string handler) { DataHandler = handler; return this; }
-        public CrudOperationBuilderWithAction Type(HttpVerbs verb) { Verb = verb.ToString().ToUpperInvariant(); return this; }
-    }
-
-    public class DataSourceSortDescriptorFactory
-    {
-        internal readonly List<Dictionary<string, string>> Sorts = new List<Dictionary<string, string>>();
-        private Dictionary<string, string> _last;
-        public DataSourceSortDescriptorFactory Add(string field) { Sorts.Add(_last = new Dictionary<string, string> { { "field", field }, { "dir", "asc" } }); return this; }
-        public DataSourceSortDescriptorFactory Descending() { _last["dir"] = "desc"; return this; }
-        public DataSourceSortDescriptorFactory Ascending() { _last["dir"] = "asc"; return this; }
-    }
-
-    public class DataSourceModelDescriptorFactory
-    {
-        internal string IdField;
-        public void Id(string field) { IdField = field; }
-    }
-
-    public class AjaxDataSourceBuilder
-    {
-        private readonly UrlHelper _url;
-        internal readonly CrudOperationBuilderWithAction Reader;
-        internal readonly DataSourceSortDescriptorFactory Sorter = new DataSourceSortDescriptorFactory();
-        internal readonly DataSourceModelDescriptorFactory Modeller = new DataSourceModelDescriptorFactory();
-        internal int Size = 10;
-        internal bool Server = true;
-
-        public AjaxDataSourceBuilder(UrlHelper url) { _url = url; Reader = new CrudOperationBuilderWithAction(url); }
-        public AjaxDataSourceBuilder ServerOperation(bool server) { Server = server; return this; }
-        public AjaxDataSourceBuilder Read(Action<CrudOperationBuilderWithAction> configurator) { configurator(Reader); return this; }
-        public AjaxDataSourceBuilder PageSize(int size) { Size = size; return this; }
-        public AjaxDataSourceBuilder Model(Action<DataSourceModelDescriptorFactory> configurator) { configurator(Modeller); return this; }
-        public AjaxDataSourceBuilder Sort(Action<DataSourceSortDescriptorFactory> configurator) { configurator(Sorter); return this; }
-
-        /// <summary>The options of the client's data source (the read action's URL, verb and parameters' function; paging, sort).</summary>
-        internal Dictionary<string, object> ToOptions()
-        {
-            return new Dictionary<string, object>
-            {
-                { "read", Reader.ReadUrl }, { "type", Reader.Verb }, { "data", Reader.DataHandler }, { "pageSize", Size },
-                { "serverOperation", Server }, { "sort", Sorter.Sorts }, { "id", Modeller.IdField }
-            };
-        }
-    }
-
-    public class DataSourceFactory
-    {
-        private readonly UrlHelper _url;
-        internal AjaxDataSourceBuilder Builder;
-        public DataSourceFactory(UrlHelper url) { _url = url; }
-        public AjaxDataSourceBuilder Ajax() { return Builder = new AjaxDataSourceBuilder(_url); }
-    }
-
-    /// <summary>A grid: its columns and the data source the client reads, written as the site's grid widget.</summary>
-    public class GridBuilder<T> : WidgetBuilderBase<Grid<T>, GridBuilder<T>> where T : class
-    {
-        private readonly UrlHelper _url;
+        private readonly IEnumerable<T> _data;
         private readonly GridColumnFactory<T> _columns = new GridColumnFactory<T>();
-        private readonly PageableBuilder _pageable = new PageableBuilder();
-        private DataSourceFactory _dataSource;
-        private bool _sortable, _selectable, _paged;
+        private readonly DataSourceBuilder<T> _dataSource = new DataSourceBuilder<T>();
+        private readonly Dictionary<string, string> _options = new Dictionary<string, string>();
+        private string _toolbar;
 
-        public GridBuilder(UrlHelper url) { _url = url; }
+        public GridBuilder(IEnumerable<T> data) { _data = data; }
 
         public GridBuilder<T> Columns(Action<GridColumnFactory<T>> configurator) { configurator(_columns); return this; }
-        public GridBuilder<T> Pageable(Action<PageableBuilder> configurator) { _paged = true; configurator(_pageable); return this; }
-        public GridBuilder<T> Sortable() { _sortable = true; return this; }
-        public GridBuilder<T> Selectable() { _selectable = true; return this; }
+        public GridBuilder<T> DataSource(Action<DataSourceBuilder<T>> configurator) { configurator(_dataSource); return this; }
         public GridBuilder<T> Events(Action<GridEventBuilder> configurator) { configurator(new GridEventBuilder(EventHandlers)); return this; }
-        public GridBuilder<T> DataSource(Action<DataSourceFactory> configurator) { configurator(_dataSource = new DataSourceFactory(_url)); return this; }
+        public GridBuilder<T> Pageable() { if (!_options.ContainsKey("pageable")) _options["pageable"] = "true"; return this; }
+
+        public GridBuilder<T> Pageable(Action<PageableBuilder> configurator)
+        {
+            var pageable = new PageableBuilder();
+            configurator(pageable);
+            _options["pageable"] = Js.Object(pageable.Options);
+            return this;
+        }
+
+        public GridBuilder<T> Sortable() { _options["sortable"] = "true"; return this; }
+        public GridBuilder<T> Sortable(bool enabled) { _options["sortable"] = enabled ? "true" : "false"; return this; }
+        public GridBuilder<T> Selectable() { _options["selectable"] = Js.Text("row"); return this; }
+
+        public GridBuilder<T> Selectable(Action<GridSelectionSettingsBuilder> configurator)
+        {
+            var selection = new GridSelectionSettingsBuilder();
+            configurator(selection);
+            _options["selectable"] = selection.IsEnabled ? Js.Text(selection.IsMultiple ? "multiple, row" : "row") : "false";
+            return this;
+        }
+
+        public GridBuilder<T> Scrollable() { return this; }
+
+        public GridBuilder<T> Scrollable(Action<GridScrollSettingsBuilder> configurator)
+        {
+            var scroll = new GridScrollSettingsBuilder();
+            configurator(scroll);
+            if (scroll.HeightPixels > 0) _options["height"] = scroll.HeightPixels.ToString();
+            return this;
+        }
+
+        public GridBuilder<T> Navigatable() { return this; }
+        public GridBuilder<T> AutoBind(bool autoBind) { _options["autoBind"] = autoBind ? "true" : "false"; return this; }
+        public GridBuilder<T> ClientRowTemplate(string template) { _options["rowTemplate"] = Js.Text(template); return this; }
+
+        public GridBuilder<T> ToolBar(Action<GridToolBarCommandFactory> configurator)
+        {
+            var toolbar = new GridToolBarCommandFactory();
+            configurator(toolbar);
+            _toolbar = toolbar.Html;
+            return this;
+        }
 
         public override string ToHtmlString()
         {
             var tag = Tag("div", "grid");
-            var columns = _columns.Columns.Select(c => c.ContainsKey("template") && !IsClientTemplate
-                ? c.ToDictionary(o => o.Key, o => o.Key == "template" ? (object)((string)o.Value).Replace("\\#", "#") : o.Value) : c).ToList();
-            var options = new Dictionary<string, object>
+            if (_toolbar != null) tag.InnerHtml = "<div class=\"k-header k-grid-toolbar\">" + _toolbar + "</div>";
+            var options = new Dictionary<string, string>(_options)
             {
-                { "columns", columns }, { "pageable", _paged ? (object)new { buttonCount = _pageable.Buttons } : false },
-                { "sortable", _sortable }, { "selectable", _selectable },
-                { "dataSource", _dataSource == null || _dataSource.Builder == null ? null : _dataSource.Builder.ToOptions() }
+                { "columns", _columns.ToJavaScript() },
+                { "dataSource", _dataSource.ToJs(_data) }
             };
-            var handlers = string.Concat(EventHandlers.Select(e => ",\"" + e.Key + "\":" + e.Value));
-            return WithScript(tag, ById(tag.Attributes["id"]) + ".kendoGrid(jQuery.extend(" + JsonConvert.SerializeObject(options) + ",{" + handlers.TrimStart(',') + "}));");
+            return WithInitScript(tag, "kendoGrid", options);
         }
     }
 }

@@ -49,3 +49,10 @@ $(document).on("click", ".quabelor-button-list-item", function (e) {
     var handler = kendo.getter($(this).data("handler"))(window);
     if ($.isFunction(handler)) handler.call(this, e);
 });
+
+// Html.Micro().GridTouch: the site's grid (kendoGrid) over the read its options name
+quabelor.widget = quabelor.widget || {};
+quabelor.widget.gridTouch = function (element, options) {
+    var source = options.dataSource;
+    return $(element).kendoGrid($.extend({}, options, { dataSource: source && source.read ? quabelor.kendo.dataSource(source) : source })).data("kendoGrid");
+};

@@ -47,8 +47,9 @@ namespace SIGEPorteiro.Controllers
         public ActionResult Utilizadores_Read([DataSourceRequest] DataSourceRequest request,
             [ParameterValidation(FilterTypes.String)] long? grupoID, long? turmaID, string nomeOuCartaoOuProcesso)
         {
-            BaseQuery<DOUtilizador> qry = DOUtilizador.GetUtilizadoresFirstCartao(grupoID, turmaID, nomeOuCartaoOuProcesso);
-            
+            // (as the rows the search grids list: a user's lazy members would be serialized without end)
+            var qry = DOUtilizador.GetUtilizadoresFirstCartao(grupoID, turmaID, nomeOuCartaoOuProcesso).Convert<SIGE.Business.Data.Projections.UtilizadorFirstCartao>("_Converted");
+
             return Json(qry.ToDataSourceResult(request, false), JsonRequestBehavior.AllowGet);
         }
 
@@ -261,7 +262,7 @@ namespace SIGEPorteiro.Controllers
 
             r.Data = App.DB2.Now;
             r.Hora = r.Data;
-            r.InOut = model.Direction;
+            r.InOut = (QuabeLor.Core.Enums.AcessoTipos)model.Direction;
             r.Manual = true;
             r.Motivo = model.Reason;
             r.Obs = model.Observations;
