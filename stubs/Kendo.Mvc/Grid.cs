@@ -75,7 +75,12 @@ namespace Kendo.Mvc.UI.Fluent
 
         public DataSourceSortDescriptorBuilder Add<TValue>(Expression<Func<T, TValue>> expression)
         {
-            var sort = new DataSourceSortDescriptorBuilder { Field = Js.MemberName(expression) };
+            return Add(Js.MemberName(expression));
+        }
+
+        public DataSourceSortDescriptorBuilder Add(string field)
+        {
+            var sort = new DataSourceSortDescriptorBuilder { Field = field };
             Sorts.Add(sort);
             return sort;
         }
@@ -156,6 +161,26 @@ namespace Kendo.Mvc.UI.Fluent
         public GridBoundColumnBuilder<T> Template(Func<T, object> template) { return this; }
     }
 
+    public class GridCustomCommandBuilder
+    {
+        internal readonly Dictionary<string, string> Options = new Dictionary<string, string>();
+        public GridCustomCommandBuilder Click(string handler) { Options["click"] = Js.Text(handler); return this; }
+        public GridCustomCommandBuilder Text(string text) { Options["text"] = Js.Text(text); return this; }
+    }
+
+    public class GridActionCommandFactory
+    {
+        internal readonly List<GridCustomCommandBuilder> Commands = new List<GridCustomCommandBuilder>();
+
+        public GridCustomCommandBuilder Custom(string name)
+        {
+            var command = new GridCustomCommandBuilder();
+            command.Options["name"] = Js.Text(name);
+            Commands.Add(command);
+            return command;
+        }
+    }
+
     public class GridColumnFactory<T>
     {
         internal readonly List<GridBoundColumnBuilder<T>> Columns = new List<GridBoundColumnBuilder<T>>();
@@ -171,6 +196,17 @@ namespace Kendo.Mvc.UI.Fluent
             column.Options["title"] = Js.Text(display != null ? display.GetName() : name);
             Columns.Add(column);
             return column;
+        }
+
+        /// <summary>A column of buttons (each its name, text and the page's function it runs: a kendoGrid's "command").</summary>
+        public void Command(Action<GridActionCommandFactory> configurator)
+        {
+            var factory = new GridActionCommandFactory();
+            configurator(factory);
+            var column = new GridBoundColumnBuilder<T>();
+            column.Options["title"] = Js.Text("");
+            column.Options["command"] = "[" + string.Join(",", factory.Commands.Select(c => Js.Object(c.Options))) + "]";
+            Columns.Add(column);
         }
 
         /// <summary>The columns shown, as a JavaScript array (also for the site's widgets that start their own grid with them).</summary>

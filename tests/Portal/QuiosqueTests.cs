@@ -161,6 +161,11 @@ namespace SIGE.Tests.Portal
             Assert.Contains("id=\"quiosque-standby-template\"", templates.Body);
             var one = Send("/Templates/GetTemplateByFileName/_quiosqueLogin");
             Assert.True(one.Status == 200 && one.Body.Contains("<script"), one.ToString());
+            foreach (var raw in new[] { "_quiosqueAcessos", "_quiosqueFecharCaixa", "_quiosqueMovimentos", "_quiosqueAssociarCartao", "_quiosqueConsultarSaldo", "_quiosqueOperadorMovimentos" })
+            {
+                var template = Send("/Templates/GetTemplateByFileName/" + raw);
+                Assert.True(template.Status == 200, raw + ": " + template);
+            }
 
             var missing = JArray.Parse(Send("/Apps/Quiosque/GetNotPermitedOptions?operadorid=" + q.Operador.ID).Body).Select(k => (string)k).ToList();
             Assert.Equal(new[] { "RegistoDeAssiduidade", "TestarMoneyReader", "DesligarPosto", "DesligarAplicacao", "MudarDeOperador" }, missing);

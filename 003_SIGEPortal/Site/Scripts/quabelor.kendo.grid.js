@@ -59,6 +59,13 @@ var quabelor = quabelor || {};
                         $.extend({}, options.pageable === true ? {} : options.pageable, { dataSource: that.dataSource }));
                 }
                 that.tbody.on("click", "tr", function (e) { that._escolhe($(this), e.ctrlKey || String(options.selectable).indexOf("multiple") >= 0); });
+                // a command button runs its function (by name) with the grid as this and the button as e.currentTarget
+                that.tbody.on("click", ".k-grid-command", function (e) {
+                    var command = that.options.columns[$(this).closest("td").index()].command[$(this).data("command")];
+                    var handler = $.isFunction(command.click) ? command.click : kendo.getter(command.click)(window);
+                    e.stopPropagation();
+                    if ($.isFunction(handler)) handler.call(that, $.extend(e, { currentTarget: this }));
+                });
                 if (options.autoBind) that.dataSource.fetch();
             },
 
@@ -82,8 +89,12 @@ var quabelor = quabelor || {};
             },
 
             _celula: function (column, item) {
+                if (column.command) return $.map(column.command, function (command, i) {
+                    return '<button type="button" class="k-button k-grid-command k-grid-' + command.name + '" data-command="' + i + '">' + kendo.htmlEncode(command.text || command.name) + "</button>";
+                }).join("");
                 if (column.template) return kendo.template(column.template)(item);
                 var value = column.field ? item.get(column.field) : "";
+                if (typeof value === "string" && value.indexOf("/Date(") === 0) value = kendo.parseDate(value); // (an action's JSON date)
                 if (value === null || value === undefined) return "";
                 return kendo.htmlEncode(column.format ? kendo.format(column.format, value) : kendo.toString(value));
             },
