@@ -7,6 +7,7 @@ using System.Text;
 using IntegracoesDeDados.Logica.Inovar;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json.Linq;
+using QuabeLor.Core.Enums;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
@@ -99,6 +100,22 @@ namespace SIGE.Tests.JalroDex
             if (ano == null) Assert.True(App.DB2.Insert(ano = new DOAnoLectivo { Nome = "Ano dos testes", Ano = DateTime.Now.Year, Activo = true }).Ok);
             Assert.True(App.DB2.Insert(new DOUtilizadorAnoLectivo { refUtilizador = utilizador.ID, refAnoLectivo = ano.ID, AcessoAlmoco = true, AlmocoSeg = true }).Ok);
             return ano;
+        }
+
+        /// <summary>Puts back, when disposed, the settings' values (or their absence) as they are now.</summary>
+        sealed class Parametros : IDisposable
+        {
+            readonly System.Collections.Generic.Dictionary<string, string> _antes;
+            public Parametros(params string[] chaves)
+            {
+                _antes = chaves.ToDictionary(c => c, c => App.DB2.Query<DOConfigParam>().Where("Chave = @c and refPosto is null").Parameters(new { c }).FirstOrDefault()?.Valor);
+            }
+            public void Dispose()
+            {
+                foreach (var p in _antes)
+                    if (p.Value == null) App.DB2.Delete<DOConfigParam>("Chave = @Chave and refPosto is null", new { Chave = p.Key });
+                    else DOConfigParam.SaveParam(p.Key, p.Value);
+            }
         }
 
         static string JwtOf(DateTime expires, string key)
@@ -364,6 +381,34 @@ namespace SIGE.Tests.JalroDex
             Assert.True((bool)Json(Api("Carregamento/CarregamentoMBWAY?" + u + "&numeroTelemovel=912345678&valor=10", token, ""))["Ok"]);
             Assert.NotEmpty((string)Json(Api("Carregamento/CarregamentoGatewayMultibanco?" + u + "&valor=10", token, ""))["Value"]["Referencia"]);
             Assert.Equal(12.5m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>());
+
+            using (new Parametros("MultibancoVisivel", "APIPagamentoTipos", "IntegracaoSIGAActiva", "VendeProdutosPelaContaSIGA", "MontanteMinimo", "MontanteMaximo", "TermosCondicoesWallet", "TermosCondicoesWalletPdf"))
+            {
+                foreach (var p in new[] { "MultibancoVisivel=true", "APIPagamentoTipos=ValnotraWallet", "IntegracaoSIGAActiva=false", "MontanteMinimo=5", "MontanteMaximo=100", "TermosCondicoesWallet=<p>Termos</p>", "TermosCondicoesWalletPdf=termos.pdf" })
+                    DOConfigParam.SaveParam(p.Split('=')[0], p.Split('=')[1]);
+                Assert.True((bool)Json(Api("Carregamento/CarregamentoAtivo", token))["Value"]);
+                Assert.Equal(4, Json(Api("Carregamento/GetModosDisponiveis?" + u, token))["Value"].Count());
+                var carteira = Json(Api("Carregamento/CarregamentoDisponivel?" + u, token))["Value"];
+                Assert.Equal(1, (int)carteira["Interface"]);
+                Assert.EndsWith(" - 1,5%", (string)carteira["Tipos"][0]["Comissoes"][0]);
+                var taxa = Json(Api("Carregamento/CalcularTaxa?montante=10,00&tipo=1", token))["Value"];
+                Assert.Equal(0.15m, (decimal)taxa["Taxa"]);
+                Assert.False((bool)Json(Api("Carregamento/CalcularTaxa?montante=1&tipo=1", token))["Value"]["Ok"]);
+                Assert.Equal("<p>Termos</p>", (string)Json(Api("Carregamento/GetTermosCondicoes?" + u, token))["Value"]);
+                Assert.Equal("termos.pdf", (string)Json(Api("Carregamento/GetTermosCondicoesPdf?" + u, token))["Value"]);
+                Assert.NotEmpty((string)Json(Api("Carregamento/CarregamentoMultibancoOnline?" + u + "&valor=20", token, ""))["Value"]["Referencia"]);
+                Assert.False((bool)Json(Api("Carregamento/CarregamentoMultibancoOnline?" + u + "&valor=200", token, ""))["Ok"]);
+                Assert.True((bool)Json(Api("Carregamento/CarregamentoGatewayMBWAY?" + u + "&numeroTelemovel=912345678&valor=10", token, ""))["Ok"]);
+                Assert.Equal(12.5m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>());
+                DOConfigParam.SaveParam("APIPagamentoTipos", "Gateway");
+                var gateway = Json(Api("Carregamento/CarregamentoDisponivel?" + u, token))["Value"];
+                Assert.Equal(2, (int)gateway["Interface"]);
+                Assert.Equal(100m, (decimal)gateway["Tipos"][1]["ValorMaximo"]);
+                DOConfigParam.SaveParam("IntegracaoSIGAActiva", "true");
+                Assert.Equal(3, (int)Json(Api("Carregamento/CarregamentoDisponivel?" + u, token))["Value"]["Interface"]);
+                DOConfigParam.SaveParam("VendeProdutosPelaContaSIGA", "true");
+                Assert.False((bool)Json(Api("Carregamento/CarregamentoAtivo", token))["Value"]);
+            }
         }
 
         [Fact]
@@ -395,6 +440,7 @@ namespace SIGE.Tests.JalroDex
             Assert.True(Json(Api("Alertas/SetLida?alertaID=" + alerta.ID, token)).Value<bool>());
             Assert.True(App.DB2.FindByKey<DOUtilizadorAlerta>(alerta.ID).Lida);
             Assert.Single(Json(Api("NorlaRio/GetFerias?" + u, token)));
+            Assert.True(Json(Api("NorlaRio/SetLida?alertaID=" + alerta.ID, token)).Value<bool>());
         }
 
         [Fact]
@@ -426,6 +472,251 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal(new[] { true, true, false, true }, eventos.Select(e => e.Manual));
             Assert.All(eventos, e => Assert.Equal(41.15, e.Latitude));
             Assert.Equal(4, Json(Api("Autocarro/GetHistorico?OperadorID=" + operador.ID + "&autocarroID=" + autocarro.ID + "&percursoID=" + percurso.ID + "&linesPerPage=10&page=1", token))["Value"].Count());
+            var qrcode = Uri.EscapeDataString(SIGE.Business.QRCode.QRCodeAccess.Generate(aluno));
+            Assert.True((bool)Json(Api("Autocarro/ValidaAcessoQRCode?" + viagem + "&qrcode=" + qrcode, token))["Value"]["Autorizado"]);
+
+            DOBusParagem primeira = new DOBusParagem { Designacao = "Escola" }, segunda = new DOBusParagem { Designacao = "Praça" };
+            Assert.True(App.DB2.Insert(segunda).Ok && App.DB2.Insert(primeira).Ok);
+            Assert.True(App.DB2.Insert(new DOBusPrecursoParagem { refPrecurso = percurso.ID, refParagem = segunda.ID, Ordem = 2 }).Ok);
+            Assert.True(App.DB2.Insert(new DOBusPrecursoParagem { refPrecurso = percurso.ID, refParagem = primeira.ID, Ordem = 1 }).Ok);
+            Assert.Equal(new[] { "Escola", "Praça" }, Json(Api("Autocarro/GetParagens?percursoID=" + percurso.ID, token))["Value"].Select(p => (string)p["Nome"]));
+        }
+
+        [Fact]
+        public void AccessPointsListedInTheirHoursOpenThroughTheHubAndTheAccessesAndGatekeepersChecksAreListed()
+        {
+            long card;
+            var utilizador = Utilizador("6174", out card);
+            utilizador.ExternalID = card.ToString();
+            utilizador.UsaAcessoEscolar = true;
+            Assert.True(App.DB2.Update(utilizador).Ok);
+            var escola = new DOEstablecimento { Nome = "Escola " + card, IDMISI = 4321 };
+            Assert.True(App.DB2.Insert(escola).Ok);
+            var local = new DOAcessoLocal { Nome = "Local " + card, refEstablecimento = escola.ID };
+            DOAcessoRegraTime sempre = new DOAcessoRegraTime { AllDay = true, Feriados = true, DowDom = true, DowSeg = true, DowTer = true, DowQua = true, DowQui = true, DowSex = true, DowSab = true },
+                              nunca = new DOAcessoRegraTime { AllDay = true, Feriados = true };
+            Assert.True(App.DB2.Insert(local).Ok && App.DB2.Insert(sempre).Ok && App.DB2.Insert(nunca).Ok);
+            DOAcessoPonto porta = new DOAcessoPonto { Nome = "Porta " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = sempre.ID },
+                          fechada = new DOAcessoPonto { Nome = "Fechada " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = nunca.ID },
+                          patio = new DOAcessoPonto { Nome = "Entrada " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = sempre.ID },
+                          semTerminal = new DOAcessoPonto { Nome = "Sem terminal " + card, refAcessoLocal = local.ID, refAcessoRegraTimeProfile = sempre.ID };
+            DOAcessoRegra regra = new DOAcessoRegra { Nome = "Regra " + card }, escolar = new DOAcessoRegra { Nome = "Escolar " + card };
+            Assert.True(new[] { porta, fechada, patio, semTerminal }.All(o => App.DB2.Insert(o).Ok) && App.DB2.Insert(regra).Ok && App.DB2.Insert(escolar).Ok);
+            Assert.True(App.DB2.Insert(new DOAcessoRegraUtilizador { refAcessoRegra = regra.ID, refUtilizador = utilizador.ID }).Ok);
+            foreach (var ponto in new[] { porta, fechada, patio, semTerminal })
+            {
+                App.DB2.Execute("insert into tblAcessoRegraPonto (refAcessoRegra, refAcessoPonto) values (@Regra, @Ponto)", new { Regra = ponto == patio ? escolar.ID : regra.ID, Ponto = ponto.ID });
+                if (ponto != semTerminal) Assert.True(App.DB2.Insert(new DOAcessoTerminal { refAcessoPonto = ponto.ID, refRedeEthernet = 1 }).Ok);
+            }
+            Assert.True(App.DB2.UpdateProperties<DOUtilizador>(new { refAcessoRegraEscolar = escolar.ID }, utilizador.ID).Ok);
+            var controlador = new DOPostoHardware { refAcessoPonto = porta.ID };
+            Assert.True(App.DB2.Insert(controlador).Ok);
+            var token = Token(utilizador.ID);
+            var u = "utilizadorID=" + utilizador.ID;
+
+            Assert.Contains("Local " + card, Json(Api("Locais/Lista", token)).Select(l => (string)l["Nome"]));
+            Assert.Equal(new[] { patio.ID, porta.ID }, Json(Api("PontosAcesso/ByUtilizadorID?" + u + "&localID=" + local.ID, token)).Select(p => (long)p["Id"]));
+            using (var porteiro = new HubClient(_sites.HubUrl, "HardwareInterface", "porta" + card))
+            {
+                porteiro.Call("JoinGroupHardwareService", controlador.ID.ToString(), 0);
+                Assert.Equal("Fora do horário permitido", (string)Json(Api("PontosAcesso/Abrir?" + u + "&pontoAcessoID=" + fechada.ID, token))["Message"]);
+                Assert.True((bool)Json(Api("PontosAcesso/Abrir?" + u + "&pontoAcessoID=" + porta.ID, token))["Ok"]);
+                Assert.Equal(controlador.ID, (long)porteiro.WaitFor("Open")[0]);
+                Assert.Single(porteiro.Received("Open"));
+            }
+            var abertas = App.DB2.Query<DOUtilizadorAcesso>().Where("refUtilizador = @U").Parameters(new { U = utilizador.ID }).OrderBy("UtilizadorAcessoID").ToList();
+            Assert.Equal(new AccessValidation?[] { AccessValidation.NotAuth, AccessValidation.Ok }, abertas.Select(a => a.TipoAcesso));
+            Assert.All(abertas, a => Assert.StartsWith("[APP]", a.Motivo));
+
+            var validar = "OperadorID=1&pontoAcesso=" + porta.ID + "&tipo=1&";
+            Assert.Equal("E", (string)Json(Api("Porteiro/ValidaAcessoSerial?" + validar + "serial=S" + card, token))["Value"]["Sentido"]);
+            Assert.True((bool)Json(Api("Porteiro/ValidaAcessoCartao?" + validar + "NumeroCartao=" + card, token))["Value"]["Autorizado"]);
+            Assert.Equal("Cartão não registado", (string)Json(Api("Porteiro/ValidaAcessoCartao?" + validar + "NumeroCartao=1", token))["Value"]["Motivo"]);
+            Assert.Contains(porta.ID, Json(Api("Porteiro/GetPostosAcesso?OperadorID=1", token))["Value"].Select(p => (long)p["ID"]));
+            Assert.Equal(4, Json(Api("Porteiro/GetHistorico?OperadorID=1&pontoAcesso=" + porta.ID + "&linesPerPage=10&page=1", token))["Value"].Count());
+            Assert.Equal(3, Json(Api("PontosAcesso/Eventos?pontoAcessoID=" + porta.ID + "&linesPerPage=10&page=1", token)).Count()); // the unknown card's has no user
+
+            var acessos = Json(Api("Acessos/ByUtilizadorID?" + u + "&linesPerPage=10&page=1", token));
+            Assert.Equal(4, acessos.Count());
+            Assert.Equal(acessos.Count(), Json(Api("Acessos/TotalByUtilizadorID?" + u, token)).Value<int>());
+            Assert.Equal(2, Json(Api("Acessos/ByProcesso?processo=" + card + "&linesPerPage=2&page=2", token)).Count());
+            Assert.Contains("Fechada " + card, Json(Api("Acessos/ListaPontosDeAcesso", token)).Select(p => (string)p["Nome"]));
+
+            var entrada = DateTime.Today.AddHours(8);
+            Assert.True(App.DB2.Insert(new DOUtilizadorAcesso { refUtilizador = utilizador.ID, refPontoAcesso = porta.ID, refLocal = local.ID, Data = entrada, Hora = entrada, InOut = AcessoTipos.Entrada, TipoAcesso = AccessValidation.Ok }).Ok);
+            DORelogioRegisto.AddRelogioRegisto(utilizador.ID, porta.ID, false, "", entrada, AcessoTipos.Saida);
+            var pedido = "{\"ExternalIDS\":[" + card + "],\"IDsPontosDeAcesso\":[" + porta.ID + "],\"De\":\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\",\"Ate\":\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\"}";
+            var assiduidade = Json(Api("Acessos/AssiduidadeByExtermnalIDS", token, pedido));
+            Assert.Equal(4, assiduidade.Count());
+            var relogio = assiduidade.Single(a => (DateTime)a["Data"] == entrada);
+            Assert.Equal("Saída", (string)relogio["Sentido"]);
+            Assert.Equal(4321, (int)relogio["CodigoEscolaMISI"]);
+        }
+
+        [Fact]
+        public void MovementsCarryTheRunningBalanceAndTheirTotalOpenPurchasesSplitByThePrintModeAndExitPermissionsAreUpdatedAndLogged()
+        {
+            long card;
+            var utilizador = Utilizador("5937", out card);
+            var conta = utilizador.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value;
+            var primeiro = SIGE.Business.Logica.Documentos.Bases.DocOperations.Carregamento(7m, conta).Value;
+            Assert.True(App.DB2.Insert(new DODocumentoLinha { refDocumento = primeiro.ID, Descricao = "Carregamento", Quant = 1, PrecoUnitario = 7, TotalSemIva = 7 }).Ok);
+            Assert.True(SIGE.Business.Logica.Documentos.Bases.DocOperations.Carregamento(5m, conta).Ok);
+            Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = conta.refPlano.Value, Valor = 2, Data = DateTime.Now, Descricao = "Acerto" }).Ok);
+            var token = Token(utilizador.ID);
+            var u = "utilizadorID=" + utilizador.ID + "&tipoConta=1";
+
+            var extrato = Json(Api("Movimentos/ByProcesso?processo=" + card + "&tipoConta=1&linesPerPage=10&page=1", token));
+            Assert.Equal(new[] { 10m, 12m, 7m }, extrato.Select(m => (decimal)m["Saldo"]));
+            Assert.Equal("Lançamento", (string)extrato[0]["Operacao"]);
+            var movimentos = Json(Api("Movimentos/ByUtilizadorID?" + u + "&linesPerPage=10&page=1", token));
+            Assert.Equal(new[] { 12m, 7m }, movimentos.Select(m => (decimal)m["Saldo"]));
+            Assert.Equal(movimentos.Count(), Json(Api("Movimentos/TotalByUtilizadorID?" + u, token)).Value<int>());
+            Assert.Equal(7m, (decimal)Json(Api("Movimentos/DetalhesByMovimento?documentoID=" + primeiro.ID, token)).Single()["Total"]);
+
+            var produto = new DOProduto { Descricao = "Senha " + card, ValidadeDias = 30 };
+            Assert.True(App.DB2.Insert(produto).Ok);
+            var compra = new DODocumento { Data = DateTime.Now, Descricao = "Compra " + card, Status = 30, refUtilizador = utilizador.ID };
+            Assert.True(App.DB2.Insert(compra).Ok);
+            var linha = new DODocumentoLinha { refDocumento = compra.ID, refProduto = produto.ID, Quant = 3, PrecoUnitario = 1.5m };
+            var entrega = new DOEntregaIncremental { refDocumento = compra.ID };
+            Assert.True(App.DB2.Insert(linha).Ok && App.DB2.Insert(entrega).Ok);
+            Assert.True(App.DB2.Insert(new DOEntregaIncrementalDetalhe { refEntregaPai = entrega.ID, refProduto = produto.ID, Quantidade = 3, refDocumentoLinha = linha.ID }).Ok);
+            Assert.True(App.DB2.Insert(new DOEntregaIncrementalDetalhe { refEntregaPai = entrega.ID, refProduto = produto.ID, Quantidade = -1, Tipo = 1 }).Ok);
+            var compras = "Compras/ByProcesso?processo=" + card + "&linesPerPage=1&page=";
+            try
+            {
+                DOConfigParam.SaveParam("SenhaValidadeDias", "10");
+                DOConfigParam.SaveParam("ImprimePreVenda", ImprimePreVendaTipos.Agrupado.ToString());
+                var agrupada = Json(Api(compras + "1", token)).Single();
+                Assert.Equal(compra.ID, (long)agrupada["ID"]);
+                Assert.Equal(2, (int)agrupada["Produtos"].Single()["Quantidade"]);
+                DOConfigParam.SaveParam("ImprimePreVenda", ImprimePreVendaTipos.CadaPedidoImpresso.ToString());
+                Assert.Equal(1, (int)Json(Api(compras + "2", token)).Single()["Produtos"][0]["Quantidade"]);
+                Assert.Empty(Json(Api(compras + "3", token)));
+                DOConfigParam.SaveParam("SenhaValidadeDias", "0");
+                Assert.Empty(Json(Api(compras + "1", token)));
+            }
+            finally { App.DB2.Delete<DOConfigParam>("Chave in ('SenhaValidadeDias', 'ImprimePreVenda') and refPosto is null", new { }); }
+
+            var ano = Matricula(utilizador);
+            var autorizacoes = "{\"refUtilizador\":" + utilizador.ID + ",\"PermissaoTotal\":true,\"HorasAlmoco\":false,\"Segunda\":true}";
+            Assert.True((bool)Json(Api("AutorizacoesSaida/UpdateAutorizacoes", token, autorizacoes))["Ok"]);
+            var guardadas = Json(Api("AutorizacoesSaida/GetAutorizacoes?utilizadorID=" + utilizador.ID, token));
+            Assert.True((bool)guardadas["PermissaoTotal"]);
+            Assert.False((bool)guardadas["Segunda"]);
+            var registo = App.DB2.Query<DOAcessoEscolar>().Where("refUtilizador = @U").Parameters(new { U = utilizador.ID }).ToList().Single();
+            Assert.True(registo.AcessoSeg && registo.AcessoLivre);
+            Assert.Equal(ano.ID, registo.refAnoLetivo);
+            Assert.Equal("Não existem tuplos", (string)Json(Api("AutorizacoesSaida/UpdateAutorizacoes", token, "{\"refUtilizador\":-1}"))["Message"]);
+        }
+
+        [Fact]
+        public void PhotosAndNewsPicturesAnswerTheirBytesAndTimetablesTheClassesOrTheUsersOwnEntries()
+        {
+            long card, cardDocente;
+            var aluno = Utilizador("7395", out card);
+            byte[] png;
+            using (var imagem = new System.Drawing.Bitmap(4, 4))
+            using (var bytes = new MemoryStream())
+            {
+                imagem.Save(bytes, System.Drawing.Imaging.ImageFormat.Png);
+                png = bytes.ToArray();
+            }
+            var foto = new DOImagem { Tipo = 2, Nome = "foto" + card, Imagem = png };
+            Assert.True(App.DB2.Insert(foto).Ok);
+            aluno.refImagem = foto.ID;
+            Assert.True(App.DB2.Update(aluno).Ok);
+            var token = Token(aluno.ID);
+            var u = "utilizadorID=" + aluno.ID;
+
+            var jpeg = Convert.FromBase64String((string)Json(Api("Utilizador/GetFotografia?" + u, token))["Value"]);
+            Assert.Equal(new byte[] { 0xFF, 0xD8, 0xFF }, jpeg.Take(3));
+            Assert.Equal(jpeg, Convert.FromBase64String(Json(Api("Utilizador/GetFotografiaUser?" + u, token)).Value<string>()));
+            var anexo = Api("Utilizador/GetFotografiaUsers?" + u, token);
+            Assert.Contains("Content-Type: image/jpeg", anexo.Headers);
+            Assert.Contains("filename=foto" + card + ".jpeg", anexo.Headers);
+
+            Assert.True(App.DB2.Insert(new DOInformacaoPortal { Titulo = "Notícia " + card, Conteudo = "Texto", refImagem = foto.ID, refPortalChaveLocalizacao = 5 }).Ok);
+            Assert.True(App.DB2.Insert(new DOInformacaoPortal { Titulo = "Antiga " + card, TemValidade = true, DataInicio = DateTime.Today.AddDays(-9), DataFim = DateTime.Today.AddDays(-2), refPortalChaveLocalizacao = 5 }).Ok);
+            Assert.True(App.DB2.Insert(new DOInformacaoPortal { Titulo = "Outra " + card, refPortalChaveLocalizacao = 1 }).Ok);
+            var noticia = Json(Api("Noticias/GetNoticias", token)).Single(n => ((string)n["Titulo"]).EndsWith(" " + card));
+            Assert.Equal("Notícia " + card, (string)noticia["Titulo"]);
+            Assert.Contains("attachment; filename=\"imagem.jpg\"", Api("Noticias/GetImagem?imagemID=" + noticia["refImagem"], token).Headers);
+
+            var ano = Matricula(aluno);
+            var turma = new DOTurma { Nome = "Turma " + card };
+            var disciplina = new DODisciplina { Nome = "Matemática" };
+            Assert.True(App.DB2.Insert(turma).Ok && App.DB2.Insert(disciplina).Ok);
+            App.DB2.Execute("update tblUtilizadorAnoLectivo set refTurma = @Turma where refUtilizador = @Aluno", new { Turma = turma.ID, Aluno = aluno.ID });
+            var docente = Utilizador("7396", out cardDocente, (int)UtilizadorGrupoTipos.Docente);
+            if (!ano.Inicio.HasValue) Assert.True(App.DB2.UpdateProperties<DOAnoLectivo>(new { Inicio = DateTime.Today.AddMonths(-6), Fim = DateTime.Today.AddMonths(6) }, ano.ID).Ok);
+            foreach (var tipo in new[] { 0, 1, 2 })
+                Assert.True(App.DB2.Insert(new DOHorario { refTurma = tipo == 0 ? turma.ID : (long?)null, refUtilizador = docente.ID, refDisciplina = disciplina.ID, Tipo = tipo, DiaDaSemana = DayOfWeek.Monday, Inicio = DateTime.Today.AddHours(8 + tipo) }).Ok);
+            Assert.Equal("Matemática", (string)Json(Api("Horario/ByUtilizadorID?" + u, token)).Single()["Disciplina"]);
+            Assert.Equal(3, Json(Api("Horario/ByUtilizadorID?utilizadorID=" + docente.ID, Token(docente.ID))).Count());
+        }
+
+        [Fact]
+        public void MealsAreBookedPaidAndChangedTheirMenusReadByTheMealSettingAndSIGAGivesItsLinksInstead()
+        {
+            long card;
+            var aluno = Utilizador("8264", out card);
+            Matricula(aluno);
+            var agenda = ElteTecTests.Agenda();
+            var peixe = new DOProduto { Descricao = "Peixe " + card, Tipo = 2 };
+            Assert.True(App.DB2.Insert(peixe).Ok);
+            var outra = new DORefeicaoAgenda { refProduto = peixe.ID, refRefeitorio = agenda.refRefeitorio, refPeriodo = agenda.refPeriodo, Inicio = agenda.Inicio, Fim = agenda.Fim, Preco = 2 };
+            Assert.True(App.DB2.Insert(outra).Ok);
+            var amanha = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
+            var token = Token(aluno.ID);
+            var u = "utilizadorID=" + aluno.ID;
+            Func<int, string> refeicoes = n => "[{\"Data\":\"" + amanha + "\",\"AgendaID\":" + agenda.ID + ",\"RefeitorioID\":" + agenda.refRefeitorio + ",\"Quantidade\":" + n + "}]";
+            Func<int> marcadas = () => (int)Json(Api("Refeicoes/EntreDatas?inicio=" + amanha + "&fim=" + amanha + "&" + u, token))[0]["Agendas"].Single(a => (long)a["ID"] == agenda.ID)["Marcadas"];
+            var dia = "&periodoID=" + agenda.refPeriodo + "&refeitorioID=" + agenda.refRefeitorio;
+
+            Assert.False((bool)Json(Api("Refeicoes/TemRefeicoesMultiplas?" + u, token))["Value"]);
+            Assert.True((bool)Json(Api("Refeicoes/Marcar?" + u, token, refeicoes(1)))["Ok"]);
+            Assert.Equal(1, marcadas());
+            Assert.Equal("", (string)Json(Api("Refeicoes/EmentaUrl", token))["Value"]);
+            Assert.False((bool)Json(Api("Refeicoes/PermiteTrocarPrato", token))["Value"]);
+            using (new Parametros("TipoDeRefeicoes", "RefeicaoVendaDinheiro", "IntegracaoSIGAActiva", "UrlSIGA"))
+            {
+                var ementa = "Refeicoes/Ementa?data=" + amanha + "&" + u + dia + "&produtoID=" + agenda.refProduto;
+                DOConfigParam.SaveParam("TipoDeRefeicoes", "Simples");
+                Assert.Equal("Bacalhau à Brás", (string)Json(Api(ementa, token))["Prato1"]);
+                DOConfigParam.SaveParam("TipoDeRefeicoes", "Complexas");
+                var menu = new DOMenu { Nome = "Menu " + card };
+                Assert.True(App.DB2.Insert(menu).Ok);
+                App.DB2.Execute("update tblMenuAgenda set refMenu = @Menu where refRefeicaoAgenda = @Agenda", new { Menu = menu.ID, Agenda = agenda.ID });
+                var composta = Json(Api(ementa, token));
+                Assert.Equal("Sopa de legumes", (string)composta["Sopa"]);
+                Assert.Equal("Pode cancelar esta refeição até as 10:00 do dia " + DateTime.Today.ToString("dd/MM/yyyy"), (string)composta["NotaDesmarcarRefeicao"]);
+
+                Assert.Empty(Json(Api("Refeicoes/GetModoPagamento", token))["Value"]);
+                DOConfigParam.SaveParam("RefeicaoVendaDinheiro", "Faturacao");
+                Assert.Equal(new[] { 1, 10 }, Json(Api("Refeicoes/GetModoPagamento", token))["Value"].Select(m => (int)m));
+                Assert.True((bool)Json(Api("Refeicoes/Comprar?" + u + "&modoPagamento=ContaCartao", token, refeicoes(2)))["Ok"]);
+                Assert.Equal(2, marcadas());
+                var mbway = Json(Api("Refeicoes/Comprar?" + u + "&modoPagamento=MBWAY&telemovel=912345678", token, refeicoes(3)));
+                Assert.NotEmpty((string)mbway["Value"]["Referencia"]);
+                Assert.Equal(2, marcadas());
+
+                var pratos = Json(Api("Refeicoes/GetPratosDia?targetDate=" + amanha + dia, token))["Value"];
+                Assert.Equal(new[] { agenda.ID, outra.ID }, pratos.Select(p => (long)p["ID"]).OrderBy(id => id));
+                var troca = Json(Api("Refeicoes/ModificarPrato?" + u + "&data=" + amanha + dia + "&produtoID=" + agenda.refProduto + "&quantidade=1&produtoNovoID=" + peixe.ID, token, ""));
+                Assert.Equal("Almoço: Peixe " + card, (string)troca["Message"]);
+                Assert.Equal(peixe.ID, App.DB2.Query<DORefeicao>().Where("refUtilizador = @U").Parameters(new { U = aluno.ID }).FirstOrDefault().refProduto);
+
+                Assert.Equal("A integração com o SIGA não está ativa", (string)Json(Api("Refeicoes/GetUrlSIGAEmenta?" + u, token))["Message"]);
+                DOConfigParam.SaveParam("IntegracaoSIGAActiva", "true");
+                DOConfigParam.SaveParam("UrlSIGA", "http://siga.example/");
+                Assert.True(App.DB2.Insert(new DOSIGAUtilizador { refUtilizador = aluno.ID, IDSiga = "S" + card }).Ok);
+                Assert.Null((string)Json(Api(ementa, token))["Prato1"]);
+                Assert.Equal("\"http://siga.example/refeicoes?id=S" + card + "\"", Api("Refeicoes/GetUrlSIGA?" + u, token).Body);
+                Assert.Equal("http://siga.example/ementa?id=S" + card, (string)Json(Api("Refeicoes/GetUrlSIGAEmenta?" + u, token))["Value"]);
+                Assert.Equal("http://siga.example/carregamento?id=S" + card, (string)Json(Api("Carregamento/GetUrlSIGA?" + u, token))["Value"]);
+            }
         }
 
         [Fact]
@@ -436,6 +727,13 @@ namespace SIGE.Tests.JalroDex
             var resposta = Api("Mensagens/GetMensagens?utilizadorID=" + utilizador.ID, Token(utilizador.ID));
             Assert.Equal(500, resposta.Status);
             Assert.Contains("InvalidCastException", resposta.Body);
+
+            var mensagem = new DOMensagem { Assunto = "Reunião", Texto = "Texto", DataEnvio = DateTime.Now };
+            Assert.True(App.DB2.Insert(mensagem).Ok);
+            var destino = new DOMensagemDestino { refMensagem = mensagem.ID, refUtilizador = utilizador.ID };
+            Assert.True(App.DB2.Insert(destino).Ok);
+            Assert.True(Json(Api("Mensagens/SetMensagemLidaByMensagemId?mensagemOrigemId=" + destino.ID + "&utilizadorID=" + utilizador.ID, Token(utilizador.ID))).Value<bool>());
+            Assert.NotNull(App.DB2.FindByKey<DOMensagemDestino>(destino.ID).DataLeitura);
         }
     }
 }
