@@ -6,15 +6,16 @@ using Microsoft.AspNet.SignalR.Client;
 using NLog;
 using QuabeLor.Core.Enums;
 using QuabeLor.Core.Hardware;
+using QuabeLor.Core.Impressao.Grafic;
 
 namespace HardwareInterface
 {
     /// <summary>
     /// The connection to the school server's SignalR hub "HardwareHub". It is tried until it connects (or Stop), then joins
     /// this workstation's group (HardwareHub-{name}: the hub's calls to the service) and asks the hub for the establishment's
-    /// update UID and for this workstation's devices; it answers the hub's pings. The workstation's name goes in lower
-    /// case, as the hub writes the group's name when it restarts or shuts down a workstation and as the pages' hostname
-    /// cookie has it.
+    /// update UID and for this workstation's devices; it answers the hub's pings and hands its print orders and the cash
+    /// drawer's to the device layer. The workstation's name goes in lower case, as the hub writes the group's name when it
+    /// restarts or shuts down a workstation and as the pages' hostname cookie has it.
     /// </summary>
     public static class SignalRClient
     {
@@ -46,6 +47,10 @@ namespace HardwareInterface
             Url = _connection.Url;
             IHubProxy hub = _connection.CreateHubProxy("HardwareHub");
             hub.On<string>("PingHardwareInterface", connectionId => hub.Invoke("PingHardwareInterfaceReply", connectionId));
+            hub.On<string, int, string>("PrintTextTicket", HardwareInterfaceComponent.Imprime);
+            hub.On<string, int, List<ItemDraw>>("PrintGraficTicket", HardwareInterfaceComponent.ImprimeGrafico);
+            hub.On<string, string, int[]>("PrintCards", HardwareInterfaceComponent.ImprimeCartoes);
+            hub.On<string>("AbrirGavetaClient", HardwareInterfaceComponent.AbreGaveta);
             Task connecting = Task.Run(() => Connect(_connection, hub));
             if (waitForConnection)
                 connecting.Wait();

@@ -30,7 +30,7 @@ namespace SIGE.Business.Data
         public static decimal GetValorVendaDireta(long sessionID)
         {
             return App.DB2.Query<DOMoneySession>().Where("tblMoneySession.ID = @Session").Parameters(new { Session = sessionID })
-                .Columns(ValorInseridoSql).Scalar<decimal>();
+                .Columns("(" + ValorInseridoSql + ")").Scalar<decimal>();
         }
 
         const string ValorInseridoSql = "select coalesce(sum(coalesce(e.Moedas, 0) + coalesce(e.Notas, 0)), 0) from tblMoneySessionEvent e " +

@@ -2,6 +2,7 @@ using System;
 using QuabeLor.Core.DataObjects;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
+using SIGE.Business.Logica.Refeicoes;
 
 namespace SIGE.Business.Data
 {
@@ -55,6 +56,32 @@ namespace SIGE.Business.Data
             var r = App.DB2.UpdateProperties<DORefeicao>(new { refeicao.RefeicoesConsumidas }, refeicao.ID);
             if (r.Ok) r = App.DB2.Insert(new DORefeicaoHistorico { refRefeicao = refeicao.ID, refRefeitorio = refeicao.refRefeitorio, Data = App.DB2.Now, Quantidade = quantidade });
             return r.Ok ? Result.NewOk(refeicao) : r;
+        }
+
+        /// <summary>What a canteen screen shows of the user and the meal (its product and restrictions, when given): granted or
+        /// not, and why.</summary>
+        public static RefeicaoResult FillInCardRefeicao(DORefeicao refeicao, DOUtilizador utilizador, bool granted, string reason = null)
+        {
+            long numero;
+            var produto = refeicao == null ? null : refeicao.Produto;
+            return new RefeicaoResult
+            {
+                dateAccess = App.DB2.Now,
+                userId = utilizador.ID,
+                processNumber = utilizador.Processo,
+                name = utilizador.Nome,
+                number = long.TryParse(utilizador.CardNumber, out numero) ? numero : 0,
+                imageUrl = utilizador.refImagem > 0 ? "../Imagem/View/" + utilizador.refImagem : "../Content/images/utilizador_foto_desconhecido_padding.svg",
+                product = produto == null ? "" : produto.Descricao,
+                temRestricoes = refeicao != null && !string.IsNullOrEmpty(refeicao.Restricoes),
+                granted = granted,
+                reason = reason
+            };
+        }
+
+        public static RefeicaoResult FillInCardRefeicao(DORefeicao refeicao, DOUtilizador utilizador, Result resultado)
+        {
+            return FillInCardRefeicao(refeicao, utilizador, resultado.Ok, resultado.Message);
         }
 
         /// <summary>The meals of the product booked for the day's period (at the canteen, when given).</summary>

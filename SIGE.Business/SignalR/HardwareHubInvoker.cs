@@ -6,6 +6,7 @@ using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Logica.ChamadaAcompanhada;
+using SIGE.Business.Logica.Refeitorio;
 
 namespace SIGE.Business.SignalR
 {
@@ -20,7 +21,7 @@ namespace SIGE.Business.SignalR
 
         /// <summary>The hub's groups (HardwareHub's constants).</summary>
         const string GrupoHardware = "HardwareHub-", GrupoApp = "HardwareHub-app-", GrupoBiomini = "HardwareHub-Biomini",
-                     GrupoChamadaAcompanhada = "SigeWebGroupNameChamadaAcompanhada-", GrupoLoginApp = "SigeWebGroupNameLoginApp-";
+                     GrupoChamadaAcompanhada = "SigeWebGroupNameChamadaAcompanhada-", GrupoLoginApp = "SigeWebGroupNameLoginApp-", GrupoRefeitorio = "Refeitorio-";
 
         static IHubContext Hub
         {
@@ -72,13 +73,21 @@ namespace SIGE.Business.SignalR
             Hub.Clients.Group(GrupoLoginApp + idLogin).LoginByApp(cartao.CardNumber, cartao.Serial);
         }
 
-        /// <summary>Serves the user's meal at the workstation's canteen application, as if its card was read there.</summary>
+        /// <summary>Serves the user's meal at the workstation's canteens (the current period, any shift), as its readers do, and
+        /// shows the result on the workstation's canteen screens.</summary>
         public void ConsumirRefeicaoQRCode(long utilizadorID, long postoID, int? aplicacao)
         {
             var posto = App.DB2.FindByKey<DOPosto>(postoID);
-            var cartao = DOUtilizador.GetById(utilizadorID).CartaoAtivo;
-            Hub.Clients.Group(GrupoApp + posto.Nome.ToLower())
-                .ConsumirRefeicaoQRCode(new { Serial = cartao.Serial, CardNumber = cartao.CardNumber, UtilizadorID = utilizadorID, Aplicacao = aplicacao });
+            var periodo = DOProdPeriodo.GetPeriodoByHoraActual().FirstOrDefault();
+            var consumo = new RefeitorioHelper().ValidaConsumoRefeicao(App.DB2.Now, DORefeitorio.GetIDRefeitoriosByPostoID(postoID), periodo == null ? 0 : periodo.ID,
+                                                                       DOUtilizador.GetById(utilizadorID), -1, App.Parametros.Refeitorio.RefeitorioModo);
+            Hub.Clients.Group(GrupoRefeitorio + posto.Nome).NewAcess(consumo.Value.RefeicaoResult);
+        }
+
+        /// <summary>A third-generation terminal's meal check (the user, served or refused) to the canteen's screens.</summary>
+        public void NewAccessoRefeitorioSIGE3(long utilizadorID, long refeitorioID, bool resultado)
+        {
+            Hub.Clients.Group(GrupoRefeitorio + refeitorioID).NewAcess(DORefeicao.FillInCardRefeicao(null, DOUtilizador.GetById(utilizadorID), resultado));
         }
 
         /// <summary>Tells the controllers of the access point's devices to open (the hub's Open to "HardwareHub-{device}").</summary>

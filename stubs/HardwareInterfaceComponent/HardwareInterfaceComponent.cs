@@ -1,6 +1,10 @@
-// Stand-in for the device layer of HardwareInterface (card readers, coin and note acceptors): devices are not part of
-// this build, so Start and Stop only log, and no device is opened.
+// Stand-in for the device layer of HardwareInterface (card readers, coin and note acceptors, ticket and card printers, the
+// cash drawer): devices are not part of this build, so Start and Stop only log, no device is opened, and what the hub
+// sends to the printers and the drawer is written to the log instead.
+using System.Collections.Generic;
+using System.Linq;
 using NLog;
+using QuabeLor.Core.Impressao.Grafic;
 
 namespace HardwareInterface
 {
@@ -16,6 +20,27 @@ namespace HardwareInterface
         public void Stop()
         {
             Log.Info("HardwareInterfaceComponent: parado");
+        }
+
+        /// <summary>What the printer would print.</summary>
+        public static void Imprime(string impressora, int copias, string texto)
+        {
+            Log.Info("Impressora {0} ({1} cópia(s)):\n{2}", impressora, copias, texto);
+        }
+
+        public static void ImprimeGrafico(string impressora, int copias, List<ItemDraw> linhas)
+        {
+            Imprime(impressora, copias, string.Join("\n", linhas.Select(l => l.Texto)));
+        }
+
+        public static void ImprimeCartoes(string impressora, string relatorio, int[] pedidos)
+        {
+            Log.Info("Impressora {0}: cartões {1} dos pedidos {2}", impressora, relatorio, string.Join(", ", pedidos));
+        }
+
+        public static void AbreGaveta(string impressora)
+        {
+            Log.Info("Impressora {0}: gaveta aberta", impressora);
         }
     }
 }

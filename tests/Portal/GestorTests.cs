@@ -54,7 +54,7 @@ namespace SIGE.Tests.Portal
             return response;
         }
 
-        static void Parametro(string chave, string valor)
+        internal static void Parametro(string chave, string valor)
         {
             App.DB2.Delete<DOConfigParam>("Chave = @Chave", new { Chave = chave });
             if (valor != null) Assert.True(App.DB2.Insert(new DOConfigParam { Chave = chave, Valor = valor }).Ok);

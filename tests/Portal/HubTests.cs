@@ -26,7 +26,7 @@ namespace SIGE.Tests.Portal
     /// a workstation's hardware service (app, machineName) or a browser's page (app=browser, hostname and AUTH cookies).
     /// </summary>
     [Collection("Database")]
-    public class HubTests : IClassFixture<HubTests.Site>
+    public partial class HubTests : IClassFixture<HubTests.Site>
     {
         public class Site : PortalSite
         {
@@ -86,12 +86,12 @@ namespace SIGE.Tests.Portal
                 new HubClient(_site.Url, "browser")
             };
             foreach (var client in clients) client.Call<JObject>("JoinGroupsRefeitorios", 1, 1);
-            Assert.Equal(new[] { "cookie" + tag, "query" + tag, "state" + tag, "Desconhecido" }, clients.Select(c => (string)Screen(c, 0)["PostoName"]));
+            Assert.Equal(new[] { "cookie" + tag, "query" + tag, "state" + tag, "Desconhecido" }, clients.Select(c => (string)Screen(c, 2)["PostoName"]));
 
             clients[0].Dispose();
-            for (int i = 0; i < 100 && Screen(clients[0], 0) != null; i++) Thread.Sleep(100);
-            Assert.Null(Screen(clients[0], 0));
-            Assert.NotNull(Screen(clients[1], 0));
+            for (int i = 0; i < 100 && Screen(clients[0], 2) != null; i++) Thread.Sleep(100);
+            Assert.Null(Screen(clients[0], 2));
+            Assert.NotNull(Screen(clients[1], 2));
             foreach (var client in clients.Skip(1)) client.Dispose();
         }
 
@@ -159,7 +159,7 @@ namespace SIGE.Tests.Portal
                 Assert.Equal(3, (int)refeitorios["Value"]);
                 Thread.Sleep(1000); // (these joins do not wait for the groups' change)
                 Assert.Equal(posto.Nome.ToUpper(), (string)Screen(screen, (int)NotificacaoCartaoTipos.AcessoRejeitado)["PostoName"]);
-                Assert.Equal(5, (int)Screen(screen, (int)NotificacaoCartaoTipos.DemorouPoucoTempo)["RefeicaoPeriodoIDSelected"]);
+                Assert.Equal(5, (int)Screen(screen, (int)NotificacaoCartaoTipos.Refeitorio)["RefeicaoPeriodoIDSelected"]);
                 foreach (var group in new[] { "PontoAcesso-901", "PontoAcesso-902", "Refeitorio-903", "Refeitorio-" + posto.Nome.ToUpper() })
                 {
                     SendToGroup(sender, group);
@@ -175,7 +175,7 @@ namespace SIGE.Tests.Portal
                 Assert.Equal(2, (int)screen.Call<JObject>("LeaveGroupsPontosAcesso")["Value"]);
                 Assert.Equal(1, (int)screen.Call<JObject>("LeaveGroupsRefeitorios")["Value"]);
                 Assert.Null(Screen(screen, (int)NotificacaoCartaoTipos.AcessoRejeitado));
-                Assert.Null(Screen(screen, (int)NotificacaoCartaoTipos.DemorouPoucoTempo));
+                Assert.Null(Screen(screen, (int)NotificacaoCartaoTipos.Refeitorio));
             }
         }
 

@@ -161,6 +161,10 @@ namespace SIGE.Tests.Portal
                     page.Call("JoinGroupHardwareService", nome, NotificacaoCartaoTipos.DemorouPoucoTempo);
                     page.Call("Ping");
                     Assert.NotNull(page.WaitFor("PingHardwareInterfaceReply"));
+                    page.Call("PrintTextTicketServer", "Impressora1", 1, "Senha 42");
+                    for (int i = 0; i < 100 && !service.Output.Contains("Senha 42"); i++) Thread.Sleep(100);
+                    Assert.Contains("Impressora Impressora1 (1 c", service.Output);
+                    Assert.Contains("Senha 42", service.Output);
                     Assert.Empty(page.Call<JArray>("RequestHardwareList", "posto-inexistente-" + Guid.NewGuid().ToString("N")));
                 }
                 service.Stop();

@@ -14,6 +14,7 @@ namespace SIGE.Business.Logica.Refeicoes
         public bool granted { get; set; }
         public string reason { get; set; }
         public string product { get; set; }
+        public bool temRestricoes { get; set; }
 
         public override string ToString()
         {

@@ -70,26 +70,15 @@ namespace SIGE.Business.Logica.Refeitorio
         Result<ConsumoRefeitorioResult> Valida(DateTime data, List<long> refeitorios, long periodoId, DOUtilizador utilizador, long turnoId,
                                                int quantidade, bool jaConsumidaPermitida, RefeitorioModos modo, bool consumir)
         {
-            long numero;
-            var result = new RefeicaoResult
-            {
-                dateAccess = data,
-                userId = utilizador.ID,
-                processNumber = utilizador.Processo,
-                name = utilizador.Nome,
-                number = long.TryParse(utilizador.CardNumber, out numero) ? numero : 0,
-                imageUrl = utilizador.refImagem > 0 ? "../Imagem/View/" + utilizador.refImagem : "../Content/images/utilizador_foto_desconhecido_padding.svg"
-            };
             var query = DORefeicao.GetRefeicoes(data, data, utilizador).In("refRefeitorio", refeitorios);
             if (periodoId > 0) query.Where("refPeriodo = @Periodo").Parameters(new { Periodo = periodoId });
             if (turnoId > 0) query.Where("refTurno = @Turno").Parameters(new { Turno = turnoId });
             var refeicoes = query.OrderBy("ID").ToList();
             var refeicao = refeicoes.FirstOrDefault(r => r.RefeicoesConsumidas < r.RefeicoesMarcadas);
+            var result = DORefeicao.FillInCardRefeicao(refeicao, utilizador, refeicao != null);
+            result.dateAccess = data;
             if (refeicao != null)
             {
-                var produto = refeicao.Produto;
-                result.product = produto == null ? "" : produto.Descricao;
-                result.granted = true;
                 if (consumir && modo == RefeitorioModos.Refeitorio)
                 {
                     var r = DORefeicao.ConsomeRefeicao(refeicao, Math.Min(quantidade, refeicao.RefeicoesMarcadas - refeicao.RefeicoesConsumidas), null, utilizador);

@@ -294,7 +294,7 @@ namespace SIGEPortal.Hubs
                 Groups.Add(Context.ConnectionId, groupName);
 
                 _browserConectionsPorteiroAndRefeitorio.AddOrUpdate(new SignalRClientInfo { ConnectionID = Context.ConnectionId,
-                                                                                            NotificacaoCartaoTipo = NotificacaoCartaoTipos.DemorouPoucoTempo, 
+                                                                                            NotificacaoCartaoTipo = NotificacaoCartaoTipos.Refeitorio, 
                                                                                             PostoName = postoName,
                                                                                             RefeicaoPeriodoIDSelected = periodoId,
                                                                                             RefeicaoTurnoIDSelected = turnoId
@@ -353,7 +353,7 @@ namespace SIGEPortal.Hubs
                             _browserConectionsPorteiroAndRefeitorio.Remove(new SignalRClientInfo
                             {
                                 ConnectionID = Context.ConnectionId,
-                                NotificacaoCartaoTipo = NotificacaoCartaoTipos.DemorouPoucoTempo,
+                                NotificacaoCartaoTipo = NotificacaoCartaoTipos.Refeitorio,
                                 PostoName = ClientName
                             });
 

@@ -359,7 +359,7 @@ namespace SIGEPortal.Hubs
         }
         public bool SaveRefeitorioTurno([ParameterValidation(QuabeLor.Core.DataObjects.FilterTypes.Numero)]long refeitorioID, long newTurnoId)
         {
-            var refeitorioClients = _browserConectionsPorteiroAndRefeitorio.GetRefeitorioClientsByRefeitorio(refeitorioID);
+            var refeitorioClients = _browserConectionsPorteiroAndRefeitorio.GetClientsByPosto(ClientName);
 
             Log.Debug("SaveRefeitorioTurno clients to update:" + refeitorioClients.Count.ToString());
 

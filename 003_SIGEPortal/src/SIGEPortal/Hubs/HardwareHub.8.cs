@@ -64,7 +64,7 @@ namespace SIGEPortal.Hubs
                 config.CanCards = App.DB2.Query<DORedeCanCard>()
                     .InnerJoin<DOAcessoTerminal>("refRedeCanCard = ID", "", true, true)
                     .Where("refRedeCan = @redeCanID")
-                    .Parameters(new { redeCanID = redeCan })
+                    .Parameters(new { redeCanID = redeCan.ID })
                     .Columns("ID", "CardID", "Sentido as ForcedSentido", "Modelo as CanCardTipo", "Modo as Mode", "LerNCartao as Tlc", "refAcessoPonto as PontoAcessoID", "refRefeitorio as RefeitorioID")
                     .ToList<CanCardModel>();
             }
@@ -76,14 +76,14 @@ namespace SIGEPortal.Hubs
         public Boolean NewVersaoDetected_CAN(int canCardID, string versao)
         {
             LogDebug(string.Format("NewVersaoDetected:canCardID={0}, versao:{1}", canCardID, versao));
-            Clients.All.OnResetCanCardDetected(canCardID, versao);
+            Clients.All.OnVersaoCanCardDetected(canCardID, versao);
             return false;
         }
         // RECEPTOR DE SINAL - CAN
         public Boolean NewResetDetected_CAN(int canCardID, string versao)
         {
             LogDebug(string.Format("NewResetDetected_CAN:canCardID={0}, versao:{1}", canCardID, versao));
-            Clients.All.OnVersaoCanCardDetected(canCardID, versao);
+            Clients.All.OnResetCanCardDetected(canCardID, versao);
             return false;
         }
         // EMISSOR DE SINAL - CAN
