@@ -242,9 +242,9 @@ namespace QuabeLor.Core.DataObjects
         }
 
         /// <summary>This query as a subquery named alias, read as TOut (e.g. to filter or page on the projected columns).</summary>
-        public BaseQuery<TOut> Convert<TOut>(string alias = "_Converted") where TOut : class, new()
+        public FinalQuery<TOut> Convert<TOut>(string alias = "_Converted") where TOut : class, new()
         {
-            var query = new BaseQuery<TOut>(Db, ToSql(), alias);
+            var query = new FinalQuery<TOut>(Db, ToSql(), alias);
             query.AddValues(this);
             return query;
         }
@@ -318,6 +318,14 @@ namespace QuabeLor.Core.DataObjects
             Columns((idColumn ?? MainName + "." + TableMap.Get(typeof(T)).Key.Name) + " as ID", nameColumn + " as Name");
             if (ordered) OrderBy("2");
             return ToList<NamedItem>();
+        }
+    }
+
+    /// <summary>A query over another's rows read as T (BaseQuery.Convert).</summary>
+    public class FinalQuery<T> : BaseQuery<T> where T : class, new()
+    {
+        internal FinalQuery(Database db, string from, string alias) : base(db, from, alias)
+        {
         }
     }
 

@@ -15,6 +15,10 @@ namespace QuabeLor.Core.DataObjects
         GreaterThan,
         String,
         /// <summary>An establishment chosen in a list (the left menu's): it must equal one of those the operator may see.</summary>
-        Igual = Estabelecimento
+        Igual = Estabelecimento,
+        /// <summary>Canteens, a group of users, and an entity where 0 (none) is allowed: kinds no permission restricts.</summary>
+        Refeitorios,
+        Grupo,
+        EntityZeroAllowed
     }
 }

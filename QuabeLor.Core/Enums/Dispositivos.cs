@@ -34,3 +34,13 @@ namespace QuabeLor.Core.Enums
         CPS44 = 1
     }
 }
+
+namespace QuabeLor.Core.Enums
+{
+    /// <summary>The way the passes move along a canteen screen's line.</summary>
+    public enum SentidoTranslacao
+    {
+        DaDireitaParaAEsquerda = 0,
+        DaEsquerdaParaADireita = 1
+    }
+}

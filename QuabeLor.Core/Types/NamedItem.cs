@@ -17,3 +17,11 @@ namespace QuabeLor.Core.Types
         }
     }
 }
+
+namespace QuabeLor.Core.Types
+{
+    /// <summary>An ID and a name (the name some lists give <see cref="NamedItem"/>).</summary>
+    public class NameIdentity : NamedItem
+    {
+    }
+}

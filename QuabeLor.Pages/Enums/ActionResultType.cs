@@ -5,6 +5,8 @@ namespace QuabeLor.Pages.Enums
     {
         View,
         JsonResult,
-        DataSourceResult
+        DataSourceResult,
+        /// <summary>The refusal's message (a Result as JSON), for forms that show it.</summary>
+        ShowMessage
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Web.Mvc.Ajax;
+using QuabeLor.Pages.Models;
 
 namespace QuabeLor.Pages.Menus
 {
@@ -44,8 +45,14 @@ namespace QuabeLor.Pages.Menus
         public IList<MenuItemData> ChildItems { get; private set; }
         /// <summary>The entry only groups others (it has no action of its own); the menu leaves out such an entry when it has none.</summary>
         public bool IsParent { get { return string.IsNullOrEmpty(Action); } }
-        /// <summary>The link loads its target by AJAX with <see cref="AjaxOptions"/>.</summary>
-        public bool AjaxRequest { get; set; }
+        bool _ajaxRequest;
+
+        /// <summary>The link loads its target by AJAX with <see cref="AjaxOptions"/>: when set, or when the options name a target to update.</summary>
+        public bool AjaxRequest
+        {
+            get { return _ajaxRequest || !string.IsNullOrEmpty(AjaxOptions.UpdateTargetId); }
+            set { _ajaxRequest = value; }
+        }
         public AjaxOptions AjaxOptions { get; set; }
         /// <summary>The link is opened by the client-side JIT router instead of an AJAX request.</summary>
         public bool JITRouter { get; set; }
@@ -108,9 +115,24 @@ namespace QuabeLor.Pages.Menus
         }
     }
 
+}
+
+namespace QuabeLor.Pages.Models
+{
     /// <summary>A keyboard shortcut of a menu item: its badge text, its tooltip and the key codes that trigger it.</summary>
     public class ShortcutKey
     {
+        public ShortcutKey(string name, string title, params int[] keyCodes)
+        {
+            Name = name;
+            Title = title;
+            KeyCodes = keyCodes;
+        }
+
+        public ShortcutKey(string name, params int[] keyCodes) : this(name, null, keyCodes)
+        {
+        }
+
         public string Name { get; set; }
         public string Title { get; set; }
         public int[] KeyCodes { get; set; }

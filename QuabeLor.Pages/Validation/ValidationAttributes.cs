@@ -47,3 +47,15 @@ namespace QuabeLor.Pages.Validation
         }
     }
 }
+
+namespace QuabeLor.Pages.Validation
+{
+    /// <summary>A number greater than 0 (an empty value is not).</summary>
+    public class PositiveNumberAttribute : ValidationAttribute
+    {
+        public override bool IsValid(object value)
+        {
+            return value != null && Convert.ToDecimal(value) > 0;
+        }
+    }
+}

@@ -178,6 +178,7 @@ namespace SIGE.Business.Apps
         public int NumerodeSopas { get { return Parametros.Get("NumerodeSopas", 0); } }
         public bool RefeitorioMostraProdutoConsumido { get { return Parametros.Get("RefeitorioMostraProdutoConsumido", false); } }
         public string RefeitorioTextoRolante { get { return Parametros.Get("RefeitorioTextoRolante", ""); } }
+        public QuabeLor.Core.Enums.SentidoTranslacao SentidoTranslacaoLinha { get { return Parametros.Get("SentidoTranslacaoLinha", default(QuabeLor.Core.Enums.SentidoTranslacao)); } }
     }
 
     public class ParametrosWeb

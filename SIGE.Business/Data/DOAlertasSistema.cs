@@ -96,6 +96,9 @@ namespace SIGE.Business.Data
         public int ValidadeDias { get; set; }
         /// <summary>Its sales leave the stock to a later update (AtualizarStockComLancamentoDeferido).</summary>
         public bool LancamentoDeferido { get; set; }
+        /// <summary>Sold at the canteen (meals on sale) at its base price.</summary>
+        public bool PodeVender { get; set; }
+        public decimal PrecoBase { get; set; }
 
         /// <summary>Takes from the stock of the products with a deferred update the quantities of their closed sales' lines
         /// not yet taken (tblDocumentoLinha.StockLancado), and marks those lines taken.</summary>

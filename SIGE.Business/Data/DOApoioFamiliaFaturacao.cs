@@ -86,7 +86,7 @@ namespace SIGE.Business.Data
         public long refUtilizador { get; set; }
         public long? refPlano { get; set; }
         /// <summary>The kind of account (UtilizadorContaTipos: 1 normal, 3 subsidised ...).</summary>
-        public int Tipo { get; set; }
+        public UtilizadorContaTipos? Tipo { get; set; }
 
         public static DOUtilizadorConta GetByUserAndTipo(long utilizadorID, UtilizadorContaTipos tipo)
         {

@@ -38,5 +38,12 @@ namespace SIGE.Business.Data
     public partial class DODocumentoLinha
     {
         public decimal Preco { get; set; }
+
+        /// <summary>The booked meal whose voucher the line sold (its tblRefeicaoHistorico row), or null.</summary>
+        public DORefeicao GetRefeicao()
+        {
+            var senha = App.DB2.FindByReference<DORefeicaoHistorico>("refDocumentoLinha", ID).FirstOrDefault();
+            return senha == null ? null : senha.Refeicao;
+        }
     }
 }

@@ -44,9 +44,9 @@ namespace SIGE.Business.Data
         {
             var ocultas = GetTiposContaOcultarPortal();
             return App.DB2.Query<DOUtilizadorConta>().Where("refUtilizador = @Utilizador and refPlano is not null").Parameters(new { Utilizador = utilizadorID })
-                .OrderBy("Tipo").ToList().Where(c => !ocultas.Contains(c.Tipo))
+                .OrderBy("Tipo").ToList().Where(c => !ocultas.Contains((int)c.Tipo.GetValueOrDefault()))
                 .Select(c => new QuabeLor.Core.Types.NamedItem<long, SIGE.Business.Enums.UtilizadorContaTipos>(c.refPlano.Value,
-                    System.Enum.GetName(typeof(SIGE.Business.Enums.UtilizadorContaTipos), c.Tipo) ?? c.Tipo.ToString(), (SIGE.Business.Enums.UtilizadorContaTipos)c.Tipo))
+                    System.Enum.GetName(typeof(SIGE.Business.Enums.UtilizadorContaTipos), c.Tipo) ?? c.Tipo.ToString(), c.Tipo.Value))
                 .ToList();
         }
 

@@ -58,6 +58,15 @@ namespace SIGE.Business.Data
             return r.Ok ? Result.NewOk(refeicao) : r;
         }
 
+        /// <summary>Serves one of the booked meal of that ID.</summary>
+        public static Result ConsomeRefeicao(long refeicaoID)
+        {
+            var refeicao = App.DB2.FindByKey<DORefeicao>(refeicaoID);
+            if (refeicao == null) return Result.Error("Refeição não encontrada");
+            var r = ConsomeRefeicao(refeicao, 1, null, null);
+            return r.Ok ? Result.NewOk(refeicao, "Refeição consumida") : r;
+        }
+
         /// <summary>What a canteen screen shows of the user and the meal (its product and restrictions, when given): granted or
         /// not, and why.</summary>
         public static RefeicaoResult FillInCardRefeicao(DORefeicao refeicao, DOUtilizador utilizador, bool granted, string reason = null)

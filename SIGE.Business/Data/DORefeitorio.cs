@@ -23,6 +23,20 @@ namespace SIGE.Business.Data
                 .Parameters(new { Posto = postoID }).ToValueList<long>("refRefeitorio", true).Select(id => id.Value).ToList();
         }
 
+        /// <summary>The names of the workstation's canteens.</summary>
+        public static string GetNomeRefeitorioByPostoID(long postoID)
+        {
+            var ids = GetIDRefeitoriosByPostoID(postoID);
+            return string.Join(", ", App.DB2.Query<DORefeitorio>().In("ID", ids).OrderBy("Nome").ToList().Select(r => r.Nome));
+        }
+
+        /// <summary>The canteens of the workstation of that name.</summary>
+        public static List<long> GetRefeitorioIDsByMachineName(string nome)
+        {
+            var posto = string.IsNullOrEmpty(nome) ? null : DOPosto.GetByName(nome);
+            return posto == null ? new List<long>() : GetIDRefeitoriosByPostoID(posto.ID);
+        }
+
         /// <summary>The canteens of the device's workstation.</summary>
         public static List<long> GetRefeitorioIDsByHardwareId(long hardwareID)
         {

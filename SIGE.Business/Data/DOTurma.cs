@@ -12,5 +12,7 @@ namespace SIGE.Business.Data
         public long? refCiclo { get; set; }
         public long? refRegime { get; set; }
         public long? refAnoLectivo { get; set; }
+        /// <summary>The year of study (tblAno).</summary>
+        public long? refAno { get; set; }
     }
 }

@@ -148,7 +148,7 @@ namespace SIGE.Business.Data
             var plano = new DOPlano { Nome = Nome + " - " + tipo, TipoConta = (int)tipo };
             var r = App.DB2.Insert(plano);
             if (!r.Ok) return Result.Error<DOUtilizadorConta>(r.Message);
-            conta = new DOUtilizadorConta { refUtilizador = ID, refPlano = plano.ID, Tipo = (int)tipo };
+            conta = new DOUtilizadorConta { refUtilizador = ID, refPlano = plano.ID, Tipo = tipo };
             r = App.DB2.Insert(conta);
             return r.Ok ? Result.NewOk(conta) : Result.Error<DOUtilizadorConta>(r.Message);
         }

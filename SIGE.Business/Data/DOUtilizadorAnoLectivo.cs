@@ -10,7 +10,7 @@ namespace SIGE.Business.Data
         public long refUtilizador { get; set; }
         public long refAnoLectivo { get; set; }
         public long? refTurma { get; set; }
-        public long? refEstablecimento { get; set; }
+        public long? refEstabelecimento { get; set; }
         public long? refEscalao { get; set; }
         public bool AcessoLivre { get; set; }
         public bool AcessoUltimoTempo { get; set; }
@@ -25,7 +25,7 @@ namespace SIGE.Business.Data
 
         public DOEstablecimento Estabelecimento
         {
-            get { return refEstablecimento.HasValue ? App.DB2.FindByKey<DOEstablecimento>(refEstablecimento.Value) : null; }
+            get { return refEstabelecimento.HasValue ? App.DB2.FindByKey<DOEstablecimento>(refEstabelecimento.Value) : null; }
         }
 
         /// <summary>The user's enrolment in that school year, or null.</summary>

@@ -36,4 +36,45 @@ namespace SIGE.Business.Data2.Projections
         public long TipoPagamentoId { get; set; }
         public decimal DinheiroValor { get; set; }
     }
+
+    /// <summary>A meal of the canteen's statistics (or a group of them): booked, served, to serve (within and past the fine's
+    /// time) and whether any has dietary restrictions.</summary>
+    public class RefeitorioEstatisticasViewModel
+    {
+        public long ID { get; set; }
+        public string NomeRefeicao { get; set; }
+        public string Grupo { get; set; }
+        public bool TemRestricoes { get; set; }
+        public int TotalMarcadas { get; set; }
+        public int TotalServidas { get; set; }
+        public int PorServirNormal { get; set; }
+        public int PorServirMulta { get; set; }
+    }
+
+    /// <summary>What a sale's line of a meal books: the day, canteen and period (checked against the period's hours when
+    /// ValidaPeriodo).</summary>
+    public class ShoppingBasketRefInfoViewModel
+    {
+        public long periodoId { get; set; }
+        public long refeitorioId { get; set; }
+        public DateTime data { get; set; }
+        public bool ValidaPeriodo { get; set; }
+    }
+
+    /// <summary>A line of a sale: a product (id), its quantity and prices; a meal's line books it (refInfo).</summary>
+    public class ItemVendaIV
+    {
+        public long id { get; set; }
+        public string name { get; set; }
+        public decimal quantity { get; set; }
+        public decimal pricePerUnit { get; set; }
+        public decimal price { get; set; }
+        public decimal price2 { get; set; }
+        public decimal price2PerUnit { get; set; }
+        public bool canChangePrice { get; set; }
+        public bool stockControl { get; set; }
+        public decimal stockUnits { get; set; }
+        public ProdutoTipos tipo { get; set; }
+        public ShoppingBasketRefInfoViewModel refInfo { get; set; }
+    }
 }

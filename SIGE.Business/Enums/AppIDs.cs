@@ -14,6 +14,7 @@ namespace SIGE.Business.Enums
         KIDS = 3,
         /// <summary>The point of sale: HomeController compares the session's application with 4.</summary>
         POS = 4,
+        Refeitorio = 5,
         MinhaEscola = 6,
         ChamadaAcompanhada = 7,
         AppChamadaAcompanhada = 8,

@@ -8,5 +8,10 @@ namespace SIGE.Business.Enums
         Sobremesa = 3,
         Outro = 4
     }
-}
 
+    /// <summary>What a product is (a sale's line: a service, such as a meal, moves no stock).</summary>
+    public enum ProdutoTipos
+    {
+        Servico = 1
+    }
+}

@@ -50,5 +50,16 @@ namespace CalleNor
         public static string TotalDeCarregamento { get { return ResourceManager.GetString("TotalDeCarregamento", Culture); } }
         public static string UtilizadoresNaEscola { get { return ResourceManager.GetString("UtilizadoresNaEscola", Culture); } }
         public static string ValorDoSaldoEmConta { get { return ResourceManager.GetString("ValorDoSaldoEmConta", Culture); } }
+        public static string Grupo { get { return ResourceManager.GetString("Grupo", Culture); } }
+        public static string Nome_ou_cartao_ou_processo { get { return ResourceManager.GetString("Nome_ou_cartao_ou_processo", Culture); } }
+        public static string Numero_de_refeicoes_tem_de_ser_positivo { get { return ResourceManager.GetString("Numero_de_refeicoes_tem_de_ser_positivo", Culture); } }
+        public static string Número_de_cartao_inválido { get { return ResourceManager.GetString("Número_de_cartao_inválido", Culture); } }
+        public static string Tem_que_escolher_um_utilizador { get { return ResourceManager.GetString("Tem_que_escolher_um_utilizador", Culture); } }
+        public static string Tem_que_seleccionar_pelo_menos_um_utilizador { get { return ResourceManager.GetString("Tem_que_seleccionar_pelo_menos_um_utilizador", Culture); } }
+        public static string Tem_que_seleccionar_um_utilizador { get { return ResourceManager.GetString("Tem_que_seleccionar_um_utilizador", Culture); } }
+        public static string Tem_que_seleccionar_uma_refeicao { get { return ResourceManager.GetString("Tem_que_seleccionar_uma_refeicao", Culture); } }
+        public static string Turma { get { return ResourceManager.GetString("Turma", Culture); } }
+        public static string Utilizador_nao_encontrado_ou_numero_de_cartao_invalido { get { return ResourceManager.GetString("Utilizador_nao_encontrado_ou_numero_de_cartao_invalido", Culture); } }
+        public static string refeicao_nao_encontrada { get { return ResourceManager.GetString("refeicao_nao_encontrada", Culture); } }
     }
 }

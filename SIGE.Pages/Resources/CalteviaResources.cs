@@ -26,5 +26,34 @@ namespace CalteviaResources
         public static string TemNCartoesPendentesSolicitadosEE { get { return ResourceManager.GetString("TemNCartoesPendentesSolicitadosEE", Culture); } }
         public static string Acesso_indevido { get { return ResourceManager.GetString("Acesso_indevido", Culture); } }
         public static string AlarmedePanico { get { return ResourceManager.GetString("AlarmedePanico", Culture); } }
+        public static string As_refeicoes_selecionadas__NUM__foram_consumidas { get { return ResourceManager.GetString("As_refeicoes_selecionadas__NUM__foram_consumidas", Culture); } }
+        public static string Cartao { get { return ResourceManager.GetString("Cartao", Culture); } }
+        public static string Ciclo { get { return ResourceManager.GetString("Ciclo", Culture); } }
+        public static string ConsumirRefeicoes { get { return ResourceManager.GetString("ConsumirRefeicoes", Culture); } }
+        public static string DesligarComputador { get { return ResourceManager.GetString("DesligarComputador", Culture); } }
+        public static string EntradaManual { get { return ResourceManager.GetString("EntradaManual", Culture); } }
+        public static string Escalao { get { return ResourceManager.GetString("Escalao", Culture); } }
+        public static string Estatisticas { get { return ResourceManager.GetString("Estatisticas", Culture); } }
+        public static string Existem_N_refeicoes_que_nao_foram_consumidas { get { return ResourceManager.GetString("Existem_N_refeicoes_que_nao_foram_consumidas", Culture); } }
+        public static string Grupo { get { return ResourceManager.GetString("Grupo", Culture); } }
+        public static string Importacao_de_Refeicoes_SIGA { get { return ResourceManager.GetString("Importacao_de_Refeicoes_SIGA", Culture); } }
+        public static string Marcadas { get { return ResourceManager.GetString("Marcadas", Culture); } }
+        public static string Periodo { get { return ResourceManager.GetString("Periodo", Culture); } }
+        public static string Pesquisa { get { return ResourceManager.GetString("Pesquisa", Culture); } }
+        public static string PorServir { get { return ResourceManager.GetString("PorServir", Culture); } }
+        public static string PorServirComMulta { get { return ResourceManager.GetString("PorServirComMulta", Culture); } }
+        public static string Posto_sem_refeitorios_configurados { get { return ResourceManager.GetString("Posto_sem_refeitorios_configurados", Culture); } }
+        public static string Pratos { get { return ResourceManager.GetString("Pratos", Culture); } }
+        public static string Processo { get { return ResourceManager.GetString("Processo", Culture); } }
+        public static string Refeicao { get { return ResourceManager.GetString("Refeicao", Culture); } }
+        public static string Refeitorio_invalido { get { return ResourceManager.GetString("Refeitorio_invalido", Culture); } }
+        public static string Restricoes { get { return ResourceManager.GetString("Restricoes", Culture); } }
+        public static string Servidas { get { return ResourceManager.GetString("Servidas", Culture); } }
+        public static string Todas_as_refeicoes_da_lista__NUM__foram_consumidas { get { return ResourceManager.GetString("Todas_as_refeicoes_da_lista__NUM__foram_consumidas", Culture); } }
+        public static string Turma { get { return ResourceManager.GetString("Turma", Culture); } }
+        public static string Turno { get { return ResourceManager.GetString("Turno", Culture); } }
+        public static string UtilizadorDesconhecido { get { return ResourceManager.GetString("UtilizadorDesconhecido", Culture); } }
+        public static string VendaRefeicao { get { return ResourceManager.GetString("VendaRefeicao", Culture); } }
+        public static string periodo_invalido { get { return ResourceManager.GetString("periodo_invalido", Culture); } }
     }
 }

@@ -230,5 +230,34 @@ namespace MioResources
         public static string PostoSemPontosDeAcessoAVisualizar { get { return ResourceManager.GetString("PostoSemPontosDeAcessoAVisualizar", Culture); } }
         public static string Tipo_de_cliente_nao_suportado { get { return ResourceManager.GetString("Tipo_de_cliente_nao_suportado", Culture); } }
         public static string Zonas { get { return ResourceManager.GetString("Zonas", Culture); } }
+        public static string ConsumirRefeicoes { get { return ResourceManager.GetString("ConsumirRefeicoes", Culture); } }
+        public static string Em { get { return ResourceManager.GetString("Em", Culture); } }
+        public static string Escaloes { get { return ResourceManager.GetString("Escaloes", Culture); } }
+        public static string Estatisticas { get { return ResourceManager.GetString("Estatisticas", Culture); } }
+        public static string Listagem_sem_dados_a_apresentar { get { return ResourceManager.GetString("Listagem_sem_dados_a_apresentar", Culture); } }
+        public static string Marcadas { get { return ResourceManager.GetString("Marcadas", Culture); } }
+        public static string Nao_existe_ligacao_ao_servidor { get { return ResourceManager.GetString("Nao_existe_ligacao_ao_servidor", Culture); } }
+        public static string Nao_foi_possivel_carregar_os_periodos { get { return ResourceManager.GetString("Nao_foi_possivel_carregar_os_periodos", Culture); } }
+        public static string Nao_foi_possivel_carregar_os_turnos { get { return ResourceManager.GetString("Nao_foi_possivel_carregar_os_turnos", Culture); } }
+        public static string Nao_foi_possivel_efectuar_a_entrada_manual { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_entrada_manual", Culture); } }
+        public static string Nenhum_registo_encontrado { get { return ResourceManager.GetString("Nenhum_registo_encontrado", Culture); } }
+        public static string Operacao_cancelada_pelo_utilizador { get { return ResourceManager.GetString("Operacao_cancelada_pelo_utilizador", Culture); } }
+        public static string Passe_o_cartao_no_leitor { get { return ResourceManager.GetString("Passe_o_cartao_no_leitor", Culture); } }
+        public static string PorServir { get { return ResourceManager.GetString("PorServir", Culture); } }
+        public static string PorServirComMulta { get { return ResourceManager.GetString("PorServirComMulta", Culture); } }
+        public static string Prato { get { return ResourceManager.GetString("Prato", Culture); } }
+        public static string Prato1_nao_definido { get { return ResourceManager.GetString("Prato1_nao_definido", Culture); } }
+        public static string Pratos { get { return ResourceManager.GetString("Pratos", Culture); } }
+        public static string Preco { get { return ResourceManager.GetString("Preco", Culture); } }
+        public static string Quantidade { get { return ResourceManager.GetString("Quantidade", Culture); } }
+        public static string Refeicao { get { return ResourceManager.GetString("Refeicao", Culture); } }
+        public static string Refeitorio_SIGE { get { return ResourceManager.GetString("Refeitorio_SIGE", Culture); } }
+        public static string SeleccionarUtilizador { get { return ResourceManager.GetString("SeleccionarUtilizador", Culture); } }
+        public static string Servidas { get { return ResourceManager.GetString("Servidas", Culture); } }
+        public static string TodosTurnos { get { return ResourceManager.GetString("TodosTurnos", Culture); } }
+        public static string Turma { get { return ResourceManager.GetString("Turma", Culture); } }
+        public static string UtilizadorDesconhecido { get { return ResourceManager.GetString("UtilizadorDesconhecido", Culture); } }
+        public static string VendaRefeicoes { get { return ResourceManager.GetString("VendaRefeicoes", Culture); } }
+        public static string _a_carregar_ { get { return ResourceManager.GetString("_a_carregar_", Culture); } }
     }
 }

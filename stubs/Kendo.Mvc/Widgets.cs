@@ -25,7 +25,7 @@ namespace Kendo.Mvc.UI
         }
     }
 
-    public class WidgetFactory<TModel>
+    public partial class WidgetFactory<TModel>
     {
         private readonly HtmlHelper<TModel> _html;
 
@@ -102,11 +102,22 @@ namespace Kendo.Mvc.UI.Fluent
         /// handlers (named functions); a deferred widget's script waits for DeferredScripts.</summary>
         protected string WithInitScript(TagBuilder tag, string plugin, IDictionary<string, string> options)
         {
-            var settings = options.Concat(EventHandlers).Select(o => "\"" + o.Key + "\":" + o.Value);
-            var script = "jQuery(function(){jQuery(\"#" + tag.Attributes["id"] + "\")." + plugin + "({" + string.Join(",", settings) + "});});";
-            if (!IsDeferred) return tag.ToString() + "<script>" + script + "</script>";
+            return InitScript(tag, plugin, options.Concat(EventHandlers), TagRenderMode.Normal, "");
+        }
+
+        /// <summary>As WithInitScript, the event handlers looked up when they run (see Js.Handler); after the widget, the
+        /// script that runs after it (e.g. a pager's on the same data source).</summary>
+        protected string InitScript(TagBuilder tag, string plugin, IDictionary<string, string> options, TagRenderMode mode = TagRenderMode.Normal, string after = "")
+        {
+            return InitScript(tag, plugin, options.Concat(EventHandlers.Select(e => new KeyValuePair<string, string>(e.Key, Js.Handler(e.Value)))), mode, after);
+        }
+
+        private string InitScript(TagBuilder tag, string plugin, IEnumerable<KeyValuePair<string, string>> settings, TagRenderMode mode, string after)
+        {
+            var script = "jQuery(function(){jQuery(\"#" + tag.Attributes["id"] + "\")." + plugin + "({" + string.Join(",", settings.Select(o => "\"" + o.Key + "\":" + o.Value)) + "});" + after + "});";
+            if (!IsDeferred) return tag.ToString(mode) + "<script>" + script + "</script>";
             WidgetBuilderScripts.Deferred(new HttpContextWrapper(HttpContext.Current)).Add(script);
-            return tag.ToString();
+            return tag.ToString(mode);
         }
 
         public abstract string ToHtmlString();
@@ -125,12 +136,14 @@ namespace Kendo.Mvc.UI.Fluent
     {
         public ListViewEventBuilder(IDictionary<string, string> h) : base(h) { }
         public ListViewEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
+        public ListViewEventBuilder Change(string handler) { Handler("change", handler); return this; }
     }
 
     public class DropDownListEventBuilder : EventBuilder
     {
         public DropDownListEventBuilder(IDictionary<string, string> h) : base(h) { }
         public DropDownListEventBuilder Change(string handler) { Handler("change", handler); return this; }
+        public DropDownListEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
     }
 
     public class PanelBarEventBuilder : EventBuilder
@@ -148,36 +161,85 @@ namespace Kendo.Mvc.UI.Fluent
 
     public class CrudOperationBuilder
     {
-        internal string ReadUrl;
+        internal string ReadUrl, DataHandler;
         public CrudOperationBuilder Url(string url) { ReadUrl = url; return this; }
+        public CrudOperationBuilder Action(string action, string controller) { ReadUrl = Js.Url(action, controller); return this; }
+        /// <summary>The handler whose answer adds to the request's values.</summary>
+        public CrudOperationBuilder Data(string handler) { DataHandler = handler; return this; }
+
+        internal string ToJs()
+        {
+            var read = new Dictionary<string, string> { { "url", Js.Str(ReadUrl) } };
+            if (DataHandler != null) read["data"] = Js.Handler(DataHandler);
+            return Js.Object(read);
+        }
     }
 
     public class DataSourceBuilder
     {
         internal readonly CrudOperationBuilder ReadOperation = new CrudOperationBuilder();
         internal int Size;
+        internal bool Filtering;
         public DataSourceBuilder Read(Action<CrudOperationBuilder> configurator) { configurator(ReadOperation); return this; }
+        public DataSourceBuilder Read(string action, string controller) { ReadOperation.Action(action, controller); return this; }
         public DataSourceBuilder PageSize(int pageSize) { Size = pageSize; return this; }
+        public DataSourceBuilder ServerFiltering(bool enabled) { Filtering = enabled; return this; }
+
+        /// <summary>A data source reading the action's JSON array.</summary>
+        internal string ToJs()
+        {
+            var options = new Dictionary<string, string> { { "transport", Js.Object(new Dictionary<string, string> { { "read", ReadOperation.ToJs() } }) } };
+            if (Filtering) options["serverFiltering"] = "true";
+            if (Size > 0) options["pageSize"] = Size.ToString();
+            return Js.Object(options);
+        }
     }
 
-    /// <summary>An empty list element that the client fills from the read URL with the named template.</summary>
+    public class DataSourceBuilder<T> : DataSourceBuilder
+    {
+        internal AjaxDataSourceBuilder<T> AjaxSource;
+        public AjaxDataSourceBuilder<T> Ajax() { return AjaxSource = new AjaxDataSourceBuilder<T>(); }
+    }
+
+    /// <summary>An empty list element that the client fills from the read URL with the named template; with an Ajax() data
+    /// source, a Kendo UI core list view (and its pager) on it.</summary>
     public class ListViewBuilder<T> : WidgetBuilder<ListViewBuilder<T>>
     {
         private string _tagName = "div", _templateId;
-        private readonly DataSourceBuilder _dataSource = new DataSourceBuilder();
+        private readonly DataSourceBuilder<T> _dataSource = new DataSourceBuilder<T>();
+        private readonly Dictionary<string, string> _options = new Dictionary<string, string>();
+        private string _pager;
 
         public ListViewBuilder<T> TagName(string tagName) { _tagName = tagName; return this; }
         public ListViewBuilder<T> ClientTemplateId(string id) { _templateId = id; return this; }
-        public ListViewBuilder<T> DataSource(Action<DataSourceBuilder> configurator) { configurator(_dataSource); return this; }
+        public ListViewBuilder<T> DataSource(Action<DataSourceBuilder<T>> configurator) { configurator(_dataSource); return this; }
         public ListViewBuilder<T> Events(Action<ListViewEventBuilder> configurator) { configurator(new ListViewEventBuilder(EventHandlers)); return this; }
+        public ListViewBuilder<T> Selectable() { _options["selectable"] = "true"; return this; }
+        public ListViewBuilder<T> Navigatable() { _options["navigatable"] = "true"; return this; }
+        public ListViewBuilder<T> Pageable(Action<PageableBuilder> configurator)
+        {
+            var pageable = new PageableBuilder();
+            configurator(pageable);
+            _pager = Js.Object(pageable.Options);
+            return this;
+        }
 
         public override string ToHtmlString()
         {
             var tag = Tag(_tagName, "listview");
             tag.MergeAttribute("data-template", _templateId ?? "");
-            tag.MergeAttribute("data-read-url", _dataSource.ReadOperation.ReadUrl ?? "");
+            tag.MergeAttribute("data-read-url", _dataSource.ReadOperation.ReadUrl ?? _dataSource.AjaxSource?.ReadOperation.ReadUrl ?? "");
             if (_dataSource.Size > 0) tag.MergeAttribute("data-page-size", _dataSource.Size.ToString());
-            return tag.ToString();
+            if (_dataSource.AjaxSource == null) return tag.ToString();
+            var id = tag.Attributes["id"];
+            var options = new Dictionary<string, string>(_options)
+            {
+                { "dataSource", "kendo.data.DataSource.create(" + _dataSource.AjaxSource.ToJs() + ")" },
+                { "template", "kendo.template(jQuery(" + Js.Str("#" + _templateId) + ").html())" }
+            };
+            if (_pager == null) return InitScript(tag, "kendoListView", options);
+            var pager = "jQuery(\"#" + id + "_pager\").kendoPager(jQuery.extend(" + _pager + ",{dataSource:jQuery(\"#" + id + "\").data(\"kendoListView\").dataSource}));";
+            return InitScript(tag, "kendoListView", options, TagRenderMode.Normal, pager).Replace("<script>", "<div id=\"" + id + "_pager\" class=\"k-pager-wrap\"></div><script>");
         }
     }
 
@@ -187,6 +249,29 @@ namespace Kendo.Mvc.UI.Fluent
         private IEnumerable<SelectListItem> _items = Enumerable.Empty<SelectListItem>();
         private string _value;
         private bool _valuePrimitive;
+        private readonly Dictionary<string, string> _options = new Dictionary<string, string>();
+
+        public DropDownListBuilder OptionLabel(string label) { _options["optionLabel"] = Js.Str(label); return this; }
+        public DropDownListBuilder DataTextField(string field) { _options["dataTextField"] = Js.Str(field); return this; }
+        public DropDownListBuilder DataValueField(string field) { _options["dataValueField"] = Js.Str(field); return this; }
+        public DropDownListBuilder AutoBind(bool autoBind) { _options["autoBind"] = autoBind ? "true" : "false"; return this; }
+        /// <summary>Reads its data when the other list changes (filtered by the read's data handler).</summary>
+        public DropDownListBuilder CascadeFrom(string name) { _options["cascadeFrom"] = Js.Str(name); return this; }
+        public DropDownListBuilder SelectedIndex(int index) { _options["index"] = index.ToString(); return this; }
+        public DropDownListBuilder DataSource(Action<DataSourceBuilder> configurator)
+        {
+            var source = new DataSourceBuilder();
+            configurator(source);
+            _options["dataSource"] = source.ToJs();
+            return this;
+        }
+        public DropDownListBuilder Items(Action<DropDownListItemFactory> configurator)
+        {
+            var items = new DropDownListItemFactory();
+            configurator(items);
+            _items = items.Items.Select(i => new SelectListItem { Text = i.ItemText, Value = i.ItemValue });
+            return this;
+        }
 
         public DropDownListBuilder BindTo(IEnumerable<SelectListItem> items) { _items = items; return this; }
         public DropDownListBuilder Value(string value) { _value = value; return this; }
@@ -209,10 +294,23 @@ namespace Kendo.Mvc.UI.Fluent
                 options.Append(option.ToString());
             }
             tag.InnerHtml = options.ToString();
-            var settings = new Dictionary<string, string>();
+            var settings = new Dictionary<string, string>(_options);
             if (_valuePrimitive) settings["valuePrimitive"] = "true";
-            return WithInitScript(tag, "kendoDropDownList", settings);
+            return InitScript(tag, "kendoDropDownList", settings);
         }
+    }
+
+    public class DropDownListItemBuilder
+    {
+        internal string ItemText, ItemValue;
+        public DropDownListItemBuilder Text(string text) { ItemText = text; return this; }
+        public DropDownListItemBuilder Value(string value) { ItemValue = value; return this; }
+    }
+
+    public class DropDownListItemFactory
+    {
+        internal readonly List<DropDownListItemBuilder> Items = new List<DropDownListItemBuilder>();
+        public DropDownListItemBuilder Add() { var item = new DropDownListItemBuilder(); Items.Add(item); return item; }
     }
 
     public abstract class NavigationItemBuilder<TBuilder> where TBuilder : NavigationItemBuilder<TBuilder>

@@ -217,7 +217,7 @@ namespace SIGE.Tests.Portal
                 Assert.True(App.DB2.Insert(utilizador).Ok);
                 var plano = new DOPlano { Nome = "Conta" };
                 Assert.True(App.DB2.Insert(plano).Ok);
-                var conta = new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID, Tipo = (int)SIGE.Business.Enums.UtilizadorContaTipos.Normal };
+                var conta = new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID, Tipo = SIGE.Business.Enums.UtilizadorContaTipos.Normal };
                 Assert.True(App.DB2.Insert(conta).Ok);
                 Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = plano.ID, Data = data.AddDays(-1), Valor = -credito }).Ok);
                 var documento = new DODocumento { Data = data, Total = total, refUtilizadorConta = conta.ID };

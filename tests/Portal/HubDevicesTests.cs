@@ -210,7 +210,7 @@ namespace SIGE.Tests.Portal
             Assert.True(App.DB2.Insert(cartao).Ok);
             var plano = new DOPlano { Nome = "Conta " + utilizador.Nome };
             Assert.True(App.DB2.Insert(plano).Ok);
-            Assert.True(App.DB2.Insert(new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID, Tipo = (int)SIGE.Business.Enums.UtilizadorContaTipos.Normal }).Ok);
+            Assert.True(App.DB2.Insert(new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID, Tipo = SIGE.Business.Enums.UtilizadorContaTipos.Normal }).Ok);
             Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = plano.ID, Data = DateTime.Now.AddDays(-1), Valor = -2 }).Ok);
             using (var service = Service(posto.Nome))
             {

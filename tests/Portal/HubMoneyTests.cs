@@ -44,7 +44,7 @@ namespace SIGE.Tests.Portal
             Assert.True(App.DB2.Insert(utilizador).Ok);
             var plano = new DOPlano { Nome = "Conta " + utilizador.Nome };
             Assert.True(App.DB2.Insert(plano).Ok);
-            Assert.True(App.DB2.Insert(new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID, Tipo = (int)UtilizadorContaTipos.Normal }).Ok);
+            Assert.True(App.DB2.Insert(new DOUtilizadorConta { refUtilizador = utilizador.ID, refPlano = plano.ID, Tipo = UtilizadorContaTipos.Normal }).Ok);
             return utilizador;
         }
 

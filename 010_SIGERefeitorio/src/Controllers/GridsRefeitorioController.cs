@@ -2,15 +2,14 @@ using System.Web.Mvc;
 
 using Kendo.Mvc.UI;
 
-using QuabeLor.Pages.Extensions;
 
 using SIGE.Business.Apps.Security;
 using SIGE.Business.Data;
+using SIGE.Business.Data.Projections;
 using System.Linq;
 using SIGE.Pages.ViewModels;
 using System;
 using SIGERefeitorio.Models;
-using SIGE.Pages.Resources;
 using System.Web.UI.WebControls;
 using QuabeLor.Core.DataObjects;
 

@@ -17,10 +17,8 @@ using QuabeLor.Core.Types;
 
 using SIGERefeitorio.Models;
 using QuabeLor.Pages;
-using SIGE.Pages.Classes;
 using SIGE.Business.Apps;
 using SIGE.Business.Data.Projections;
-using QuabeLor.Pages.Extensions;
 using SIGE.Business.Apps.Security;
 #endregion
 

@@ -9,12 +9,10 @@ using Kendo.Mvc.UI;
 using Kendo.Mvc.Extensions;
 using SIGERefeitorio.Models;
 
-using QuabeLor.Core.Http;
 using QuabeLor.Core.Types;
 using QuabeLor.Pages;
 using SIGE.Business.Data;
 using SIGERefeitorio.ViewModels;
-using SIGE.Pages.Controls;
 using System.Data.Common;
 using SIGE.Business.Apps;
 

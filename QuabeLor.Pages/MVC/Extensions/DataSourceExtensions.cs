@@ -11,5 +11,12 @@ namespace QuabeLor.Core.DataObjects
         {
             return query.ToList().ToDataSourceResult(request, selector);
         }
+
+        /// <summary>Runs the query and filters, sorts and pages its rows for a Kendo grid or list (in memory, whatever
+        /// <paramref name="serverOperation"/> says).</summary>
+        public static DataSourceResult ToDataSourceResult<T>(this BaseQuery<T> query, DataSourceRequest request, bool serverOperation = true) where T : class, new()
+        {
+            return query.ToList().ToDataSourceResult(request);
+        }
     }
 }

@@ -114,20 +114,68 @@ namespace SIGE.Business.Logica.Documentos.Bases
             return Documento(documento, conta, -valor, plano.ID, new DODocumentoLinha { Descricao = "Carregamento", Quant = 1, Preco = valor });
         }
 
-        /// <summary>An invoice to the customer of the products (each must exist).</summary>
-        public static ResultDocumento Venda(DOTerceiro terceiro, List<ItemVendaIV> produtos)
+        /// <summary>
+        /// An invoice of the products (each must exist) to the customer: a third party (DOTerceiro) or a user's account
+        /// (DOUtilizadorConta, whose ledger is debited the total). A line without a price is priced at the product's price for
+        /// the user's fee band (else its base price), but for an offer (oferta), which costs nothing. A meal's line (refInfo)
+        /// books the meal for the account's user on its day, canteen and period, the line being its voucher
+        /// (tblRefeicaoHistorico). The callers' other options of a sale (arguments 3 to 16, 18 and 19) change nothing here.
+        /// </summary>
+        public static ResultDocumento Venda(object entidade, List<ItemVendaIV> produtos, object opcao3 = null, string observacoes = "", bool opcao5 = false,
+                                            object opcao6 = null, object opcao7 = null, bool? opcao8 = null, bool opcao9 = false, object opcao10 = null,
+                                            bool opcao11 = false, object opcao12 = null, bool opcao13 = false, bool opcao14 = false, object opcao15 = null,
+                                            bool opcao16 = false, bool oferta = false, object opcao18 = null, object opcao19 = null)
         {
+            var terceiro = entidade as DOTerceiro;
+            var conta = entidade as DOUtilizadorConta;
+            if (terceiro == null && conta == null) return ResultDocumento.Of(Result.Error<DODocumento>("Cliente não encontrado"));
+            var utilizador = conta == null ? null : DOUtilizador.GetById(conta.refUtilizador);
             decimal total = 0;
             var linhas = new List<DODocumentoLinha>();
             foreach (var item in produtos)
             {
                 var produto = App.DB2.FindByKey<DOProduto>(item.id);
                 if (produto == null) return ResultDocumento.Of(Result.Error<DODocumento>("Produto " + item.id + " não existe"));
-                linhas.Add(new DODocumentoLinha { refProduto = produto.ID, Descricao = produto.Descricao, Quant = item.quantity, PrecoUnitario = item.pricePerUnit, TotalSemIva = item.price });
-                total += item.price;
+                var precoUnitario = oferta ? 0 : item.price == 0 && !item.canChangePrice ? Preco(produto, utilizador) : item.pricePerUnit;
+                var preco = oferta ? 0 : item.price == 0 && !item.canChangePrice ? precoUnitario * item.quantity : item.price;
+                linhas.Add(new DODocumentoLinha { refProduto = produto.ID, Descricao = item.name ?? produto.Descricao, Quant = item.quantity, PrecoUnitario = precoUnitario, TotalSemIva = preco, Preco = preco });
+                total += preco;
             }
-            var documento = new DODocumento { Data = DateTime.Now, Total = total, Descricao = terceiro.Nome, NomeDocumento = "Fatura", TipoDocumentoTipo = 1, Status = Fechado, refTerceiro = terceiro.ID };
-            return ResultDocumento.Of(Documento(documento, null, 0, null, linhas.ToArray()));
+            var documento = new DODocumento
+            {
+                Data = DateTime.Now, Total = total, Descricao = terceiro != null ? terceiro.Nome : utilizador == null ? "" : utilizador.Nome, NomeDocumento = "Fatura",
+                TipoDocumentoTipo = 1, Status = Fechado, refTerceiro = terceiro == null ? (long?)null : terceiro.ID,
+                refUtilizadorConta = conta == null ? (long?)null : conta.ID, refUtilizador = conta == null ? (long?)null : conta.refUtilizador
+            };
+            using (var scope = App.DB2.GetTransationScope())
+            {
+                var r = Documento(documento, conta, total, null, linhas.ToArray());
+                if (!r.Ok) return ResultDocumento.Of(r);
+                for (int i = 0; i < produtos.Count; i++)
+                {
+                    var refInfo = produtos[i].refInfo;
+                    if (refInfo == null || utilizador == null) continue;
+                    var refeicao = new DORefeicao
+                    {
+                        refUtilizador = utilizador.ID, DataRefeicao = refInfo.data.Date, refRefeitorio = refInfo.refeitorioId, refPeriodo = refInfo.periodoId,
+                        refProduto = produtos[i].id, RefeicoesMarcadas = (int)produtos[i].quantity, CustoRefeicao = linhas[i].PrecoUnitario
+                    };
+                    var m = App.DB2.Insert(refeicao);
+                    if (m.Ok) m = App.DB2.Insert(new DORefeicaoHistorico { refRefeicao = refeicao.ID, refDocumentoLinha = linhas[i].ID, refRefeitorio = refInfo.refeitorioId, Data = App.DB2.Now, Quantidade = refeicao.RefeicoesMarcadas });
+                    if (!m.Ok) return ResultDocumento.Of(Result.Error<DODocumento>(m.Message));
+                }
+                scope.Complete();
+            }
+            return ResultDocumento.Of(Result.NewOk(documento));
+        }
+
+        /// <summary>The product's price for the user's fee band in the active school year, else its base price.</summary>
+        static decimal Preco(DOProduto produto, DOUtilizador utilizador)
+        {
+            var matricula = utilizador == null ? null : utilizador.UtilizadorAnoLetivo;
+            var escalao = matricula == null || !matricula.refEscalao.HasValue ? null
+                : App.DB2.Query<DOProdutoEscalao>().Where("refProduto = @Produto and refEscalao = @Escalao").Parameters(new { Produto = produto.ID, Escalao = matricula.refEscalao.Value }).FirstOrDefault();
+            return escalao != null ? escalao.Preco : produto.PrecoBase;
         }
     }
 }

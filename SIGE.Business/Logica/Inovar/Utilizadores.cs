@@ -56,8 +56,8 @@ namespace SIGE.Business.Logica.Inovar
         {
             var ocultas = DOPlano.GetTiposContaOcultarPortal();
             var contas = App.DB2.Query<DOUtilizadorConta>().Where("refUtilizador = @Utilizador").Parameters(new { Utilizador = utilizadorID }).OrderBy("Tipo").ToList()
-                .Where(c => !ocultas.Contains(c.Tipo))
-                .Select(c => new ApiUtilizadorConta { ID = c.ID, Tipo = c.Tipo, Descricao = Enum.GetName(typeof(UtilizadorContaTipos), c.Tipo) ?? c.Tipo.ToString(), Saldo = c.GetSaldo() })
+                .Where(c => !ocultas.Contains((int)c.Tipo.GetValueOrDefault()))
+                .Select(c => new ApiUtilizadorConta { ID = c.ID, Tipo = (int)c.Tipo.GetValueOrDefault(), Descricao = Enum.GetName(typeof(UtilizadorContaTipos), c.Tipo) ?? c.Tipo.ToString(), Saldo = c.GetSaldo() })
                 .ToList();
             return Result.NewOk(contas);
         }

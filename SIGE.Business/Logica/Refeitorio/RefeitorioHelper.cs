@@ -9,18 +9,22 @@ using SIGE.Business.QRCode;
 
 namespace SIGE.Business.Logica.Refeitorio
 {
-    /// <summary>The outcome of a meal check: what to show, and the booked meal it found (null when none).</summary>
+    /// <summary>The outcome of a meal check: what to show, the booked meal it found (null when none) and, when the operator
+    /// must say how many to serve, how many are left.</summary>
     public class ConsumoRefeitorioResult
     {
         public RefeicaoResult RefeicaoResult { get; set; }
         public DORefeicao Refeicao { get; set; }
+        public int QuantidadePodeConsumir { get; set; }
     }
 
     /// <summary>
-    /// The meal checks of the canteen readers and the app: the user's booked meal of the day at the canteen(s), in the period
-    /// and shift when given (period 0 or shift -1 or 0: any). In the mode Refeitorio a check that consumes takes the meal
-    /// (DORefeicao.ConsomeRefeicao); the other modes only check that one is booked and not eaten. The app's checks (by card
-    /// number, card serial or QR code) consume, and each of them is logged.
+    /// The meal checks of the canteen readers, the app and the canteen's operators: the user's booked meals of the day at the
+    /// canteen(s), in the period and shift when given (period 0 or shift -1 or 0: any). A reader in the mode Refeitorio serves
+    /// one meal; in the other modes it only checks that one is booked and not eaten. An operator's entry serves the meals it
+    /// says (none said: the only one left); when several are left and none is said, or more than are left, it answers not Ok
+    /// with how many are left. A refusal is not Ok and says why. The app's checks (by card number, card serial or QR code)
+    /// serve, and each of them is logged.
     /// </summary>
     public class RefeitorioHelper
     {
@@ -58,42 +62,58 @@ namespace SIGE.Business.Logica.Refeitorio
             return Valida(data, refeitorios, periodoId, utilizador, turnoId, 1, false, modo, true);
         }
 
-        /// <param name="quantidade">Meals to take.</param>
-        /// <param name="jaConsumidaPermitida">A meal already eaten is allowed again (a second read of the same person).</param>
-        /// <param name="consumir">Take the meal (in the mode Refeitorio).</param>
+        /// <param name="quantidade">Meals to serve (null: not said).</param>
+        /// <param name="manual">An operator's entry (see the class).</param>
+        /// <param name="validaModo">The mode applies (a reader's check); else the meals are served whatever the mode.</param>
         public Result<ConsumoRefeitorioResult> ValidaConsumoRefeicao(DateTime data, long refeitorioID, long periodoId, DOUtilizador utilizador,
-                                                                     long turnoId, int quantidade, bool jaConsumidaPermitida, RefeitorioModos modo, bool consumir)
+                                                                     long turnoId, long? quantidade, bool manual, RefeitorioModos modo, bool validaModo = false)
         {
-            return Valida(data, new List<long> { refeitorioID }, periodoId, utilizador, turnoId, quantidade, jaConsumidaPermitida, modo, consumir);
+            return Valida(data, new List<long> { refeitorioID }, periodoId, utilizador, turnoId, quantidade, manual, modo, validaModo);
         }
 
         Result<ConsumoRefeitorioResult> Valida(DateTime data, List<long> refeitorios, long periodoId, DOUtilizador utilizador, long turnoId,
-                                               int quantidade, bool jaConsumidaPermitida, RefeitorioModos modo, bool consumir)
+                                               long? quantidade, bool manual, RefeitorioModos modo, bool validaModo)
         {
             var query = DORefeicao.GetRefeicoes(data, data, utilizador).In("refRefeitorio", refeitorios);
             if (periodoId > 0) query.Where("refPeriodo = @Periodo").Parameters(new { Periodo = periodoId });
             if (turnoId > 0) query.Where("refTurno = @Turno").Parameters(new { Turno = turnoId });
             var refeicoes = query.OrderBy("ID").ToList();
-            var refeicao = refeicoes.FirstOrDefault(r => r.RefeicoesConsumidas < r.RefeicoesMarcadas);
-            var result = DORefeicao.FillInCardRefeicao(refeicao, utilizador, refeicao != null);
+            var porConsumir = refeicoes.Where(r => r.RefeicoesConsumidas < r.RefeicoesMarcadas).ToList();
+            var restantes = porConsumir.Sum(r => r.RefeicoesMarcadas - r.RefeicoesConsumidas);
+            var consumo = new ConsumoRefeitorioResult { Refeicao = porConsumir.FirstOrDefault() };
+            var result = consumo.RefeicaoResult = DORefeicao.FillInCardRefeicao(consumo.Refeicao, utilizador, consumo.Refeicao != null);
             result.dateAccess = data;
-            if (refeicao != null)
+            if (consumo.Refeicao == null)
+                return Recusa(consumo, refeicoes.Count > 0 ? "Refeição já consumida" : "Sem refeição marcada");
+            if (validaModo && modo != RefeitorioModos.Refeitorio)
             {
-                if (consumir && modo == RefeitorioModos.Refeitorio)
-                {
-                    var r = DORefeicao.ConsomeRefeicao(refeicao, Math.Min(quantidade, refeicao.RefeicoesMarcadas - refeicao.RefeicoesConsumidas), null, utilizador);
-                    result.granted = r.Ok;
-                    result.reason = r.Ok ? "Refeição consumida" : r.Message;
-                }
-                else result.reason = "Refeição marcada";
+                result.reason = "Refeição marcada";
+                return Result.NewOk(consumo);
             }
-            else if (refeicoes.Count > 0)
+            if (manual && (quantidade == null ? restantes > 1 : quantidade > restantes))
             {
-                result.granted = jaConsumidaPermitida;
-                result.reason = "Refeição já consumida";
+                consumo.QuantidadePodeConsumir = restantes;
+                result.granted = false;
+                result.reason = "Tem " + restantes + " refeições por consumir";
+                return Result.Error(consumo, result.reason);
             }
-            else result.reason = "Sem refeição marcada";
-            return Result.NewOk(new ConsumoRefeitorioResult { RefeicaoResult = result, Refeicao = refeicao });
+            var falta = (int)Math.Min(quantidade ?? 1, restantes);
+            foreach (var refeicao in porConsumir.TakeWhile(r => falta > 0))
+            {
+                var n = Math.Min(falta, refeicao.RefeicoesMarcadas - refeicao.RefeicoesConsumidas);
+                var r = DORefeicao.ConsomeRefeicao(refeicao, n, null, utilizador);
+                if (!r.Ok) return Recusa(consumo, r.Message);
+                falta -= n;
+            }
+            result.reason = "Refeição consumida";
+            return Result.NewOk(consumo);
+        }
+
+        static Result<ConsumoRefeitorioResult> Recusa(ConsumoRefeitorioResult consumo, string motivo)
+        {
+            consumo.RefeicaoResult.granted = false;
+            consumo.RefeicaoResult.reason = motivo;
+            return Result.Error(consumo, motivo);
         }
     }
 }

@@ -462,6 +462,7 @@ namespace SIGEPortal.Filters
                     filterContext.Result = new ViewResult { ViewName = "SemPermissao" };
                     return false;
                 case ActionResultType.JsonResult:
+                case ActionResultType.ShowMessage:
                     filterContext.Result = new JsonResult
                     {
                         Data = Result.Error(CalteviaResources.Strings.NaoTemPermissoesParaEfectuarEstaOperacao),

@@ -40,13 +40,11 @@ namespace SIGERefeitorio.Views.Shared
     using System.Web.WebPages;
     
     #line 1 "..\..\SIGERefeitorio\Views\Shared\_GridProcuraUtilizadoresComRefeicaoRefeitorio.cshtml"
-using QuabeLor.Core.Model;
 
 #line default
 #line hidden
     
     #line 2 "..\..\SIGERefeitorio\Views\Shared\_GridProcuraUtilizadoresComRefeicaoRefeitorio.cshtml"
-using QuabeLor.Core.Model.Security;
 
 #line default
 #line hidden
@@ -58,7 +56,6 @@ using QuabeLor.Pages.MVC.Views;
 #line hidden
     
     #line 4 "..\..\SIGERefeitorio\Views\Shared\_GridProcuraUtilizadoresComRefeicaoRefeitorio.cshtml"
-using SIGE.Pages.Scripts;
 
 #line default
 #line hidden
@@ -82,7 +79,6 @@ using QuabeLor.Pages.Resources;
 #line hidden
     
     #line 9 "..\..\SIGERefeitorio\Views\Shared\_GridProcuraUtilizadoresComRefeicaoRefeitorio.cshtml"
-using SIGERefeitorio.Views.ViewModels;
 
 #line default
 #line hidden

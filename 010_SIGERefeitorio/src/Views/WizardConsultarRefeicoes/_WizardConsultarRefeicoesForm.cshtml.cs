@@ -25,7 +25,6 @@ namespace SIGERefeitorio.Views.WizardConsultarRefeicoes
     #line default
     #line hidden
     using Microsoft.CSharp;
-    using QuabeLor.Pages.MVC.Models;
     using QuabeLor.Pages.MVC.Views;
     using Microsoft.CSharp.RuntimeBinder;
 

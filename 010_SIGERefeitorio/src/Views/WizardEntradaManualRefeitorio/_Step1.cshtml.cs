@@ -76,7 +76,6 @@ namespace SIGERefeitorio.Views.WizardEntradaManualRefeitorio
     #line hidden
     
     #line 4 "..\..\Views\WizardEntradaManualRefeitorio\_Step1.cshtml"
-    using QuabeLor.Pages.MVC.Views.Attributes;
     
     #line default
     #line hidden

@@ -78,7 +78,6 @@ namespace SIGERefeitorio.Views.WizardEntradaManualRefeitorio
     #line hidden
     
     #line 14 "..\..\Views\WizardEntradaManualRefeitorio\_WizardEntradaManualRefeitorioForm.cshtml"
-    using QuabeLor.Pages.MVC.Views.Attributes;
     
     #line default
     #line hidden

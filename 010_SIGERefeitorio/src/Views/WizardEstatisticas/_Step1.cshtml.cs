@@ -21,7 +21,6 @@ namespace SIGERefeitorio.Views.WizardEstatisticas
     #line hidden
     using Microsoft.CSharp;
     using QuabeLor.Pages.MVC.Extensions;
-    using QuabeLor.Pages.MVC.Models;
     using QuabeLor.Pages.MVC.Views;
     using Microsoft.CSharp.RuntimeBinder;
     using SIGE.Business.Apps;
@@ -213,7 +212,7 @@ namespace SIGERefeitorio.Views.WizardEstatisticas
                     WriteLiteralTo(__razor_template_writer, "</label>\r\n");
                     WriteTo(__razor_template_writer, Html.Kendo().DatePicker()
                         .Name("grid-refeitorio-data-toolbar")
-                        .Value(App.DB2.Now.Date)
+                        .Value(SIGE.Business.Apps.App.DB2.Now.Date)
                         .Events(e => e.Change("refeicoesEstatisticas.filterChange"))
                         .HtmlAttributes(new { style = "width:150px" })
                     );

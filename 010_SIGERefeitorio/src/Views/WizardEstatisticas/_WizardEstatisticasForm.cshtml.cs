@@ -24,7 +24,6 @@ namespace SIGERefeitorio.Views.WizardEstatisticas
     #line default
     #line hidden
     using Microsoft.CSharp;
-    using QuabeLor.Pages.MVC.Models;
     using QuabeLor.Pages.MVC.Views;
     using Microsoft.CSharp.RuntimeBinder;
 

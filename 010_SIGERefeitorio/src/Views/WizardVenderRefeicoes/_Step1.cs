@@ -24,7 +24,6 @@ namespace SIGERefeitorio.Views.WizardVenderRefeicoes
     #line default
     #line hidden
     using System;
-    using System.Data.Entity.Spatial;
     using System.Linq;
     using System.Web;
     using System.Web.Helpers;
@@ -38,11 +37,7 @@ namespace SIGERefeitorio.Views.WizardVenderRefeicoes
     using QuabeLor.Pages;
     using QuabeLor.Pages.MVC;
     using QuabeLor.Pages.MVC.Extensions;
-    using Microsoft.Security.Application;
     using SIGE.Pages;
-    using SIGE.Pages.MVC.Extensions;
-    using SIGE.Pages.MVC.Helpers;
-    using SIGE.Pages.MVC.Views;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/WizardVenderRefeicoes/_Step1.cshtml")]

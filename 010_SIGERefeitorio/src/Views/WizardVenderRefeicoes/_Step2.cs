@@ -11,7 +11,6 @@ namespace SIGERefeitorio.Views.WizardVenderRefeicoes
     
     #line default
     #line hidden
-    using System.Data.Entity.Spatial;
     using System.Web;
     using System.Web.Helpers;
     using System.Web.Mvc;
@@ -24,11 +23,7 @@ namespace SIGERefeitorio.Views.WizardVenderRefeicoes
     using QuabeLor.Pages;
     using QuabeLor.Pages.MVC;
     using QuabeLor.Pages.MVC.Extensions;
-    using Microsoft.Security.Application;
     using SIGE.Pages;
-    using SIGE.Pages.MVC.Extensions;
-    using SIGE.Pages.MVC.Helpers;
-    using SIGE.Pages.MVC.Views;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/WizardVenderRefeicoes/_Step2.cshtml")]
