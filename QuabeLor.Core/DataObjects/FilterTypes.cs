@@ -14,11 +14,13 @@ namespace QuabeLor.Core.DataObjects
         ID,
         GreaterThan,
         String,
-        /// <summary>An establishment chosen in a list (the left menu's): it must equal one of those the operator may see.</summary>
-        Igual = Estabelecimento,
-        /// <summary>Canteens, a group of users, and an entity where 0 (none) is allowed: kinds no permission restricts.</summary>
+        List,
+        Equals,
+        EntityZeroAllowed,
+        /// <summary>Canteens and user groups chosen in the screens' lists: no permission restricts them.</summary>
         Refeitorios,
         Grupo,
-        EntityZeroAllowed
+        /// <summary>An establishment chosen in a list (the left menu's): it must equal one of those the operator may see.</summary>
+        Igual = Estabelecimento
     }
 }

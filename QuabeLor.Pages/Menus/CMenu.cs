@@ -13,10 +13,10 @@ namespace QuabeLor.Pages.Menus
         public string Name { get; set; }
         public IList<MenuItemData> Items { get; private set; }
 
-        /// <summary>A new top-level entry, which the caller fills.</summary>
+        /// <summary>A new top-level entry, which the caller fills: a link loaded by AJAX (into its AjaxOptions' target) or a script call.</summary>
         public MenuItemData AddItem()
         {
-            var item = new MenuItemData();
+            var item = new MenuItemData { AjaxRequest = true };
             Items.Add(item);
             return item;
         }
@@ -43,16 +43,10 @@ namespace QuabeLor.Pages.Menus
         public string Controller { get; set; }
         public object RouteValues { get; set; }
         public IList<MenuItemData> ChildItems { get; private set; }
-        /// <summary>The entry only groups others (it has no action of its own); the menu leaves out such an entry when it has none.</summary>
-        public bool IsParent { get { return string.IsNullOrEmpty(Action); } }
-        bool _ajaxRequest;
-
-        /// <summary>The link loads its target by AJAX with <see cref="AjaxOptions"/>: when set, or when the options name a target to update.</summary>
-        public bool AjaxRequest
-        {
-            get { return _ajaxRequest || !string.IsNullOrEmpty(AjaxOptions.UpdateTargetId); }
-            set { _ajaxRequest = value; }
-        }
+        /// <summary>The entry only groups others (it has no action or script of its own); the menu leaves out such an entry when it has none.</summary>
+        public bool IsParent { get { return string.IsNullOrEmpty(Action) && string.IsNullOrEmpty(JavaScriptCall); } }
+        /// <summary>The link loads its target by AJAX with <see cref="AjaxOptions"/>.</summary>
+        public bool AjaxRequest { get; set; }
         public AjaxOptions AjaxOptions { get; set; }
         /// <summary>The link is opened by the client-side JIT router instead of an AJAX request.</summary>
         public bool JITRouter { get; set; }
@@ -114,7 +108,6 @@ namespace QuabeLor.Pages.Menus
             return child;
         }
     }
-
 }
 
 namespace QuabeLor.Pages.Models
@@ -122,15 +115,13 @@ namespace QuabeLor.Pages.Models
     /// <summary>A keyboard shortcut of a menu item: its badge text, its tooltip and the key codes that trigger it.</summary>
     public class ShortcutKey
     {
+        public ShortcutKey(string name, params int[] keyCodes) : this(name, null, keyCodes) { }
+
         public ShortcutKey(string name, string title, params int[] keyCodes)
         {
             Name = name;
             Title = title;
             KeyCodes = keyCodes;
-        }
-
-        public ShortcutKey(string name, params int[] keyCodes) : this(name, null, keyCodes)
-        {
         }
 
         public string Name { get; set; }

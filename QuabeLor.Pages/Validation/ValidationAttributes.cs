@@ -46,11 +46,8 @@ namespace QuabeLor.Pages.Validation
             return Equals(RequiredIfTrueAttribute.OtherValue(validationContext, PropertyName), Value) ? base.IsValid(value, validationContext) : ValidationResult.Success;
         }
     }
-}
 
-namespace QuabeLor.Pages.Validation
-{
-    /// <summary>A number greater than 0 (an empty value is not).</summary>
+    /// <summary>A number greater than zero (e.g. the ID of a row chosen in a form); an empty value is not one.</summary>
     public class PositiveNumberAttribute : ValidationAttribute
     {
         public override bool IsValid(object value)

@@ -2,6 +2,7 @@ using System.Web.Mvc;
 
 using Kendo.Mvc.UI;
 
+using QuabeLor.Pages.Extensions;
 
 using SIGE.Business.Apps.Security;
 using SIGE.Business.Data;

@@ -19,6 +19,7 @@ using SIGERefeitorio.Models;
 using QuabeLor.Pages;
 using SIGE.Business.Apps;
 using SIGE.Business.Data.Projections;
+using QuabeLor.Pages.Extensions;
 using SIGE.Business.Apps.Security;
 #endregion
 

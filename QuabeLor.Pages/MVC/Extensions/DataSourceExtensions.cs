@@ -10,13 +10,5 @@ namespace QuabeLor.Core.DataObjects
         public static DataSourceResult ToDataSourceResult<T, TResult>(this BaseQuery<T> query, DataSourceRequest request, Func<T, TResult> selector) where T : class, new()
         {
             return query.ToList().ToDataSourceResult(request, selector);
-        }
-
-        /// <summary>Runs the query and filters, sorts and pages its rows for a Kendo grid or list (in memory, whatever
-        /// <paramref name="serverOperation"/> says).</summary>
-        public static DataSourceResult ToDataSourceResult<T>(this BaseQuery<T> query, DataSourceRequest request, bool serverOperation = true) where T : class, new()
-        {
-            return query.ToList().ToDataSourceResult(request);
-        }
-    }
+        }    }
 }
