@@ -57,7 +57,8 @@ namespace SIGERefeitorio.Controllers
                                        "cast(sum(tblRefeicao.RefeicoesConsumidas) as integer) as TotalServidas",
                                        "cast(sum(case when tblRefeicao.IsMulta then 0 else tblRefeicao.RefeicoesMarcadas - tblRefeicao.RefeicoesConsumidas end) as integer) as PorServirNormal",
                                        "cast(sum(case when tblRefeicao.IsMulta then tblRefeicao.RefeicoesMarcadas - tblRefeicao.RefeicoesConsumidas else 0 end) as integer) as PorServirMulta")
-                .GroupBy("tblProduto.ProdutoID", "tblProduto.Descricao", grupo).OrderBy("2", "3").ToList<RefeitorioEstatisticasViewModel>();
+                .GroupBy(agrupadorId > 0 && agrupadorId <= 4 ? new[] { "tblProduto.ProdutoID", "tblProduto.Descricao", grupo } : new[] { "tblProduto.ProdutoID", "tblProduto.Descricao" })
+                .OrderBy("2", "3").ToList<RefeitorioEstatisticasViewModel>();
             return Json(linhas.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
         }
     }

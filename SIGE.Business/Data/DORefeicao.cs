@@ -67,12 +67,15 @@ namespace SIGE.Business.Data
             return r.Ok ? Result.NewOk(refeicao, "Refeição consumida") : r;
         }
 
-        /// <summary>What a canteen screen shows of the user and the meal (its product and restrictions, when given): granted or
-        /// not, and why.</summary>
+        /// <summary>What a canteen screen shows of the user (class and fee band of the active school year) and the meal (its
+        /// product and restrictions, when given): granted or not, and why.</summary>
         public static RefeicaoResult FillInCardRefeicao(DORefeicao refeicao, DOUtilizador utilizador, bool granted, string reason = null)
         {
             long numero;
             var produto = refeicao == null ? null : refeicao.Produto;
+            var matricula = utilizador.UtilizadorAnoLetivo;
+            var turma = matricula == null || !matricula.refTurma.HasValue ? null : App.DB2.FindByKey<DOTurma>(matricula.refTurma.Value);
+            var escalao = matricula == null || !matricula.refEscalao.HasValue ? null : App.DB2.FindByKey<DOEscaloes>(matricula.refEscalao.Value);
             return new RefeicaoResult
             {
                 dateAccess = App.DB2.Now,
@@ -80,6 +83,9 @@ namespace SIGE.Business.Data
                 processNumber = utilizador.Processo,
                 name = utilizador.Nome,
                 number = long.TryParse(utilizador.CardNumber, out numero) ? numero : 0,
+                cardNumber = utilizador.CardNumber,
+                className = turma == null ? null : turma.Nome,
+                escalao = escalao == null ? null : escalao.Nome,
                 imageUrl = utilizador.refImagem > 0 ? "../Imagem/View/" + utilizador.refImagem : "../Content/images/utilizador_foto_desconhecido_padding.svg",
                 product = produto == null ? "" : produto.Descricao,
                 temRestricoes = refeicao != null && !string.IsNullOrEmpty(refeicao.Restricoes),

@@ -184,6 +184,8 @@ namespace Kendo.Mvc.UI.Fluent
     {
         internal string Html;
         public void Template(Func<object, HelperResult> template) { Html = template(null).ToHtmlString(); }
+        /// <summary>A Razor template (@&lt;text&gt;) that a function of the grid returns.</summary>
+        public void Template(Func<object, Func<object, HelperResult>> template) { Html = template(null)(null).ToHtmlString(); }
     }
 
     public class GridEventBuilder : EventBuilder

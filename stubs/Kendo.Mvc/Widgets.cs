@@ -243,7 +243,8 @@ namespace Kendo.Mvc.UI.Fluent
         }
     }
 
-    /// <summary>A select with the bound items; the item whose value equals Value() is selected.</summary>
+    /// <summary>A select with the bound items (the item whose value equals Value() selected); a list read from a data source
+    /// is an input, as Kendo writes it.</summary>
     public class DropDownListBuilder : WidgetBuilder<DropDownListBuilder>
     {
         private IEnumerable<SelectListItem> _items = Enumerable.Empty<SelectListItem>();
@@ -282,6 +283,12 @@ namespace Kendo.Mvc.UI.Fluent
 
         public override string ToHtmlString()
         {
+            if (_options.ContainsKey("dataSource"))
+            {
+                var input = Tag("input", "dropdownlist");
+                if (_value != null) input.MergeAttribute("value", _value);
+                return InitScript(input, "kendoDropDownList", _options, TagRenderMode.SelfClosing);
+            }
             var tag = Tag("select", "dropdownlist");
             if (_valuePrimitive) tag.MergeAttribute("data-value-primitive", "true");
             var options = new System.Text.StringBuilder();

@@ -52,6 +52,11 @@ quabelor.hardware = quabelor.hardware || {};
         return $.when(hub().joinGroupHardwareService(posto, 0), hub().joinGroupUpdateNotifications(posto));
     };
 
+    // A canteen's screen: its chosen period and shift, and the groups of its workstation's canteens (their readers' passes).
+    hardware.joinGroupsRefeitorios = function (periodoId, turnoId) {
+        return hub().joinGroupsRefeitorios(periodoId, turnoId);
+    };
+
     // The sign-in screen: the card reads of each device of the workstation.
     hardware.joinGroupLogin = function () {
         var posto = hardware.posto();

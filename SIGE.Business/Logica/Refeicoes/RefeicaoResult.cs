@@ -7,6 +7,9 @@ namespace SIGE.Business.Logica.Refeicoes
     {
         public string name { get; set; }
         public long number { get; set; }
+        public string cardNumber { get; set; }
+        public string className { get; set; }
+        public string escalao { get; set; }
         public long? userId { get; set; }
         public long? processNumber { get; set; }
         public string imageUrl { get; set; }

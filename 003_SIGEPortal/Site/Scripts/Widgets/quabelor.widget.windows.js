@@ -28,6 +28,16 @@ quabelor.widget = quabelor.widget || {};
         return ask(options.windowTitle, options.message, ["Sim", "Não"], callback);
     };
 
+    // options: windowTitle, startValue, maxValue; callback(the whole number from 1 to maxValue given, or false when cancelled)
+    quabelor.widget.showPromptInteger = function (options, callback) {
+        var win = ask(options.windowTitle, '<input type="number" class="k-textbox" min="1" step="1" />', ["OK", "Cancelar"], function (ok) {
+            var value = parseInt($input.val(), 10);
+            callback(ok && value >= 1 && value <= options.maxValue ? value : false);
+        });
+        var $input = win.element.find("input").attr("max", options.maxValue).val(options.startValue);
+        return win;
+    };
+
     // the operator's password has expired (or was never set): the window that says so
     quabelor.widget.showWindowAlterarPassword = function (utilizadorId, modal) {
         return quabelor.widget.showWindowAjaxForm({

@@ -142,7 +142,7 @@ WriteLiteral(">\r\n        <li>\r\n");
             
             #line 14 "..\..\Views\WizardEntradaManualRefeitorio\_Step1.cshtml"
        Html.RenderAction("GridProcuraUtilizadoresRefeitorio", "GridsRefeitorio",
-                new {gridBindingContainerDivId = "users-grid", delegateIdProperty = Html.IdFor(m => m.WizardUserId)});
+                new {gridName = "users-grid", selectedId = Html.IdFor(m => m.WizardUserId)});
 
             
             #line default

@@ -319,7 +319,7 @@ WriteLiteral(" class=\"ajax-submit-feedback-container\"");
 
 WriteLiteral(">\r\n    <div");
 
-WriteLiteral(" id=\"ajax-submit-feedback\"");
+WriteLiteral(" id=\"ajax-result-test\"");
 
 WriteLiteral(" class=\"k-error-colored\"");
 

@@ -65,7 +65,7 @@ WriteLiteral(">\r\n        <li>\r\n");
 
             
             #line 37 "..\..\Views\WizardVenderRefeicoes\_Step2.cshtml"
-       Html.RenderAction("GridProcuraUtilizadoresRefeitorio", "GridsRefeitorio", new { gridId = "users-grid", hiddenId = Html.IdFor(m => m.WizardUserId) });
+       Html.RenderAction("GridProcuraUtilizadoresRefeitorio", "GridsRefeitorio", new { gridName = "users-grid", selectedId = Html.IdFor(m => m.WizardUserId) });
 
             
             #line default
