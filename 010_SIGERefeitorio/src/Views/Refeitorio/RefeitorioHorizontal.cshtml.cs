@@ -510,7 +510,7 @@ this.WriteLiteral("                    # if (data.temRestricoes) { #\r\n        
 
             
             #line 189 "..\..\Views\Refeitorio\RefeitorioHorizontal.cshtml"
-                             Write(Url.Content("~/Content/Images/Refeitorio/aluno_restricoes.svg"));
+                             Write(Url.Content("~/Content/images/Refeitorio/aluno_restricoes.svg"));
 
             
             #line default
@@ -581,7 +581,7 @@ this.WriteLiteral("                    # if (data.temRestricoes) { #\r\n        
 
             
             #line 233 "..\..\Views\Refeitorio\RefeitorioHorizontal.cshtml"
-                             Write(Url.Content("~/Content/Images/Refeitorio/aluno_restricoes.svg"));
+                             Write(Url.Content("~/Content/images/Refeitorio/aluno_restricoes.svg"));
 
             
             #line default
