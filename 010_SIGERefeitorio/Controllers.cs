@@ -46,7 +46,7 @@ namespace SIGERefeitorio.Controllers
                 case 4:
                     var ano = DOAnoLectivo.GetAnoLectivoActivo();
                     query.LeftJoin<DOUtilizadorAnoLectivo>("tblUtilizadorAnoLectivo.refUtilizador = tblRefeicao.refUtilizador and tblUtilizadorAnoLectivo.refAnoLectivo = @AnoLectivo")
-                         .LeftJoin<DOTurma>("tblTurma.ID = tblUtilizadorAnoLectivo.refTurma").LeftJoin<DOTurmaCiclo>("tblTurmaCiclo.ID = tblTurma.refCiclo")
+                         .LeftJoin<DOTurma>("tblTurma.TurmaID = tblUtilizadorAnoLectivo.refTurma").LeftJoin<DOTurmaCiclo>("tblTurmaCiclo.ID = tblTurma.refCiclo")
                          .Parameters(new { AnoLectivo = ano == null ? 0 : ano.ID });
                     grupo = agrupadorId == 3 ? "tblTurmaCiclo.Nome" : "tblTurma.Nome";
                     break;

@@ -38,13 +38,13 @@ namespace SIGE.Business.Data
             var query = App.DB2.Query<DOUtilizador>()
                 .InnerJoin<DOUtilizadorAnoLectivo>("tblUtilizadorAnoLectivo.refUtilizador = tblUtilizador.UtilizadorID and tblUtilizadorAnoLectivo.refAnoLectivo = @AnoLectivo")
                 .LeftJoin<DOCartao>("tblCartao.CartaoID = (select max(c.CartaoID) from tblCartao c where c.deleted = false and c.refUtilizador = tblUtilizador.UtilizadorID)")
-                .LeftJoin<DOTurma>("turmas.ID = tblUtilizadorAnoLectivo.refTurma", "turmas")
+                .LeftJoin<DOTurma>("turmas.TurmaID = tblUtilizadorAnoLectivo.refTurma", "turmas")
                 .LeftJoin<DOAno>("tblAno.ID = turmas.refAno")
                 .LeftJoin<DOEscaloes>("tblEscaloes.EscalaoID = tblUtilizadorAnoLectivo.refEscalao")
                 .Where("tblUtilizador.Estado = @Activo")
                 .Parameters(new { AnoLectivo = anoLectivo == null ? 0 : anoLectivo.ID, Activo = (int)UtilizadorEstados.Activo });
             if (anoId > 0) query.Where("turmas.refAno = @AnoID").Parameters(new { AnoID = anoId });
-            if (turmaId > 0) query.Where("turmas.ID = @TurmaID").Parameters(new { TurmaID = turmaId });
+            if (turmaId > 0) query.Where("turmas.TurmaID = @TurmaID").Parameters(new { TurmaID = turmaId });
             if (escalaoId > 0) query.Where("tblUtilizadorAnoLectivo.refEscalao = @EscalaoID").Parameters(new { EscalaoID = escalaoId });
             return query;
         }
@@ -73,7 +73,7 @@ namespace SIGE.Business.Data
         {
             var query = GetUtilizadoresActivos(null, turmaId, null);
             if (grupoId > 0)
-                query.Where("(tblUtilizador.refUtilizadorGrupo = @GrupoID or tblUtilizador.UtilizadorID in (select refUtilizador from tblUtilizadorGrupos where deleted = false and refGrupo = @GrupoID))")
+                query.Where("(tblUtilizador.refUtilizadorGrupo = @GrupoID or tblUtilizador.UtilizadorID in (select refUtilizador from tblUtilizadorGrupos where deleted = false and refUtilizadorGrupo = @GrupoID))")
                      .Parameters(new { GrupoID = grupoId });
             if (!string.IsNullOrWhiteSpace(texto))
                 query.Where("(tblUtilizador.Nome ilike @Texto or tblUtilizador.NomeCompleto ilike @Texto or cast(tblCartao.CardNumber as varchar) = @Numero or cast(tblUtilizador.Processo as varchar) = @Numero)")

@@ -1,16 +1,18 @@
-// Stand-in for the grid, the remote data sources and the input widgets of Kendo UI for ASP.NET MVC (not served here).
-// Own code with only the builders this project's views call: each writes its element and the script that makes it a
-// Kendo widget with these options (the grid a plain grid of the stand-in's client file kendo.aspnetmvc.js, which also
-// reads an Ajax() data source the way the ASP.NET MVC transport does; the others Kendo UI core's widgets). Event and
-// data handlers are looked up when they run, so a page may define them after the widget.
+// Stand-in for Kendo UI for ASP.NET MVC's grid and its Ajax data source (see Widgets.cs). The grid writes its element
+// (with the toolbar's HTML) and the script that makes it a kendoGrid over a Kendo data source of type "aspnetmvc-ajax":
+// the site's quabelor.kendo.grid.js gives Kendo UI core that transport (the read action's "page", "pageSize", "sort",
+// "filter" values, its Data and Total answer) and a plain grid widget, which Kendo UI core lacks.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Reflection;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Routing;
 using System.Web.WebPages;
-using Kendo.Mvc.UI.Fluent;
+using Newtonsoft.Json;
 
 namespace Kendo.Mvc.UI
 {
@@ -18,174 +20,226 @@ namespace Kendo.Mvc.UI
 
     public enum GridSelectionType { Row, Cell }
 
-    public partial class WidgetFactory<TModel>
-    {
-        public GridBuilder<T> Grid<T>() where T : class { return new GridBuilder<T>(); }
-
-        public GridBuilder<T> Grid<T>(IEnumerable<T> dataSource) where T : class { return new GridBuilder<T>(); }
-
-        public AutoCompleteBuilder AutoComplete() { return new AutoCompleteBuilder(); }
-
-        public DatePickerBuilder DatePicker() { return new DatePickerBuilder(); }
-
-        public NumericTextBoxBuilder<double> NumericTextBox() { return new NumericTextBoxBuilder<double>(); }
-    }
+    public enum FilterType { StartsWith, EndsWith, Contains }
 }
 
 namespace Kendo.Mvc.UI.Fluent
 {
-    /// <summary>JavaScript text of option values.</summary>
+    /// <summary>A JavaScript object literal of raw values (each already JavaScript: a quoted text, a number, a function name).</summary>
     internal static class Js
     {
-        public static string Str(string value) { return HttpUtility.JavaScriptStringEncode(value ?? "", true); }
+        internal static string Text(string value) { return JsonConvert.SerializeObject(value); }
 
-        /// <summary>A function calling the named handler (an expression such as "grid.filterChange") as it is when called.</summary>
-        public static string Handler(string handler) { return "function(){return (" + handler + ").apply(this,arguments);}"; }
-
-        public static string Object(IEnumerable<KeyValuePair<string, string>> options)
+        internal static string Object(IEnumerable<KeyValuePair<string, string>> members)
         {
-            return "{" + string.Join(",", options.Select(o => Str(o.Key) + ":" + o.Value)) + "}";
+            return "{" + string.Join(",", members.Where(m => m.Value != null).Select(m => Text(m.Key) + ":" + m.Value)) + "}";
         }
 
-        internal static string Url(string action, string controller)
-        {
-            return new UrlHelper(HttpContext.Current.Request.RequestContext).Action(action, controller);
-        }
-
-        internal static string Member<T, TValue>(Expression<Func<T, TValue>> expression)
+        internal static string MemberName<TModel, TValue>(Expression<Func<TModel, TValue>> expression)
         {
             return ExpressionHelper.GetExpressionText(expression);
         }
     }
 
-    /// <summary>A data source read from an action (Ajax(): its rows and total as ToDataSourceResult answers them).</summary>
-    public class AjaxDataSourceBuilder<T>
+    /// <summary>A read of a data source: the action's URL (as the request's routes make it) and the function whose answer
+    /// adds values to the request.</summary>
+    public class CrudOperationBuilder
     {
-        internal readonly CrudOperationBuilder ReadOperation = new CrudOperationBuilder();
-        internal int Size;
-        internal bool ServerOperations = true;
-        internal readonly List<string> Sorts = new List<string>();
+        internal string ReadUrl, DataHandler;
+        /// <summary>Whether the URL names a controller's action (the Kendo ASP.NET MVC transport), not a plain address.</summary>
+        internal bool IsAction;
 
-        public AjaxDataSourceBuilder<T> Read(Action<CrudOperationBuilder> configurator) { configurator(ReadOperation); return this; }
-        public AjaxDataSourceBuilder<T> PageSize(int pageSize) { Size = pageSize; return this; }
-        public AjaxDataSourceBuilder<T> ServerOperation(bool enabled) { ServerOperations = enabled; return this; }
-        public AjaxDataSourceBuilder<T> Sort(Action<DataSourceSortDescriptorFactory<T>> configurator) { configurator(new DataSourceSortDescriptorFactory<T>(Sorts)); return this; }
+        public CrudOperationBuilder Url(string url) { ReadUrl = url; return this; }
 
-        internal string ToJs()
+        public CrudOperationBuilder Action(string actionName, string controllerName, object routeValues = null)
         {
-            var options = new Dictionary<string, string> { { "type", Js.Str("aspnetmvc-ajax") }, { "transport", Js.Object(new Dictionary<string, string> { { "read", ReadOperation.ToJs() } }) } };
-            if (Size > 0) options["pageSize"] = Size.ToString();
-            foreach (var server in new[] { "serverPaging", "serverSorting", "serverFiltering" }) options[server] = ServerOperations ? "true" : "false";
-            if (Sorts.Count > 0) options["sort"] = "[" + string.Join(",", Sorts) + "]";
-            return Js.Object(options);
+            ReadUrl = new UrlHelper(HttpContext.Current.Request.RequestContext).Action(actionName, controllerName, routeValues);
+            IsAction = true;
+            return this;
         }
-    }
 
-    public class DataSourceSortDescriptorFactory<T>
-    {
-        private readonly List<string> _sorts;
-        internal DataSourceSortDescriptorFactory(List<string> sorts) { _sorts = sorts; }
-
-        public DataSourceSortDescriptorBuilder Add<TValue>(Expression<Func<T, TValue>> expression)
-        {
-            var sort = new DataSourceSortDescriptorBuilder(Js.Member(expression));
-            _sorts.Add(null);
-            sort.Index = _sorts.Count - 1;
-            sort.Sorts = _sorts;
-            sort.Ascending();
-            return sort;
-        }
+        public CrudOperationBuilder Data(string handler) { DataHandler = handler; return this; }
     }
 
     public class DataSourceSortDescriptorBuilder
     {
-        private readonly string _field;
-        internal int Index;
-        internal List<string> Sorts;
-        internal DataSourceSortDescriptorBuilder(string field) { _field = field; }
+        internal string Field, Dir = "asc";
+        public DataSourceSortDescriptorBuilder Ascending() { Dir = "asc"; return this; }
+        public DataSourceSortDescriptorBuilder Descending() { Dir = "desc"; return this; }
+    }
 
-        public void Ascending() { Sorts[Index] = "{field:" + Js.Str(_field) + ",dir:\"asc\"}"; }
-        public void Descending() { Sorts[Index] = "{field:" + Js.Str(_field) + ",dir:\"desc\"}"; }
+    public class DataSourceSortDescriptorFactory<T>
+    {
+        internal readonly List<DataSourceSortDescriptorBuilder> Sorts = new List<DataSourceSortDescriptorBuilder>();
+
+        public DataSourceSortDescriptorBuilder Add<TValue>(Expression<Func<T, TValue>> expression)
+        {
+            var sort = new DataSourceSortDescriptorBuilder { Field = Js.MemberName(expression) };
+            Sorts.Add(sort);
+            return sort;
+        }
+    }
+
+    public class DataSourceModelFieldBuilder
+    {
+        public DataSourceModelFieldBuilder Editable(bool editable) { return this; }
+    }
+
+    public class DataSourceModelDescriptorFactory<T>
+    {
+        internal string IdField;
+        public void Id<TValue>(Expression<Func<T, TValue>> expression) { IdField = Js.MemberName(expression); }
+        public void Id(string field) { IdField = field; }
+        public DataSourceModelFieldBuilder Field<TValue>(Expression<Func<T, TValue>> expression) { return new DataSourceModelFieldBuilder(); }
+    }
+
+    /// <summary>The data source of a widget: read from an action (the Ajax transport) or a URL, paged, sorted and filtered by
+    /// the server (ServerOperation) or in the page.</summary>
+    public class DataSourceBuilder<T>
+    {
+        internal readonly CrudOperationBuilder ReadOperation = new CrudOperationBuilder();
+        internal int Size;
+        internal bool ServerOperations = true, ServerFilters;
+        internal readonly DataSourceSortDescriptorFactory<T> SortFactory = new DataSourceSortDescriptorFactory<T>();
+        internal readonly DataSourceModelDescriptorFactory<T> ModelFactory = new DataSourceModelDescriptorFactory<T>();
+
+        public DataSourceBuilder<T> Ajax() { return this; }
+        public DataSourceBuilder<T> Read(Action<CrudOperationBuilder> configurator) { configurator(ReadOperation); return this; }
+        public DataSourceBuilder<T> Read(string actionName, string controllerName) { ReadOperation.Action(actionName, controllerName); return this; }
+        public DataSourceBuilder<T> PageSize(int pageSize) { Size = pageSize; return this; }
+        public DataSourceBuilder<T> ServerOperation(bool enabled) { ServerOperations = enabled; return this; }
+        public DataSourceBuilder<T> ServerFiltering(bool enabled) { ServerFilters = enabled; return this; }
+        public DataSourceBuilder<T> Sort(Action<DataSourceSortDescriptorFactory<T>> configurator) { configurator(SortFactory); return this; }
+        public DataSourceBuilder<T> Model(Action<DataSourceModelDescriptorFactory<T>> configurator) { configurator(ModelFactory); return this; }
+
+        /// <summary>The Kendo data source's options; data: the rows bound on the server, when nothing is read.</summary>
+        internal string ToJs(IEnumerable<T> data)
+        {
+            var options = new Dictionary<string, string>();
+            if (ReadOperation.ReadUrl != null)
+            {
+                var read = new Dictionary<string, string> { { "url", Js.Text(ReadOperation.ReadUrl) }, { "data", ReadOperation.DataHandler } };
+                options["type"] = Js.Text("aspnetmvc-ajax");
+                options["transport"] = Js.Object(new Dictionary<string, string> { { "read", Js.Object(read) } });
+                if (ServerOperations) options["serverPaging"] = options["serverSorting"] = options["serverFiltering"] = "true";
+                if (ServerFilters) options["serverFiltering"] = "true";
+                options["schema"] = Js.Object(new Dictionary<string, string>
+                {
+                    { "data", Js.Text("Data") }, { "total", Js.Text("Total") },
+                    { "model", ModelFactory.IdField == null ? null : Js.Object(new Dictionary<string, string> { { "id", Js.Text(ModelFactory.IdField) } }) }
+                });
+            }
+            else if (data != null) options["data"] = JsonConvert.SerializeObject(data);
+            if (Size > 0) options["pageSize"] = Size.ToString();
+            if (SortFactory.Sorts.Any())
+                options["sort"] = "[" + string.Join(",", SortFactory.Sorts.Select(s => Js.Object(new Dictionary<string, string> { { "field", Js.Text(s.Field) }, { "dir", Js.Text(s.Dir) } }))) + "]";
+            return Js.Object(options);
+        }
     }
 
     public class GridBoundColumnBuilder<T>
     {
         internal readonly Dictionary<string, string> Options = new Dictionary<string, string>();
-        internal GridBoundColumnBuilder(string field) { Options["field"] = Js.Str(field); Options["title"] = Js.Str(field); }
+        internal bool IsHidden;
 
-        public GridBoundColumnBuilder<T> Title(string title) { Options["title"] = Js.Str(title); return this; }
-        public GridBoundColumnBuilder<T> Width(string width) { Options["width"] = Js.Str(width); return this; }
-        public GridBoundColumnBuilder<T> ClientTemplate(string template) { Options["template"] = Js.Str(template); return this; }
+        public GridBoundColumnBuilder<T> Title(string text) { Options["title"] = Js.Text(text); return this; }
+        public GridBoundColumnBuilder<T> Width(int pixels) { Options["width"] = pixels.ToString(); return this; }
+        public GridBoundColumnBuilder<T> Width(string width) { Options["width"] = Js.Text(width); return this; }
+        public GridBoundColumnBuilder<T> Hidden(bool hidden = true) { IsHidden = hidden; return this; }
+        public GridBoundColumnBuilder<T> ClientTemplate(string template) { Options["template"] = Js.Text(template); return this; }
+        public GridBoundColumnBuilder<T> Format(string format) { Options["format"] = Js.Text(format); return this; }
         public GridBoundColumnBuilder<T> Groupable(bool groupable) { return this; }
-        public GridBoundColumnBuilder<T> Hidden(bool hidden = true) { Options["hidden"] = hidden ? "true" : "false"; return this; }
+        public GridBoundColumnBuilder<T> Sortable(bool sortable) { Options["sortable"] = sortable ? "true" : "false"; return this; }
+        /// <summary>The attributes of the column's cells.</summary>
         public GridBoundColumnBuilder<T> HtmlAttributes(object attributes)
         {
-            Options["attributes"] = Js.Object(HtmlHelper.AnonymousObjectToHtmlAttributes(attributes).Select(a => new KeyValuePair<string, string>(a.Key, Js.Str(Convert.ToString(a.Value)))));
+            Options["attributes"] = Js.Object(HtmlHelper.AnonymousObjectToHtmlAttributes(attributes).Select(a => new KeyValuePair<string, string>(a.Key, Js.Text(Convert.ToString(a.Value)))));
             return this;
         }
+        /// <summary>A template run on the server for server-bound rows: the grid here binds by Ajax, so it is not used.</summary>
+        public GridBoundColumnBuilder<T> Template(Action<T> template) { return this; }
+        public GridBoundColumnBuilder<T> Template(Func<T, object> template) { return this; }
     }
 
     public class GridColumnFactory<T>
     {
         internal readonly List<GridBoundColumnBuilder<T>> Columns = new List<GridBoundColumnBuilder<T>>();
 
+        /// <summary>A column of the member; its title is the member's display name.</summary>
         public GridBoundColumnBuilder<T> Bound<TValue>(Expression<Func<T, TValue>> expression)
         {
-            var column = new GridBoundColumnBuilder<T>(Js.Member(expression));
+            var column = new GridBoundColumnBuilder<T>();
+            var name = Js.MemberName(expression);
+            column.Options["field"] = Js.Text(name);
+            var member = (expression.Body as MemberExpression)?.Member;
+            var display = member == null ? null : member.GetCustomAttribute<DisplayAttribute>();
+            column.Options["title"] = Js.Text(display != null ? display.GetName() : name);
+            Columns.Add(column);
+            return column;
+        }
+
+        /// <summary>A column of its template alone.</summary>
+        public GridBoundColumnBuilder<T> Template(Action<T> template)
+        {
+            var column = new GridBoundColumnBuilder<T>();
+            column.Options["title"] = Js.Text("");
             Columns.Add(column);
             return column;
         }
     }
 
-    public class PagerMessagesBuilder
+    public class PageableMessagesBuilder
     {
         internal readonly Dictionary<string, string> Messages = new Dictionary<string, string>();
-        private PagerMessagesBuilder Set(string name, string text) { Messages[name] = Js.Str(text); return this; }
-
-        public PagerMessagesBuilder Display(string text) { return Set("display", text); }
-        public PagerMessagesBuilder Empty(string text) { return Set("empty", text); }
-        public PagerMessagesBuilder Page(string text) { return Set("page", text); }
-        public PagerMessagesBuilder Of(string text) { return Set("of", text); }
-        public PagerMessagesBuilder ItemsPerPage(string text) { return Set("itemsPerPage", text); }
-        public PagerMessagesBuilder First(string text) { return Set("first", text); }
-        public PagerMessagesBuilder Last(string text) { return Set("last", text); }
-        public PagerMessagesBuilder Next(string text) { return Set("next", text); }
-        public PagerMessagesBuilder Previous(string text) { return Set("previous", text); }
-        public PagerMessagesBuilder Refresh(string text) { return Set("refresh", text); }
+        PageableMessagesBuilder Set(string name, string text) { Messages[name] = Js.Text(text); return this; }
+        public PageableMessagesBuilder Display(string text) { return Set("display", text); }
+        public PageableMessagesBuilder Empty(string text) { return Set("empty", text); }
+        public PageableMessagesBuilder Page(string text) { return Set("page", text); }
+        public PageableMessagesBuilder Of(string text) { return Set("of", text); }
+        public PageableMessagesBuilder ItemsPerPage(string text) { return Set("itemsPerPage", text); }
+        public PageableMessagesBuilder First(string text) { return Set("first", text); }
+        public PageableMessagesBuilder Last(string text) { return Set("last", text); }
+        public PageableMessagesBuilder Next(string text) { return Set("next", text); }
+        public PageableMessagesBuilder Previous(string text) { return Set("previous", text); }
+        public PageableMessagesBuilder Refresh(string text) { return Set("refresh", text); }
     }
 
     public class PageableBuilder
     {
         internal readonly Dictionary<string, string> Options = new Dictionary<string, string>();
         public PageableBuilder ButtonCount(int count) { Options["buttonCount"] = count.ToString(); return this; }
-        public PageableBuilder Messages(Action<PagerMessagesBuilder> configurator)
+
+        public PageableBuilder Messages(Action<PageableMessagesBuilder> configurator)
         {
-            var messages = new PagerMessagesBuilder();
+            var messages = new PageableMessagesBuilder();
             configurator(messages);
             Options["messages"] = Js.Object(messages.Messages);
             return this;
         }
     }
 
-    public class GridScrollSettingsBuilder
-    {
-        internal int? ScrollHeight;
-        public GridScrollSettingsBuilder Height(int height) { ScrollHeight = height; return this; }
-    }
-
     public class GridSelectionSettingsBuilder
     {
-        internal GridSelectionMode SelectionMode;
-        public GridSelectionSettingsBuilder Mode(GridSelectionMode mode) { SelectionMode = mode; return this; }
+        internal bool IsEnabled = true, IsMultiple;
+        public GridSelectionSettingsBuilder Enabled(bool enabled) { IsEnabled = enabled; return this; }
+        public GridSelectionSettingsBuilder Mode(GridSelectionMode mode) { IsMultiple = mode == GridSelectionMode.Multiple; return this; }
+        /// <summary>Rows are chosen (cells too are chosen by their row).</summary>
         public GridSelectionSettingsBuilder Type(GridSelectionType type) { return this; }
     }
 
-    public class GridToolBarCommandFactory<T>
+    public class GridScrollSettingsBuilder
+    {
+        internal int HeightPixels;
+        public GridScrollSettingsBuilder Height(int pixels) { HeightPixels = pixels; return this; }
+    }
+
+    public class GridToolBarCommandFactory
     {
         internal string Html;
-        public void Template(Func<object, HelperResult> template) { Html = template(null).ToHtmlString(); }
+        public GridToolBarCommandFactory Template(Func<object, HelperResult> template) { Html = template(null).ToHtmlString(); return this; }
+        public GridToolBarCommandFactory Template(string html) { Html = html; return this; }
         /// <summary>A Razor template (@&lt;text&gt;) that a function of the grid returns.</summary>
-        public void Template(Func<object, Func<object, HelperResult>> template) { Html = template(null)(null).ToHtmlString(); }
+        public GridToolBarCommandFactory Template(Func<object, Func<object, HelperResult>> template) { Html = template(null)(null).ToHtmlString(); return this; }
     }
 
     public class GridEventBuilder : EventBuilder
@@ -195,24 +249,22 @@ namespace Kendo.Mvc.UI.Fluent
         public GridEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
     }
 
-    public class GridDataSourceFactory<T>
+    /// <summary>A grid of rows of T: its columns, data source, pager, selection, sorting, toolbar and row template.</summary>
+    public class GridBuilder<T> : WidgetBuilder<GridBuilder<T>>
     {
-        internal AjaxDataSourceBuilder<T> Source;
-        public AjaxDataSourceBuilder<T> Ajax() { return Source = new AjaxDataSourceBuilder<T>(); }
-    }
-
-    /// <summary>A table with the columns' headers (the toolbar's HTML above it) whose rows the client reads from the data source.</summary>
-    public class GridBuilder<T> : WidgetBuilder<GridBuilder<T>> where T : class
-    {
+        private readonly IEnumerable<T> _data;
         private readonly GridColumnFactory<T> _columns = new GridColumnFactory<T>();
-        private readonly GridDataSourceFactory<T> _dataSource = new GridDataSourceFactory<T>();
+        private readonly DataSourceBuilder<T> _dataSource = new DataSourceBuilder<T>();
         private readonly Dictionary<string, string> _options = new Dictionary<string, string>();
         private string _toolbar;
-        private int? _height;
+
+        public GridBuilder(IEnumerable<T> data) { _data = data; }
 
         public GridBuilder<T> Columns(Action<GridColumnFactory<T>> configurator) { configurator(_columns); return this; }
-        public GridBuilder<T> Sortable() { _options["sortable"] = "true"; return this; }
+        public GridBuilder<T> DataSource(Action<DataSourceBuilder<T>> configurator) { configurator(_dataSource); return this; }
+        public GridBuilder<T> Events(Action<GridEventBuilder> configurator) { configurator(new GridEventBuilder(EventHandlers)); return this; }
         public GridBuilder<T> Pageable() { if (!_options.ContainsKey("pageable")) _options["pageable"] = "true"; return this; }
+
         public GridBuilder<T> Pageable(Action<PageableBuilder> configurator)
         {
             var pageable = new PageableBuilder();
@@ -220,112 +272,51 @@ namespace Kendo.Mvc.UI.Fluent
             _options["pageable"] = Js.Object(pageable.Options);
             return this;
         }
-        public GridBuilder<T> Scrollable(Action<GridScrollSettingsBuilder> configurator)
-        {
-            var scroll = new GridScrollSettingsBuilder();
-            configurator(scroll);
-            _height = scroll.ScrollHeight;
-            return this;
-        }
-        public GridBuilder<T> Selectable() { _options["selectable"] = Js.Str("row"); return this; }
+
+        public GridBuilder<T> Sortable() { _options["sortable"] = "true"; return this; }
+        public GridBuilder<T> Sortable(bool enabled) { _options["sortable"] = enabled ? "true" : "false"; return this; }
+        public GridBuilder<T> Selectable() { _options["selectable"] = Js.Text("row"); return this; }
+
         public GridBuilder<T> Selectable(Action<GridSelectionSettingsBuilder> configurator)
         {
             var selection = new GridSelectionSettingsBuilder();
             configurator(selection);
-            _options["selectable"] = Js.Str(selection.SelectionMode == GridSelectionMode.Multiple ? "multiple row" : "row");
+            _options["selectable"] = selection.IsEnabled ? Js.Text(selection.IsMultiple ? "multiple, row" : "row") : "false";
             return this;
         }
-        public GridBuilder<T> ToolBar(Action<GridToolBarCommandFactory<T>> configurator)
+
+        public GridBuilder<T> Scrollable() { return this; }
+
+        public GridBuilder<T> Scrollable(Action<GridScrollSettingsBuilder> configurator)
         {
-            var toolbar = new GridToolBarCommandFactory<T>();
+            var scroll = new GridScrollSettingsBuilder();
+            configurator(scroll);
+            if (scroll.HeightPixels > 0) _options["height"] = scroll.HeightPixels.ToString();
+            return this;
+        }
+
+        public GridBuilder<T> Navigatable() { return this; }
+        public GridBuilder<T> AutoBind(bool autoBind) { _options["autoBind"] = autoBind ? "true" : "false"; return this; }
+        public GridBuilder<T> ClientRowTemplate(string template) { _options["rowTemplate"] = Js.Text(template); return this; }
+
+        public GridBuilder<T> ToolBar(Action<GridToolBarCommandFactory> configurator)
+        {
+            var toolbar = new GridToolBarCommandFactory();
             configurator(toolbar);
             _toolbar = toolbar.Html;
             return this;
         }
-        public GridBuilder<T> Events(Action<GridEventBuilder> configurator) { configurator(new GridEventBuilder(EventHandlers)); return this; }
-        public GridBuilder<T> DataSource(Action<GridDataSourceFactory<T>> configurator) { configurator(_dataSource); return this; }
 
         public override string ToHtmlString()
         {
             var tag = Tag("div", "grid");
-            if (_toolbar != null) tag.InnerHtml = "<div class=\"k-toolbar k-grid-toolbar\">" + _toolbar + "</div>";
+            if (_toolbar != null) tag.InnerHtml = "<div class=\"k-header k-grid-toolbar\">" + _toolbar + "</div>";
             var options = new Dictionary<string, string>(_options)
             {
-                { "columns", "[" + string.Join(",", _columns.Columns.Select(c => Js.Object(c.Options))) + "]" }
+                { "columns", "[" + string.Join(",", _columns.Columns.Where(c => !c.IsHidden).Select(c => Js.Object(c.Options))) + "]" },
+                { "dataSource", _dataSource.ToJs(_data) }
             };
-            if (_height.HasValue) options["height"] = _height.Value.ToString();
-            if (_dataSource.Source != null) options["dataSource"] = _dataSource.Source.ToJs();
-            return InitScript(tag, "kendoGrid", options);
-        }
-    }
-
-    public class AutoCompleteEventBuilder : EventBuilder
-    {
-        public AutoCompleteEventBuilder(IDictionary<string, string> h) : base(h) { }
-        public AutoCompleteEventBuilder Change(string handler) { Handler("change", handler); return this; }
-        public AutoCompleteEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
-    }
-
-    /// <summary>A text input that suggests (from a data source, when one is given) as the user types.</summary>
-    public class AutoCompleteBuilder : WidgetBuilder<AutoCompleteBuilder>
-    {
-        private readonly Dictionary<string, string> _options = new Dictionary<string, string>();
-        private readonly DataSourceBuilder _dataSource = new DataSourceBuilder();
-
-        public AutoCompleteBuilder DataTextField(string field) { _options["dataTextField"] = Js.Str(field); return this; }
-        public AutoCompleteBuilder Filter(string filter) { _options["filter"] = Js.Str(filter); return this; }
-        public AutoCompleteBuilder Placeholder(string text) { Attributes["placeholder"] = text; _options["placeholder"] = Js.Str(text); return this; }
-        public AutoCompleteBuilder Delay(int milliseconds) { _options["delay"] = milliseconds.ToString(); return this; }
-        public AutoCompleteBuilder Events(Action<AutoCompleteEventBuilder> configurator) { configurator(new AutoCompleteEventBuilder(EventHandlers)); return this; }
-        public AutoCompleteBuilder DataSource(Action<DataSourceBuilder> configurator) { configurator(_dataSource); _options["dataSource"] = _dataSource.ToJs(); return this; }
-
-        public override string ToHtmlString()
-        {
-            var tag = Tag("input", "autocomplete");
-            return InitScript(tag, "kendoAutoComplete", _options, TagRenderMode.SelfClosing);
-        }
-    }
-
-    public class DatePickerEventBuilder : EventBuilder
-    {
-        public DatePickerEventBuilder(IDictionary<string, string> h) : base(h) { }
-        public DatePickerEventBuilder Change(string handler) { Handler("change", handler); return this; }
-    }
-
-    public class DatePickerBuilder : WidgetBuilder<DatePickerBuilder>
-    {
-        private DateTime? _value;
-
-        public DatePickerBuilder Value(DateTime? value) { _value = value; return this; }
-        public DatePickerBuilder Events(Action<DatePickerEventBuilder> configurator) { configurator(new DatePickerEventBuilder(EventHandlers)); return this; }
-
-        public override string ToHtmlString()
-        {
-            var tag = Tag("input", "datepicker");
-            var options = new Dictionary<string, string>();
-            if (_value.HasValue) options["value"] = "new Date(" + _value.Value.Year + "," + (_value.Value.Month - 1) + "," + _value.Value.Day + ")";
-            return InitScript(tag, "kendoDatePicker", options, TagRenderMode.SelfClosing);
-        }
-    }
-
-    public class NumericTextBoxBuilder<T> : WidgetBuilder<NumericTextBoxBuilder<T>> where T : struct
-    {
-        private readonly Dictionary<string, string> _options = new Dictionary<string, string>();
-        private NumericTextBoxBuilder<T> Set(string name, double value) { _options[name] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); return this; }
-
-        public NumericTextBoxBuilder<T> Min(double value) { return Set("min", value); }
-        public NumericTextBoxBuilder<T> Max(double value) { return Set("max", value); }
-        public NumericTextBoxBuilder<T> Step(double value) { return Set("step", value); }
-        public NumericTextBoxBuilder<T> Value(double? value) { return value.HasValue ? Set("value", value.Value) : this; }
-        public NumericTextBoxBuilder<T> Format(string format) { _options["format"] = Js.Str(format); return this; }
-        public NumericTextBoxBuilder<T> DecreaseButtonTitle(string title) { _options["downArrowText"] = Js.Str(title); return this; }
-        public NumericTextBoxBuilder<T> IncreaseButtonTitle(string title) { _options["upArrowText"] = Js.Str(title); return this; }
-
-        public override string ToHtmlString()
-        {
-            var tag = Tag("input", "numerictextbox");
-            if (_options.ContainsKey("value")) tag.MergeAttribute("value", _options["value"]);
-            return InitScript(tag, "kendoNumericTextBox", _options, TagRenderMode.SelfClosing);
+            return WithInitScript(tag, "kendoGrid", options);
         }
     }
 }

@@ -1,9 +1,9 @@
 // Stand-in for the HTML helpers of Kendo UI for ASP.NET MVC (not served here). Own code with only the
 // builders this project's views call: each widget writes plain HTML (a list, a select, nested lists
-// of links) carrying its name, attributes, data and event handler names as data- attributes. The menu,
-// drop-down list and panel bar also write the script that makes them Kendo UI core widgets (the site's
-// client files); the list view writes none: its data source is Kendo's ASP.NET MVC transport, which
-// Kendo UI core lacks.
+// of links) carrying its name, attributes, data and event handler names as data- attributes, and the
+// script that makes it a Kendo UI core widget (the site's client files). A data source read from a
+// controller's action is Kendo's ASP.NET MVC transport, which the site's quabelor.kendo.grid.js gives
+// Kendo UI core (with a grid widget, which it lacks); a list view read from a plain URL gets no script.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +25,7 @@ namespace Kendo.Mvc.UI
         }
     }
 
-    public partial class WidgetFactory<TModel>
+    public class WidgetFactory<TModel>
     {
         private readonly HtmlHelper<TModel> _html;
 
@@ -33,7 +33,36 @@ namespace Kendo.Mvc.UI
 
         public ListViewBuilder<T> ListView<T>() { return new ListViewBuilder<T>(); }
 
+        public ListViewBuilder<T> ListView<T>(IEnumerable<T> data) { return new ListViewBuilder<T>(); }
+
+        public GridBuilder<T> Grid<T>() { return new GridBuilder<T>(null); }
+
+        public GridBuilder<T> Grid<T>(IEnumerable<T> data) { return new GridBuilder<T>(data); }
+
         public DropDownListBuilder DropDownList() { return new DropDownListBuilder(); }
+
+        public AutoCompleteBuilder AutoComplete() { return new AutoCompleteBuilder(); }
+
+        public InputBuilder DatePicker() { return new InputBuilder("datepicker", "kendoDatePicker"); }
+
+        public InputBuilder TextBox() { return new InputBuilder("textbox", null); }
+
+        public InputBuilder NumericTextBox() { return new InputBuilder("numerictextbox", "kendoNumericTextBox"); }
+
+        public WindowBuilder Window() { return new WindowBuilder(); }
+
+        /// <summary>A disabled or enabled check box of the model's member, checked as the member is.</summary>
+        public CheckBoxBuilder CheckBoxFor(Expression<Func<TModel, bool>> expression)
+        {
+            var name = _html.ViewData.TemplateInfo.GetFullHtmlFieldName(ExpressionHelper.GetExpressionText(expression));
+            return new CheckBoxBuilder(name, Equals(ModelMetadata.FromLambdaExpression(expression, _html.ViewData).Model, true));
+        }
+
+        public CheckBoxBuilder CheckBoxFor(Expression<Func<TModel, bool?>> expression)
+        {
+            var name = _html.ViewData.TemplateInfo.GetFullHtmlFieldName(ExpressionHelper.GetExpressionText(expression));
+            return new CheckBoxBuilder(name, Equals(ModelMetadata.FromLambdaExpression(expression, _html.ViewData).Model, true));
+        }
 
         /// <summary>A select named after the model member, its value the member's current value.</summary>
         public DropDownListBuilder DropDownListFor<TValue>(Expression<Func<TModel, TValue>> expression)
@@ -102,22 +131,11 @@ namespace Kendo.Mvc.UI.Fluent
         /// handlers (named functions); a deferred widget's script waits for DeferredScripts.</summary>
         protected string WithInitScript(TagBuilder tag, string plugin, IDictionary<string, string> options)
         {
-            return InitScript(tag, plugin, options.Concat(EventHandlers), TagRenderMode.Normal, "");
-        }
-
-        /// <summary>As WithInitScript, the event handlers looked up when they run (see Js.Handler); after the widget, the
-        /// script that runs after it (e.g. a pager's on the same data source).</summary>
-        protected string InitScript(TagBuilder tag, string plugin, IDictionary<string, string> options, TagRenderMode mode = TagRenderMode.Normal, string after = "")
-        {
-            return InitScript(tag, plugin, options.Concat(EventHandlers.Select(e => new KeyValuePair<string, string>(e.Key, Js.Handler(e.Value)))), mode, after);
-        }
-
-        private string InitScript(TagBuilder tag, string plugin, IEnumerable<KeyValuePair<string, string>> settings, TagRenderMode mode, string after)
-        {
-            var script = "jQuery(function(){jQuery(\"#" + tag.Attributes["id"] + "\")." + plugin + "({" + string.Join(",", settings.Select(o => "\"" + o.Key + "\":" + o.Value)) + "});" + after + "});";
-            if (!IsDeferred) return tag.ToString(mode) + "<script>" + script + "</script>";
+            var settings = options.Concat(EventHandlers).Select(o => "\"" + o.Key + "\":" + o.Value);
+            var script = "jQuery(function(){jQuery(\"#" + tag.Attributes["id"] + "\")." + plugin + "({" + string.Join(",", settings) + "});});";
+            if (!IsDeferred) return tag.ToString() + "<script>" + script + "</script>";
             WidgetBuilderScripts.Deferred(new HttpContextWrapper(HttpContext.Current)).Add(script);
-            return tag.ToString(mode);
+            return tag.ToString();
         }
 
         public abstract string ToHtmlString();
@@ -144,6 +162,7 @@ namespace Kendo.Mvc.UI.Fluent
         public DropDownListEventBuilder(IDictionary<string, string> h) : base(h) { }
         public DropDownListEventBuilder Change(string handler) { Handler("change", handler); return this; }
         public DropDownListEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
+        public DropDownListEventBuilder Select(string handler) { Handler("select", handler); return this; }
     }
 
     public class PanelBarEventBuilder : EventBuilder
@@ -159,68 +178,28 @@ namespace Kendo.Mvc.UI.Fluent
         public MenuEventBuilder Open(string handler) { Handler("open", handler); return this; }
     }
 
-    public class CrudOperationBuilder
-    {
-        internal string ReadUrl, DataHandler;
-        public CrudOperationBuilder Url(string url) { ReadUrl = url; return this; }
-        public CrudOperationBuilder Action(string action, string controller) { ReadUrl = Js.Url(action, controller); return this; }
-        /// <summary>The handler whose answer adds to the request's values.</summary>
-        public CrudOperationBuilder Data(string handler) { DataHandler = handler; return this; }
-
-        internal string ToJs()
-        {
-            var read = new Dictionary<string, string> { { "url", Js.Str(ReadUrl) } };
-            if (DataHandler != null) read["data"] = Js.Handler(DataHandler);
-            return Js.Object(read);
-        }
-    }
-
-    public class DataSourceBuilder
-    {
-        internal readonly CrudOperationBuilder ReadOperation = new CrudOperationBuilder();
-        internal int Size;
-        internal bool Filtering;
-        public DataSourceBuilder Read(Action<CrudOperationBuilder> configurator) { configurator(ReadOperation); return this; }
-        public DataSourceBuilder Read(string action, string controller) { ReadOperation.Action(action, controller); return this; }
-        public DataSourceBuilder PageSize(int pageSize) { Size = pageSize; return this; }
-        public DataSourceBuilder ServerFiltering(bool enabled) { Filtering = enabled; return this; }
-
-        /// <summary>A data source reading the action's JSON array.</summary>
-        internal string ToJs()
-        {
-            var options = new Dictionary<string, string> { { "transport", Js.Object(new Dictionary<string, string> { { "read", ReadOperation.ToJs() } }) } };
-            if (Filtering) options["serverFiltering"] = "true";
-            if (Size > 0) options["pageSize"] = Size.ToString();
-            return Js.Object(options);
-        }
-    }
-
-    public class DataSourceBuilder<T> : DataSourceBuilder
-    {
-        internal AjaxDataSourceBuilder<T> AjaxSource;
-        public AjaxDataSourceBuilder<T> Ajax() { return AjaxSource = new AjaxDataSourceBuilder<T>(); }
-    }
-
-    /// <summary>An empty list element that the client fills from the read URL with the named template; with an Ajax() data
-    /// source, a Kendo UI core list view (and its pager) on it.</summary>
+    /// <summary>
+    /// A list element filled with the named template: from an action's read, by a Kendo list view over the Ajax transport
+    /// (quabelor.kendo.grid.js); from a plain read URL, by the page's own script (the element names the URL), with no widget.
+    /// </summary>
     public class ListViewBuilder<T> : WidgetBuilder<ListViewBuilder<T>>
     {
-        private string _tagName = "div", _templateId;
+        private string _tagName = "div", _templateId, _pageable;
+        private bool _selectable;
         private readonly DataSourceBuilder<T> _dataSource = new DataSourceBuilder<T>();
-        private readonly Dictionary<string, string> _options = new Dictionary<string, string>();
-        private string _pager;
 
         public ListViewBuilder<T> TagName(string tagName) { _tagName = tagName; return this; }
         public ListViewBuilder<T> ClientTemplateId(string id) { _templateId = id; return this; }
         public ListViewBuilder<T> DataSource(Action<DataSourceBuilder<T>> configurator) { configurator(_dataSource); return this; }
         public ListViewBuilder<T> Events(Action<ListViewEventBuilder> configurator) { configurator(new ListViewEventBuilder(EventHandlers)); return this; }
-        public ListViewBuilder<T> Selectable() { _options["selectable"] = "true"; return this; }
-        public ListViewBuilder<T> Navigatable() { _options["navigatable"] = "true"; return this; }
+        public ListViewBuilder<T> Navigatable() { return this; }
+        public ListViewBuilder<T> Selectable() { _selectable = true; return this; }
+
         public ListViewBuilder<T> Pageable(Action<PageableBuilder> configurator)
         {
             var pageable = new PageableBuilder();
             configurator(pageable);
-            _pager = Js.Object(pageable.Options);
+            _pageable = Js.Object(pageable.Options);
             return this;
         }
 
@@ -228,51 +207,36 @@ namespace Kendo.Mvc.UI.Fluent
         {
             var tag = Tag(_tagName, "listview");
             tag.MergeAttribute("data-template", _templateId ?? "");
-            tag.MergeAttribute("data-read-url", _dataSource.ReadOperation.ReadUrl ?? _dataSource.AjaxSource?.ReadOperation.ReadUrl ?? "");
-            if (_dataSource.Size > 0) tag.MergeAttribute("data-page-size", _dataSource.Size.ToString());
-            if (_dataSource.AjaxSource == null) return tag.ToString();
-            var id = tag.Attributes["id"];
-            var options = new Dictionary<string, string>(_options)
+            if (!_dataSource.ReadOperation.IsAction)
             {
-                { "dataSource", "kendo.data.DataSource.create(" + _dataSource.AjaxSource.ToJs() + ")" },
-                { "template", "kendo.template(jQuery(" + Js.Str("#" + _templateId) + ").html())" }
+                tag.MergeAttribute("data-read-url", _dataSource.ReadOperation.ReadUrl ?? "");
+                if (_dataSource.Size > 0) tag.MergeAttribute("data-page-size", _dataSource.Size.ToString());
+                return tag.ToString();
+            }
+            var options = new Dictionary<string, string>
+            {
+                { "dataSource", _dataSource.ToJs(null) },
+                { "template", "kendo.template(jQuery(" + Js.Text("#" + _templateId) + ").html())" }
             };
-            if (_pager == null) return InitScript(tag, "kendoListView", options);
-            var pager = "jQuery(\"#" + id + "_pager\").kendoPager(jQuery.extend(" + _pager + ",{dataSource:jQuery(\"#" + id + "\").data(\"kendoListView\").dataSource}));";
-            return InitScript(tag, "kendoListView", options, TagRenderMode.Normal, pager).Replace("<script>", "<div id=\"" + id + "_pager\" class=\"k-pager-wrap\"></div><script>");
+            if (_selectable) options["selectable"] = "true";
+            var html = WithInitScript(tag, "kendoListView", options);
+            if (_pageable == null) return html;
+            var pager = new TagBuilder("div");
+            pager.MergeAttribute("id", tag.Attributes["id"] + "-pager");
+            pager.AddCssClass("k-pager-wrap");
+            return html + pager + "<script>jQuery(function(){jQuery(" + Js.Text("#" + tag.Attributes["id"] + "-pager") + ").kendoPager(jQuery.extend(" + _pageable +
+                   ",{dataSource:jQuery(" + Js.Text("#" + tag.Attributes["id"]) + ").data(\"kendoListView\").dataSource}));});</script>";
         }
     }
 
-    /// <summary>A select with the bound items (the item whose value equals Value() selected); a list read from a data source
-    /// is an input, as Kendo writes it.</summary>
+    /// <summary>A select with the bound items (the item whose value equals Value() is selected), or filled from a read.</summary>
     public class DropDownListBuilder : WidgetBuilder<DropDownListBuilder>
     {
         private IEnumerable<SelectListItem> _items = Enumerable.Empty<SelectListItem>();
         private string _value;
         private bool _valuePrimitive;
-        private readonly Dictionary<string, string> _options = new Dictionary<string, string>();
-
-        public DropDownListBuilder OptionLabel(string label) { _options["optionLabel"] = Js.Str(label); return this; }
-        public DropDownListBuilder DataTextField(string field) { _options["dataTextField"] = Js.Str(field); return this; }
-        public DropDownListBuilder DataValueField(string field) { _options["dataValueField"] = Js.Str(field); return this; }
-        public DropDownListBuilder AutoBind(bool autoBind) { _options["autoBind"] = autoBind ? "true" : "false"; return this; }
-        /// <summary>Reads its data when the other list changes (filtered by the read's data handler).</summary>
-        public DropDownListBuilder CascadeFrom(string name) { _options["cascadeFrom"] = Js.Str(name); return this; }
-        public DropDownListBuilder SelectedIndex(int index) { _options["index"] = index.ToString(); return this; }
-        public DropDownListBuilder DataSource(Action<DataSourceBuilder> configurator)
-        {
-            var source = new DataSourceBuilder();
-            configurator(source);
-            _options["dataSource"] = source.ToJs();
-            return this;
-        }
-        public DropDownListBuilder Items(Action<DropDownListItemFactory> configurator)
-        {
-            var items = new DropDownListItemFactory();
-            configurator(items);
-            _items = items.Items.Select(i => new SelectListItem { Text = i.ItemText, Value = i.ItemValue });
-            return this;
-        }
+        protected readonly Dictionary<string, string> Options = new Dictionary<string, string>();
+        protected DataSourceBuilder<object> Source;
 
         public DropDownListBuilder BindTo(IEnumerable<SelectListItem> items) { _items = items; return this; }
         public DropDownListBuilder Value(string value) { _value = value; return this; }
@@ -280,15 +244,48 @@ namespace Kendo.Mvc.UI.Fluent
         public DropDownListBuilder Events(Action<DropDownListEventBuilder> configurator) { configurator(new DropDownListEventBuilder(EventHandlers)); return this; }
         /// <summary>Defers the initialisation script to DeferredScripts; the HTML is still written where the builder is.</summary>
         public DropDownListBuilder Deferred() { IsDeferred = true; return this; }
+        public DropDownListBuilder OptionLabel(string label) { Options["optionLabel"] = Js.Text(label); return this; }
+        /// <summary>An item (its text and value fields) shown first, standing for none.</summary>
+        public DropDownListBuilder OptionLabel(object item) { Options["optionLabel"] = Newtonsoft.Json.JsonConvert.SerializeObject(item); return this; }
+        public DropDownListBuilder DataTextField(string field) { Options["dataTextField"] = Js.Text(field); return this; }
+        public DropDownListBuilder DataValueField(string field) { Options["dataValueField"] = Js.Text(field); return this; }
+        public DropDownListBuilder AutoBind(bool autoBind) { Options["autoBind"] = autoBind ? "true" : "false"; return this; }
+        public DropDownListBuilder SelectedIndex(int index) { Options["index"] = index.ToString(); return this; }
+        public DropDownListBuilder CascadeFrom(string name) { Options["cascadeFrom"] = Js.Text(name); return this; }
+        public DropDownListBuilder Enable(bool enable) { Options["enable"] = enable ? "true" : "false"; return this; }
+        public DropDownListBuilder Filter(string filter) { Options["filter"] = Js.Text(filter); return this; }
+
+        public DropDownListBuilder DataSource(Action<DataSourceBuilder<object>> configurator)
+        {
+            Source = new DataSourceBuilder<object>();
+            configurator(Source);
+            return this;
+        }
+
+        public DropDownListBuilder Items(Action<DropDownListItemFactory> configurator)
+        {
+            var factory = new DropDownListItemFactory();
+            configurator(factory);
+            _items = factory.Items.Select(i => new SelectListItem { Text = i.ItemText, Value = i.ItemValue, Selected = i.IsSelected }).ToList();
+            return this;
+        }
+
+        /// <summary>The data source's options: the read's answer is the list itself (no Data/Total).</summary>
+        protected string SourceJs()
+        {
+            var read = new Dictionary<string, string>
+            {
+                { "url", Js.Text(Source.ReadOperation.ReadUrl) }, { "data", Source.ReadOperation.DataHandler }, { "type", Js.Text("POST") }, { "dataType", Js.Text("json") }
+            };
+            return Js.Object(new Dictionary<string, string>
+            {
+                { "transport", Js.Object(new Dictionary<string, string> { { "read", Js.Object(read) } }) },
+                { "serverFiltering", Source.ServerFilters ? "true" : null }
+            });
+        }
 
         public override string ToHtmlString()
         {
-            if (_options.ContainsKey("dataSource"))
-            {
-                var input = Tag("input", "dropdownlist");
-                if (_value != null) input.MergeAttribute("value", _value);
-                return InitScript(input, "kendoDropDownList", _options, TagRenderMode.SelfClosing);
-            }
             var tag = Tag("select", "dropdownlist");
             if (_valuePrimitive) tag.MergeAttribute("data-value-primitive", "true");
             var options = new System.Text.StringBuilder();
@@ -301,17 +298,21 @@ namespace Kendo.Mvc.UI.Fluent
                 options.Append(option.ToString());
             }
             tag.InnerHtml = options.ToString();
-            var settings = new Dictionary<string, string>(_options);
+            var settings = new Dictionary<string, string>(Options);
             if (_valuePrimitive) settings["valuePrimitive"] = "true";
-            return InitScript(tag, "kendoDropDownList", settings);
+            if (Source != null) settings["dataSource"] = SourceJs();
+            if (_value != null && Source != null) settings["value"] = Js.Text(_value);
+            return WithInitScript(tag, "kendoDropDownList", settings);
         }
     }
 
     public class DropDownListItemBuilder
     {
         internal string ItemText, ItemValue;
+        internal bool IsSelected;
         public DropDownListItemBuilder Text(string text) { ItemText = text; return this; }
         public DropDownListItemBuilder Value(string value) { ItemValue = value; return this; }
+        public DropDownListItemBuilder Selected(bool selected) { IsSelected = selected; return this; }
     }
 
     public class DropDownListItemFactory

@@ -37,7 +37,7 @@ namespace SIGE.Tests.Portal
         readonly Site _site;
         public HubTests(Site site) { _site = site; }
 
-        static string Nome(string prefix) { return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 10); }
+        internal static string Nome(string prefix) { return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 10); }
 
         static DOPosto Posto()
         {

@@ -249,7 +249,8 @@ namespace SIGE.Tests.Portal
         static DOTurma Turma(out DOAno ano)
         {
             Assert.True(App.DB2.Insert(ano = new DOAno { Nome = "5.º ano " + Guid.NewGuid().ToString("N").Substring(0, 4) }).Ok);
-            var turma = new DOTurma { Nome = "5.º A " + Guid.NewGuid().ToString("N").Substring(0, 4), refAno = ano.ID, refAnoLectivo = DOAnoLectivo.GetAnoLectivoActivo().ID };
+            var nome = "5.º A " + Guid.NewGuid().ToString("N").Substring(0, 4);
+            var turma = new DOTurma { Nome = nome, AnoTurma = nome, refAno = ano.ID, refAnoLectivo = DOAnoLectivo.GetAnoLectivoActivo().ID };
             Assert.True(App.DB2.Insert(turma).Ok);
             return turma;
         }
@@ -267,7 +268,7 @@ namespace SIGE.Tests.Portal
             var aluno = Aluno(out cartao, turma, escalao);
             var grupo = new DOUtilizadorGrupo { Nome = "Grupo " + Guid.NewGuid().ToString("N").Substring(0, 4) };
             Assert.True(App.DB2.Insert(grupo).Ok);
-            Assert.True(App.DB2.Insert(new DOUtilizadorGrupos { refUtilizador = aluno.ID, refGrupo = grupo.ID }).Ok);
+            Assert.True(App.DB2.Insert(new DOUtilizadorGrupos { refUtilizador = aluno.ID, refUtilizadorGrupo = grupo.ID }).Ok);
             var periodo = Periodo();
             var prato = Produto();
             var refeicao = Marca(aluno, periodo, prato);
