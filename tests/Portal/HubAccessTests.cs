@@ -163,7 +163,7 @@ namespace SIGE.Tests.Portal
                 leitor.Call("NewCardByCardNumber", portao.Hw.ID, portao.Cartao.CardNumber);
                 leitor.Call("NewUser", portao.Hw.ID, portao.Aluno.ID);
                 Assert.Equal(3, portao.Acessos().Count(a => a.refUtilizador == portao.Aluno.ID));
-                Assert.Equal(3, ecra.Received("NewAcess").Count);
+                Assert.NotNull(ecra.WaitFor("NewAcess", a => ecra.Received("NewAcess").Count == 3)); // (the screen's messages may still be on their way)
             }
         }
 

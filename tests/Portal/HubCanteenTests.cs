@@ -122,7 +122,8 @@ namespace SIGE.Tests.Portal
                 Assert.True((bool)leitor.Call<JObject>("NewRefeitorioAccessDetected", cartao.Serial, true, refeitorio.ID, (TipoVerificacoes)1)["Granted"]);
                 var qrcode = Convert.ToBase64String(Encoding.UTF8.GetBytes(QRCodeAccess.Generate(aluno)));
                 Assert.True((bool)leitor.Call<JObject>("RefeitorioAccessDetected", qrcode, TipoLeituraCartoes.TryQrCodeValue, refeitorio.ID, TipoVerificacoes.REC)["Granted"]);
-                Assert.Equal(3, screen.Received("NewAcess", a => (long?)a[0]["userId"] == aluno.ID && (bool)a[0]["granted"]).Count);
+                Func<JArray, bool> servido = a => (long?)a[0]["userId"] == aluno.ID && (bool)a[0]["granted"];
+                Assert.NotNull(screen.WaitFor("NewAcess", a => screen.Received("NewAcess", servido).Count == 3));
                 Assert.Equal(0, Consumidas(refeicao)); // the readers at the door check, they do not serve
                 Assert.Empty(leitor.Received("NewAcess"));
 
