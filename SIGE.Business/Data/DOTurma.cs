@@ -23,6 +23,8 @@ namespace SIGE.Business.Data
         public long? refCiclo { get; set; }
         public long? refRegime { get; set; }
         public long? refAnoLectivo { get; set; }
+        /// <summary>The year of study (tblAno).</summary>
+        public long? refAno { get; set; }
 
         /// <summary>The classes of the active school year.</summary>
         public static BaseQuery<DOTurma> GetTurmasActivas()

@@ -14,8 +14,7 @@ namespace SIGE.Business.Enums
         KIDS = 3,
         /// <summary>The point of sale: HomeController compares the session's application with 4.</summary>
         POS = 4,
-        /// <summary>The self-service kiosk (/Apps/Quiosque).</summary>
-        Quiosque = 5,
+        Refeitorio = 5,
         MinhaEscola = 6,
         ChamadaAcompanhada = 7,
         AppChamadaAcompanhada = 8,
@@ -26,7 +25,9 @@ namespace SIGE.Business.Enums
         /// <summary>The gatehouse (008).</summary>
         Porteiro = 2,
         /// <summary>An application other than the Gestor (the operator may not use the Gestor).</summary>
-        Outro = 11
+        Outro = 11,
+        /// <summary>The self-service kiosk (/Apps/Quiosque).</summary>
+        Quiosque = 12
     }
 
     /// <summary>The modules of the Gestor (the selected one is kept per session: GestorModuloManager).</summary>

@@ -50,6 +50,31 @@ namespace CalteviaResources
         public static string Registo_de_assiduidade { get { return ResourceManager.GetString("Registo_de_assiduidade", Culture); } }
         public static string Saida { get { return ResourceManager.GetString("Saida", Culture); } }
         public static string Voltar { get { return ResourceManager.GetString("Voltar", Culture); } }
+        public static string As_refeicoes_selecionadas__NUM__foram_consumidas { get { return ResourceManager.GetString("As_refeicoes_selecionadas__NUM__foram_consumidas", Culture); } }
+        public static string Ciclo { get { return ResourceManager.GetString("Ciclo", Culture); } }
+        public static string ConsumirRefeicoes { get { return ResourceManager.GetString("ConsumirRefeicoes", Culture); } }
+        public static string DesligarComputador { get { return ResourceManager.GetString("DesligarComputador", Culture); } }
+        public static string Escalao { get { return ResourceManager.GetString("Escalao", Culture); } }
+        public static string Estatisticas { get { return ResourceManager.GetString("Estatisticas", Culture); } }
+        public static string Existem_N_refeicoes_que_nao_foram_consumidas { get { return ResourceManager.GetString("Existem_N_refeicoes_que_nao_foram_consumidas", Culture); } }
+        public static string Grupo { get { return ResourceManager.GetString("Grupo", Culture); } }
+        public static string Importacao_de_Refeicoes_SIGA { get { return ResourceManager.GetString("Importacao_de_Refeicoes_SIGA", Culture); } }
+        public static string Pesquisa { get { return ResourceManager.GetString("Pesquisa", Culture); } }
+        public static string PorServir { get { return ResourceManager.GetString("PorServir", Culture); } }
+        public static string PorServirComMulta { get { return ResourceManager.GetString("PorServirComMulta", Culture); } }
+        public static string Posto_sem_refeitorios_configurados { get { return ResourceManager.GetString("Posto_sem_refeitorios_configurados", Culture); } }
+        public static string Pratos { get { return ResourceManager.GetString("Pratos", Culture); } }
+        public static string Processo { get { return ResourceManager.GetString("Processo", Culture); } }
+        public static string Refeicao { get { return ResourceManager.GetString("Refeicao", Culture); } }
+        public static string Refeitorio_invalido { get { return ResourceManager.GetString("Refeitorio_invalido", Culture); } }
+        public static string Restricoes { get { return ResourceManager.GetString("Restricoes", Culture); } }
+        public static string Servidas { get { return ResourceManager.GetString("Servidas", Culture); } }
+        public static string Todas_as_refeicoes_da_lista__NUM__foram_consumidas { get { return ResourceManager.GetString("Todas_as_refeicoes_da_lista__NUM__foram_consumidas", Culture); } }
+        public static string Turma { get { return ResourceManager.GetString("Turma", Culture); } }
+        public static string Turno { get { return ResourceManager.GetString("Turno", Culture); } }
+        public static string UtilizadorDesconhecido { get { return ResourceManager.GetString("UtilizadorDesconhecido", Culture); } }
+        public static string VendaRefeicao { get { return ResourceManager.GetString("VendaRefeicao", Culture); } }
+        public static string periodo_invalido { get { return ResourceManager.GetString("periodo_invalido", Culture); } }
         public static string Acessos { get { return ResourceManager.GetString("Acessos", Culture); } }
         public static string AcessosAcompanhados { get { return ResourceManager.GetString("AcessosAcompanhados", Culture); } }
         public static string Acompanhados { get { return ResourceManager.GetString("Acompanhados", Culture); } }
@@ -64,7 +89,6 @@ namespace CalteviaResources
         public static string Devolver { get { return ResourceManager.GetString("Devolver", Culture); } }
         public static string DiasComPermissaoAcessoAoAlmoco { get { return ResourceManager.GetString("DiasComPermissaoAcessoAoAlmoco", Culture); } }
         public static string ErroIntroduzirRegisto { get { return ResourceManager.GetString("ErroIntroduzirRegisto", Culture); } }
-        public static string Grupo { get { return ResourceManager.GetString("Grupo", Culture); } }
         public static string HistoricoDeAcessos { get { return ResourceManager.GetString("HistoricoDeAcessos", Culture); } }
         public static string Horario { get { return ResourceManager.GetString("Horario", Culture); } }
         public static string LibertarCartao { get { return ResourceManager.GetString("LibertarCartao", Culture); } }
@@ -73,10 +97,7 @@ namespace CalteviaResources
         public static string Nao_existem_impressoras_configuradas { get { return ResourceManager.GetString("Nao_existem_impressoras_configuradas", Culture); } }
         public static string Nome { get { return ResourceManager.GetString("Nome", Culture); } }
         public static string Nome_cartao_ou_processo { get { return ResourceManager.GetString("Nome_cartao_ou_processo", Culture); } }
-        public static string Pesquisa { get { return ResourceManager.GetString("Pesquisa", Culture); } }
-        public static string Processo { get { return ResourceManager.GetString("Processo", Culture); } }
         public static string Selecionar_movimento { get { return ResourceManager.GetString("Selecionar_movimento", Culture); } }
-        public static string Turma { get { return ResourceManager.GetString("Turma", Culture); } }
         public static string Utilizador { get { return ResourceManager.GetString("Utilizador", Culture); } }
         public static string Visitante { get { return ResourceManager.GetString("Visitante", Culture); } }
         public static string Visitantes_Dentro { get { return ResourceManager.GetString("Visitantes_Dentro", Culture); } }

@@ -266,6 +266,33 @@ namespace MioResources
         public static string Ultimo_valor_introduzido { get { return ResourceManager.GetString("Ultimo_valor_introduzido", Culture); } }
         public static string VendaDirecta { get { return ResourceManager.GetString("VendaDirecta", Culture); } }
         public static string VerDocumento { get { return ResourceManager.GetString("VerDocumento", Culture); } }
+        public static string ConsumirRefeicoes { get { return ResourceManager.GetString("ConsumirRefeicoes", Culture); } }
+        public static string Em { get { return ResourceManager.GetString("Em", Culture); } }
+        public static string Escaloes { get { return ResourceManager.GetString("Escaloes", Culture); } }
+        public static string Estatisticas { get { return ResourceManager.GetString("Estatisticas", Culture); } }
+        public static string Listagem_sem_dados_a_apresentar { get { return ResourceManager.GetString("Listagem_sem_dados_a_apresentar", Culture); } }
+        public static string Marcadas { get { return ResourceManager.GetString("Marcadas", Culture); } }
+        public static string Nao_existe_ligacao_ao_servidor { get { return ResourceManager.GetString("Nao_existe_ligacao_ao_servidor", Culture); } }
+        public static string Nao_foi_possivel_carregar_os_periodos { get { return ResourceManager.GetString("Nao_foi_possivel_carregar_os_periodos", Culture); } }
+        public static string Nao_foi_possivel_carregar_os_turnos { get { return ResourceManager.GetString("Nao_foi_possivel_carregar_os_turnos", Culture); } }
+        public static string Nao_foi_possivel_efectuar_a_entrada_manual { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_entrada_manual", Culture); } }
+        public static string Nenhum_registo_encontrado { get { return ResourceManager.GetString("Nenhum_registo_encontrado", Culture); } }
+        public static string Operacao_cancelada_pelo_utilizador { get { return ResourceManager.GetString("Operacao_cancelada_pelo_utilizador", Culture); } }
+        public static string Passe_o_cartao_no_leitor { get { return ResourceManager.GetString("Passe_o_cartao_no_leitor", Culture); } }
+        public static string PorServir { get { return ResourceManager.GetString("PorServir", Culture); } }
+        public static string PorServirComMulta { get { return ResourceManager.GetString("PorServirComMulta", Culture); } }
+        public static string Prato { get { return ResourceManager.GetString("Prato", Culture); } }
+        public static string Prato1_nao_definido { get { return ResourceManager.GetString("Prato1_nao_definido", Culture); } }
+        public static string Pratos { get { return ResourceManager.GetString("Pratos", Culture); } }
+        public static string Refeicao { get { return ResourceManager.GetString("Refeicao", Culture); } }
+        public static string Refeitorio_SIGE { get { return ResourceManager.GetString("Refeitorio_SIGE", Culture); } }
+        public static string SeleccionarUtilizador { get { return ResourceManager.GetString("SeleccionarUtilizador", Culture); } }
+        public static string Servidas { get { return ResourceManager.GetString("Servidas", Culture); } }
+        public static string TodosTurnos { get { return ResourceManager.GetString("TodosTurnos", Culture); } }
+        public static string Turma { get { return ResourceManager.GetString("Turma", Culture); } }
+        public static string UtilizadorDesconhecido { get { return ResourceManager.GetString("UtilizadorDesconhecido", Culture); } }
+        public static string VendaRefeicoes { get { return ResourceManager.GetString("VendaRefeicoes", Culture); } }
+        public static string _a_carregar_ { get { return ResourceManager.GetString("_a_carregar_", Culture); } }
         public static string A_executar_pedido { get { return ResourceManager.GetString("A_executar_pedido", Culture); } }
         public static string Acompanhados { get { return ResourceManager.GetString("Acompanhados", Culture); } }
         public static string Acompanhantes { get { return ResourceManager.GetString("Acompanhantes", Culture); } }
@@ -282,7 +309,6 @@ namespace MioResources
         public static string De { get { return ResourceManager.GetString("De", Culture); } }
         public static string Devolver { get { return ResourceManager.GetString("Devolver", Culture); } }
         public static string Editar { get { return ResourceManager.GetString("Editar", Culture); } }
-        public static string Em { get { return ResourceManager.GetString("Em", Culture); } }
         public static string Entrada { get { return ResourceManager.GetString("Entrada", Culture); } }
         public static string Erro { get { return ResourceManager.GetString("Erro", Culture); } }
         public static string ErroIntroduzirRegisto { get { return ResourceManager.GetString("ErroIntroduzirRegisto", Culture); } }
@@ -301,7 +327,6 @@ namespace MioResources
         public static string Motivo { get { return ResourceManager.GetString("Motivo", Culture); } }
         public static string NCartao { get { return ResourceManager.GetString("NCartao", Culture); } }
         public static string NaoAutorizada { get { return ResourceManager.GetString("NaoAutorizada", Culture); } }
-        public static string Nao_foi_possivel_efectuar_a_entrada_manual { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_entrada_manual", Culture); } }
         public static string Nao_foi_possivel_efectuar_a_entrada_ou_saida_do_visitante { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_entrada_ou_saida_do_visitante", Culture); } }
         public static string Nao_foi_possivel_efectuar_a_reuniao { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_reuniao", Culture); } }
         public static string Nao_foi_possivel_efectuar_a_saida_acompanhada { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_saida_acompanhada", Culture); } }
@@ -309,7 +334,6 @@ namespace MioResources
         public static string Nenhum { get { return ResourceManager.GetString("Nenhum", Culture); } }
         public static string Nenhum_acompanhado_cartao_activo { get { return ResourceManager.GetString("Nenhum_acompanhado_cartao_activo", Culture); } }
         public static string Nenhum_acompanhante_cartao_activo { get { return ResourceManager.GetString("Nenhum_acompanhante_cartao_activo", Culture); } }
-        public static string Nenhum_registo_encontrado { get { return ResourceManager.GetString("Nenhum_registo_encontrado", Culture); } }
         public static string Nome_Ou_Num_Cartao { get { return ResourceManager.GetString("Nome_Ou_Num_Cartao", Culture); } }
         public static string Nome_cartao_ou_processo { get { return ResourceManager.GetString("Nome_cartao_ou_processo", Culture); } }
         public static string Novo { get { return ResourceManager.GetString("Novo", Culture); } }
@@ -323,14 +347,12 @@ namespace MioResources
         public static string RegistarSaida { get { return ResourceManager.GetString("RegistarSaida", Culture); } }
         public static string Saida { get { return ResourceManager.GetString("Saida", Culture); } }
         public static string SeleccionarReuniao { get { return ResourceManager.GetString("SeleccionarReuniao", Culture); } }
-        public static string SeleccionarUtilizador { get { return ResourceManager.GetString("SeleccionarUtilizador", Culture); } }
         public static string Selecionar_movimento { get { return ResourceManager.GetString("Selecionar_movimento", Culture); } }
         public static string SemCartao { get { return ResourceManager.GetString("SemCartao", Culture); } }
         public static string SemTurma { get { return ResourceManager.GetString("SemTurma", Culture); } }
         public static string Sem_utilizador { get { return ResourceManager.GetString("Sem_utilizador", Culture); } }
         public static string Substituir { get { return ResourceManager.GetString("Substituir", Culture); } }
         public static string TodasAsPassagens { get { return ResourceManager.GetString("TodasAsPassagens", Culture); } }
-        public static string Turma { get { return ResourceManager.GetString("Turma", Culture); } }
         public static string UltimoTempo { get { return ResourceManager.GetString("UltimoTempo", Culture); } }
         public static string UtilizadorNaoTemCartaoRegistado { get { return ResourceManager.GetString("UtilizadorNaoTemCartaoRegistado", Culture); } }
         public static string Voltar { get { return ResourceManager.GetString("Voltar", Culture); } }

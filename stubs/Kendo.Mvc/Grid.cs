@@ -18,6 +18,8 @@ namespace Kendo.Mvc.UI
 {
     public enum GridSelectionMode { Single, Multiple }
 
+    public enum GridSelectionType { Row, Cell }
+
     public enum FilterType { StartsWith, EndsWith, Contains }
 }
 
@@ -156,6 +158,12 @@ namespace Kendo.Mvc.UI.Fluent
         public GridBoundColumnBuilder<T> Format(string format) { Options["format"] = Js.Text(format); return this; }
         public GridBoundColumnBuilder<T> Groupable(bool groupable) { return this; }
         public GridBoundColumnBuilder<T> Sortable(bool sortable) { Options["sortable"] = sortable ? "true" : "false"; return this; }
+        /// <summary>The attributes of the column's cells.</summary>
+        public GridBoundColumnBuilder<T> HtmlAttributes(object attributes)
+        {
+            Options["attributes"] = Js.Object(HtmlHelper.AnonymousObjectToHtmlAttributes(attributes).Select(a => new KeyValuePair<string, string>(a.Key, Js.Text(Convert.ToString(a.Value)))));
+            return this;
+        }
         /// <summary>A template run on the server for server-bound rows: the grid here binds by Ajax, so it is not used.</summary>
         public GridBoundColumnBuilder<T> Template(Action<T> template) { return this; }
         public GridBoundColumnBuilder<T> Template(Func<T, object> template) { return this; }
@@ -257,6 +265,8 @@ namespace Kendo.Mvc.UI.Fluent
         internal bool IsEnabled = true, IsMultiple;
         public GridSelectionSettingsBuilder Enabled(bool enabled) { IsEnabled = enabled; return this; }
         public GridSelectionSettingsBuilder Mode(GridSelectionMode mode) { IsMultiple = mode == GridSelectionMode.Multiple; return this; }
+        /// <summary>Rows are chosen (cells too are chosen by their row).</summary>
+        public GridSelectionSettingsBuilder Type(GridSelectionType type) { return this; }
     }
 
     public class GridScrollSettingsBuilder
@@ -270,6 +280,8 @@ namespace Kendo.Mvc.UI.Fluent
         internal string Html;
         public GridToolBarCommandFactory Template(Func<object, HelperResult> template) { Html = template(null).ToHtmlString(); return this; }
         public GridToolBarCommandFactory Template(string html) { Html = html; return this; }
+        /// <summary>A Razor template (@&lt;text&gt;) that a function of the grid returns.</summary>
+        public GridToolBarCommandFactory Template(Func<object, Func<object, HelperResult>> template) { Html = template(null)(null).ToHtmlString(); return this; }
     }
 
     public class GridEventBuilder : EventBuilder

@@ -195,6 +195,7 @@ namespace Kendo.Mvc.UI.Fluent
     public class ListViewBuilder<T> : WidgetBuilder<ListViewBuilder<T>>
     {
         private string _tagName = "div", _templateId, _pageable;
+        private bool _selectable;
         private readonly DataSourceBuilder<T> _dataSource = new DataSourceBuilder<T>();
 
         public ListViewBuilder<T> TagName(string tagName) { _tagName = tagName; return this; }
@@ -202,6 +203,7 @@ namespace Kendo.Mvc.UI.Fluent
         public ListViewBuilder<T> DataSource(Action<DataSourceBuilder<T>> configurator) { configurator(_dataSource); return this; }
         public ListViewBuilder<T> Events(Action<ListViewEventBuilder> configurator) { configurator(new ListViewEventBuilder(EventHandlers)); return this; }
         public ListViewBuilder<T> Navigatable() { return this; }
+        public ListViewBuilder<T> Selectable() { _selectable = true; return this; }
 
         public ListViewBuilder<T> Pageable(Action<PageableBuilder> configurator)
         {
@@ -226,6 +228,7 @@ namespace Kendo.Mvc.UI.Fluent
                 { "dataSource", _dataSource.ToJs(null) },
                 { "template", "kendo.template(jQuery(" + Js.Text("#" + _templateId) + ").html())" }
             };
+            if (_selectable) options["selectable"] = "true";
             var html = WithInitScript(tag, "kendoListView", options);
             if (_pageable == null) return html;
             var pager = new TagBuilder("div");

@@ -18,9 +18,10 @@ quabelor.helpers.closeBrowser = function () {
     window.close();
 };
 
-// an amount in the page's culture's currency (kendo's "c"); withSymbol false: without the symbol
+// an amount of money as the pages show it (1,50 €); withSymbol false: without the symbol
 quabelor.getCurrencyString = function (value, withSymbol) {
-    return kendo.toString(Number(value || 0), withSymbol === false ? "n2" : "c");
+    var text = (Number(value) || 0).toFixed(2).replace(".", ",");
+    return withSymbol === false ? text : text + " €";
 };
 
 // the description of an enumeration's value, from a list of { Value, Description }

@@ -1,3 +1,12 @@
+// Kendo list views of the site's pages.
+var quabelor = quabelor || {};
+quabelor.kendo = quabelor.kendo || {};
+
+// an empty list view shows the message
+quabelor.kendo.kListView_SetEmptyMessage = function (listView, message) {
+    if (listView && listView.dataSource.total() === 0) listView.element.html($('<div class="k-listview-empty"></div>').text(message));
+};
+
 // Touch lists (Html.Micro().ListViewTouch): a Kendo UI list view of the items a server action reads (or of the page's own
 // data when it names none), in the items' client template, selectable, with its pager.
 quabelor.widget = quabelor.widget || {};

@@ -4,7 +4,7 @@ using SIGE.Business.Data;
 
 namespace SIGEPorteiro.Controllers
 {
-    /// <summary>The classes of the active school year the gatehouse's search grids filter by ({ID, Name}).</summary>
+    /// <summary>The classes of the active school year the gatehouse's search grids and the canteen's filters read ({ID, Name}).</summary>
     [Authorize]
     [Export(typeof(IController))]
     public class TurmaController : Controller
@@ -12,6 +12,14 @@ namespace SIGEPorteiro.Controllers
         public ActionResult GetTurmasActivas()
         {
             return Json(DOTurma.GetTurmasActivas().ToNamedItemList("AnoTurma", "TurmaID"), JsonRequestBehavior.AllowGet);
+        }
+
+        /// <summary>Those of a year of study (all without one).</summary>
+        public ActionResult GetTurmas(long? anoId)
+        {
+            var query = DOTurma.GetTurmasActivas();
+            if (anoId > 0) query.Where("tblTurma.refAno = @Ano").Parameters(new { Ano = anoId });
+            return Json(query.ToNamedItemList("AnoTurma", "TurmaID"), JsonRequestBehavior.AllowGet);
         }
     }
 }

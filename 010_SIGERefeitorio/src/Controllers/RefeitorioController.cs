@@ -17,7 +17,6 @@ using QuabeLor.Core.Types;
 
 using SIGERefeitorio.Models;
 using QuabeLor.Pages;
-using SIGE.Pages.Classes;
 using SIGE.Business.Apps;
 using SIGE.Business.Data.Projections;
 using QuabeLor.Pages.Extensions;

@@ -8,6 +8,7 @@ using QuabeLor.Core.Enums;
 using QuabeLor.Core.Types;
 using QuabeLor.Pages.Enums;
 using SIGE.Business.Apps;
+using SIGE.Business.Apps.Security;
 using SIGE.Business.Data;
 using SIGE.Business.Data.Projections;
 using SIGE.Business.Data2.Projections;

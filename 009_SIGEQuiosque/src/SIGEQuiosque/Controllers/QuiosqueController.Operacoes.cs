@@ -66,30 +66,14 @@ namespace SIGEQuiosque.Controllers
             return Json(venda.Ok ? Result.NewOk(venda.Value.ID) : (Result)venda);
         }
 
-        /// <summary>The basket's meals booked for the user (each line's day, period and canteen) and paid from its account.</summary>
+        /// <summary>The basket's meals booked for the user (each line's day, period and canteen: the sale books them) and paid from its account.</summary>
         [HttpPost]
         public ActionResult MarcarRefeicoes(long userId, long contaId, string items)
         {
             if (!App.CheckSecurity("VendasComCartao"))
                 return Json(Result.Error(CalteviaResources.Strings.NaoTemPermissoesParaEfectuarEstaOperacao));
-            var linhas = Itens(items).Where(i => i.refInfo != null).ToList();
-            var marcadas = DORefeicao.GetRefeicoes(DateTime.Today, DateTime.Today.AddYears(1)).Where("refUtilizador = @Utilizador")
-                .Parameters(new { Utilizador = userId }).ToList();
-            var infos = linhas.Select(i => new RefeicoesInfo
-            {
-                Data = i.refInfo.data, AgendaID = i.refInfo.agendaId, PeriodoID = i.refInfo.periodoId, RefeitorioID = i.refInfo.refeitorioId, ProdutoID = i.id,
-                Quantidade = (int)i.quantity + marcadas.Where(r => r.DataRefeicao.Value.Date == i.refInfo.data.Date && r.refPeriodo == i.refInfo.periodoId
-                                                                   && r.refRefeitorio == i.refInfo.refeitorioId && r.refProduto == i.id).Sum(r => r.RefeicoesMarcadas)
-            }).ToList();
-            using (var scope = App.DB2.GetTransationScope())
-            {
-                var venda = DocOperations.Venda(Conta(userId, contaId), linhas);
-                if (!venda.Ok) return Json((Result)venda);
-                var marcacao = RefeicoesHelper.Marcar(userId, infos);
-                if (!marcacao.Ok) return Json(marcacao);
-                scope.Complete();
-                return Json(Result.NewOk(venda.Value.ID));
-            }
+            var venda = DocOperations.Venda(Conta(userId, contaId), Itens(items).Where(i => i.refInfo != null).ToList());
+            return Json(venda.Ok ? Result.NewOk(venda.Value.ID) : (Result)venda);
         }
 
         /// <summary>The next two weeks' days with their meal schedules (periods, products, prices, canteens) and the user's bookings.</summary>

@@ -43,7 +43,7 @@ namespace SIGEQuiosque.Controllers
                 SaldoSIGA = saldoSiga != null && saldoSiga.Ok ? saldoSiga.Value : null,
                 Contas = App.DB2.Query<DOUtilizadorConta>().Where("refUtilizador = @Utilizador and refPlano is not null")
                     .Parameters(new { Utilizador = utilizador.ID }).OrderBy("Tipo").ToList()
-                    .Select(c => new UserConta { ID = c.ID, Tipo = c.Tipo, Nome = Enum.GetName(typeof(UtilizadorContaTipos), c.Tipo) ?? c.Tipo.ToString(), Saldo = c.GetSaldo() })
+                    .Select(c => new UserConta { ID = c.ID, Tipo = (int)c.Tipo.GetValueOrDefault(), Nome = Enum.GetName(typeof(UtilizadorContaTipos), c.Tipo.GetValueOrDefault()) ?? c.Tipo.ToString(), Saldo = c.GetSaldo() })
                     .ToList()
             };
         }
