@@ -12,10 +12,25 @@ using SIGE.Business.Data2.Projections;
 
 namespace SIGERefeitorio.Controllers
 {
-    /// <summary>The canteen's meal statistics.</summary>
+    /// <summary>The canteen's meal statistics; the kiosk's user's booked meals it may still cancel.</summary>
     [Authorize]
     public class RefeicoesController : Controller
     {
+        /// <summary>The user's booked meals it may still cancel (from today, not all eaten): the kiosk's.</summary>
+        [Secure("AppQuiosque", ReturnResultType = QuabeLor.Pages.Enums.ActionResultType.DataSourceResult)]
+        public ActionResult GetRefeicoesParaDesmarcar([DataSourceRequest] DataSourceRequest request, long utilizadorId)
+        {
+            var refeicoes = App.DB2.Query<DORefeicao>()
+                .LeftJoin<DORefeitorio>("tblRefeitorio.ID = tblRefeicao.refRefeitorio")
+                .LeftJoin<DOProdPeriodo>("tblProdPeriodo.ProdPeriodoID = tblRefeicao.refPeriodo")
+                .Where("tblRefeicao.refUtilizador = @Utilizador and tblRefeicao.DataRefeicao >= current_date and tblRefeicao.RefeicoesMarcadas > tblRefeicao.RefeicoesConsumidas")
+                .Parameters(new { Utilizador = utilizadorId })
+                .Columns("tblRefeicao.ID as Id", "tblRefeicao.DataRefeicao as Data", "tblRefeitorio.Nome as Refeitorio", "tblProdPeriodo.Nome as Periodo",
+                         "tblRefeicao.RefeicoesMarcadas", "tblRefeicao.RefeicoesConsumidas", "tblRefeicao.CustoRefeicao * tblRefeicao.RefeicoesMarcadas as PrecoTotal")
+                .OrderBy("tblRefeicao.DataRefeicao").ToList<SIGE.Business.Data.Projections.RefeicaoParaDesmarcar>();
+            return Json(refeicoes.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
+        }
+
         /// <summary>
         /// The day's (default today) booked meals at the canteen, in the period and shift, of the product, when given, per
         /// meal (and per group of the agrupador: 1 fee band, 2 period, 3 cycle, 4 class): booked, served, to serve without
@@ -89,10 +104,34 @@ namespace SIGERefeitorio.Controllers
         }
     }
 
-    /// <summary>The products the canteen lists.</summary>
+    /// <summary>The products the canteen lists; the point of sale's pages and their products, priced for the kiosk's user.</summary>
     [Authorize]
     public class ProdutosController : Controller
     {
+        [Secure("AppQuiosque", ReturnResultType = QuabeLor.Pages.Enums.ActionResultType.DataSourceResult)]
+        public ActionResult GetPaginasPOS([DataSourceRequest] DataSourceRequest request, int? tipoConta, bool incluirRefeicoes = false, bool isQuiosque = false)
+        {
+            var paginas = App.DB2.Query<DOPOSPagina>().OrderBy("Nome").ToList()
+                .Select(p => new SIGE.Pages.ViewModels.POS.POSPaginaInfoViewModel { POSPaginaID = p.ID, Nome = p.Nome, Cor = string.IsNullOrEmpty(p.Cor) ? "0" : p.Cor, refImagem = p.refImagem, POSPaginaTipo = p.Tipo });
+            return Json(paginas.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
+        }
+
+        /// <summary>The page's products (corPosPaginaProduto) as sale lines of one unit at the user's price.</summary>
+        [Secure("AppQuiosque", ReturnResultType = QuabeLor.Pages.Enums.ActionResultType.DataSourceResult)]
+        public ActionResult GetProdutosPagina([DataSourceRequest] DataSourceRequest request, long paginaId, long userId)
+        {
+            var utilizador = DOUtilizador.GetById(userId);
+            var produtos = App.DB2.Query<DOProduto>()
+                .InnerJoin<DOPOSPaginaProduto>("corPosPaginaProduto.refProduto = tblProduto.ProdutoID and corPosPaginaProduto.refPOSPagina = @Pagina")
+                .Parameters(new { Pagina = paginaId }).Columns("tblProduto.*").OrderBy("corPosPaginaProduto.Ordem", "tblProduto.Descricao").ToList()
+                .Select(p =>
+                {
+                    var preco = DOProdutoEscalao.PrecoPara(p.ID, utilizador);
+                    return new ItemVendaIV { id = p.ID, name = p.Descricao, quantity = 1, pricePerUnit = preco, price = preco };
+                });
+            return Json(produtos.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
+        }
+
         /// <summary>The meals of the meal schedules (tblRefeicaoAgenda).</summary>
         public ActionResult PlanosDeRefeicao()
         {

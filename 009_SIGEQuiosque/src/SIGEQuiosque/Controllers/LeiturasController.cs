@@ -15,10 +15,9 @@ using SIGE.Business.Data2.Projections;
 using SIGE.Business.Enums;
 using SIGE.Business.Logica.Documentos;
 using SIGE.Pages;
-using SIGE.Pages.ViewModels.POS;
 
-// The reads of the kiosk's screens (grids and lists of the user's accesses, documents, requests, the POS pages and their
-// products, the meals to cancel), and the pictures they show. Each needs the operator's key AppQuiosque.
+// The reads of the kiosk's screens (grids and lists of the user's accesses, documents, requests; the POS pages and their
+// products and the meals to cancel are 010's Produtos and Refeicoes controllers'), and the pictures they show. Each needs the operator's key AppQuiosque.
 namespace SIGEQuiosque.Controllers
 {
     /// <summary>The user's accesses (entries and exits), newest first.</summary>
@@ -82,7 +81,7 @@ namespace SIGEQuiosque.Controllers
         {
             var utilizador = DOUtilizador.GetById(userId);
             var documentos = DORequisicao.GetRequisicoesPorEstado(userId, RequisicaoUtilizadorEstado.Nenhum).ToList()
-                .Select(r => new RequisicaoViewModel { ID = r.ID, Nome = r.Nome, Preco = r.refProduto.HasValue ? ProdutosController.Preco(r.refProduto.Value, utilizador) : 0 });
+                .Select(r => new RequisicaoViewModel { ID = r.ID, Nome = r.Nome, Preco = r.refProduto.HasValue ? DOProdutoEscalao.PrecoPara(r.refProduto.Value, utilizador) : 0 });
             return Json(documentos.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
         }
 
@@ -91,65 +90,6 @@ namespace SIGEQuiosque.Controllers
         public ActionResult PedirDocumento(long userId, long reqid)
         {
             return Json(DORequisicaoUtilizador.Pedir(userId, reqid));
-        }
-    }
-
-    /// <summary>The point of sale's pages and their products, priced for the user.</summary>
-    [Authorize]
-    [Export(typeof(IController))]
-    [Secure("AppQuiosque", ReturnResultType = ActionResultType.DataSourceResult)]
-    public class ProdutosController : Controller
-    {
-        /// <summary>The product's price for the user: its fee band's (tblProdutoEscalao), else the product's first price.</summary>
-        internal static decimal Preco(long produtoID, DOUtilizador utilizador)
-        {
-            var matricula = utilizador == null ? null : utilizador.UtilizadorAnoLetivo;
-            var escalao = matricula == null ? 0 : matricula.refEscalao.GetValueOrDefault();
-            var precos = App.DB2.FindByReference<DOProdutoEscalao>("refProduto", produtoID).OrderBy("refEscalao").ToList();
-            var preco = precos.FirstOrDefault(p => p.refEscalao == escalao) ?? precos.FirstOrDefault();
-            return preco == null ? 0 : preco.Preco;
-        }
-
-        public ActionResult GetPaginasPOS([DataSourceRequest] DataSourceRequest request, int? tipoConta, bool incluirRefeicoes = false, bool isQuiosque = false)
-        {
-            var paginas = App.DB2.Query<DOPOSPagina>().OrderBy("Nome").ToList()
-                .Select(p => new POSPaginaInfoViewModel { POSPaginaID = p.ID, Nome = p.Nome, Cor = string.IsNullOrEmpty(p.Cor) ? "0" : p.Cor, refImagem = p.refImagem, POSPaginaTipo = p.Tipo });
-            return Json(paginas.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
-        }
-
-        /// <summary>The page's products (corPosPaginaProduto) as sale lines of one unit at the user's price.</summary>
-        public ActionResult GetProdutosPagina([DataSourceRequest] DataSourceRequest request, long paginaId, long userId)
-        {
-            var utilizador = DOUtilizador.GetById(userId);
-            var produtos = App.DB2.Query<DOProduto>()
-                .InnerJoin<DOPOSPaginaProduto>("corPosPaginaProduto.refProduto = tblProduto.ProdutoID and corPosPaginaProduto.refPOSPagina = @Pagina")
-                .Parameters(new { Pagina = paginaId }).Columns("tblProduto.*").OrderBy("corPosPaginaProduto.Ordem", "tblProduto.Descricao").ToList()
-                .Select(p =>
-                {
-                    var preco = Preco(p.ID, utilizador);
-                    return new ItemVendaIV { id = p.ID, name = p.Descricao, quantity = 1, pricePerUnit = preco, price = preco };
-                });
-            return Json(produtos.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
-        }
-    }
-
-    /// <summary>The user's booked meals it may still cancel (from today, not all eaten).</summary>
-    [Authorize]
-    [Export(typeof(IController))]
-    [Secure("AppQuiosque", ReturnResultType = ActionResultType.DataSourceResult)]
-    public class RefeicoesController : Controller
-    {
-        public ActionResult GetRefeicoesParaDesmarcar([DataSourceRequest] DataSourceRequest request, long utilizadorId)
-        {
-            var refeicoes = App.DB2.Query<DORefeicao>()
-                .LeftJoin<DORefeitorio>("tblRefeitorio.ID = tblRefeicao.refRefeitorio")
-                .LeftJoin<DOProdPeriodo>("tblProdPeriodo.ProdPeriodoID = tblRefeicao.refPeriodo")
-                .Where("tblRefeicao.refUtilizador = @Utilizador and tblRefeicao.DataRefeicao >= current_date and tblRefeicao.RefeicoesMarcadas > tblRefeicao.RefeicoesConsumidas")
-                .Parameters(new { Utilizador = utilizadorId })
-                .Columns("tblRefeicao.ID as Id", "tblRefeicao.DataRefeicao as Data", "tblRefeitorio.Nome as Refeitorio", "tblProdPeriodo.Nome as Periodo",
-                         "tblRefeicao.RefeicoesMarcadas", "tblRefeicao.RefeicoesConsumidas", "tblRefeicao.CustoRefeicao * tblRefeicao.RefeicoesMarcadas as PrecoTotal")
-                .OrderBy("tblRefeicao.DataRefeicao").ToList<RefeicaoParaDesmarcar>();
-            return Json(refeicoes.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
         }
     }
 
