@@ -89,7 +89,7 @@ namespace SIGE.Tests.Portal
             {
                 var tipo = new DOTipoDocumento { Descricao = "Carregamento", Tipo = 9 };
                 Assert.True(App.DB2.Insert(tipo).Ok);
-                Assert.True(App.DB2.Insert(new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, Activa = true }).Ok);
+                Assert.True(App.DB2.Insert(new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, Serie = "C", Activa = true }).Ok);
             }
             return plano;
         }
