@@ -75,6 +75,10 @@ do $$ begin
     update tblRelogioRegisto set refPontoAcesso = refAcessoPonto;
     alter table tblRelogioRegisto drop column refAcessoPonto;
   end if;
+  if exists (select 1 from information_schema.columns where table_name = 'tblutilizadoranolectivo' and column_name = 'refestablecimento') then
+    update tblUtilizadorAnoLectivo set refEstabelecimento = refEstablecimento;
+    alter table tblUtilizadorAnoLectivo drop column refEstablecimento;
+  end if;
   if exists (select 1 from information_schema.tables where table_name = 'tbloperador') then
     alter table tblOperador rename to corOperador;
   end if;

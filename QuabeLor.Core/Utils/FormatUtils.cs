@@ -1,8 +1,14 @@
+using System.Globalization;
+
 namespace QuabeLor.Core.Utils
 {
-    /// <summary>The formats the grids show dates with (Kendo format strings).</summary>
+    /// <summary>How the screens write money (in the current culture's currency) and the formats the grids show dates with
+    /// (Kendo format strings).</summary>
     public static class FormatUtils
     {
+        /// <summary>The format of an amount, for string.Format.</summary>
+        public const string CurrencyFormat = "{0:C}";
+
         public const string DateFormatGrid = "{0:dd-MM-yyyy}";
         public const string DateTimeFormatGrid = "{0:dd-MM-yyyy HH:mm}";
 
@@ -10,6 +16,12 @@ namespace QuabeLor.Core.Utils
         public static string DecimalNumber(decimal valor)
         {
             return valor.ToString("0.00");
+        }
+
+        /// <summary>The current culture's currency symbol (e.g. €).</summary>
+        public static string GetCurrencySimbol()
+        {
+            return CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol;
         }
     }
 }

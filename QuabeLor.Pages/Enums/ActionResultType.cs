@@ -9,6 +9,8 @@ namespace QuabeLor.Pages.Enums
         /// <summary>A grid's read (answered as a DataSourceResult).</summary>
         Read,
         /// <summary>A grid's save (answered as a DataSourceResult).</summary>
-        Save
+        Save,
+        /// <summary>The refusal's message (a Result as JSON), for forms that show it.</summary>
+        ShowMessage
     }
 }

@@ -8,9 +8,10 @@ using System.Web.Routing;
 
 namespace QuabeLor.Pages.HtmlHelpers
 {
-    public static class MicroHtmlHelperExtensions
+    public static class HtmlExtensions
     {
-        /// <summary>The form helpers of the pages (Html.Micro().LabelAndEditor(...)).</summary>
+        /// <summary>The form helpers of the pages (Html.Micro().LabelAndEditor(...)) and the touch screens' widgets (kiosk, point
+        /// of sale).</summary>
         public static MicroHelper<TModel> Micro<TModel>(this HtmlHelper<TModel> html)
         {
             return new MicroHelper<TModel>(html);
@@ -19,11 +20,11 @@ namespace QuabeLor.Pages.HtmlHelpers
 
     /// <summary>Writes a property's label and its editor: an input of the kind its type and editor attribute (CDate, CTime,
     /// CTextArea, CCurrency) give, with the html attributes given and its validation message.</summary>
-    public class MicroHelper<TModel>
+    public class MicroHelper<TModel> : CalteviaWidgetFactory
     {
         readonly HtmlHelper<TModel> _html;
 
-        public MicroHelper(HtmlHelper<TModel> html)
+        public MicroHelper(HtmlHelper<TModel> html) : base(html)
         {
             _html = html;
         }

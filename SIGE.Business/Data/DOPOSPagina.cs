@@ -21,6 +21,10 @@ namespace SIGE.Business.Data
         public string Nome { get; set; }
         public bool VisivelSigePortal { get; set; }
         public long? refEntidade { get; set; }
+        /// <summary>Its colour (a decimal RGB) or picture (tblImagem) on the pager, and its kind.</summary>
+        public string Cor { get; set; }
+        public long? refImagem { get; set; }
+        public int Tipo { get; set; }
 
         /// <summary>The products of the page, in its order.</summary>
         public static BaseQuery<DOProduto> GetInfoProdutos(long paginaID)

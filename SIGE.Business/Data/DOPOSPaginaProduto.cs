@@ -2,8 +2,8 @@ using QuabeLor.Core.DataObjects;
 
 namespace SIGE.Business.Data
 {
-    /// <summary>A product on a shop page (of the point of sale), in its order.</summary>
-    [Table("corPOSPaginaProduto")]
+    /// <summary>A product of a page of the point of sale, in its order.</summary>
+    [Table("corPosPaginaProduto")]
     public class DOPOSPaginaProduto : DataObject
     {
         public long refPOSPagina { get; set; }

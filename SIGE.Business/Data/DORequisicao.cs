@@ -10,19 +10,20 @@ namespace SIGE.Business.Data
     {
         public string Nome { get; set; }
         public long? refProduto { get; set; }
-        public int? DiasDePreparacao { get; set; }
+        public int DiasDePreparacao { get; set; }
 
-        /// <summary>The documents in that state for the user (with the request, tblRequisicaoUtilizador); Nenhum: those the user has
-        /// not asked for, or whose last request was delivered.</summary>
+        /// <summary>The documents the user asked for in that state; Nenhum: those it has not asked for (or whose requests ended).</summary>
         public static BaseQuery<DORequisicao> GetRequisicoesPorEstado(long utilizadorID, RequisicaoUtilizadorEstado estado)
         {
-            var query = App.DB2.Query<DORequisicao>();
             if (estado == RequisicaoUtilizadorEstado.Nenhum)
-                return query.LeftJoin<DORequisicaoUtilizador>("tblRequisicaoUtilizador.refRequisicao = tblRequisicao.ID and tblRequisicaoUtilizador.refUtilizador = @Utilizador and tblRequisicaoUtilizador.Estado in (@Solicitada, @Pronta)")
-                    .Where("tblRequisicaoUtilizador.ID is null")
-                    .Parameters(new { Utilizador = utilizadorID, Solicitada = RequisicaoUtilizadorEstado.Solicitada, Pronta = RequisicaoUtilizadorEstado.Pronta });
-            return query.InnerJoin<DORequisicaoUtilizador>("tblRequisicaoUtilizador.refRequisicao = tblRequisicao.ID and tblRequisicaoUtilizador.refUtilizador = @Utilizador and tblRequisicaoUtilizador.Estado = @Estado")
-                .Parameters(new { Utilizador = utilizadorID, Estado = estado });
+                return App.DB2.Query<DORequisicao>().Where("tblRequisicao.ID not in (select refRequisicao from tblRequisicaoUtilizador where deleted = false " +
+                    "and refUtilizador = @Utilizador and Estado in (@Solicitada, @Pronta))").Parameters(new
+                    {
+                        Utilizador = utilizadorID, Solicitada = (int)RequisicaoUtilizadorEstado.Solicitada, Pronta = (int)RequisicaoUtilizadorEstado.Pronta
+                    }).OrderBy("tblRequisicao.Nome");
+            return App.DB2.Query<DORequisicao>()
+                .InnerJoin<DORequisicaoUtilizador>("tblRequisicaoUtilizador.refRequisicao = tblRequisicao.ID and tblRequisicaoUtilizador.refUtilizador = @Utilizador and tblRequisicaoUtilizador.Estado = @Estado")
+                .Parameters(new { Utilizador = utilizadorID, Estado = (int)estado }).Columns("tblRequisicao.*").OrderBy("tblRequisicao.Nome");
         }
     }
 }

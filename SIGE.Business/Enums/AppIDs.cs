@@ -25,7 +25,9 @@ namespace SIGE.Business.Enums
         /// <summary>The gatehouse (008).</summary>
         Porteiro = 2,
         /// <summary>An application other than the Gestor (the operator may not use the Gestor).</summary>
-        Outro = 11
+        Outro = 11,
+        /// <summary>The self-service kiosk (/Apps/Quiosque).</summary>
+        Quiosque = 12
     }
 
     /// <summary>The modules of the Gestor (the selected one is kept per session: GestorModuloManager).</summary>
@@ -91,23 +93,13 @@ namespace SIGE.Business.Enums
     {
         Login = 1,
         Posto = 2,
+        /// <summary>A workstation's application (the kiosk's standby): the key the app's IniciarSessao reads for Posto.</summary>
+        Aplicacao = Posto,
         Carregamento = 3,
         CartaoApp = 4,
         CartaoExtra = 5,
         PostoDadosExtra = 6,
         Refeicao = 7
-    }
-}
-
-namespace SIGE.Business.Enums
-{
-    /// <summary>The state of a user's request of a document (tblRequisicaoUtilizador.Estado); Nenhum: not asked.</summary>
-    public enum RequisicaoUtilizadorEstado
-    {
-        Nenhum = 0,
-        Solicitada = 1,
-        Pronta = 2,
-        Entregue = 3
     }
 }
 

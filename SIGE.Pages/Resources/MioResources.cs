@@ -416,6 +416,61 @@ namespace MioResources
         public static string Intervalos { get { return ResourceManager.GetString("Intervalos", Culture); } }
         public static string O_valor_tem_de_ser_numerico { get { return ResourceManager.GetString("O_valor_tem_de_ser_numerico", Culture); } }
         public static string UltimosTempos { get { return ResourceManager.GetString("UltimosTempos", Culture); } }
+    
+        public static string Aceder_a_venda_direta { get { return ResourceManager.GetString("Aceder_a_venda_direta", Culture); } }
+        public static string Categorias { get { return ResourceManager.GetString("Categorias", Culture); } }
+        public static string Comprar_produtos { get { return ResourceManager.GetString("Comprar_produtos", Culture); } }
+        public static string Confirmar { get { return ResourceManager.GetString("Confirmar", Culture); } }
+        public static string Continuar { get { return ResourceManager.GetString("Continuar", Culture); } }
+        public static string Contribuinte { get { return ResourceManager.GetString("Contribuinte", Culture); } }
+        public static string E_acede_ao_quiosque { get { return ResourceManager.GetString("E_acede_ao_quiosque", Culture); } }
+        public static string Fecho_de_caixa { get { return ResourceManager.GetString("Fecho_de_caixa", Culture); } }
+        public static string Hora { get { return ResourceManager.GetString("Hora", Culture); } }
+        public static string Insira_um_valor { get { return ResourceManager.GetString("Insira_um_valor", Culture); } }
+        public static string Introduza_o_PIN { get { return ResourceManager.GetString("Introduza_o_PIN", Culture); } }
+        public static string Local { get { return ResourceManager.GetString("Local", Culture); } }
+        public static string Marcar_refeicoes { get { return ResourceManager.GetString("Marcar_refeicoes", Culture); } }
+        public static string MovimentosPosto { get { return ResourceManager.GetString("MovimentosPosto", Culture); } }
+        public static string Num_contribuinte { get { return ResourceManager.GetString("Num_contribuinte", Culture); } }
+        public static string Opcoes { get { return ResourceManager.GetString("Opcoes", Culture); } }
+        public static string Passa_o_teu_cartao { get { return ResourceManager.GetString("Passa_o_teu_cartao", Culture); } }
+        public static string Pedir { get { return ResourceManager.GetString("Pedir", Culture); } }
+        public static string PedirDocumentos { get { return ResourceManager.GetString("PedirDocumentos", Culture); } }
+        public static string Pr_sub { get { return ResourceManager.GetString("Pr_sub", Culture); } }
+        public static string Produto { get { return ResourceManager.GetString("Produto", Culture); } }
+        public static string Qtd { get { return ResourceManager.GetString("Qtd", Culture); } }
+        public static string Quantidade { get { return ResourceManager.GetString("Quantidade", Culture); } }
+        public static string SIGA { get { return ResourceManager.GetString("SIGA", Culture); } }
+        public static string Sair { get { return ResourceManager.GetString("Sair", Culture); } }
+        public static string Subsidiada { get { return ResourceManager.GetString("Subsidiada", Culture); } }
+        public static string Ultimo_valor_introduzido { get { return ResourceManager.GetString("Ultimo_valor_introduzido", Culture); } }
+        public static string VendaDirecta { get { return ResourceManager.GetString("VendaDirecta", Culture); } }
+        public static string VerDocumento { get { return ResourceManager.GetString("VerDocumento", Culture); } }
+        public static string ConsumirRefeicoes { get { return ResourceManager.GetString("ConsumirRefeicoes", Culture); } }
+        public static string Em { get { return ResourceManager.GetString("Em", Culture); } }
+        public static string Escaloes { get { return ResourceManager.GetString("Escaloes", Culture); } }
+        public static string Estatisticas { get { return ResourceManager.GetString("Estatisticas", Culture); } }
+        public static string Listagem_sem_dados_a_apresentar { get { return ResourceManager.GetString("Listagem_sem_dados_a_apresentar", Culture); } }
+        public static string Marcadas { get { return ResourceManager.GetString("Marcadas", Culture); } }
+        public static string Nao_existe_ligacao_ao_servidor { get { return ResourceManager.GetString("Nao_existe_ligacao_ao_servidor", Culture); } }
+        public static string Nao_foi_possivel_carregar_os_periodos { get { return ResourceManager.GetString("Nao_foi_possivel_carregar_os_periodos", Culture); } }
+        public static string Nao_foi_possivel_carregar_os_turnos { get { return ResourceManager.GetString("Nao_foi_possivel_carregar_os_turnos", Culture); } }
+        public static string Nao_foi_possivel_efectuar_a_entrada_manual { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_entrada_manual", Culture); } }
+        public static string Nenhum_registo_encontrado { get { return ResourceManager.GetString("Nenhum_registo_encontrado", Culture); } }
+        public static string Operacao_cancelada_pelo_utilizador { get { return ResourceManager.GetString("Operacao_cancelada_pelo_utilizador", Culture); } }
+        public static string Passe_o_cartao_no_leitor { get { return ResourceManager.GetString("Passe_o_cartao_no_leitor", Culture); } }
+        public static string PorServir { get { return ResourceManager.GetString("PorServir", Culture); } }
+        public static string PorServirComMulta { get { return ResourceManager.GetString("PorServirComMulta", Culture); } }
+        public static string Prato { get { return ResourceManager.GetString("Prato", Culture); } }
+        public static string Prato1_nao_definido { get { return ResourceManager.GetString("Prato1_nao_definido", Culture); } }
+        public static string Pratos { get { return ResourceManager.GetString("Pratos", Culture); } }
+        public static string Refeicao { get { return ResourceManager.GetString("Refeicao", Culture); } }
+        public static string Refeitorio_SIGE { get { return ResourceManager.GetString("Refeitorio_SIGE", Culture); } }
+        public static string SeleccionarUtilizador { get { return ResourceManager.GetString("SeleccionarUtilizador", Culture); } }
+        public static string Servidas { get { return ResourceManager.GetString("Servidas", Culture); } }
+        public static string TodosTurnos { get { return ResourceManager.GetString("TodosTurnos", Culture); } }
+        public static string VendaRefeicoes { get { return ResourceManager.GetString("VendaRefeicoes", Culture); } }
+        public static string _a_carregar_ { get { return ResourceManager.GetString("_a_carregar_", Culture); } }
         public static string A_executar_pedido { get { return ResourceManager.GetString("A_executar_pedido", Culture); } }
         public static string Acompanhados { get { return ResourceManager.GetString("Acompanhados", Culture); } }
         public static string Acompanhantes { get { return ResourceManager.GetString("Acompanhantes", Culture); } }
@@ -428,7 +483,6 @@ namespace MioResources
         public static string Atualizar { get { return ResourceManager.GetString("Atualizar", Culture); } }
         public static string Chamar { get { return ResourceManager.GetString("Chamar", Culture); } }
         public static string Devolver { get { return ResourceManager.GetString("Devolver", Culture); } }
-        public static string Em { get { return ResourceManager.GetString("Em", Culture); } }
         public static string Erro { get { return ResourceManager.GetString("Erro", Culture); } }
         public static string ErroIntroduzirRegisto { get { return ResourceManager.GetString("ErroIntroduzirRegisto", Culture); } }
         public static string Estabelecimento { get { return ResourceManager.GetString("Estabelecimento", Culture); } }
@@ -443,10 +497,8 @@ namespace MioResources
         public static string Ir_para_a_proxima_pagina { get { return ResourceManager.GetString("Ir_para_a_proxima_pagina", Culture); } }
         public static string Ir_para_a_ultima_pagina { get { return ResourceManager.GetString("Ir_para_a_ultima_pagina", Culture); } }
         public static string LibertarCartao { get { return ResourceManager.GetString("LibertarCartao", Culture); } }
-        public static string Local { get { return ResourceManager.GetString("Local", Culture); } }
         public static string Motivo { get { return ResourceManager.GetString("Motivo", Culture); } }
         public static string NCartao { get { return ResourceManager.GetString("NCartao", Culture); } }
-        public static string Nao_foi_possivel_efectuar_a_entrada_manual { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_entrada_manual", Culture); } }
         public static string Nao_foi_possivel_efectuar_a_entrada_ou_saida_do_visitante { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_entrada_ou_saida_do_visitante", Culture); } }
         public static string Nao_foi_possivel_efectuar_a_reuniao { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_reuniao", Culture); } }
         public static string Nao_foi_possivel_efectuar_a_saida_acompanhada { get { return ResourceManager.GetString("Nao_foi_possivel_efectuar_a_saida_acompanhada", Culture); } }
@@ -454,7 +506,6 @@ namespace MioResources
         public static string Nenhum { get { return ResourceManager.GetString("Nenhum", Culture); } }
         public static string Nenhum_acompanhado_cartao_activo { get { return ResourceManager.GetString("Nenhum_acompanhado_cartao_activo", Culture); } }
         public static string Nenhum_acompanhante_cartao_activo { get { return ResourceManager.GetString("Nenhum_acompanhante_cartao_activo", Culture); } }
-        public static string Nenhum_registo_encontrado { get { return ResourceManager.GetString("Nenhum_registo_encontrado", Culture); } }
         public static string Nome_Ou_Num_Cartao { get { return ResourceManager.GetString("Nome_Ou_Num_Cartao", Culture); } }
         public static string Nome_cartao_ou_processo { get { return ResourceManager.GetString("Nome_cartao_ou_processo", Culture); } }
         public static string NovoVisitante { get { return ResourceManager.GetString("NovoVisitante", Culture); } }
@@ -465,9 +516,7 @@ namespace MioResources
         public static string PesquisarAlunos { get { return ResourceManager.GetString("PesquisarAlunos", Culture); } }
         public static string PesquisarCartao { get { return ResourceManager.GetString("PesquisarCartao", Culture); } }
         public static string RegistarSaida { get { return ResourceManager.GetString("RegistarSaida", Culture); } }
-        public static string Sair { get { return ResourceManager.GetString("Sair", Culture); } }
         public static string SeleccionarReuniao { get { return ResourceManager.GetString("SeleccionarReuniao", Culture); } }
-        public static string SeleccionarUtilizador { get { return ResourceManager.GetString("SeleccionarUtilizador", Culture); } }
         public static string Selecionar_movimento { get { return ResourceManager.GetString("Selecionar_movimento", Culture); } }
         public static string SemCartao { get { return ResourceManager.GetString("SemCartao", Culture); } }
         public static string SemTurma { get { return ResourceManager.GetString("SemTurma", Culture); } }

@@ -18,6 +18,8 @@ namespace Kendo.Mvc.UI
 {
     public enum GridSelectionMode { Single, Multiple }
 
+    public enum GridSelectionType { Row, Cell }
+
     public enum FilterType { StartsWith, EndsWith, Contains }
 }
 
@@ -43,7 +45,7 @@ namespace Kendo.Mvc.UI.Fluent
     /// adds values to the request.</summary>
     public class CrudOperationBuilder
     {
-        internal string ReadUrl, DataHandler;
+        internal string ReadUrl, DataHandler, Verb;
         /// <summary>Whether the URL names a controller's action (the Kendo ASP.NET MVC transport), not a plain address.</summary>
         internal bool IsAction;
 
@@ -57,6 +59,9 @@ namespace Kendo.Mvc.UI.Fluent
         }
 
         public CrudOperationBuilder Data(string handler) { DataHandler = handler; return this; }
+
+        /// <summary>The request's method (GET by default).</summary>
+        public CrudOperationBuilder Type(HttpVerbs verb) { Verb = verb.ToString().ToUpperInvariant(); return this; }
     }
 
     public class DataSourceSortDescriptorBuilder
@@ -79,9 +84,7 @@ namespace Kendo.Mvc.UI.Fluent
 
         public DataSourceSortDescriptorBuilder Add<TValue>(Expression<Func<T, TValue>> expression)
         {
-            var sort = new DataSourceSortDescriptorBuilder { Field = Js.MemberName(expression) };
-            Sorts.Add(sort);
-            return sort;
+            return Add(Js.MemberName(expression));
         }
     }
 
@@ -123,7 +126,7 @@ namespace Kendo.Mvc.UI.Fluent
             var options = new Dictionary<string, string>();
             if (ReadOperation.ReadUrl != null)
             {
-                var read = new Dictionary<string, string> { { "url", Js.Text(ReadOperation.ReadUrl) }, { "data", ReadOperation.DataHandler } };
+                var read = new Dictionary<string, string> { { "url", Js.Text(ReadOperation.ReadUrl) }, { "data", ReadOperation.DataHandler }, { "type", ReadOperation.Verb == null ? null : Js.Text(ReadOperation.Verb) } };
                 options["type"] = Js.Text("aspnetmvc-ajax");
                 options["transport"] = Js.Object(new Dictionary<string, string> { { "read", Js.Object(read) } });
                 if (ServerOperations) options["serverPaging"] = options["serverSorting"] = options["serverFiltering"] = "true";
@@ -155,9 +158,35 @@ namespace Kendo.Mvc.UI.Fluent
         public GridBoundColumnBuilder<T> Format(string format) { Options["format"] = Js.Text(format); return this; }
         public GridBoundColumnBuilder<T> Groupable(bool groupable) { return this; }
         public GridBoundColumnBuilder<T> Sortable(bool sortable) { Options["sortable"] = sortable ? "true" : "false"; return this; }
+        /// <summary>The attributes of the column's cells.</summary>
+        public GridBoundColumnBuilder<T> HtmlAttributes(object attributes)
+        {
+            Options["attributes"] = Js.Object(HtmlHelper.AnonymousObjectToHtmlAttributes(attributes).Select(a => new KeyValuePair<string, string>(a.Key, Js.Text(Convert.ToString(a.Value)))));
+            return this;
+        }
         /// <summary>A template run on the server for server-bound rows: the grid here binds by Ajax, so it is not used.</summary>
         public GridBoundColumnBuilder<T> Template(Action<T> template) { return this; }
         public GridBoundColumnBuilder<T> Template(Func<T, object> template) { return this; }
+    }
+
+    public class GridCustomCommandBuilder
+    {
+        internal readonly Dictionary<string, string> Options = new Dictionary<string, string>();
+        public GridCustomCommandBuilder Click(string handler) { Options["click"] = Js.Text(handler); return this; }
+        public GridCustomCommandBuilder Text(string text) { Options["text"] = Js.Text(text); return this; }
+    }
+
+    public class GridActionCommandFactory
+    {
+        internal readonly List<GridCustomCommandBuilder> Commands = new List<GridCustomCommandBuilder>();
+
+        public GridCustomCommandBuilder Custom(string name)
+        {
+            var command = new GridCustomCommandBuilder();
+            command.Options["name"] = Js.Text(name);
+            Commands.Add(command);
+            return command;
+        }
     }
 
     public class GridColumnFactory<T>
@@ -182,6 +211,20 @@ namespace Kendo.Mvc.UI.Fluent
             Columns.Add(column);
             return column;
         }
+
+        /// <summary>A column of buttons (each its name, text and the page's function it runs: a kendoGrid's "command").</summary>
+        public void Command(Action<GridActionCommandFactory> configurator)
+        {
+            var factory = new GridActionCommandFactory();
+            configurator(factory);
+            var column = new GridBoundColumnBuilder<T>();
+            column.Options["title"] = Js.Text("");
+            column.Options["command"] = "[" + string.Join(",", factory.Commands.Select(c => Js.Object(c.Options))) + "]";
+            Columns.Add(column);
+        }
+
+        /// <summary>The columns shown, as a JavaScript array (also for the site's widgets that start their own grid with them).</summary>
+        public string ToJavaScript() { return "[" + string.Join(",", Columns.Where(c => !c.IsHidden).Select(c => Js.Object(c.Options))) + "]"; }
 
         /// <summary>A column of its template alone.</summary>
         public GridBoundColumnBuilder<T> Template(Action<T> template)
@@ -228,6 +271,8 @@ namespace Kendo.Mvc.UI.Fluent
         internal bool IsEnabled = true, IsMultiple;
         public GridSelectionSettingsBuilder Enabled(bool enabled) { IsEnabled = enabled; return this; }
         public GridSelectionSettingsBuilder Mode(GridSelectionMode mode) { IsMultiple = mode == GridSelectionMode.Multiple; return this; }
+        /// <summary>Rows are chosen (cells too are chosen by their row).</summary>
+        public GridSelectionSettingsBuilder Type(GridSelectionType type) { return this; }
     }
 
     public class GridScrollSettingsBuilder
@@ -241,6 +286,8 @@ namespace Kendo.Mvc.UI.Fluent
         internal string Html;
         public GridToolBarCommandFactory Template(Func<object, HelperResult> template) { Html = template(null).ToHtmlString(); return this; }
         public GridToolBarCommandFactory Template(string html) { Html = html; return this; }
+        /// <summary>A Razor template (@&lt;text&gt;) that a function of the grid returns.</summary>
+        public GridToolBarCommandFactory Template(Func<object, Func<object, HelperResult>> template) { Html = template(null)(null).ToHtmlString(); return this; }
     }
 
     public class GridEventBuilder : EventBuilder
@@ -322,7 +369,7 @@ namespace Kendo.Mvc.UI.Fluent
             if (_toolbar != null) tag.InnerHtml = "<div class=\"k-header k-grid-toolbar\">" + _toolbar + "</div>";
             var options = new Dictionary<string, string>(_options)
             {
-                { "columns", "[" + string.Join(",", _columns.Columns.Where(c => !c.IsHidden).Select(c => Js.Object(c.Options))) + "]" },
+                { "columns", _columns.ToJavaScript() },
                 { "dataSource", _dataSource.ToJs(_data) }
             };
             var html = WithInitScript(tag, "kendoGrid", options);

@@ -112,27 +112,6 @@ namespace Kendo.Mvc.UI.Fluent
         }
     }
 
-    public class ButtonEventBuilder : EventBuilder
-    {
-        public ButtonEventBuilder(IDictionary<string, string> h) : base(h) { }
-        public ButtonEventBuilder Click(string handler) { Handler("click", handler); return this; }
-    }
-
-    public class ButtonBuilder : WidgetBuilder<ButtonBuilder>
-    {
-        private string _content = "";
-        public ButtonBuilder Content(string content) { _content = content; return this; }
-        public ButtonBuilder Events(Action<ButtonEventBuilder> configurator) { configurator(new ButtonEventBuilder(EventHandlers)); return this; }
-
-        public override string ToHtmlString()
-        {
-            var tag = Tag("button", "button");
-            tag.MergeAttribute("type", "button");
-            tag.SetInnerText(_content);
-            return WithInitScript(tag, "kendoButton", new Dictionary<string, string>());
-        }
-    }
-
     /// <summary>A radio button of a group (its name), with its value and label.</summary>
     public class RadioButtonBuilder : WidgetBuilder<RadioButtonBuilder>
     {

@@ -25,11 +25,11 @@ namespace Kendo.Mvc.UI
         }
     }
 
-    public class WidgetFactory<TModel>
+    public class WidgetFactory<TModel> : Fluent.WidgetFactory
     {
         private readonly HtmlHelper<TModel> _html;
 
-        public WidgetFactory(HtmlHelper<TModel> html) { _html = html; }
+        public WidgetFactory(HtmlHelper<TModel> html) : base(html) { _html = html; }
 
         public ListViewBuilder<T> ListView<T>() { return new ListViewBuilder<T>(); }
 
@@ -138,10 +138,20 @@ namespace Kendo.Mvc.UI.Fluent
         protected string WithInitScript(TagBuilder tag, string plugin, IDictionary<string, string> options)
         {
             var settings = options.Concat(EventHandlers).Select(o => "\"" + o.Key + "\":" + o.Value);
-            var script = "jQuery(function(){jQuery(\"#" + tag.Attributes["id"] + "\")." + plugin + "({" + string.Join(",", settings) + "});});";
-            if (!IsDeferred) return tag.ToString() + "<script>" + script + "</script>";
+            var element = IsClientTemplate ? "document.getElementById(\"" + tag.Attributes["id"] + "\")" : "\"#" + tag.Attributes["id"] + "\"";
+            var script = "jQuery(function(){jQuery(" + element + ")." + plugin + "({" + string.Join(",", settings) + "});});";
+            if (!IsDeferred) return tag.ToString() + "<script>" + script + (IsClientTemplate ? "<\\/script>" : "</script>");
             WidgetBuilderScripts.Deferred(new HttpContextWrapper(HttpContext.Current)).Add(script);
             return tag.ToString();
+        }
+
+        /// <summary>Written for a Kendo client template: the element found without a '#' and the script's end as &lt;\/script&gt;.</summary>
+        protected bool IsClientTemplate;
+
+        public IHtmlString ToClientTemplate()
+        {
+            IsClientTemplate = true;
+            return MvcHtmlString.Create(ToHtmlString());
         }
 
         public abstract string ToHtmlString();
@@ -160,6 +170,7 @@ namespace Kendo.Mvc.UI.Fluent
     {
         public ListViewEventBuilder(IDictionary<string, string> h) : base(h) { }
         public ListViewEventBuilder DataBound(string handler) { Handler("dataBound", handler); return this; }
+        public ListViewEventBuilder Change(string handler) { Handler("change", handler); return this; }
     }
 
     public class DropDownListEventBuilder : EventBuilder
@@ -190,6 +201,7 @@ namespace Kendo.Mvc.UI.Fluent
     public class ListViewBuilder<T> : WidgetBuilder<ListViewBuilder<T>>
     {
         private string _tagName = "div", _templateId, _pageable;
+        private bool _selectable;
         private readonly DataSourceBuilder<T> _dataSource = new DataSourceBuilder<T>();
 
         public ListViewBuilder<T> TagName(string tagName) { _tagName = tagName; return this; }
@@ -197,6 +209,7 @@ namespace Kendo.Mvc.UI.Fluent
         public ListViewBuilder<T> DataSource(Action<DataSourceBuilder<T>> configurator) { configurator(_dataSource); return this; }
         public ListViewBuilder<T> Events(Action<ListViewEventBuilder> configurator) { configurator(new ListViewEventBuilder(EventHandlers)); return this; }
         public ListViewBuilder<T> Navigatable() { return this; }
+        public ListViewBuilder<T> Selectable() { _selectable = true; return this; }
 
         public ListViewBuilder<T> Pageable(Action<PageableBuilder> configurator)
         {
@@ -221,6 +234,7 @@ namespace Kendo.Mvc.UI.Fluent
                 { "dataSource", _dataSource.ToJs(null) },
                 { "template", "kendo.template(jQuery(" + Js.Text("#" + _templateId) + ").html())" }
             };
+            if (_selectable) options["selectable"] = "true";
             var html = WithInitScript(tag, "kendoListView", options);
             if (_pageable == null) return html;
             var pager = new TagBuilder("div");

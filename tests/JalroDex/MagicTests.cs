@@ -288,9 +288,12 @@ namespace SIGE.Tests.JalroDex
 
             using (var quiosque = new HubClient(_sites.HubUrl, "kiosk", posto.Nome))
             using (var paginaDeLogin = new HubClient(_sites.HubUrl, "browser"))
+            using (var refeitorio = new HubClient(_sites.HubUrl, "browser", hostname: posto.Nome))
             {
                 quiosque.Call("JoinGroupHardwareService", "app-" + posto.Nome.ToLower(), 0);
                 paginaDeLogin.Call("JoinGroupLoginApp", "login" + posto.ID);
+                refeitorio.Call<JObject>("JoinGroupsRefeitorios", 0, 0);
+                System.Threading.Thread.Sleep(1000); // (the canteen screen's join does not wait for the group's change)
 
                 Assert.True((bool)ler(QRCode(QRCodeTipos.Posto, sysID + "_" + posto.ID, 4))["Ok"]);
                 var sessao = quiosque.WaitFor("NewCardDetected", a => (long)a[0]["Value"]["UserId"] == utilizador.ID && (bool)a[0]["Value"]["SemPin"]);
@@ -300,7 +303,7 @@ namespace SIGE.Tests.JalroDex
                 Assert.Equal(card, (long)paginaDeLogin.WaitFor("LoginByApp")[0]);
 
                 Assert.True((bool)ler(QRCode(QRCodeTipos.Refeicao, sysID + "_" + posto.ID, 5))["Ok"]);
-                Assert.Equal(5, (int)quiosque.WaitFor("ConsumirRefeicaoQRCode")[0]["Aplicacao"]);
+                Assert.Equal(utilizador.Nome, (string)refeitorio.WaitFor("NewAcess", a => (long?)a[0]["userId"] == utilizador.ID)[0]["name"]);
 
                 Assert.True((bool)ler(QRCode(QRCodeTipos.CartaoExtra, extra))["Ok"]);
                 Assert.NotNull(quiosque.WaitFor("NewCardDetected", a => !(bool)a[0]["Value"]["SemPin"] && (long)a[0]["Value"]["CardNumber"] == card));

@@ -10,6 +10,5 @@ namespace QuabeLor.Core.DataObjects
         public static DataSourceResult ToDataSourceResult<T, TResult>(this BaseQuery<T> query, DataSourceRequest request, Func<T, TResult> selector) where T : class, new()
         {
             return query.ToList().ToDataSourceResult(request, selector);
-        }
-    }
+        }    }
 }

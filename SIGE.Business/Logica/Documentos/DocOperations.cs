@@ -11,7 +11,7 @@ namespace SIGE.Business.Logica.Documentos.Bases
 {
     /// <summary>
     /// The documents of the users' accounts and the till: each is a closed document (Status 30) of its kind (TipoDocumentoTipo: 1 a
-    /// sale, 9 a top-up, -9 a return of the balance, 12 a credit authorisation), with its lines, and a movement of the account's
+    /// sale, 9 a top-up, -9 a return of the balance, -1 a credit note, 12 a credit authorisation), with its lines, and a movement of the account's
     /// ledger (tblPlanoCC: a credit is negative, so the balance, credits less debits, grows) and of a counter account (the till's).
     /// </summary>
     public static class DocOperations
@@ -135,6 +135,16 @@ namespace SIGE.Business.Logica.Documentos.Bases
         {
             return App.DB2.Query<DODocumento>().Where("refTipoDocumentoSerie = @Serie").Parameters(new { Serie = serieID })
                 .Columns("coalesce(max(Numero), 0) + 1").Scalar<long>();
+        }
+
+        /// <summary>Credits the user's account with the amount of cancelled meals (a credit note of kind -1).</summary>
+        public static Result<DODocumento> AnulacaoRefeicoes(DOUtilizadorConta conta, decimal valor, string descricao)
+        {
+            if (conta == null || !conta.refPlano.HasValue) return Result.Error<DODocumento>("O utilizador não tem conta");
+            if (valor <= 0) return Result.NewOk<DODocumento>(null);
+            var documento = Novo(conta, -1, "Anulação de refeições", valor, null);
+            documento.Data = App.DB2.Now;
+            return Documento(documento, conta, -valor, null, new DODocumentoLinha { Descricao = descricao, Quant = 1, PrecoUnitario = valor, TotalSemIva = valor });
         }
 
         /// <summary>

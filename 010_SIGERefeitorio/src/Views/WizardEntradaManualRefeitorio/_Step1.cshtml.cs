@@ -76,7 +76,6 @@ namespace SIGERefeitorio.Views.WizardEntradaManualRefeitorio
     #line hidden
     
     #line 4 "..\..\Views\WizardEntradaManualRefeitorio\_Step1.cshtml"
-    using QuabeLor.Pages.MVC.Views.Attributes;
     
     #line default
     #line hidden
@@ -143,7 +142,7 @@ WriteLiteral(">\r\n        <li>\r\n");
             
             #line 14 "..\..\Views\WizardEntradaManualRefeitorio\_Step1.cshtml"
        Html.RenderAction("GridProcuraUtilizadoresRefeitorio", "GridsRefeitorio",
-                new {gridBindingContainerDivId = "users-grid", delegateIdProperty = Html.IdFor(m => m.WizardUserId)});
+                new {gridName = "users-grid", selectedId = Html.IdFor(m => m.WizardUserId)});
 
             
             #line default

@@ -78,7 +78,6 @@ namespace SIGERefeitorio.Views.WizardEntradaManualRefeitorio
     #line hidden
     
     #line 14 "..\..\Views\WizardEntradaManualRefeitorio\_WizardEntradaManualRefeitorioForm.cshtml"
-    using QuabeLor.Pages.MVC.Views.Attributes;
     
     #line default
     #line hidden
@@ -320,7 +319,7 @@ WriteLiteral(" class=\"ajax-submit-feedback-container\"");
 
 WriteLiteral(">\r\n    <div");
 
-WriteLiteral(" id=\"ajax-submit-feedback\"");
+WriteLiteral(" id=\"ajax-result-test\"");
 
 WriteLiteral(" class=\"k-error-colored\"");
 
