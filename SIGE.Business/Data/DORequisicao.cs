@@ -16,11 +16,12 @@ namespace SIGE.Business.Data
         public static BaseQuery<DORequisicao> GetRequisicoesPorEstado(long utilizadorID, RequisicaoUtilizadorEstado estado)
         {
             if (estado == RequisicaoUtilizadorEstado.Nenhum)
-                return App.DB2.Query<DORequisicao>().Where("tblRequisicao.ID not in (select refRequisicao from tblRequisicaoUtilizador where deleted = false " +
-                    "and refUtilizador = @Utilizador and Estado in (@Solicitada, @Pronta))").Parameters(new
+                return App.DB2.Query<DORequisicao>().LeftJoin<DORequisicaoUtilizador>("tblRequisicaoUtilizador.refRequisicao = tblRequisicao.ID and " +
+                    "tblRequisicaoUtilizador.deleted = false and tblRequisicaoUtilizador.refUtilizador = @Utilizador and tblRequisicaoUtilizador.Estado in (@Solicitada, @Pronta)")
+                    .Where("tblRequisicaoUtilizador.ID is null").Parameters(new
                     {
                         Utilizador = utilizadorID, Solicitada = (int)RequisicaoUtilizadorEstado.Solicitada, Pronta = (int)RequisicaoUtilizadorEstado.Pronta
-                    }).OrderBy("tblRequisicao.Nome");
+                    }).Columns("tblRequisicao.*").OrderBy("tblRequisicao.Nome");
             return App.DB2.Query<DORequisicao>()
                 .InnerJoin<DORequisicaoUtilizador>("tblRequisicaoUtilizador.refRequisicao = tblRequisicao.ID and tblRequisicaoUtilizador.refUtilizador = @Utilizador and tblRequisicaoUtilizador.Estado = @Estado")
                 .Parameters(new { Utilizador = utilizadorID, Estado = (int)estado }).Columns("tblRequisicao.*").OrderBy("tblRequisicao.Nome");
