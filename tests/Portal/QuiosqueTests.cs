@@ -360,13 +360,14 @@ namespace SIGE.Tests.Portal
                 service.Call("MoneyReaderClosedVendaDireta", q.Moedeiro.ID, sessao, 5m, 3m);
                 var pago = page.WaitFor("moneyReaderPaymentVendaDiretaFinished");
                 Assert.True(pago != null && (bool)pago[0]["Ok"], "payment not finished: " + pago);
+                // (sent while the hub's clients still poll: a request right after their stop met the aborted polls' end)
+                var venda = Json(Send("/Apps/Quiosque/FinalizarVendaDireta", "nome=Maria+Sousa&nif=" + nif + "&morada=Rua&localidade=Braga&codigoPostal=4700&items=" + Uri.EscapeDataString(items)));
+                Assert.True((bool)venda["Ok"], venda.ToString());
+                var documento = DODocumento.GetByID((long)venda["Value"]);
+                Assert.Equal(3m, documento.Total);
+                Assert.Equal(DOTerceiro.GetClienteByNIF(nif).ID, documento.refTerceiro);
+                Assert.Contains(Json(Send("/Apps/Documento/GetDocumentosByPosto"))["Data"], d => (long)d["ID"] == documento.ID);
             }
-            var venda = Json(Send("/Apps/Quiosque/FinalizarVendaDireta", "nome=Maria+Sousa&nif=" + nif + "&morada=Rua&localidade=Braga&codigoPostal=4700&items=" + Uri.EscapeDataString(items)));
-            Assert.True((bool)venda["Ok"], venda.ToString());
-            var documento = DODocumento.GetByID((long)venda["Value"]);
-            Assert.Equal(3m, documento.Total);
-            Assert.Equal(DOTerceiro.GetClienteByNIF(nif).ID, documento.refTerceiro);
-            Assert.Contains(Json(Send("/Apps/Documento/GetDocumentosByPosto"))["Data"], d => (long)d["ID"] == documento.ID);
         }
 
         [Fact]
