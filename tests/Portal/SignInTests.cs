@@ -80,7 +80,7 @@ namespace SIGE.Tests.Portal
 
         internal static string AuthCookie(Response response)
         {
-            var match = Regex.Match(response.Headers, "^Set-Cookie: (AUTH=[^;]+)", RegexOptions.Multiline);
+            var match = Regex.Match(response.Headers, "^Set-Cookie: (AUTH\\w*=[^;]+)", RegexOptions.Multiline);
             return match.Success ? match.Groups[1].Value : null;
         }
 

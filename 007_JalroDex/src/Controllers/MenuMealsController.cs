@@ -22,7 +22,7 @@ namespace JalroDex.Controllers
         {
             PortalUserInfo portalUser = App.Operador as PortalUserInfo;
 
-            if (!App.Parametros.Web.WebMenuRefeicoes || portalUser.IsCliente() )
+            if (!App.Parametros.Web.WebMenuRefeicoes || (portalUser != null && portalUser.IsCliente()) )
             {
                 if (User.Identity.IsAuthenticated)
                 {
