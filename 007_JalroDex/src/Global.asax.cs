@@ -121,6 +121,9 @@ namespace JalroDex
                 SIGE.Pages.FormsAuthenticationTicketFactory.CookieName = "AUTH" + SIGE.Business.Data.DOLicenca.SysIDSemEspacos();
                 ModelBinders.Binders.DefaultBinder = new CustomModelBinder();
 
+                // the back office's pages it hosts (/Apps: the kiosk's) name the back office's bundles; the portal's own
+                // bundles of the same names stay the portal's
+                SIGEPortal.BundleConfigEscola.RegisterBundles(BundleTable.Bundles);
                 BundleConfig.RegisterBundles(BundleTable.Bundles);
                 // 29-07-2011: Caso surja algum erro no TryStart, está a ser tratado. Apenas loga o erro num ficheiro de log
                 try
