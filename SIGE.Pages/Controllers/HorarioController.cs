@@ -29,7 +29,9 @@ namespace SIGE.Pages.Controllers
                     RecurrenceRule = h.Data.HasValue ? null : "FREQ=WEEKLY;BYDAY=" + Dias[(int)dia.DayOfWeek] + ";UNTIL=" + fim.ToString("yyyyMMdd") + "T235959Z",
                     refDisciplina = h.refDisciplina,
                     OwnerID = tipo == HorarioOwnerTipos.Turma ? h.refTurma.GetValueOrDefault() : h.refUtilizador.GetValueOrDefault(),
-                    OwnerTipo = tipo
+                    OwnerTipo = tipo,
+                    Salas = string.Join(", ", SIGE.Business.Apps.App.DB2.Query<DOSala>().InnerJoin<DOHorarioSala>("tblHorarioSala.refSala = tblSala.ID")
+                        .Where("tblHorarioSala.refHorario = @Horario").Parameters(new { Horario = h.ID }).Columns("tblSala.*").ToList().Select(s => s.Nome))
                 };
             }
         }

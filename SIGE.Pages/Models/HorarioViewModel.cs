@@ -22,6 +22,10 @@ namespace SIGE.Pages.Models
         /// <summary>The user or class the entry belongs to (OwnerTipo).</summary>
         public long OwnerID { get; set; }
         public HorarioOwnerTipos OwnerTipo { get; set; }
+        /// <summary>The lesson's rooms (their names) and its colours, as the kiosk's timetable shows it (none are kept: the page's).</summary>
+        public string Salas { get; set; }
+        public string ColorBack { get; set; }
+        public string ColorText { get; set; }
 
         /// <summary>Writes the entry (a new one when TaskID is 0) as a weekly lesson of its owner.</summary>
         public Result<long> Save()

@@ -25,7 +25,10 @@ namespace SIGE.Tests.JalroDex
             var aluno = QuiosqueTests.Aluno("2468", out card);
             var disciplina = new DODisciplina { Nome = "Ciências " + aluno.ID };
             Assert.True(App.DB2.Insert(disciplina).Ok);
-            Assert.True(App.DB2.Insert(new DOHorario { refUtilizador = aluno.ID, refDisciplina = disciplina.ID, DiaDaSemana = DayOfWeek.Wednesday, Inicio = DateTime.Today.AddHours(9), Fim = DateTime.Today.AddHours(10) }).Ok);
+            var aula = new DOHorario { refUtilizador = aluno.ID, refDisciplina = disciplina.ID, DiaDaSemana = DayOfWeek.Wednesday, Inicio = DateTime.Today.AddHours(9), Fim = DateTime.Today.AddHours(10) };
+            var sala = new DOSala { Nome = "Sala " + aluno.ID };
+            Assert.True(App.DB2.Insert(aula).Ok && App.DB2.Insert(sala).Ok);
+            Assert.True(App.DB2.Insert(new DOHorarioSala { refHorario = aula.ID, refSala = sala.ID }).Ok);
             var segunda = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
             var prato = new DOProduto { Descricao = "Prato " + aluno.ID };
             var periodo = new DOProdPeriodo { Nome = "Almoço" };
@@ -43,7 +46,9 @@ namespace SIGE.Tests.JalroDex
             var cookie = q.Cookie + "; " + Regex.Match(login.Headers, "Set-Cookie: (ASP.NET_SessionId=[^;]+)").Groups[1].Value;
             var templates = _site.Get("/Apps/Quiosque/RenderQuiosqueTemplatesFiles", cookie: cookie).Body;
             Assert.Contains("\"read\":\"/Apps/Horario/ReadHorarioUtilizador\"", templates);
-            Assert.Equal(disciplina.Nome, (string)Rows(_site.Get("/Apps/Horario/ReadHorarioUtilizador?userId=" + aluno.ID, cookie: cookie)).Single()["Title"]);
+            var evento = Rows(_site.Get("/Apps/Horario/ReadHorarioUtilizador?userId=" + aluno.ID, cookie: cookie)).Single();
+            Assert.Equal(disciplina.Nome, (string)evento["Title"]);
+            Assert.Equal(sala.Nome, (string)evento["Salas"]);
 
             Func<JToken> prato_ = () => JArray.Parse(_site.Get("/Apps/MenuMeals/LoadMenuMeals?targetDate=" + segunda.ToString("yyyy-MM-dd"), cookie: cookie).Body).Single(m => (long)m["ID"] == componente.ID);
             Parametro("WebMenuRefeicoes", true);
