@@ -55,14 +55,14 @@
         // the message's text in a window; it is marked read
         lerMensagem: function (e) {
             var item = this.dataItem($(e.currentTarget).closest("tr"));
-            $.getJSON(quabelor.siteRoot() + "/Home/Mensagem_Read", { mid: item.ID, userId: userId() }).done(function (result) {
+            $.getJSON(quabelor.siteRoot() + "/Home/Mensagem_Read", { mid: item.Id, userId: userId() }).done(function (result) {
                 if (!result.Ok) return quabelor.showAlertError(result.Message);
                 var $content = $('<div class="quabelor-dialog"><h3></h3><p></p></div>');
                 $content.children("h3").text(result.Value.Assunto || "");
-                $content.children("p").text(result.Value.Texto || "");
-                quabelor.widget.showWindowAjaxForm({ windowId: "quiosque-mensagem", windowTitle: result.Value.Remetente || "", content: $content[0].outerHTML, maxWidth: 800 });
+                $content.children("p").text(result.Value.Conteudo || "");
+                quabelor.widget.showWindowAjaxForm({ windowId: "quiosque-mensagem", windowTitle: result.Value.NomeRemetente || "", content: $content[0].outerHTML, maxWidth: 800 });
             });
-            $.post(quabelor.siteRoot() + "/Home/SetMensagemLida", { id: item.ID }).done(function () {
+            $.post(quabelor.siteRoot() + "/Home/SetMensagemLida", { id: item.Id }).done(function () {
                 grid("mensagens-recebidas-user-grid").dataSource.read();
                 quabelor.spa.run($("#mensagens-recebidas-user-container").data("handler-after-set-mensagem-lida"));
             });
