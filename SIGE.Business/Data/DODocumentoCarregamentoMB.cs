@@ -16,11 +16,13 @@ namespace SIGE.Business.Data
             return App.DB2.Query<DODocumentoCarregamentoMB>().Where("OperationID = @ID and OperationID <> ''").Parameters(new { ID = operationID }).FirstOrDefault();
         }
 
-        /// <summary>The payment of the Multibanco reference of that entity (its document's reference, tblDocumentoMultibanco).</summary>
+        /// <summary>The payment of the Multibanco reference of that entity (its document's reference, tblDocumentoMultibanco): the
+        /// document itself or its receipt.</summary>
         public static DODocumentoCarregamentoMB GetByReferenciaEntidade(string referencia, string entidade)
         {
             return App.DB2.Query<DODocumentoCarregamentoMB>()
-                .InnerJoin<DODocumentoMultibanco>("tblDocumentoMultibanco.refDocumento = tblDocumentoCarregamentoMB.refDocumento")
+                .InnerJoin<DODocumento>("tblDocumento.DocumentoID = tblDocumentoCarregamentoMB.refDocumento")
+                .InnerJoin<DODocumentoMultibanco>("tblDocumentoMultibanco.refDocumento in (tblDocumento.DocumentoID, tblDocumento.refDocumentoOrigem)")
                 .Where("tblDocumentoMultibanco.Referencia = @Referencia and tblDocumentoMultibanco.Entidade = @Entidade")
                 .Parameters(new { Referencia = referencia, Entidade = entidade }).Columns("tblDocumentoCarregamentoMB.*").FirstOrDefault();
         }

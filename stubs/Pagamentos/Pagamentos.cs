@@ -13,6 +13,7 @@ using System.Threading;
 namespace Pagamentos
 {
     /// <summary>A payment asked for: its entity and reference (or MB WAY phone), amount and whether it was paid.</summary>
+    [Serializable]
     public class Pedido
     {
         public string Entidade { get; set; }

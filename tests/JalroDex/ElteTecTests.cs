@@ -97,7 +97,7 @@ namespace SIGE.Tests.JalroDex
             return obj;
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

@@ -350,7 +350,7 @@ namespace JalroDex.Controllers
 
                 var db = DODocumento.GetByID(processo);
                 var faturaSimplificada = DocumentBase.FromDbDocument(db) as FaturaSimplificada;
-                return CallbackMultibanco((decimal)task.Result.Amount, faturaSimplificada);
+                return CallbackMultibanco((decimal)task.Result.Amount, faturaSimplificada, task.Result.OperationId.ToString());
             }
             catch (Exception ex)
             {
@@ -383,7 +383,7 @@ namespace JalroDex.Controllers
             }
         }
 
-        private ActionResult CallbackMultibanco(decimal valor, FaturaSimplificada db)
+        private ActionResult CallbackMultibanco(decimal valor, FaturaSimplificada db, string operacao = "")
         {
             decimal montantePagamento = valor;
             var montanteAdiantado = 0.0m;
@@ -406,7 +406,7 @@ namespace JalroDex.Controllers
                     var recibo = DocumentBase.FromDbDocument(res.Value) as Recibo;
                     var pagamento = recibo.AddPagemento(DOModoPagamento.GetFirstModoPagamentoMultibanco(), montantePagamento, App.Parametros.Multibanco.CaixaMB.ID);
                     var resultMovimento =
-                        DODocumentoCarregamentoMB.InsertMovimento("", recibo.DbDocumento.ID);
+                        DODocumentoCarregamentoMB.InsertMovimento(operacao, recibo.DbDocumento.ID);
 
                     if (!resultMovimento.Ok)
                         return Json(resultMovimento);
@@ -438,7 +438,7 @@ namespace JalroDex.Controllers
                         return Json(res.ToResult());
 
                     var resultMovimento =
-                        DODocumentoCarregamentoMB.InsertMovimento("", adiantamento.DbDocumento.ID);
+                        DODocumentoCarregamentoMB.InsertMovimento(operacao, adiantamento.DbDocumento.ID);
 
                     if (!resultMovimento.Ok)
                         return Json(resultMovimento);

@@ -80,9 +80,9 @@ namespace JalroDex.Controllers
         public ActionResult MetodosCarregamento()
         {
             if (Request.IsAjaxRequest())
-                return PartialView("~/Views/Charging/Sibs/_MetodosCarregamento.cshtml");
+                return PartialView("~/Views/Charging/SIBS/_MetodosCarregamento.cshtml");
             else
-                return View("~/Views/Charging/Sibs/_MetodosCarregamento.cshtml");
+                return View("~/Views/Charging/SIBS/_MetodosCarregamento.cshtml");
         }
         #endregion
     }
