@@ -47,18 +47,9 @@ namespace SIGE.Tests.JalroDex
             DOUtilizador aluno;
             var cookie = Aluno("9191", out aluno);
             aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal);
-            var caixa = new DOPlano { Nome = "Caixa MB" };
-            Assert.True(App.DB2.Insert(caixa).Ok);
-            var tipo = new DOTipoDocumento { Descricao = "Recibo", Tipo = 9 };
-            Assert.True(App.DB2.Insert(tipo).Ok);
-            var serie = new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, Activa = true };
-            Assert.True(App.DB2.Insert(serie).Ok);
-            using (new MagicTests.Parametros("CaixaCarregamentoMB", "SerieCarregamentoMB", "SIBSEntidade"))
+            using (new MagicTests.Parametros(Gateways))
             {
-                DOConfigParam.SaveParam("CaixaCarregamentoMB", caixa.ID.ToString());
-                DOConfigParam.SaveParam("SerieCarregamentoMB", serie.ID.ToString());
-                DOConfigParam.SaveParam("SIBSEntidade", "21098");
-
+                Gateway();
                 var pedido = Json(_site.Post("/Charging/Carregar", "Tipo=Gateway_Multibanco&Valor=20", cookie: cookie));
                 Assert.True((bool)pedido["Ok"], pedido.ToString());
                 var referencia = (string)pedido["Value"]["Referencia"];

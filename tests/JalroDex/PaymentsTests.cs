@@ -95,7 +95,7 @@ namespace SIGE.Tests.JalroDex
         {
             DOUtilizador aluno;
             var cookie = Aluno("5252", out aluno);
-            var conta = aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value;
+            aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal);
             using (new MagicTests.Parametros(Gateways))
             {
                 Gateway();
