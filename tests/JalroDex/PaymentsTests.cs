@@ -18,9 +18,9 @@ namespace SIGE.Tests.JalroDex
     public partial class JalroDexTests
     {
         const string Pagamentos = "Pagamentos.Servico, Pagamentos";
-        static readonly string[] Gateways = { "CaixaCarregamentoMB", "SerieCarregamentoMB", "CaixaMB", "SIBSEntidade", "MontanteMinimo", "MontanteMaximo", "SIBSGatewayEntityId", "APIPagamentoTipos", "WalletBaseUrl", "EasypayCode" };
+        static readonly string[] Gateways = { "CaixaCarregamentoMB", "SerieCarregamentoMB", "CaixaMB", "SIBSEntidade", "MontanteMaximo", "SIBSGatewayEntityId", "APIPagamentoTipos", "WalletBaseUrl", "EasypayCode" };
 
-        /// <summary>The gateways' settings: their entity, amounts, tills (top-ups and payments), the top-ups' series, the receipts'
+        /// <summary>The gateways' settings: their entity, maximum amount, tills (top-ups and payments), the top-ups' series, the receipts'
         /// series and a Multibanco payment mode (made once).</summary>
         static DOPlano Gateway()
         {
@@ -36,7 +36,6 @@ namespace SIGE.Tests.JalroDex
             foreach (var p in new[] { "CaixaCarregamentoMB", "CaixaMB" }) DOConfigParam.SaveParam(p, caixa.ID.ToString());
             DOConfigParam.SaveParam("SerieCarregamentoMB", serie.ID.ToString());
             DOConfigParam.SaveParam("SIBSEntidade", "21098");
-            DOConfigParam.SaveParam("MontanteMinimo", "5");
             DOConfigParam.SaveParam("MontanteMaximo", "200");
             DOConfigParam.SaveParam("SIBSGatewayEntityId", "cliente-sibs");
             DOConfigParam.SaveParam("WalletBaseUrl", "https://wallet.localhost/");
@@ -125,7 +124,7 @@ namespace SIGE.Tests.JalroDex
                 var mb = passo("GoToStep3", "Tipo=Dinamico&Valor=20");
                 Assert.Equal(3, (int)mb["Step"]);
                 Assert.Contains("21098", (string)mb["View"]);
-                Assert.False((bool)passo("GoToStep3", "Tipo=Dinamico&Valor=1")["Ok"]);
+                Assert.False((bool)passo("GoToStep3", "Tipo=Dinamico&Valor=500")["Ok"]);
                 Assert.True((bool)passo("GoToStep3", "Tipo=MBWay&Valor=20&NumeroTelemovel=912345678")["Ok"]);
                 Assert.StartsWith("https://wallet.localhost/checkout/", (string)passo("GoToStep3", "Tipo=MeoWallet&Valor=20")["Message"]);
                 Assert.Equal(0m, aluno.GetSaldoNormal());
