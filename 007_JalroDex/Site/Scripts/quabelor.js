@@ -36,3 +36,9 @@ quabelor.ajax = function (url, data, done) {
         else quabelor.showAlertError("Erro " + xhr.status);
     });
 };
+
+// The shop's basket (localStorage "carrinho", the products added) as the pages show it: its number of items in each .sg-carrinho.
+quabelor.casa.gerarCarrinho = function () {
+    var itens = JSON.parse(localStorage.getItem("carrinho")) || [];
+    $(".sg-carrinho").text(itens.length);
+};
