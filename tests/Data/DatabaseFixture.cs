@@ -21,6 +21,8 @@ namespace SIGE.Tests.Data
                 p.WaitForExit();
                 if (p.ExitCode != 0) throw new Exception("database/setup.sh: " + output);
             }
+            // the program reads one active school year; a database earlier runs used may have been left with more
+            SIGE.Business.Apps.App.DB2.Execute("update tblAnoLectivo set Activo = false where Activo and ID <> (select min(ID) from tblAnoLectivo where Activo)", null);
         }
     }
 
