@@ -37,6 +37,10 @@ namespace SIGE.Tests.JalroDex
             var pdf = _site.Get("/Transactions/DocumentEntidadeToPDF?id=" + doOutro.ID + "&entidideid=0", cookie: cookie);
             Assert.True((bool)Json(pdf)["Ok"]);
             Assert.Equal("", (string)Json(pdf)["Value"]);
+            var meu = _site.Get("/Transactions/DocumentEntidadeToPDF?id=" + primeiro.ID + "&entidideid=0", cookie: cookie);
+            Assert.True(meu.Headers.Contains("Content-Type: application/pdf"), meu.ToString());
+            Assert.Contains("filename=Documento_" + primeiro.ID + ".pdf", meu.Headers);
+            Assert.StartsWith("%PDF", meu.Body); // the report engine's stand-in: a page that says it renders no report
             Assert.Contains("transactions-client-row-template", _site.Get("/Transactions/_Transaction?contaId=" + conta.ID + "&contaName=Eu&tipo=1", ajax: true, cookie: cookie).Body);
             Assert.Equal(200, _site.Get("/Transactions/Index", cookie: cookie).Status);
         }

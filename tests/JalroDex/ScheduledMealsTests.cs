@@ -37,7 +37,7 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal(0, marcadas());
             Assert.Equal(200, App.DB2.Query<DODocumentoAPI>().Where("refUtilizador = @ID").Parameters(new { aluno.ID }).Single().Valor);
             Assert.False((bool)Json(_site.Post("/ScheduledMeals/FinalizarCompraRefeicoes", item(amanha, "isMarcar") + "&modoPagamento=9&telemovel=", cookie: cookie))["Ok"]);
-            Assert.Contains("sg-grid-scheduled-meals", _site.Get("/ScheduledMeals/Index", cookie: cookie).Body);
+            Assert.Contains("sg-scheduled-meals-week", _site.Get("/ScheduledMeals/Index", cookie: cookie).Body);
         }
     }
 }

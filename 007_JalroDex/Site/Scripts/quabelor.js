@@ -36,3 +36,46 @@ quabelor.ajax = function (url, data, done) {
         else quabelor.showAlertError("Erro " + xhr.status);
     });
 };
+
+// A page's call that answers HTML or JSON as the options say (the menus' week navigation).
+quabelor.ajax.simpleCall = function (url, data, options) {
+    return $.ajax($.extend({ url: url, type: "POST", data: data }, options));
+};
+
+// Form fields that bind a list of objects to an action's parameter: name[0].field=value ...
+quabelor.ajax.lista = function (name, items) {
+    var campos = {};
+    $.each(items, function (i, item) {
+        $.each(item, function (campo, valor) { campos[name + "[" + i + "]." + campo] = valor; });
+    });
+    return campos;
+};
+
+// The shop's basket (localStorage "carrinho"): the product being added ("checkItem", with its account "conta") joins it.
+quabelor.casa.carrinho = function (itens) {
+    if (itens) localStorage.setItem("carrinho", JSON.stringify(itens));
+    return JSON.parse(localStorage.getItem("carrinho")) || [];
+};
+quabelor.casa.adicionarProduto = function () {
+    var produto = JSON.parse(localStorage.getItem("checkItem")), itens = quabelor.casa.carrinho();
+    var igual = $.grep(itens, function (i) { return i.id === produto.id && i.conta === produto.conta && i.pontoID === produto.pontoID; })[0];
+    if (igual) igual.quantidade += produto.quantidade; else itens.push(produto);
+    quabelor.casa.carrinho(itens);
+    $(".product[data-id=" + produto.id + "] > div.produto-imagem").addClass("selected");
+    quabelor.showAlertSuccess(produto.quantidade + " x " + produto.descricao + " (" + produto.conta + ")");
+};
+
+quabelor.widget = quabelor.widget || {};
+// Asks which of the product's accounts pays for it, then adds it to the basket.
+quabelor.widget.showConfirmConta = function (contas) {
+    var caixa = $("<div class='sg-confirm-conta'></div>").appendTo("body");
+    $.each(contas, function (i, conta) {
+        $("<button type='button' class='sg-btn'></button>").text(conta).appendTo(caixa).on("click", function () {
+            var produto = JSON.parse(localStorage.getItem("checkItem"));
+            produto.conta = conta;
+            localStorage.setItem("checkItem", JSON.stringify(produto));
+            caixa.remove();
+            quabelor.casa.adicionarProduto();
+        });
+    });
+};

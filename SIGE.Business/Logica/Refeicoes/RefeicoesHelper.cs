@@ -62,10 +62,10 @@ namespace SIGE.Business.Logica.Refeicoes
                 var agenda = item.AgendaID > 0 ? App.DB2.FindByKey<DORefeicaoAgenda>(item.AgendaID) : null;
                 var produtoID = agenda != null ? agenda.refProduto : item.ProdutoID;
                 var periodoID = agenda != null ? agenda.refPeriodo.GetValueOrDefault() : item.PeriodoID;
-                var refeicao = Marcada(utilizadorID, item.data, periodoID, item.RefeitorioID, produtoID);
+                var refeicao = Marcada(utilizadorID, item.data, periodoID, item.refeitorioID, produtoID);
                 if (refeicao != null && refeicao.RefeicoesConsumidas > item.QuantidadePedida)
                     return Result.Error("A refeição já foi consumida");
-                refeicao = refeicao ?? new DORefeicao { refUtilizador = utilizadorID, DataRefeicao = item.data.Date, refPeriodo = periodoID, refRefeitorio = item.RefeitorioID, refProduto = produtoID };
+                refeicao = refeicao ?? new DORefeicao { refUtilizador = utilizadorID, DataRefeicao = item.data.Date, refPeriodo = periodoID, refRefeitorio = item.refeitorioID, refProduto = produtoID };
                 refeicao.RefeicoesMarcadas = item.QuantidadePedida;
                 if (agenda != null) refeicao.CustoRefeicao = agenda.Preco;
                 var r = App.DB2.Save(refeicao);

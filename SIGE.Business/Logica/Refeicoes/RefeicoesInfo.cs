@@ -5,15 +5,15 @@ using QuabeLor.Core.Types;
 namespace SIGE.Business.Logica.Refeicoes
 {
     /// <summary>A booking asked for: a meal schedule's product on a day, canteen and period, and how many (0 cancels). The users'
-    /// portal's pages name it by its first-commit names (data; refAgenda: the same value as AgendaID; a request's names are read
-    /// regardless of case, so each name is here once) and say whether to book
+    /// portal's pages name it by its first-commit names (data; refAgenda: the same value as AgendaID; refeitorioID, as the confirmation's
+    /// view reads it; a request's names are read regardless of case, so each name is here once) and say whether to book
     /// (isMarcar: one, unless a quantity is given) or cancel (isDesmarcar), with the entity of the schedule (EntidadeID), the
     /// names and price shown, the cancelling note and who asks (TipoRequerente: RequerenteTipos).</summary>
     public class RefeicoesInfo
     {
         public DateTime data { get; set; }
         public long AgendaID { get; set; }
-        public long RefeitorioID { get; set; }
+        public long refeitorioID { get; set; }
         public long PeriodoID { get; set; }
         public long ProdutoID { get; set; }
         public int Quantidade { get; set; }
