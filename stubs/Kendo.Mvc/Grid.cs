@@ -365,6 +365,7 @@ namespace Kendo.Mvc.UI.Fluent
 
         public override string ToHtmlString()
         {
+            IsClientTemplate |= _clientTemplate;
             var tag = Tag("div", "grid");
             if (_toolbar != null) tag.InnerHtml = "<div class=\"k-header k-grid-toolbar\">" + _toolbar + "</div>";
             var options = new Dictionary<string, string>(_options)

@@ -125,7 +125,7 @@ namespace Kendo.Mvc.UI.Fluent
             tag.MergeAttributes(Attributes);
             if (WidgetName != null)
             {
-                tag.MergeAttribute("id", TagBuilder.CreateSanitizedId(WidgetName) ?? WidgetName);
+                tag.MergeAttribute("id", IsClientTemplate ? WidgetName : TagBuilder.CreateSanitizedId(WidgetName) ?? WidgetName);
                 tag.MergeAttribute("name", WidgetName);
             }
             tag.MergeAttribute("data-role", role);
@@ -145,7 +145,8 @@ namespace Kendo.Mvc.UI.Fluent
             return tag.ToString();
         }
 
-        /// <summary>Written for a Kendo client template: the element found without a '#' and the script's end as &lt;\/script&gt;.</summary>
+        /// <summary>Written for a Kendo client template: the element's ID keeps the template's expressions (#=field#), is found
+        /// without a '#' and the script's end is &lt;\/script&gt;.</summary>
         protected bool IsClientTemplate;
 
         public IHtmlString ToClientTemplate()

@@ -58,6 +58,7 @@ namespace SIGE.Tests.JalroDex
                                              .Where(i => componentes.Any(c => c.ID == (long)i["ID"])).ToArray();
             using (new MagicTests.Parametros("WebMenuRefeicoes"))
             {
+                DOConfigParam.SaveParam("WebMenuRefeicoes", "0");
                 Assert.Contains("/Home/Index", _site.Get("/MenuMeals/Index", cookie: cookie).Headers);
                 DOConfigParam.SaveParam("WebMenuRefeicoes", "1");
                 Assert.Contains("menu-meals-days", _site.Get("/MenuMeals/Index", cookie: cookie).Body);
@@ -139,7 +140,7 @@ namespace SIGE.Tests.JalroDex
             Assert.Contains(nota, marcacoes);
             var compra = _site.Post("/ScheduledMeals/ConfirmarCompra", escolha, cookie: cookie).Body;
             Assert.Contains("Efetuar pagamento - compra de refei", compra);
-            Assert.Contains("GetModosDePagamento", compra);
+            Assert.Contains("\"url\":\"/ScheduledMeals/GetModosDePagamento\"", compra);
         }
 
         [Fact]

@@ -41,8 +41,11 @@ namespace SIGE.Tests.JalroDex
             Assert.True(meu.Headers.Contains("Content-Type: application/pdf"), meu.ToString());
             Assert.Contains("filename=Documento_" + primeiro.ID + ".pdf", meu.Headers);
             Assert.StartsWith("%PDF", meu.Body); // the report engine's stand-in: a page that says it renders no report
-            Assert.Contains("transactions-client-row-template", _site.Get("/Transactions/_Transaction?contaId=" + conta.ID + "&contaName=Eu&tipo=1", ajax: true, cookie: cookie).Body);
-            Assert.Equal(200, _site.Get("/Transactions/Index", cookie: cookie).Status);
+            var extracto = _site.Get("/Transactions/_Transaction?contaId=" + conta.ID + "&contaName=Eu&tipo=1", ajax: true, cookie: cookie).Body;
+            Assert.Contains("transactions-client-row-template", extracto);
+            Assert.Contains("document.getElementById(\"sg-grid-transaction-#=ID#\")", extracto);
+            Assert.Contains("/Transactions/_NormalDetails_Read?documentoId=#=refDocumento#&entidadeId=#=refEntidade#", extracto);
+            Assert.Contains("/Transactions/_Transaction?contaId=" + conta.refPlano + "&contaName=", _site.Get("/Transactions/Index", cookie: cookie).Body);
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal(agenda.ID, (long)dias.Single(d => (DateTime)d["Data"] == amanha)["Agendas"].Single()["ID"]);
 
             Func<DateTime, string, string> item = (dia, accao) => "items[0].Data=" + dia.ToString("yyyy-MM-dd") + "&items[0].AgendaID=" + agenda.ID + "&items[0].RefeitorioID=" + refeitorio.ID
-                                                                  + "&items[0].Quantidade=1&items[0]." + accao + "=true";
+                                                                  + "&items[0]." + accao + "=true";
             Func<int?> marcadas = () => DORefeicao.GetRefeicoes(amanha, amanha).Where("refUtilizador = @ID").Parameters(new { aluno.ID }).ToList().Select(r => (int?)r.RefeicoesMarcadas).SingleOrDefault();
             Assert.False((bool)Json(_site.Post("/ScheduledMeals/FinalizarVendaRefeicoes", item(DateTime.Today.AddDays(-1), "isMarcar"), cookie: cookie))["Ok"]);
             Assert.True((bool)Json(_site.Post("/ScheduledMeals/FinalizarVendaRefeicoes", item(amanha, "isMarcar"), cookie: cookie))["Ok"]);

@@ -37,9 +37,9 @@ quabelor.ajax = function (url, data, done) {
     });
 };
 
-// A page's call that answers HTML or JSON as the options say (the menus' week navigation).
+// A page's call (a GET unless the options say otherwise) that answers HTML or JSON as the options say.
 quabelor.ajax.simpleCall = function (url, data, options) {
-    return $.ajax($.extend({ url: url, type: "POST", data: data }, options));
+    return $.ajax($.extend({ url: url, data: data }, options));
 };
 
 // Form fields that bind a list of objects to an action's parameter: name[0].field=value ...
@@ -78,4 +78,12 @@ quabelor.widget.showConfirmConta = function (contas) {
             quabelor.casa.adicionarProduto();
         });
     });
+};
+
+// The account the user acts as (a guardian's dependant: setUserSession's user) and its balance of an account type.
+quabelor.casa.accountSelected = function () {
+    return quabelor.casa.user ? quabelor.casa.user.AccountSelected : 0;
+};
+quabelor.casa.getSaldoCall = function (tipo) {
+    return $.post("/Transactions/GetSaldo", { tipo: tipo });
 };

@@ -146,7 +146,7 @@ namespace SIGE.Business.Logica.Inovar
             var total = (items ?? new List<RefeicoesInfo>()).Sum(i =>
             {
                 var agenda = App.DB2.FindByKey<DORefeicaoAgenda>(i.AgendaID);
-                return agenda == null ? 0 : agenda.Preco * i.Quantidade;
+                return agenda == null ? 0 : agenda.Preco * i.QuantidadePedida;
             });
             if (total <= 0)
                 return Result.Error<ApiPagamentoRefeicoes>("Sem refeições a pagar");

@@ -106,7 +106,7 @@ Write(Html.Kendo().TabStrip()
             for (int i = 0; i < contas.Count; i++)
             {
                 bool selected = (i == 0) ? true : false;
-                j.Add().Text(contas[i].Name).Selected(selected).HtmlAttributes(new { NumberId = contas[i].ID }).LoadContentFrom("_Transaction", "Transactions", new { utilizadorContaID = contas[i].ID, conta = contas[i].Name, tipoConta = contas[i].Value });
+                j.Add().Text(contas[i].Name).Selected(selected).HtmlAttributes(new { NumberId = contas[i].ID }).LoadContentFrom("_Transaction", "Transactions", new { contaId = contas[i].ID, contaName = contas[i].Name, tipo = contas[i].Value });
             }
         })
         .Events(events => events.Activate("onActivate").Select("onSelect")));

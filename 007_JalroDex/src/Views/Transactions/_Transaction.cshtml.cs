@@ -313,7 +313,7 @@ Write(Html.Kendo().Grid<DocDetails>()
         .DataSource(dataSource => dataSource
             .Ajax()
             .PageSize(100)
-            .Read(read => read.Action("_NormalDetails_Read", "Transactions", new { refDocumento = "#=refDocumento#", refEntidade = "#=refEntidade#"})))
+            .Read(read => read.Action("_NormalDetails_Read", "Transactions", new { documentoId = "#=refDocumento#", entidadeId = "#=refEntidade#"})))
 
     .ToClientTemplate());
             
