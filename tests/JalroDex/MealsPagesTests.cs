@@ -144,6 +144,25 @@ namespace SIGE.Tests.JalroDex
         }
 
         [Fact]
+        public void ACustomersMealPurchaseOffersItsOwnAccountsBalanceWhenTheCanteenSellsForMoney()
+        {
+            var salt = global::QuabeLor.Core.Utils.SecurityUtils.GenerateSalt(16);
+            var nif = Numbers.Next(100000000, 999999999).ToString();
+            var plano = new DOPlano { Nome = "Cliente " + nif };
+            Assert.True(App.DB2.Insert(plano).Ok);
+            Assert.True(App.DB2.Insert(new DOTerceiro { Nome = "Cliente Refeições", NIF = nif, Cliente = true, Salt = salt, refPlano = plano.ID,
+                                                        Pin = global::QuabeLor.Core.Utils.SecurityUtils.CalculateSha(global::QuabeLor.Core.Enums.SHA.Sha512, "4321", salt) }).Ok);
+            var cookie = PortalCookie(Login(nif, "4321", type: 4));
+            using (new MagicTests.Parametros("RefeicaoVendaDinheiro"))
+            {
+                DOConfigParam.SaveParam("RefeicaoVendaDinheiro", "ToPatio");
+                var compra = _site.Post("/ScheduledMeals/ConfirmarCompra", "meals[0].data=" + DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + "&meals[0].produtoName=Sopa&meals[0].preco=1&meals[0].isMarcar=true", cookie: cookie).Body;
+                Assert.Contains("(Saldo: 0,00", System.Web.HttpUtility.HtmlDecode(compra));
+                Assert.Contains("value=\"compraPagamentoRadio\"", compra);
+            }
+        }
+
+        [Fact]
         public void TheCheckoutStepsGoFromTheBasketToAPickupPointsTermsAndTheOrderToItsFinish()
         {
             DOUtilizador aluno;
