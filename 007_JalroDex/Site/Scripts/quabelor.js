@@ -87,3 +87,9 @@ quabelor.casa.accountSelected = function () {
 quabelor.casa.getSaldoCall = function (tipo) {
     return $.post("/Transactions/GetSaldo", { tipo: tipo });
 };
+
+// The shop's basket (localStorage "carrinho", the products added) as the pages show it: its number of items in each .sg-carrinho.
+quabelor.casa.gerarCarrinho = function () {
+    var itens = JSON.parse(localStorage.getItem("carrinho")) || [];
+    $(".sg-carrinho").text(itens.length);
+};
