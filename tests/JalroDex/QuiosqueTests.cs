@@ -46,6 +46,7 @@ namespace SIGE.Tests.JalroDex
             var cookie = q.Cookie + "; " + Regex.Match(login.Headers, "Set-Cookie: (ASP.NET_SessionId=[^;]+)").Groups[1].Value;
             var templates = _site.Get("/Apps/Quiosque/RenderQuiosqueTemplatesFiles", cookie: cookie).Body;
             Assert.Contains("\"read\":\"/Apps/Horario/ReadHorarioUtilizador\"", templates);
+            Assert.Contains("casa-menu-meals-main-container", templates);
             var evento = Rows(_site.Get("/Apps/Horario/ReadHorarioUtilizador?userId=" + aluno.ID, cookie: cookie)).Single();
             Assert.Equal(disciplina.Nome, (string)evento["Title"]);
             Assert.Equal(sala.Nome, (string)evento["Salas"]);
