@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
@@ -138,7 +139,14 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal("sg-holidays", (string)eventos.Single(e => (string)e["title"] == feriado.Nome)["class"]);
             Assert.Equal(inicio(dia.AddDays(6)), (long)eventos.Single(e => (string)e["title"] == ferias.Nome)["end"]);
             Assert.Equal("Jantar completo", (string)Json(_site.Get("/Meals/GetMenuByRefeicaoAgenda?refeicaoAgenda=" + agenda.ID, cookie: cookie))["Produto"]);
-            Assert.Equal(200, _site.Get("/Meals/Index", cookie: cookie).Status);
+            var pagina = _site.Get("/Meals/Index", cookie: cookie);
+            Assert.Equal(200, pagina.Status);
+            // the month's files (npm's bootstrap-calendar, its underscore, bootstrap's tooltips, the pt-PT strings) and the page's strings are linked and served
+            var ficheiros = Regex.Matches(pagina.Body, "(?:src|href)=\"(/(?:Scripts|Content)/bootstrap[^\"]*|/ResourcesCasa/[^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(6, ficheiros.Count);
+            Assert.All(ficheiros, f => Assert.Equal(200, _site.Get(f).Status));
+            Assert.Contains("InterrupcaoEscolar", _site.Get(ficheiros.Single(f => f.StartsWith("/ResourcesCasa/"))).Body);
+            Assert.Contains("JITRouter.navigate", _site.Get("/Scripts/quabelor.js").Body);
         }
 
         [Fact]

@@ -93,3 +93,10 @@ quabelor.casa.gerarCarrinho = function () {
     var itens = JSON.parse(localStorage.getItem("carrinho")) || [];
     $(".sg-carrinho").text(itens.length);
 };
+
+// The pages' client router: JITRouter.navigate(url, ...) opens url; its other arguments (callbacks, a flag, the page's title) serve a router
+// that loads pages into the layout, which this portal has not: each page is a whole one.
+var JITRouter = JITRouter || {};
+JITRouter.navigate = function (url) {
+    window.location.href = url;
+};
