@@ -120,6 +120,13 @@ namespace Kendo.Mvc.UI.Fluent
         public DataSourceBuilder<T> Sort(Action<DataSourceSortDescriptorFactory<T>> configurator) { configurator(SortFactory); return this; }
         public DataSourceBuilder<T> Model(Action<DataSourceModelDescriptorFactory<T>> configurator) { configurator(ModelFactory); return this; }
 
+        /// <summary>The model's dates (T's DateTime members), which the page reads as dates, not as the answer's "/Date(ms)/" text.</summary>
+        static string DateFields()
+        {
+            var dates = typeof(T).GetProperties().Where(p => p.PropertyType == typeof(DateTime) || p.PropertyType == typeof(DateTime?)).ToList();
+            return dates.Count == 0 ? null : Js.Object(dates.ToDictionary(p => p.Name, p => Js.Object(new Dictionary<string, string> { { "type", Js.Text("date") } })));
+        }
+
         /// <summary>The Kendo data source's options; data: the rows bound on the server, when nothing is read.</summary>
         internal string ToJs(IEnumerable<T> data)
         {
@@ -134,7 +141,7 @@ namespace Kendo.Mvc.UI.Fluent
                 options["schema"] = Js.Object(new Dictionary<string, string>
                 {
                     { "data", Js.Text("Data") }, { "total", Js.Text("Total") },
-                    { "model", ModelFactory.IdField == null ? null : Js.Object(new Dictionary<string, string> { { "id", Js.Text(ModelFactory.IdField) } }) }
+                    { "model", ModelFactory.IdField == null && DateFields() == null ? null : Js.Object(new Dictionary<string, string> { { "id", ModelFactory.IdField == null ? null : Js.Text(ModelFactory.IdField) }, { "fields", DateFields() } }) }
                 });
             }
             else if (data != null) options["data"] = JsonConvert.SerializeObject(data);

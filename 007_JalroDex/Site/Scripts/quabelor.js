@@ -142,3 +142,9 @@ quabelor.helpers = quabelor.helpers || {};
 quabelor.helpers.formatCurrency = function (value, sign) {
     return kendo.toString(Number(value), sign ? "c2" : "n2");
 };
+
+// A grid's pager in the .sg-grid-pager beside it (the pages of the grid's data source), made when the grid is first bound.
+function updateCustomGridPaginationIndex(gridSelector) {
+    var grid = $(gridSelector).data("kendoGrid"), pager = $(gridSelector).parent().find(".sg-grid-pager").first();
+    if (grid && pager.length && !pager.data("kendoPager")) pager.kendoPager({ dataSource: grid.dataSource });
+}
