@@ -90,8 +90,7 @@ quabelor.casa.getSaldoCall = function (tipo) {
 
 // The shop's basket (localStorage "carrinho", the products added) as the pages show it: its number of items in each .sg-carrinho.
 quabelor.casa.gerarCarrinho = function () {
-    var itens = JSON.parse(localStorage.getItem("carrinho")) || [];
-    $(".sg-carrinho").text(itens.length);
+    $(".sg-carrinho").text(quabelor.casa.carrinho().length);
 };
 
 // The pages' client router: JITRouter.navigate(url, ...) opens url; its other arguments (callbacks, a flag, the page's title) serve a router
