@@ -22,6 +22,13 @@ namespace SIGE.Tests.Portal
         public readonly string Root;
         readonly SiteHost _host;
 
+        // each site's domain watches its files through inotify instances of its own, which it keeps after its tests: a run's
+        // sites would pass the machine's limit of instances (128 by default), so the tests' sites watch none (Mono's setting)
+        static PortalSite()
+        {
+            Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "disabled");
+        }
+
         public PortalSite(bool withLicenseFilter) : this(withLicenseFilter, "003_SIGEPortal", "/Home/GetVersion")
         {
         }
