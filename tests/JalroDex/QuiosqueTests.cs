@@ -5,6 +5,7 @@ using Newtonsoft.Json.Linq;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
+using SIGE.Business.Logica.Documentos.Bases;
 using SIGE.Tests.Portal;
 using Xunit;
 
@@ -12,10 +13,10 @@ namespace SIGE.Tests.JalroDex
 {
     public partial class JalroDexTests
     {
-        /// <summary>The kiosk (SIGEQuiosque) in the users' portal's host, which carries the timetable's and the weekly menu's
-        /// actions: the user signed in at the kiosk reads its own.</summary>
+        /// <summary>The kiosk (SIGEQuiosque) in the users' portal's host, which carries the timetable's, the weekly menu's and
+        /// TakeAway's actions: the user signed in at the kiosk reads its own and orders.</summary>
         [Fact]
-        public void TheKiosksUserReadsItsTimetableAndWeeklyMenuInTheUsersPortalsHost()
+        public void TheKiosksUserReadsItsTimetableAndWeeklyMenuAndOrdersTakeAwayInTheUsersPortalsHost()
         {
             var ano = AnoActivo();
             if (ano.Inicio == null || ano.Fim == null)
@@ -50,6 +51,18 @@ namespace SIGE.Tests.JalroDex
             var evento = Rows(_site.Get("/Apps/Horario/ReadHorarioUtilizador?userId=" + aluno.ID, cookie: cookie)).Single();
             Assert.Equal(disciplina.Nome, (string)evento["Title"]);
             Assert.Equal(sala.Nome, (string)evento["Salas"]);
+
+            Assert.Contains("sg-menu-products-list", templates); // (TakeAway's, the portal's view and its partials)
+            Assert.True(DocOperations.Carregamento(10m, aluno.GetUtilizadorContaNormal()).Ok);
+            Parametro("WebMenuTakeAway", true);
+            try
+            {
+                Assert.Contains(prato.Descricao, _site.Get("/Apps/TakeAway/MenuProductsList_Read?date=" + segunda.ToString("yyyyMMdd"), cookie: cookie).Body);
+                var cesto = "cart[0].ID=" + prato.ID + "&cart[0].Quantity=1&date=" + segunda.ToString("yyyy-MM-dd");
+                Assert.True((bool)Json(_site.Post("/Apps/TakeAway/_POST_MarcarRefeicoes", cesto, cookie: cookie))["Ok"]);
+                Assert.Single(App.DB2.Query<DOTakeawayEncomendas>().Where("refUtilizador = @ID").Parameters(new { aluno.ID }).ToList());
+            }
+            finally { Parametro("WebMenuTakeAway", false); }
 
             Func<JToken> prato_ = () => JArray.Parse(_site.Get("/Apps/MenuMeals/LoadMenuMeals?targetDate=" + segunda.ToString("yyyy-MM-dd"), cookie: cookie).Body).Single(m => (long)m["ID"] == componente.ID);
             Parametro("WebMenuRefeicoes", true);

@@ -25,7 +25,7 @@ namespace JalroDex.Controllers
         protected override void OnActionExecuting(ActionExecutingContext filterContext)
         {
             PortalUserInfo operador = App.Operador as PortalUserInfo;
-            if (!App.Parametros.Web.WebMenuTakeAway || operador.IsCliente())
+            if (!App.Parametros.Web.WebMenuTakeAway || (operador != null && operador.IsCliente())) // (the kiosk's operator is no portal user)
             {
                 if (User.Identity.IsAuthenticated)
                 {
