@@ -23,10 +23,13 @@ namespace SIGE.Tests.Portal
         readonly SiteHost _host;
 
         // each site's domain watches its files through inotify instances of its own, which it keeps after its tests: a run's
-        // sites would pass the machine's limit of instances (128 by default), so the tests' sites watch none (Mono's setting)
+        // sites would pass the machine's limit of instances (128 by default), so the tests' sites watch none (Mono's setting).
+        // The sites' requests, their hub clients' long polls (a thread each while they wait) and the tests share this process's
+        // thread pool, whose few threads held by polls would hold the other requests back until their clients gave up.
         static PortalSite()
         {
             Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "disabled");
+            ThreadPool.SetMinThreads(100, 100);
         }
 
         public PortalSite(bool withLicenseFilter) : this(withLicenseFilter, "003_SIGEPortal", "/Home/GetVersion")
