@@ -62,13 +62,18 @@ namespace Microsoft.Owin.Host.SystemWeb
                 return nothing;
             }
             var done = new TaskCompletionSource<object>(state);
-            Run(context).ContinueWith(t =>
+            Action<Task> finish = t =>
             {
                 if (t.IsFaulted) done.SetException(t.Exception.InnerExceptions);
                 else done.SetResult(null);
                 HttpContext.Current = context; // the rest of the request's pipeline runs on this thread
                 if (callback != null) callback(done.Task);
-            });
+            };
+            // an answer done within this call is called back from here: from another thread, between this call's return and
+            // the pipeline's wait, it would run the rest of the pipeline on both threads (two answers, headers in the body)
+            var run = Run(context);
+            if (run.IsCompleted) finish(run);
+            else run.ContinueWith(finish);
             return done.Task;
         }
 
