@@ -21,6 +21,8 @@ namespace SIGE.Tests.JalroDex
             var ano = AnoActivo();
             if (ano.Inicio == null || ano.Fim == null)
                 App.DB2.UpdateProperties<DOAnoLectivo>(new { Inicio = DateTime.Today.AddMonths(-6), Fim = DateTime.Today.AddMonths(6) }, ano.ID);
+            // the operator's sign-in is the back office's page (its AccountController's own view, beside the portal's Account/Login)
+            Assert.Contains("<form action=\"/Apps/Account/Login", _site.Get("/Apps/Account/Login").Body);
             var q = QuiosqueTests.NovoQuiosque(_site);
             long card;
             var aluno = QuiosqueTests.Aluno("2468", out card);

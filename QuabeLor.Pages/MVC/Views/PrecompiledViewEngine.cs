@@ -47,9 +47,13 @@ namespace QuabeLor.Pages.MVC.Views
             catch (ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null); }
         }
 
+        /// <summary>Also a plug-in controller's own view where the host has a file of that path (the users' portal's
+        /// Account/Login beside the back office's, whose AccountController it hosts on /Apps).</summary>
         protected override bool FileExists(ControllerContext controllerContext, string virtualPath)
         {
-            return Exists(virtualPath);
+            Type type;
+            return Exists(virtualPath) || (_views.TryGetValue(virtualPath, out type) && controllerContext.Controller != null &&
+                                           type.Assembly == controllerContext.Controller.GetType().Assembly);
         }
 
         protected override IView CreateView(ControllerContext controllerContext, string viewPath, string masterPath)
