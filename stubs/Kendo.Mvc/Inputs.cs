@@ -52,7 +52,8 @@ namespace Kendo.Mvc.UI.Fluent
         public InputBuilder Value(object value)
         {
             _value = value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
-            if (value is DateTime) _options["value"] = "new Date(" + Js.Text(((DateTime)value).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture)) + ")";
+            // a date picker's value is the day (its time is not shown, nor sent with the day)
+            if (value is DateTime) _options["value"] = "new Date(" + Js.Text(((DateTime)value).ToString(_role == "datepicker" ? "yyyy-MM-ddT00:00:00" : "yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture)) + ")";
             else if (value != null) _options["value"] = Js.Text(_value);
             return this;
         }

@@ -101,7 +101,7 @@ namespace Kendo.Mvc.UI.Fluent
             {
                 var li = new TagBuilder("li");
                 li.MergeAttributes(item.ItemAttributes);
-                if (item.IsSelected) li.AddCssClass("k-state-active");
+                if (item.IsSelected) li.AddCssClass("k-active");
                 li.SetInnerText(item.ItemText);
                 list.InnerHtml += li.ToString();
             }

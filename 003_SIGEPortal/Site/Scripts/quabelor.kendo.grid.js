@@ -25,8 +25,9 @@ var quabelor = quabelor || {};
         }
 
         data.transports["aspnetmvc-ajax"] = data.RemoteTransport.extend({
+            // RemoteTransport's init sets the instance's parameterMap from the options: this type's is handed to it there
             init: function (options) {
-                data.RemoteTransport.fn.init.call(this, $.extend(true, {}, options, { read: { type: "POST", dataType: "json" } }));
+                data.RemoteTransport.fn.init.call(this, $.extend(true, { parameterMap: this.parameterMap }, options, { read: { type: "POST", dataType: "json" } }));
             },
             parameterMap: function (options) {
                 var result = {};
