@@ -18,8 +18,8 @@ namespace QuabeLor.Pages.HtmlHelpers
         }
     }
 
-    /// <summary>Writes a property's label and its editor: an input of the kind its type and editor attribute (CDate, CTime,
-    /// CTextArea, CCurrency) give, with the html attributes given and its validation message.</summary>
+    /// <summary>Writes a property's label and its editor: an input of the kind its type and editor attribute (CDate, CTime: Kendo's
+    /// pickers; CTextArea, CCurrency) give, with the html attributes given and its validation message.</summary>
     public class MicroHelper<TModel> : CalteviaWidgetFactory
     {
         readonly HtmlHelper<TModel> _html;
@@ -42,12 +42,13 @@ namespace QuabeLor.Pages.HtmlHelpers
             MvcHtmlString editor;
             if (hint == "MultilineText")
                 editor = _html.TextAreaFor(expression, attributes);
+            else if (hint == "Date" || hint == "Time") // Kendo's date and time pickers, which the pages read (data("kendoDatePicker"))
+                editor = MvcHtmlString.Create(new Kendo.Mvc.UI.Fluent.InputBuilder(hint.ToLowerInvariant() + "picker", "kendo" + hint + "Picker")
+                    .Name(ExpressionHelper.GetExpressionText(expression)).Value(value).HtmlAttributes(attributes).ToHtmlString());
             else
             {
                 string inputType = "text";
-                if (hint == "Date") { inputType = "date"; texto = value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd") : texto; }
-                else if (hint == "Time") { inputType = "time"; texto = value is DateTime ? ((DateTime)value).ToString("HH:mm") : texto; }
-                else if (hint == "Currency" || type == typeof(decimal) || type == typeof(double) || type == typeof(int) || type == typeof(long)) inputType = "number";
+                if (hint == "Currency" || type == typeof(decimal) || type == typeof(double) || type == typeof(int) || type == typeof(long)) inputType = "number";
                 attributes["type"] = inputType;
                 editor = _html.TextBox(ExpressionHelper.GetExpressionText(expression), texto, attributes);
             }

@@ -118,7 +118,7 @@ namespace SIGE.Tests.JalroDex
             DOUtilizador aluno, outro;
             var cookie = Aluno("4141", out aluno);
             var outroCookie = Aluno("4242", out outro);
-            var amanha = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
+            var amanha = DateTime.Today.AddDays(1).ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture); // as the form's date picker writes the day
             Func<string, string, string, JObject> add = (inicio, fim, obs) =>
                 Json(_site.Post("/Access/AddSpecificAuth", "Dia=" + amanha + "&HoraInicio=" + inicio + "&HoraFim=" + fim + "&Obs=" + obs, cookie: cookie));
 

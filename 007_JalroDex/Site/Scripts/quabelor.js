@@ -108,3 +108,31 @@ function updateCustomGridPaginationIndex(gridSelector) {
     var grid = $(gridSelector).data("kendoGrid"), pager = $(gridSelector).parent().find(".sg-grid-pager").first();
     if (grid && pager.length && !pager.data("kendoPager")) pager.kendoPager({ dataSource: grid.dataSource });
 }
+
+// The form's fields as an object (name: value), as an action's model binds them.
+$.fn.serializeObject = function () {
+    var campos = {};
+    $.each(this.serializeArray(), function (i, campo) { campos[campo.name] = campo.value; });
+    return campos;
+};
+
+// Asks the question; confirmed() when the user agrees, else cancelled().
+quabelor.widget.showConfirmAlert = function (message, confirmed, cancelled) {
+    if (window.confirm(message)) confirmed(); else if (cancelled) cancelled();
+};
+
+// The pages' calls; each answers a Result. The actions read the account the user acts as from the session, not from these arguments.
+quabelor.casa.getMensagensNovasCount = function () { return $.get("/Messages/MensagensNovas_Count"); };
+quabelor.casa.getDocumentosProntosCount = function () { return $.get("/Documentation/DocumentosProntos_Count"); };
+quabelor.casa.getMensagensRecebidasParameters = quabelor.casa.getAcessosParameters = function () { return { id: quabelor.casa.accountSelected() }; };
+quabelor.casa.getMensagemRecebidaCompletaCall = function (id) { return $.post("/Messages/GetMensagemRecebidaCompleta", { id: id }); };
+quabelor.casa.SetMensagemLidaByDestinoIdCall = function (id) { return $.post("/Messages/SetMensagemLidaByMensagemId", { mensagemId: id }); };
+quabelor.casa.apagaMensagemRecebidaCall = function (id) { return $.post("/Messages/ApagaMensagemRecebida", { id: id }); };
+quabelor.casa.getMensagemEnviadaCompletaCall = function (conta, id) { return $.post("/Messages/GetMensagemEnviadaCompleta", { id: id }); };
+quabelor.casa.apagaMensagemEnviadaCall = function (id) { return $.post("/Messages/ApagaMensagemEnviada", { id: id }); };
+quabelor.casa.addSpecificAuthCall = function (dados) { return $.post("/Access/AddSpecificAuth", dados); };
+quabelor.casa.getSpecificAuthCall = function (conta, id) { return $.post("/Access/GetSpecificAuth", { id: id }); };
+quabelor.casa.removeSpecificAuthCall = function (id) { return $.post("/Access/ApagaSpecificAuth", { id: id }); };
+quabelor.casa.refreshSpecificAuthGrid = function () { $("#sg-grid-specific-auth").data("kendoGrid").dataSource.read(); };
+// The grid row the user chose last (selectedItem, which the inbox's handler shows as read).
+$(document).on("click", ".sg-grid-row", function () { window.selectedItem = $(this); });

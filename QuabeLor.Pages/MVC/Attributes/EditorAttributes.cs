@@ -2,7 +2,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace QuabeLor.Pages.MVC
 {
-    /// <summary>The property is edited as a date (Html.Micro().LabelAndEditor writes a date input).</summary>
+    /// <summary>The property is edited as a date (Html.Micro().LabelAndEditor writes a date picker).</summary>
     public class CDateAttribute : UIHintAttribute
     {
         public CDateAttribute() : base("Date") { }

@@ -190,6 +190,7 @@ WriteLiteral("                    ");
                         .Name("sg-grid-specific-auth")
                         .ClientRowTemplate("#=specificAuthClientRowTemplate(data)#")
                         .Scrollable()
+                        .Selectable()
                         .DataSource(dataSource => dataSource.Ajax()
                             .Sort(s => s.Add("DataInicio").Descending())
                             .PageSize(8)

@@ -128,6 +128,7 @@ WriteLiteral("                    ");
                    .Name("sg-grid-sent-messages")
                    .ClientRowTemplate("#=sentMessageClientRowTemplate(data)#")
                    .Scrollable()
+                   .Selectable()
                    .DataSource(dataSource => dataSource.Ajax()
                             .PageSize(8)            
                             .Model(m =>
