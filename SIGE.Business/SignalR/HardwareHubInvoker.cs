@@ -139,7 +139,7 @@ namespace SIGE.Business.SignalR
             var periodo = DOProdPeriodo.GetPeriodoByHoraActual().FirstOrDefault();
             var consumo = new RefeitorioHelper().ValidaConsumoRefeicao(App.DB2.Now, DORefeitorio.GetIDRefeitoriosByPostoID(postoID), periodo == null ? 0 : periodo.ID,
                                                                        DOUtilizador.GetById(utilizadorID), -1, App.Parametros.Refeitorio.RefeitorioModo);
-            Hub.Clients.Group(GrupoRefeitorio + posto.Nome).NewAcess(consumo.Value.RefeicaoResult);
+            Hub.Clients.Group(GrupoRefeitorio + posto.Nome.ToLower()).NewAcess(consumo.Value.RefeicaoResult);
         }
 
         /// <summary>A third-generation terminal's meal check (the user, served or refused) to the canteen's screens.</summary>

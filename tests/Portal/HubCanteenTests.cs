@@ -216,10 +216,12 @@ namespace SIGE.Tests.Portal
         {
             var refeitorio = Refeitorio();
             var posto = PostoDosRefeitorios(refeitorio);
+            posto.Nome = posto.Nome.ToUpper(); // the screens join in lower case
+            Assert.True(App.DB2.Update(posto).Ok);
             DOCartao cartao;
             var aluno = Comensal(out cartao);
             var refeicao = Marca(aluno, refeitorio.ID, PeriodoAgora().ID);
-            using (var screen = Browser(posto.Nome))
+            using (var screen = Browser(posto.Nome.ToLower()))
             {
                 screen.Call<JObject>("JoinGroupsRefeitorios", 0, 0);
                 Thread.Sleep(1000);
