@@ -19,7 +19,7 @@ namespace SIGE.Business.Data
             Data = DateTime.Now;
         }
 
-        /// <summary>The session's user (Value1) and the money put in (Value2); null when there is no such session.</summary>
+        /// <summary>The session's user (Value1) and the money put in not yet loaded (Value2: the top-up's event takes it out); null when there is no such session.</summary>
         public static Pair<long?, decimal> GetValorACarregar(long sessionID)
         {
             return App.DB2.Query<DOMoneySession>().Where("tblMoneySession.ID = @Session").Parameters(new { Session = sessionID })
@@ -33,7 +33,7 @@ namespace SIGE.Business.Data
                 .Columns("(" + ValorInseridoSql + ")").Scalar<decimal>();
         }
 
-        const string ValorInseridoSql = "select coalesce(sum(coalesce(e.Moedas, 0) + coalesce(e.Notas, 0)), 0) from tblMoneySessionEvent e " +
+        const string ValorInseridoSql = "select coalesce(sum(e.Valor), 0) from tblMoneySessionEvent e " +
                                         "where e.refMoneySession = tblMoneySession.ID and e.deleted = false";
     }
 }

@@ -157,6 +157,9 @@ namespace SIGE.Tests.Portal
                     Assert.Equal(new object[] { 9, 10m, aberta.ID, true }, new object[] { documento.TipoDocumentoTipo, documento.Total, documento.refFechoCaixa, documento.Impresso });
                     Assert.Equal(-10m, App.DB2.Query<DOMoneySessionEvent>().Where("refMoneySession = @S and Valor < 0").Parameters(new { S = carregada }).FirstOrDefault().Valor);
                     Assert.Equal(-10m, DOPlanoCC.GetSaldoAData(utilizador.GetUtilizadorContaNormal().refPlano.Value, DateTime.Now.AddMinutes(1)));
+                    service.Call("MoneyReaderClosed", leitor.ID, carregada, 10m); // closed again: nothing left to load
+                    Recebeu(page, a => (bool)a[0]["Ok"] && (decimal)a[0]["Value"] == 0, Tuple.Create("moneyReaderPaymentFinished", 2));
+                    Assert.Equal(-10m, DOPlanoCC.GetSaldoAData(utilizador.GetUtilizadorContaNormal().refPlano.Value, DateTime.Now.AddMinutes(1)));
                     var talao = service.WaitFor("PrintTextTicket", a => ((string)a[2]).Contains(documento.TipoDocumentoSerie.Serie + "/" + documento.Numero + "\n")); // (the first active top-up series)
                     Assert.Equal("Talões", (string)talao[0]);
                     Assert.Empty(page.Received("pedirImprimirDoc"));
