@@ -13,9 +13,10 @@ namespace HardwareInterface
     /// <summary>
     /// The connection to the school server's SignalR hub "HardwareHub". It is tried until it connects (or Stop), then joins
     /// this workstation's group (HardwareHub-{name}: the hub's calls to the service) and asks the hub for the establishment's
-    /// update UID and for this workstation's devices; it answers the hub's pings and hands its print orders and the cash
-    /// drawer's to the device layer. The workstation's name goes in lower case, as the hub writes the group's name when it
-    /// restarts or shuts down a workstation and as the pages' hostname cookie has it.
+    /// update UID and for this workstation's devices; it answers the hub's pings and hands its print orders, the cash
+    /// drawer's and its orders to restart or shut down the workstation or close an application to the device layer. The
+    /// workstation's name goes in lower case, as the hub writes the group's name when it restarts or shuts down a workstation
+    /// and as the pages' hostname cookie has it.
     /// </summary>
     public static class SignalRClient
     {
@@ -51,6 +52,9 @@ namespace HardwareInterface
             hub.On<string, int, List<ItemDraw>>("PrintGraficTicket", HardwareInterfaceComponent.ImprimeGrafico);
             hub.On<string, string, int[]>("PrintCards", HardwareInterfaceComponent.ImprimeCartoes);
             hub.On<string>("AbrirGavetaClient", HardwareInterfaceComponent.AbreGaveta);
+            hub.On("ReiniciarPosto", HardwareInterfaceComponent.ReiniciaPosto);
+            hub.On("FecharPosto", HardwareInterfaceComponent.DesligaPosto);
+            hub.On<string>("FecharAplicacao", HardwareInterfaceComponent.FechaAplicacao);
             Task connecting = Task.Run(() => Connect(_connection, hub));
             if (waitForConnection)
                 connecting.Wait();

@@ -1,6 +1,7 @@
 // Stand-in for the device layer of HardwareInterface (card readers, coin and note acceptors, ticket and card printers, the
 // cash drawer): devices are not part of this build, so Start and Stop only log, no device is opened, and what the hub
-// sends to the printers and the drawer is written to the log instead.
+// sends to the printers and the drawer, and its orders to restart or shut down the workstation or close an application (the
+// machine's work), is written to the log instead.
 using System.Collections.Generic;
 using System.Linq;
 using NLog;
@@ -41,6 +42,22 @@ namespace HardwareInterface
         public static void AbreGaveta(string impressora)
         {
             Log.Info("Impressora {0}: gaveta aberta", impressora);
+        }
+
+        /// <summary>What the workstation would do: restart, shut down, close the application.</summary>
+        public static void ReiniciaPosto()
+        {
+            Log.Info("Posto: reiniciar");
+        }
+
+        public static void DesligaPosto()
+        {
+            Log.Info("Posto: desligar");
+        }
+
+        public static void FechaAplicacao(string aplicacao)
+        {
+            Log.Info("Aplicação {0}: fechar", aplicacao);
         }
     }
 }
