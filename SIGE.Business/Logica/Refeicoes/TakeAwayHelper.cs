@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NLog;
 using QuabeLor.Core.Types;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
@@ -15,6 +16,8 @@ namespace SIGE.Business.Logica.Refeicoes
     /// until the setting HoraFimMarcacaoTakeAway of that day.</summary>
     public static class TakeAwayHelper
     {
+        static readonly Logger Log = LogManager.GetCurrentClassLogger();
+
         /// <summary>The products of the day's schedules (each once) at the user's price.</summary>
         public static List<CartItem> GetMenuProductsList(DateTime dia, long utilizadorID)
         {
@@ -33,7 +36,8 @@ namespace SIGE.Business.Logica.Refeicoes
 
         /// <summary>
         /// Orders the basket's products for the day: one sale of them to the user's normal account, and an order of each (ordered);
-        /// when <paramref name="imprimir"/>, the sale's document and the kitchen's preparation slip are printed. A past day, today
+        /// when <paramref name="imprimir"/>, the sale's document and the kitchen's preparation slip are printed (a print that fails
+        /// is logged and answered, with the document's ID, as an order made whose ticket was not printed). A past day, today
         /// after HoraFimMarcacaoTakeAway, an empty basket or a product not on that day's menu is refused.
         /// </summary>
         public static Result POST_MarcarRefeicoes(long utilizadorID, List<CartItem> cart, DateTime dia, bool imprimir, Action<DODocumento> imprimeDocumento,
@@ -76,8 +80,16 @@ namespace SIGE.Business.Logica.Refeicoes
             }
             if (imprimir)
             {
-                imprimeDocumento(documento);
-                imprimeSenhaPreparacao(encomendas);
+                try
+                {
+                    imprimeDocumento(documento);
+                    imprimeSenhaPreparacao(encomendas);
+                }
+                catch (Exception e)
+                {
+                    Log.Error(e, "Take-away: documento {0} não impresso", documento.ID);
+                    return Result.Error(documento.ID, "A encomenda foi feita, mas o talão não foi impresso: " + e.GetBaseException().Message);
+                }
             }
             return Result.NewOk(documento.ID);
         }
