@@ -91,7 +91,7 @@ namespace SIGE.Business.Data
                 cardNumber = utilizador.CardNumber,
                 className = turma == null ? null : turma.Nome,
                 escalao = escalao == null ? null : escalao.Nome,
-                imageUrl = utilizador.refImagem > 0 ? "../Imagem/View/" + utilizador.refImagem : "../Content/images/utilizador_foto_desconhecido_padding.svg",
+                imageUrl = utilizador.refImagem > 0 ? "../Imagem/View/" + utilizador.refImagem : "../../Content/images/utilizador_foto_desconhecido_padding.svg",
                 product = produto == null ? "" : produto.Descricao,
                 temRestricoes = refeicao != null && !string.IsNullOrEmpty(refeicao.Restricoes),
                 granted = granted,

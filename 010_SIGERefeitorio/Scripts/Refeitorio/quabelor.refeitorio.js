@@ -1,7 +1,7 @@
 // The canteen's screen (Refeitorio/RefeitorioHorizontal): the workstation's canteen is kept in sessionStorage
 // (RefeitorioIDSelected) for the screen's reads and forms; then, once the hub is connected, the page's
 // checkRefeitorioHubConnection chooses the period and shift and joins the canteens' groups. Each pass shown refreshes the
-// statistics.
+// statistics; the screen's clock (#digital-clock) ticks every second, as the gatehouse's.
 var quabelor = quabelor || {};
 quabelor.timer = quabelor.timer || {};
 
@@ -35,4 +35,5 @@ quabelor.refeitorio = {
 
 $(function () {
     if (typeof checkRefeitorioHubConnection === "function") quabelor.refeitorio.readRefeitorio().always(checkRefeitorioHubConnection);
+    setInterval(function () { $("#digital-clock").text(moment().format("HH:mm:ss")); }, 1000);
 });
