@@ -278,6 +278,15 @@ namespace SIGE.Tests.Portal
                 var saida = Post("WizardEntradaManual/ValidarSubmeter", "WizardUserId=" + portao.Aluno.ID + "&CardNumber=" + portao.Cartao.CardNumber + "&Direction=9&Reason=" + motivoID, cookie);
                 Assert.Equal("S", (string)saida["Value"]["direction"]);
                 Assert.Equal("Esqueceu o cartão", App.DB2.FindByKey<DOUtilizadorAcesso>((long)saida["Value"]["ID"]).Motivo);
+
+                var semCartao = new DOUtilizador { Nome = HubTests.Nome("Aluno"), Tipo = UtilizadorGrupoTipos.Aluno };
+                Assert.True(App.DB2.Insert(semCartao).Ok);
+                Assert.True(App.DB2.Insert(new DOChamadaAcompanhantes { refAcompanhado = semCartao.ID, refAcompanhante = acompanhante.ID, DataChamada = DateTime.Now }).Ok);
+                var semCartaoEntrada = Post("WizardEntradaManual/ValidarSubmeter", "WizardUserId=" + semCartao.ID + "&CardNumber=0&Direction=1&Matricula=CC-11-DD", cookie);
+                Assert.True((bool)semCartaoEntrada["Ok"], semCartaoEntrada.ToString());
+                Assert.Equal(semCartao.Nome, (string)semCartaoEntrada["Value"]["name"]);
+                Assert.Equal("CC-11-DD", DOUtilizadorAcessoInfo.GetByUtilizadorAcesso((long)semCartaoEntrada["Value"]["ID"]).Matricula);
+                Assert.False(DOChamadaAcompanhantes.ChamadaAtiva(semCartao.ID));
             }
         }
     }

@@ -23,11 +23,12 @@ namespace SIGE.Business.Logica.Acessos
         public string accessPoint { get; set; }
         public bool IsAutocarro { get; set; }
 
-        /// <summary>Fills in the decision <paramref name="acesso"/> on the card's user, at the point, recorded as <paramref name="acessoID"/>.</summary>
+        /// <summary>Fills in the decision <paramref name="acesso"/> on the card's user (without a card: the decision's user), at the point,
+        /// recorded as <paramref name="acessoID"/>.</summary>
         public void Load(UserAccessResults acesso, DOCartao cartao, string card, DOAcessoPonto ponto, long acessoID)
         {
-            Load(acesso, cartao.Utilizador, card, ponto, acessoID);
-            number = cartao.CardNumber.GetValueOrDefault();
+            Load(acesso, cartao == null ? acesso.Utilizador : cartao.Utilizador, card, ponto, acessoID);
+            if (cartao != null) number = cartao.CardNumber.GetValueOrDefault();
         }
 
         /// <summary>Fills in the decision <paramref name="acesso"/> on the user, at the point, recorded as <paramref name="acessoID"/>.</summary>
