@@ -367,6 +367,8 @@ namespace SIGE.Tests.Portal
                 Assert.Equal(3m, documento.Total);
                 Assert.Equal(DOTerceiro.GetClienteByNIF(nif).ID, documento.refTerceiro);
                 Assert.Contains(Json(Send("/Apps/Documento/GetDocumentosByPosto"))["Data"], d => (long)d["ID"] == documento.ID);
+                Assert.Equal(3m, (decimal)Json(Send("/Apps/Quiosque/GetSaldoCaixa"))["Value"]["Saldo"]);
+                Assert.Equal(3m, (decimal)Json(Send("/Apps/Quiosque/FecharCaixa", ""))["Value"]["Total"]);
             }
         }
 

@@ -191,9 +191,7 @@ namespace SIGE.Business.Logica.Documentos.Bases
                 if (!r.Ok) return ResultDocumento.Of(r);
                 foreach (var linha in linhasTesouraria ?? new List<LinhaTesouraria>())
                 {
-                    var p = App.DB2.Insert(new DODocumentoPagamento { refDocumento = documento.ID, refModoPagamento = linha.refModoPagamento, Valor = linha.Valor, refPlano = linha.refPlano });
-                    if (p.Ok && linha.refPlano.HasValue)
-                        p = App.DB2.Insert(new DOPlanoCC { refPlano = linha.refPlano.Value, Valor = linha.Valor, Data = documento.Data.Value, Descricao = documento.Descricao, refDocumento = documento.ID });
+                    var p = Pagamento(documento, linha);
                     if (!p.Ok) return ResultDocumento.Of(Result.Error<DODocumento>(p.Message));
                 }
                 for (int i = 0; i < produtos.Count; i++)
@@ -212,6 +210,16 @@ namespace SIGE.Business.Logica.Documentos.Bases
                 scope.Complete();
             }
             return ResultDocumento.Of(Result.NewOk(documento));
+        }
+
+        /// <summary>The document's payment (mode, amount, till account) recorded with it; the till's ledger account debited the amount,
+        /// as a top-up's cash is.</summary>
+        public static Result<long> Pagamento(DODocumento documento, LinhaTesouraria linha)
+        {
+            var p = App.DB2.Insert(new DODocumentoPagamento { refDocumento = documento.ID, refModoPagamento = linha.refModoPagamento, Valor = linha.Valor, refPlano = linha.refPlano });
+            if (p.Ok && linha.refPlano.HasValue)
+                p = App.DB2.Insert(new DOPlanoCC { refPlano = linha.refPlano.Value, Valor = linha.Valor, Data = documento.Data.Value, Descricao = documento.Descricao, refDocumento = documento.ID });
+            return p;
         }
 
         /// <summary>The kind of an order (tblDocumento.TipoDocumentoTipo): it moves no account.</summary>

@@ -9,6 +9,7 @@ using SIGE.Business.Data;
 using SIGE.Business.Data2.Projections;
 using SIGE.Business.Enums;
 using SIGE.Business.Logica.Documentos.Bases;
+using SIGE.Business.Logica.Documentos.Faturacao;
 using SIGE.Business.Logica.Refeicoes;
 
 namespace SIGEQuiosque.Controllers
@@ -121,7 +122,10 @@ namespace SIGEQuiosque.Controllers
             if (!venda.Ok) return Json((Result)venda);
             var plano = App.Parametros.Contabilidade.PlanoCaixa;
             var caixa = plano == null ? null : DOFechoCaixa.GetCaixaAberta(plano);
-            App.DB2.UpdateProperties<DODocumento>(new { refModoPagamento = DOModoPagamento.GetFirstModoPagamentoNumerario(), refFechoCaixa = caixa == null ? (long?)null : caixa.ID }, venda.Value.ID);
+            var numerario = DOModoPagamento.GetFirstModoPagamentoNumerario();
+            App.DB2.UpdateProperties<DODocumento>(new { refModoPagamento = numerario, refFechoCaixa = caixa == null ? (long?)null : caixa.ID }, venda.Value.ID);
+            var pagamento = caixa == null ? null : DocOperations.Pagamento(venda.Value, new LinhaTesouraria { refPlano = plano.ID, refModoPagamento = numerario, Valor = venda.Value.Total.GetValueOrDefault() });
+            if (pagamento != null && !pagamento.Ok) return Json(Result.Error(pagamento.Message));
             return Json(Result.NewOk(venda.Value.ID));
         }
 
