@@ -97,6 +97,30 @@ namespace SIGE.Tests.Portal
         }
 
         [Fact]
+        public void TheTimetableStepListsTheUsersWeekOfLessonsWithTheirRoomsElseNone()
+        {
+            var portao = new HubTests.Portao();
+            var ano = HubTests.Portao.AnoLectivo();
+            if (ano.Inicio == null || ano.Fim == null)
+                App.DB2.UpdateProperties<DOAnoLectivo>(new { Inicio = DateTime.Today.AddMonths(-6), Fim = DateTime.Today.AddMonths(6) }, ano.ID);
+            var disciplina = new DODisciplina { Nome = HubTests.Nome("Fisica") };
+            var sala = new DOSala { Nome = HubTests.Nome("Sala") };
+            Assert.True(App.DB2.Insert(disciplina).Ok && App.DB2.Insert(sala).Ok);
+            var aula = new DOHorario { refUtilizador = portao.Aluno.ID, refDisciplina = disciplina.ID, DiaDaSemana = DayOfWeek.Wednesday, Inicio = DateTime.Today.AddHours(9), Fim = DateTime.Today.AddHours(10.5) };
+            Assert.True(App.DB2.Insert(aula).Ok);
+            Assert.True(App.DB2.Insert(new DOHorarioSala { refHorario = aula.ID, refSala = sala.ID }).Ok);
+            DOUtilizador semAulas;
+            HubTests.Portao.Utilizador(out semAulas);
+            var cookie = Porteiro(portao);
+            Assert.Contains("/Apps/Grids/HorarioUtilizador", Get("WizardConsultarHorario/Index", cookie).Body);
+            var horario = Get("Grids/HorarioUtilizador?userId=" + portao.Aluno.ID, cookie).Body;
+            foreach (var texto in new[] { "quarta-feira", "09:00", "10:30", disciplina.Nome, sala.Nome })
+                Assert.Contains(texto, horario);
+            Assert.DoesNotContain("Nenhum registo encontrado", horario);
+            Assert.Contains("Nenhum registo encontrado", Get("Grids/HorarioUtilizador?userId=" + semAulas.ID, cookie).Body);
+        }
+
+        [Fact]
         public void WhoIsInsideIsEachUsersLastEntryAtEachPlaceByGroupClassAndText()
         {
             var portao = new HubTests.Portao();

@@ -407,6 +407,24 @@ namespace SIGEPorteiro.Controllers
         }
 
         /// <summary>
+        /// The chosen user's week of lessons (the wizards' timetable step), read as the users' portal's timetable reads them: its
+        /// lessons and activities of the active school year, with their rooms; Monday first, each day by the lessons' times.
+        /// </summary>
+        public ActionResult HorarioUtilizador(long userId = -1)
+        {
+            var utilizador = App.DB2.FindByKey<DOUtilizador>(userId, true);
+            var ano = DOAnoLectivo.GetAnoLectivoActivo();
+            if (utilizador == null || ano == null || !ano.Inicio.HasValue || !ano.Fim.HasValue)
+                return PartialView("_HorarioUtilizador", new List<SIGE.Pages.Models.HorarioViewModel>());
+            var horarios = DOHorario.GetByUtilizadorDataBetweenDates(utilizador, ano.Inicio.Value, ano.Fim.Value);
+            horarios.AddRange(DOHorario.GetHorarioFromAtiviades(utilizador));
+            var segunda = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+            return PartialView("_HorarioUtilizador", SIGE.Pages.Controllers.HorarioController.ConstroiHorario(horarios, ano.Inicio.Value, ano.Fim.Value, utilizador.Nome)
+                .Where(h => h.RecurrenceRule != null || (h.Start >= segunda && h.Start < segunda.AddDays(7)))
+                .OrderBy(h => ((int)h.Start.DayOfWeek + 6) % 7).ThenBy(h => h.Start.TimeOfDay).ToList());
+        }
+
+        /// <summary>
         /// Offers only the "no filter" option, ID 1, for screens that have no search mode.
         /// </summary>
         public ActionResult NoFilter()
