@@ -10,9 +10,9 @@
         renderEntradaManualPage: function () {
             render("#quiosque-entrada-manual-page-container", "#quiosque-entrada-manual-content-template");
         },
-        initKeypad: function (options) {
+        initKeypad: function () {
             quabelor.widget.numericKeypad($("#quiosque-entrada-manual"), {
-                input: ".cartao-input", maxLength: options.maxLength,
+                input: ".cartao-input",
                 cancel: function () { _quiosqueRouter.navigate(q.paths.StandBy); },
                 ok: function (numero) {
                     if (!numero) return;
