@@ -288,7 +288,7 @@ namespace SIGE.Tests.JalroDex
 
             using (var quiosque = new HubClient(_sites.HubUrl, "kiosk", posto.Nome))
             using (var paginaDeLogin = new HubClient(_sites.HubUrl, "browser"))
-            using (var refeitorio = new HubClient(_sites.HubUrl, "browser", hostname: posto.Nome))
+            using (var refeitorio = new HubClient(_sites.HubUrl, "browser", hostname: posto.Nome.ToLower())) // (the page writes its hostname in lower case)
             {
                 quiosque.Call("JoinGroupHardwareService", "app-" + posto.Nome.ToLower(), 0);
                 paginaDeLogin.Call("JoinGroupLoginApp", "login" + posto.ID);
