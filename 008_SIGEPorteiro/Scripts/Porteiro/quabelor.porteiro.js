@@ -8,7 +8,7 @@ var quabelor = quabelor || {};
 
     // a search grid (its selector): the row chosen (its idField, and the extra fields to other inputs) goes to the input
     // selected; filters maps each read parameter to the input (a Kendo list or auto-complete, or a plain one) that gives it
-    quabelor.GridProcuraGenerica = function () { };
+    quabelor.GridProcuraGenerica = function (grid) { if (grid) this.init.apply(this, arguments); };
 
     quabelor.GridProcuraGenerica.prototype.init = function (grid, selected, filters, idField, extras) {
         var that = this;
