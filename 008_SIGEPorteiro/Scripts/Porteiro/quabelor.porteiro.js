@@ -75,6 +75,13 @@ var quabelor = quabelor || {};
         return $.ajax({ url: this.options.ajaxUrl, data: dados, cache: false });
     };
 
+    // the chosen user's accesses (the step _GenericWizardStepHistoricoAcessosByUtilizador)
+    WizardUtilizador.prototype.gridAcessosByUtilizadorUpdate = function () {
+        var g = $("#gridHistoricoAcessosByUtilizador").data("kendoGrid");
+        if (g) g.dataSource.read();
+        return true;
+    };
+
     function especializa(nome, metodos) {
         var Tipo = function () { };
         Tipo.prototype = new WizardUtilizador();
@@ -122,11 +129,7 @@ var quabelor = quabelor || {};
     // the accesses consult and the timetable: the user's accesses
     especializa("WizardConsultaDeAcessos", {
         updateUserInfo: function () { this.setSelectedUser(); return true; },
-        gridAcessosByUtilizadorUpdate: function () {
-            var g = $("#gridHistoricoAcessosByUtilizador").data("kendoGrid");
-            if (g) g.dataSource.read();
-            return true;
-        },
+        accessDetails: function () { this.setSelectedUser(); return this.gridAcessosByUtilizadorUpdate(); },
         schedulerUpdate: function () { return true; }
     });
     especializa("WizardConsultarHorario", { schedulerUpdate: function () { this.setSelectedUser(); return true; } });
