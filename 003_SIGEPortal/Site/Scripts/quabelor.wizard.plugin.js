@@ -1,8 +1,9 @@
 // The applications' step-by-step forms ($.fn.wizard): the element's steps (.mio-wizard-step, data-step N) are shown one at
-// a time, the first at the start; a button .mio-wizard-jump goes to the step data-jump names (-1: back to the step before),
-// after its data-call-function (a function's name, or a call), which may answer false to stay, and, with
-// data-requires-validation, once the step's fields are valid. A step with data-partial-view-url loads it (?step=N) into its
-// .partial-content when reached. $(form).wizard("jump", step, requireValidation) goes there from a page's script.
+// a time, the first at the start; a button .mio-wizard-jump (or .caltevia-wizard-jump) goes to the step data-jump names
+// (-1: back to the step before), after its data-call-function (a function's name, or a call), which may answer false to
+// stay, and, with data-requires-validation, once the step's fields are valid. A step with data-partial-view-url loads it
+// (?step=N) into its .partial-content when reached. $(form).wizard("jump", step, requireValidation) goes there from a
+// page's script (to a step the form lacks: it stays).
 (function ($) {
     function chama(codigo, botao) {
         if (!codigo) return true;
@@ -16,7 +17,7 @@
         this.$element = $element;
         this.historico = [];
         var that = this;
-        $element.on("click", ".mio-wizard-jump", function (e) {
+        $element.on("click", ".mio-wizard-jump, .caltevia-wizard-jump", function (e) {
             e.preventDefault();
             var $botao = $(this), destino = parseInt($botao.attr("data-jump"), 10);
             if ($botao.attr("data-requires-validation") === "true" && !that.valido()) return;
@@ -62,7 +63,7 @@
         return this.each(function () {
             var $this = $(this), wizard = $this.data("wizard");
             if (!wizard) $this.data("wizard", wizard = new Wizard($this));
-            if (comando === "jump" && (!requerValidacao || wizard.valido())) wizard.vai(passo, true);
+            if (comando === "jump" && wizard.passo(passo).length && (!requerValidacao || wizard.valido())) wizard.vai(passo, true);
         });
     };
 })(jQuery);

@@ -133,8 +133,23 @@ var quabelor = quabelor || {};
         schedulerUpdate: function () { return true; }
     });
     especializa("WizardConsultarHorario", { schedulerUpdate: function () { this.setSelectedUser(); return true; } });
-    especializa("WizardHistoricoDeAcessos", {});
-    especializa("WizardHistoricoAlertas", {});
+    // the accesses' history: the access (AcessoID) and its user (ID) chosen in the list fill step 2's fields of their names
+    especializa("WizardHistoricoDeAcessos", {
+        updateUserInfo: function (id, acessoID) {
+            var $form = $("#mio-wizard-form");
+            return $.ajax({ url: this.options.ajaxUrl, data: { ID: id, AcessoID: acessoID }, cache: false }).then(function (r) {
+                $.each(r.Value || {}, function (campo, valor) {
+                    if (typeof valor === "boolean") $form.find(":checkbox[name='" + campo + "']").prop("checked", valor);
+                    else $form.find("[name='" + campo + "']").val(/^\/Date\(/.test(valor) ? kendo.toString(kendo.parseDate(valor), campo === "Time" ? "dd/MM/yyyy HH:mm" : "dd/MM/yyyy") : valor);
+                });
+                $form.find(".user-photo-container").html($("<img/>").attr("src", r.Value ? r.Value.ImageURL : ""));
+                return true;
+            });
+        },
+        schedulerUpdate: function () { return true; }
+    });
+    // the alerts' history: one step only, nothing to fill
+    especializa("WizardHistoricoAlertas", { updateUserInfo: function () { return true; } });
 
     // the meetings: the meeting chosen in its grid, the guardian in or out
     especializa("WizardReunioes", {
