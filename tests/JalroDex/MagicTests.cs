@@ -557,6 +557,18 @@ namespace SIGE.Tests.JalroDex
         }
 
         [Fact]
+        public void AnAccessTheGatekeeperChecksIsListedInTheUsersAccessesOfTheBackOffice()
+        {
+            var portao = new HubTests.Portao();
+            Assert.True((bool)Json(Api("Porteiro/ValidaAcessoCartao?OperadorID=1&pontoAcesso=" + portao.Ponto.ID + "&tipo=1&NumeroCartao=" + portao.Cartao.CardNumber, Token(portao.Aluno.ID)))["Ok"]);
+            DOOperador operador;
+            var cookie = SignInTests.AuthCookie(SignInTests.Login(_sites.BackOffice, SignInTests.Operador("1357", out operador), "1357"));
+            var dia = DateTime.Today.ToString("yyyy-MM-dd");
+            var historico = Json(_sites.BackOffice.Post("/Apps/Grids/GridHistoricoAcessosByUtilizador_Read", "dataI=" + dia + "&dataF=" + dia + "&UserID=" + portao.Aluno.ID, cookie: cookie))["Data"];
+            Assert.False((bool)historico.Single()["Manual"]);
+        }
+
+        [Fact]
         public void MovementsCarryTheRunningBalanceAndTheirTotalOpenPurchasesSplitByThePrintModeAndExitPermissionsAreUpdatedAndLogged()
         {
             long card;

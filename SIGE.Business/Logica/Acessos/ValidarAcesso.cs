@@ -41,7 +41,7 @@ namespace SIGE.Business.Logica.Acessos
                 refLocal = ponto == null ? null : ponto.refAcessoLocal,
                 refAcessoRegra = result.AcessoRegraID,
                 refGrupoUtilizador = result.UtilizadorGrupoID,
-                Data = data, Hora = data, InOut = tipo,
+                Data = data, Hora = data, InOut = tipo, Manual = false,
                 TipoAcesso = result.Permit ? AccessValidation.Ok : AccessValidation.NotAuth,
                 Motivo = result.Motivo
             });
