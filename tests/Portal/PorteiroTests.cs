@@ -141,6 +141,14 @@ namespace SIGE.Tests.Portal
         }
 
         [Fact]
+        public void AUserWithoutAPhotoShowsThePlaceholder()
+        {
+            var portao = new HubTests.Portao();
+            var foto = Get("Imagem/View/" + (portao.Aluno.refImagem ?? 0), Porteiro(portao), false);
+            Assert.True(foto.Status == 200 && foto.Headers.Contains("Content-Type: image/svg+xml"), foto.ToString());
+        }
+
+        [Fact]
         public void PanicAlertsAndWhoIsInsideEachPlaceAreListed()
         {
             var portao = new HubTests.Portao();

@@ -101,7 +101,7 @@ namespace SIGEQuiosque.Controllers
         public ActionResult View(long id = 0)
         {
             var imagem = id > 0 ? App.DB2.FindByKey<DOImagem>(id) : null;
-            if (imagem == null || imagem.Imagem == null) return HttpNotFound();
+            if (imagem == null || imagem.Imagem == null) return File(Server.MapPath("~/Content/images/utilizador_foto_desconhecido_padding.svg"), "image/svg+xml");
             return File(imagem.Imagem, "image/" + (imagem.Nome != null && imagem.Nome.EndsWith(".png", StringComparison.OrdinalIgnoreCase) ? "png" : "jpeg"));
         }
     }
