@@ -50,6 +50,18 @@ namespace SIGE.Tests.JalroDex
         }
 
         [Fact]
+        public void AStatementsRunningBalanceIsTheAccountsBalanceAfterEachDocument()
+        {
+            DOUtilizador aluno;
+            var cookie = Aluno("8383", out aluno);
+            var conta = aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value;
+            Assert.True(DocOperations.Carregamento(10m, conta).Ok && DocOperations.Carregamento(5m, conta).Ok);
+
+            var linhas = Rows(_site.Get("/Transactions/GetDocumentosByConta?TipoConta=1&page=1&pageSize=50", cookie: cookie)).OrderBy(l => (long)l["ID"]);
+            Assert.Equal(new[] { 10m, 15m }, linhas.Select(l => (decimal)l["Saldo"]));
+        }
+
+        [Fact]
         public void AGatewayTopUpStaysPendingUntilItsPaidCallbackTopsUpTheAccountOnce()
         {
             DOUtilizador aluno;

@@ -368,7 +368,7 @@ namespace JalroDex.Controllers
       {
         // The first row starts from the plan's balance at that row's date, so the running balance
         // continues from earlier movements rather than starting at zero.
-        var saldo = DOPlanoCC.GetSaldoAData(planoid, lstTrans[0].Data);
+        var saldo = -DOPlanoCC.GetSaldoAData(planoid, lstTrans[0].Data);
         lstTrans[0].Saldo = saldo;
 
         for (int i = 1; i < lstTrans.Count; i++)
