@@ -274,6 +274,7 @@ namespace QuabeLor.Core.DataObjects
             if (target.IsInstanceOfType(value)) return value;
             if (target.IsEnum) return Enum.ToObject(target, System.Convert.ChangeType(value, Enum.GetUnderlyingType(target)));
             if (target == typeof(TimeSpan) && value is DateTime) return ((DateTime)value).TimeOfDay;
+            if (target == typeof(DateTime) && value is TimeSpan) return DateTime.Today.Add((TimeSpan)value);
             if (target == typeof(bool) && value is string) return (string)value == "1" || ((string)value).Equals("true", StringComparison.OrdinalIgnoreCase);
             return System.Convert.ChangeType(value, target, System.Globalization.CultureInfo.InvariantCulture);
         }

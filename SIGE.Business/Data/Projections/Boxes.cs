@@ -11,8 +11,8 @@ namespace SIGE.Business.Data.Projections
         public long refPeriodo { get; set; }
         public int Quantidade { get; set; }
         public long refProduto { get; set; }
-        public TimeSpan? HoraInicioLevantamento { get; set; }
-        public TimeSpan? HoraFimLevantamento { get; set; }
+        public DateTime? HoraInicioLevantamento { get; set; }
+        public DateTime? HoraFimLevantamento { get; set; }
         public string NomeAgenda { get; set; }
         public DateTime? Data { get; set; }
         public long? refBoxLevantamentoConfiguracao { get; set; }
@@ -32,8 +32,9 @@ namespace SIGE.Business.Data.Projections
         public string Prato5 { get; set; }
     }
 
-    /// <summary>The box menus' list view's rows (the boxes on offer, BoxList).</summary>
-    public class BoxReservas : BoxList
+    /// <summary>The box menus' list view's model, whose rows are BoxList's: no member is a date, so its template reads the
+    /// pick-up hours as the answer's "/Date(ms)/" text.</summary>
+    public class BoxReservas
     {
     }
 
