@@ -88,7 +88,8 @@ namespace Kendo.Mvc.UI.Fluent
         public WindowPositionSettingsBuilder Top(int pixels) { Position["top"] = pixels.ToString(); return this; }
     }
 
-    /// <summary>A Kendo window over its content.</summary>
+    /// <summary>A Kendo window over its content; its handlers are the script's options only (no data-open, data-close: kendo.bind
+    /// of the window's element, as the pages' open handlers run it, would set them again and redraw its title bar).</summary>
     public class WindowBuilder : WidgetBuilder<WindowBuilder>
     {
         private readonly Dictionary<string, string> _options = new Dictionary<string, string>();
@@ -133,6 +134,7 @@ namespace Kendo.Mvc.UI.Fluent
         public override string ToHtmlString()
         {
             var tag = Tag("div", "window");
+            foreach (var e in EventHandlers) tag.Attributes.Remove("data-" + e.Key.ToLowerInvariant());
             tag.InnerHtml = _content;
             return WithInitScript(tag, "kendoWindow", _options);
         }

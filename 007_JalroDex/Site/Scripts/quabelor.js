@@ -136,3 +136,25 @@ quabelor.casa.removeSpecificAuthCall = function (id) { return $.post("/Access/Ap
 quabelor.casa.refreshSpecificAuthGrid = function () { $("#sg-grid-specific-auth").data("kendoGrid").dataSource.read(); };
 // The grid row the user chose last (selectedItem, which the inbox's handler shows as read).
 $(document).on("click", ".sg-grid-row", function () { window.selectedItem = $(this); });
+
+// A message's window (_NewMessage, _ForwardMessage): its recipients read from the list's data-read-url when the window opens;
+// its form posted to its data-send-url (a Result: an error shows its message, a success closes the window).
+quabelor.widget.abrirJanela = kendo.ui.Window.fn.open;
+kendo.ui.Window.fn.open = function () {
+    this.element.find("select[data-read-url]").each(function () {
+        var lista = $(this).empty();
+        $.get(lista.data("read-url"), function (destinatarios) {
+            $.each(destinatarios, function (i, d) { $("<option></option>").val(d.ID).text(d.Name).appendTo(lista); });
+        });
+    });
+    return quabelor.widget.abrirJanela.apply(this, arguments);
+};
+$(document).on("submit", "form[data-send-url]", function (e) {
+    e.preventDefault();
+    var form = $(this);
+    quabelor.ajax(form.data("send-url"), form.serialize(), function () {
+        quabelor.showAlertSuccess(quabelor.resources.Sucesso);
+        form.closest(".k-window-content").data("kendoWindow").close();
+        form[0].reset();
+    });
+});
