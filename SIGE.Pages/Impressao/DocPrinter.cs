@@ -1,3 +1,4 @@
+using QuabeLor.Core.Utils;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Impressao;
@@ -7,7 +8,8 @@ namespace SIGE.Pages
 {
     /// <summary>
     /// The till's tickets that are not the document itself, printed by the hardware service of the request's workstation
-    /// (on the printer PrinterDefaultName): meal vouchers (senhas) and a table's bill.
+    /// (on the printer PrinterDefaultName; without one, the server's own, as its service joins in lower case): meal vouchers
+    /// (senhas) and a table's bill.
     /// </summary>
     public static class DocPrinter
     {
@@ -52,7 +54,8 @@ namespace SIGE.Pages
 
         static void Imprime(Ticket ticket)
         {
-            HardwareHubInvoker.Instance.PrintTextTicketServer(App.Parametros.QuabeLor.PrinterDefaultName, 1, ticket.GetDocString());
+            HardwareHubInvoker.Instance.PrintTextTicketPosto(string.IsNullOrEmpty(App.HostName) ? SystemUtils.GetHostName().ToLowerInvariant() : App.HostName,
+                App.Parametros.QuabeLor.PrinterDefaultName, 1, ticket.GetDocString());
         }
     }
 }
