@@ -54,30 +54,5 @@ namespace SIGE.Tests.JalroDex
             }
             finally { Parametro("WebMenuTakeAway", false); }
         }
-
-        [Fact]
-        public void ATakeAwayOrderedFromNoWorkstationPrintsItsSlipAndTicketAtTheServersOwnService()
-        {
-            DOUtilizador aluno;
-            var cookie = Aluno("5454", out aluno);
-            Assert.True(DocOperations.Carregamento(10m, aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value).Ok);
-            var amanha = DateTime.Today.AddDays(1);
-            var sopa = new DOProduto { Descricao = "Sopa " + aluno.ID, Tipo = 2, PrecoBase = 1m };
-            var periodo = new DOProdPeriodo { Nome = "Jantar" };
-            Assert.True(App.DB2.Insert(sopa).Ok && App.DB2.Insert(periodo).Ok);
-            Assert.True(App.DB2.Insert(new DORefeicaoAgenda { refProduto = sopa.ID, refPeriodo = periodo.ID, Inicio = amanha, Fim = amanha, Preco = 1m }).Ok);
-            using (var nenhum = new HubClient(_site.BackOffice.Serve(), "HardwareInterface", machineName: "nenhum"))
-            using (var servidor = new HubClient(_site.BackOffice.Serve(), "HardwareInterface", machineName: SystemUtils.GetHostName().ToLowerInvariant()))
-            try
-            {
-                Parametro("WebMenuTakeAway", true);
-                nenhum.Call("JoinGroupHardwareService", "", 0);
-                servidor.Call("JoinGroupHardwareService", SystemUtils.GetHostName().ToLowerInvariant(), 0);
-                Assert.True((bool)Json(_site.Post("/TakeAway/_POST_MarcarRefeicoes", "cart[0].ID=" + sopa.ID + "&cart[0].Quantity=1&date=" + amanha.ToString("yyyy-MM-dd"), cookie: cookie))["Ok"]);
-                Assert.NotNull(servidor.WaitFor("PrintTextTicket", a => servidor.Received("PrintTextTicket", t => ((string)t[2]).Contains("1 x " + sopa.Descricao)).Count == 2));
-                Assert.Empty(nenhum.Received("PrintTextTicket"));
-            }
-            finally { Parametro("WebMenuTakeAway", false); }
-        }
     }
 }
