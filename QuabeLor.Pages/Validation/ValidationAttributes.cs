@@ -47,12 +47,12 @@ namespace QuabeLor.Pages.Validation
         }
     }
 
-    /// <summary>A number greater than zero (e.g. the ID of a row chosen in a form); an empty value is not one.</summary>
+    /// <summary>A number greater than zero (e.g. the ID of a row chosen in a form); an empty value is left to [Required].</summary>
     public class PositiveNumberAttribute : ValidationAttribute
     {
         public override bool IsValid(object value)
         {
-            return value != null && Convert.ToDecimal(value) > 0;
+            return value == null || Convert.ToDecimal(value) > 0;
         }
     }
 

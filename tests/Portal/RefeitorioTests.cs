@@ -368,7 +368,7 @@ namespace SIGE.Tests.Portal
             var refeicao = Marca(aluno, periodo, marcadas: 3);
             var url = "/Apps/WizardEntradaManualRefeitorio/ValidarSubmeter";
             var lugar = "&refeitorioId=" + _refeitorio.ID + "&periodoId=" + periodo.ID;
-            Assert.Equal(CalleNor.Strings.Tem_que_escolher_um_utilizador, (string)Json(Post(url, "WizardUserId=&RefNumber=1" + lugar, cookie))["Message"]);
+            Assert.Equal(CalleNor.Strings.Tem_que_escolher_um_utilizador + ".", (string)Json(Post(url, "WizardUserId=&RefNumber=1" + lugar, cookie))["Message"]);
             Assert.True((bool)Json(Post(url, "WizardUserId=" + aluno.ID + "&RefNumber=2" + lugar, cookie))["Ok"]);
             Assert.Equal(2, Consumidas(refeicao));
             var demais = Json(Post(url, "WizardUserId=" + aluno.ID + "&RefNumber=5" + lugar, cookie));
@@ -383,6 +383,22 @@ namespace SIGE.Tests.Portal
             Marca(outro, periodo, marcadas: 2);
             Assert.Equal("MULTIREF", (string)Json(Post(entrada, "tipo=1&value=" + outro.Processo + lugar, cookie))["Message"]);
             Assert.Equal(CalleNor.Strings.UtilizadorNaoEncontrado, (string)Json(Post(entrada, "tipo=0&value=1" + lugar, cookie))["Message"]);
+        }
+
+        [Fact]
+        public void AManualEntrysFirstSubmitWithNoNumberServesTheOnlyMealOrAsksHowMany()
+        {
+            var cookie = Entra(Chaves);
+            var periodo = Periodo();
+            long cartao;
+            var uma = Marca(Aluno(out cartao), periodo);
+            var duas = Marca(Aluno(out cartao), periodo, marcadas: 2);
+            var url = "/Apps/WizardEntradaManualRefeitorio/ValidarSubmeter";
+            var lugar = "&RefNumber=&refeitorioId=" + _refeitorio.ID + "&periodoId=" + periodo.ID;
+            Assert.True((bool)Json(Post(url, "WizardUserId=" + uma.refUtilizador + lugar, cookie))["Ok"]);
+            Assert.Equal(1, Consumidas(uma));
+            var pergunta = Json(Post(url, "WizardUserId=" + duas.refUtilizador + lugar, cookie));
+            Assert.Equal(new object[] { false, "MULTIREF", 2L }, new[] { "Ok", "Message", "Value" }.Select(k => ((JValue)pergunta[k]).Value));
         }
 
         [Fact]
