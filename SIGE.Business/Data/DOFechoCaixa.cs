@@ -27,6 +27,12 @@ namespace SIGE.Business.Data
             return GetCaixaAberta(plano) != null;
         }
 
+        /// <summary>The period's balance at <paramref name="ate"/>: its opening value and the movements since it opened (as its tickets count it).</summary>
+        public decimal Saldo(DateTime ate)
+        {
+            return ValorAbertura + Impressao.DocPrinterFactory.Movimentos(refPlano, DataAbertura, ate);
+        }
+
         /// <summary>Opens the till of that account (at the workstation: a till opened by the server, with nothing in it).</summary>
         public static Result AbrirCaixa(DOPlano plano, DOPosto posto)
         {
@@ -45,7 +51,7 @@ namespace SIGE.Business.Data
             var caixa = GetCaixaAberta(plano);
             if (caixa == null) return Result.Error<DOFechoCaixa>("A caixa não está aberta");
             caixa.DataFecho = App.DB2.Now;
-            caixa.ValorFecho = DOPlanoCC.GetSaldoAData(plano.ID, null);
+            caixa.ValorFecho = caixa.Saldo(caixa.DataFecho.Value);
             var r = App.DB2.UpdateProperties<DOFechoCaixa>(new { caixa.DataFecho, caixa.ValorFecho }, caixa.ID);
             return r.Ok ? Result.NewOk(caixa) : Result.Error<DOFechoCaixa>(r.Message);
         }

@@ -72,7 +72,7 @@ namespace SIGE.Business.Impressao
         }
 
         /// <summary>Debits less credits of the account between two moments.</summary>
-        static decimal Movimentos(long planoID, DateTime de, DateTime ate)
+        internal static decimal Movimentos(long planoID, DateTime de, DateTime ate)
         {
             return App.DB2.Query<DOPlanoCC>().Columns("coalesce(sum(Valor), 0)")
                 .Where("refPlano = @Plano and Data >= @De and Data <= @Ate").Parameters(new { Plano = planoID, De = de, Ate = ate }).Scalar<decimal>();

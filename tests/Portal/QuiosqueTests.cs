@@ -340,6 +340,20 @@ namespace SIGE.Tests.Portal
         }
 
         [Fact]
+        public void TheSecondPeriodsBalanceAndCloseCountOnlyItsOpeningAndMovements()
+        {
+            var q = NovoQuiosque(_site);
+            _cookie = q.Cookie;
+            var plano = Caixa(true);
+            Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = plano.ID, Valor = 7.3m, Data = DateTime.Now }).Ok);
+            Assert.Equal(7.3m, (decimal)Json(Send("/Apps/Quiosque/FecharCaixa", ""))["Value"]["Total"]);
+            Assert.True(App.DB2.Insert(new DOFechoCaixa { refPlano = plano.ID, DataAbertura = DateTime.Now }).Ok);
+            Assert.True(App.DB2.Insert(new DOPlanoCC { refPlano = plano.ID, Valor = 5, Data = DateTime.Now }).Ok);
+            Assert.Equal(5m, (decimal)Json(Send("/Apps/Quiosque/GetSaldoCaixa"))["Value"]["Saldo"]);
+            Assert.Equal(5m, (decimal)Json(Send("/Apps/Quiosque/FecharCaixa", ""))["Value"]["Total"]);
+        }
+
+        [Fact]
         public void DirectSaleInvoicesTheTaxpayerIntoTheOpenRegister()
         {
             var q = NovoQuiosque(_site);

@@ -28,13 +28,16 @@ namespace SIGEQuiosque.Controllers
             return Json(plano != null && DOFechoCaixa.CheckCaixaAberta(plano), JsonRequestBehavior.AllowGet);
         }
 
-        /// <summary>The register's name and balance (its ledger account's).</summary>
+        /// <summary>The register's name and balance (its open period's).</summary>
         public ActionResult GetSaldoCaixa()
         {
             var plano = App.Parametros.Contabilidade.PlanoCaixa;
             if (plano == null)
                 return Json(Result.Error("Plano de caixa não configurado"), JsonRequestBehavior.AllowGet);
-            return Json(Result.NewOk(new { plano.Nome, Codigo = plano.ID, Saldo = DOPlanoCC.GetSaldoAData(plano.ID, null) }), JsonRequestBehavior.AllowGet);
+            var caixa = DOFechoCaixa.GetCaixaAberta(plano);
+            if (caixa == null)
+                return Json(Result.Error("A caixa não está aberta"), JsonRequestBehavior.AllowGet);
+            return Json(Result.NewOk(new { plano.Nome, Codigo = plano.ID, Saldo = caixa.Saldo(App.DB2.Now) }), JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>Closes the register's open period; its ID (to print) and total.</summary>
