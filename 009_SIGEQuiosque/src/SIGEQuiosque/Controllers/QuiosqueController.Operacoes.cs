@@ -132,7 +132,8 @@ namespace SIGEQuiosque.Controllers
             return Json(Result.NewOk(venda.Value.ID));
         }
 
-        /// <summary>The card of the serial the reader read becomes the user's (a new card when the serial is unknown).</summary>
+        /// <summary>The card of the serial the reader read becomes the user's (a new card, numbered after the last, when the serial is unknown:
+        /// the kiosk's sign-in finds cards by number).</summary>
         [HttpPost]
         public ActionResult AssociarCartao(long userId, string serial)
         {
@@ -142,7 +143,8 @@ namespace SIGEQuiosque.Controllers
             if (cartao != null && cartao.refUtilizador.HasValue && cartao.refUtilizador != userId)
                 return Json(Result.Error("O cartão já está associado a outro utilizador"));
             if (cartao == null)
-                return Json(App.DB2.Insert(new DOCartao { refUtilizador = userId, Serial = serial, Estado = CartaoEstados.Activo }));
+                return Json(App.DB2.Insert(new DOCartao { refUtilizador = userId, Serial = serial, Estado = CartaoEstados.Activo,
+                                                          CardNumber = App.DB2.Query<DOCartao>().Columns("coalesce(max(CardNumber), 0) + 1").Scalar<long>() }));
             return Json(App.DB2.UpdateProperties<DOCartao>(new { refUtilizador = (long?)userId, Estado = (CartaoEstados?)CartaoEstados.Activo }, cartao.ID));
         }
 
