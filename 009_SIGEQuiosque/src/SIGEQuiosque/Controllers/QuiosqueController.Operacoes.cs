@@ -28,13 +28,16 @@ namespace SIGEQuiosque.Controllers
             return Json(plano != null && DOFechoCaixa.CheckCaixaAberta(plano), JsonRequestBehavior.AllowGet);
         }
 
-        /// <summary>The register's name and balance (its ledger account's).</summary>
+        /// <summary>The register's name and balance (its open period's).</summary>
         public ActionResult GetSaldoCaixa()
         {
             var plano = App.Parametros.Contabilidade.PlanoCaixa;
             if (plano == null)
                 return Json(Result.Error("Plano de caixa não configurado"), JsonRequestBehavior.AllowGet);
-            return Json(Result.NewOk(new { plano.Nome, Codigo = plano.ID, Saldo = DOPlanoCC.GetSaldoAData(plano.ID, null) }), JsonRequestBehavior.AllowGet);
+            var caixa = DOFechoCaixa.GetCaixaAberta(plano);
+            if (caixa == null)
+                return Json(Result.Error("A caixa não está aberta"), JsonRequestBehavior.AllowGet);
+            return Json(Result.NewOk(new { plano.Nome, Codigo = plano.ID, Saldo = caixa.Saldo(App.DB2.Now) }), JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>Closes the register's open period; its ID (to print) and total.</summary>
@@ -129,7 +132,8 @@ namespace SIGEQuiosque.Controllers
             return Json(Result.NewOk(venda.Value.ID));
         }
 
-        /// <summary>The card of the serial the reader read becomes the user's (a new card when the serial is unknown).</summary>
+        /// <summary>The card of the serial the reader read becomes the user's (a new card, numbered after the last, when the serial is unknown:
+        /// the kiosk's sign-in finds cards by number).</summary>
         [HttpPost]
         public ActionResult AssociarCartao(long userId, string serial)
         {
@@ -139,7 +143,8 @@ namespace SIGEQuiosque.Controllers
             if (cartao != null && cartao.refUtilizador.HasValue && cartao.refUtilizador != userId)
                 return Json(Result.Error("O cartão já está associado a outro utilizador"));
             if (cartao == null)
-                return Json(App.DB2.Insert(new DOCartao { refUtilizador = userId, Serial = serial, Estado = CartaoEstados.Activo }));
+                return Json(App.DB2.Insert(new DOCartao { refUtilizador = userId, Serial = serial, Estado = CartaoEstados.Activo,
+                                                          CardNumber = App.DB2.Query<DOCartao>().Columns("coalesce(max(CardNumber), 0) + 1").Scalar<long>() }));
             return Json(App.DB2.UpdateProperties<DOCartao>(new { refUtilizador = (long?)userId, Estado = (CartaoEstados?)CartaoEstados.Activo }, cartao.ID));
         }
 
