@@ -128,9 +128,7 @@ var quabelor = quabelor || {};
 
     // the accesses consult and the timetable: the user's accesses
     especializa("WizardConsultaDeAcessos", {
-        updateUserInfo: function () { this.setSelectedUser(); return true; },
-        accessDetails: function () { this.setSelectedUser(); return this.gridAcessosByUtilizadorUpdate(); },
-        schedulerUpdate: function () { return true; }
+        accessDetails: function () { this.setSelectedUser(); return this.gridAcessosByUtilizadorUpdate(); }
     });
     especializa("WizardConsultarHorario", { schedulerUpdate: function () { this.setSelectedUser(); return true; } });
     // the accesses' history: the access (AcessoID) and its user (ID) chosen in the list fill step 2's fields of their names
