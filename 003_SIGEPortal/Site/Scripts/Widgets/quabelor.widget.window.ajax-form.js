@@ -17,7 +17,7 @@ quabelor.widget = quabelor.widget || {};
             minWidth: options.minWidth,
             maxWidth: options.maxWidth,
             modal: options.modal !== false,
-            content: source.url ? { url: source.url, data: options.data } : undefined,
+            content: source.url ? { url: source.url, data: options.routeData } : undefined,
             iframe: false,
             deactivate: function () { this.destroy(); }
         }).data("kendoWindow");
@@ -31,7 +31,7 @@ quabelor.widget = quabelor.widget || {};
         return openWindow(options, { html: html });
     };
 
-    // the partial view of controller/action (with options.data)
+    // the partial view of controller/action (with options.routeData)
     quabelor.widget.showWindowAjaxPartialView = function (options) {
         return openWindow(options, { url: quabelor.siteRoot() + "/" + options.controller + "/" + options.action });
     };
