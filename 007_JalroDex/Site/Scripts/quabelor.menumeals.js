@@ -1,6 +1,7 @@
 // The menu booking page's jQuery plugin (MenuMeals/Index): the week's menus (urlLoad: LoadMenuMeals) by day and kind, each item
 // drawn with the page's template (itemTemplateId); a click chooses an item (one of each kind a day, not of a meal consumed) and
-// the submit button saves the days changed (urlSave: SaveMeals). Methods: "loadCurrentWeek".
+// the submit button saves the days changed (urlSave: SaveMeals). Methods: "loadCurrentWeek", also as .data("quabelorMenuMeals")
+// .loadCurrentWeek() of the element or of its days' box (#menu-meals-main-container, which the kiosk's template calls).
 (function ($) {
     var ordem = [2, 1, 6, 3, 7], nomes = { 2: "Sopa", 1: "Prato", 6: "Salada", 3: "Sobremesa", 7: "Bebida" }; // MenuComponenteTipos
 
@@ -61,6 +62,7 @@
             return this.each(function () {
                 var $this = $(this);
                 $this.data("menuMeals", { options: options, semana: moment().startOf("isoWeek"), itens: [], mudados: {} });
+                $this.find(".menu-meals-days").addBack().data("quabelorMenuMeals", { loadCurrentWeek: function () { return methods.loadCurrentWeek.apply($this); } });
                 $this.find("[data-calendar-nav]").on("click", function () {
                     var passo = $(this).data("calendar-nav") === "prev" ? -7 : $(this).data("calendar-nav") === "next" ? 7 : 0;
                     if (!passo) return;
