@@ -137,7 +137,7 @@ quabelor.casa.refreshSpecificAuthGrid = function () { $("#sg-grid-specific-auth"
 // The grid row the user chose last (selectedItem, which the inbox's handler shows as read).
 $(document).on("click", ".sg-grid-row", function () { window.selectedItem = $(this); });
 
-// A message's window (_NewMessage, _ForwardMessage): its recipients read from the list's data-read-url when the window opens;
+// A message's window (_NewMessage, _ForwardMessage): a plain list's recipients read from its data-read-url when the window opens;
 // its form posted to its data-send-url (a Result: an error shows its message, a success closes the window).
 quabelor.widget.abrirJanela = kendo.ui.Window.fn.open;
 kendo.ui.Window.fn.open = function () {
