@@ -44,6 +44,16 @@ var quabelor = quabelor || {};
         return function () { return { text: $(input).val() }; };
     };
 
+    // each field of an answer into the wizard form's field of its name (a checkbox's state; a date as the form shows it)
+    function preenche(valores) {
+        var $form = $("#mio-wizard-form");
+        $.each(valores || {}, function (campo, valor) {
+            if (typeof valor === "boolean") $form.find(":checkbox[name='" + campo + "']").prop("checked", valor);
+            else $form.find("[name='" + campo + "']").val(/^\/Date\(/.test(valor) ? kendo.toString(kendo.parseDate(valor), campo === "Time" ? "dd/MM/yyyy HH:mm" : "dd/MM/yyyy") : valor);
+        });
+        return $form;
+    }
+
     function mostra(resultado) {
         if (resultado.Ok) quabelor.showAlertSuccess(resultado.Message || "OK");
         else quabelor.showAlertError(resultado.Message);
@@ -134,13 +144,8 @@ var quabelor = quabelor || {};
     // the accesses' history: the access (AcessoID) and its user (ID) chosen in the list fill step 2's fields of their names
     especializa("WizardHistoricoDeAcessos", {
         updateUserInfo: function (id, acessoID) {
-            var $form = $("#mio-wizard-form");
             return $.ajax({ url: this.options.ajaxUrl, data: { ID: id, AcessoID: acessoID }, cache: false }).then(function (r) {
-                $.each(r.Value || {}, function (campo, valor) {
-                    if (typeof valor === "boolean") $form.find(":checkbox[name='" + campo + "']").prop("checked", valor);
-                    else $form.find("[name='" + campo + "']").val(/^\/Date\(/.test(valor) ? kendo.toString(kendo.parseDate(valor), campo === "Time" ? "dd/MM/yyyy HH:mm" : "dd/MM/yyyy") : valor);
-                });
-                $form.find(".user-photo-container").html($("<img/>").attr("src", r.Value ? r.Value.ImageURL : ""));
+                preenche(r.Value).find(".user-photo-container").html($("<img/>").attr("src", r.Value ? r.Value.ImageURL : ""));
                 return true;
             });
         },
@@ -149,14 +154,21 @@ var quabelor = quabelor || {};
     // the alerts' history: one step only, nothing to fill
     especializa("WizardHistoricoAlertas", { updateUserInfo: function () { return true; } });
 
-    // the meetings: the meeting chosen in its grid, the guardian in or out
+    // the meetings' form tells whether the class director was told with these toasts: the page's messages
+    quabelor.widget = quabelor.widget || {};
+    quabelor.widget.showToastSuccess = quabelor.widget.showToastSuccess || quabelor.showAlertSuccess;
+    quabelor.widget.showToastError = quabelor.widget.showToastError || quabelor.showAlertError;
+
+    // the meetings: the meeting chosen in its grid (its row, with the direction, sent to ajaxUrl fills step 2's fields), the
+    // guardian in or out
     especializa("WizardReunioes", {
-        setSelectedRe: function () {
+        setSelectedReuniao: function () {
             var item = this.selecionado();
-            if (item) $("#WizardReuniaoId").val(item.Id);
-            return !!item;
+            if (!item) return false;
+            var dados = $.extend(item.toJSON(), { WizardReuniaoId: item.Id, Direction: $("#Direction").val() });
+            return $.ajax({ url: this.options.ajaxUrl, type: "POST", data: dados, traditional: true }).then(function (r) { preenche(r); return true; });
         },
-        sentido: function (valor) { $("#Direction").val(valor); return this.setSelectedRe(); },
+        sentido: function (valor) { $("#Direction").val(valor); return this.setSelectedReuniao(); },
         accessButtonEntrada: function () { return this.sentido(1); },
         accessButtonSaida: function () { return this.sentido(9); }
     });
