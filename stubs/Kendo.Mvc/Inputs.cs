@@ -30,6 +30,7 @@ namespace Kendo.Mvc.UI.Fluent
             var tag = Tag("input", "autocomplete");
             var settings = new Dictionary<string, string>(Options);
             if (Source != null) settings["dataSource"] = SourceJs();
+            else settings["noDataTemplate"] = "false"; // (a search box without suggestions opens no "No data found." list)
             return WithInitScript(tag, "kendoAutoComplete", settings);
         }
     }

@@ -24,11 +24,13 @@ var quabelor = quabelor || {};
                 var $input = $(input), widget = $input.data("kendoDropDownList") || $input.data("kendoAutoComplete");
                 valores[parametro] = widget ? widget.value() : $input.val();
             });
+            that.lidos = JSON.stringify(valores);
             return valores;
         };
+        // reads again when the filters' values are not those of the last read (a search box's blur leaves them as they were)
         that.filterChange = function () {
-            var g = $(grid).data("kendoGrid");
-            if (g) g.dataSource.read();
+            var g = $(grid).data("kendoGrid"), lidos = that.lidos;
+            if (g && JSON.stringify(that.filterApply()) !== lidos) g.dataSource.read();
         };
         that.onGridDataBound = function () { };
         quabelor.grids[grid.replace("#", "")] = that;
