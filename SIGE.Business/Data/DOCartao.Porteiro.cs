@@ -66,7 +66,7 @@ namespace SIGE.Business.Data
         }
 
         /// <summary>
-        /// The user returns the lent card <paramref name="cartao"/>, which no one holds any more; with
+        /// The user returns the lent card <paramref name="cartao"/>, a visitors' card again that no one holds; with
         /// <paramref name="reativaCartao"/>, the user's own card annulled last is active again.
         /// </summary>
         public static Result<string> DevolveCartao(DOCartao cartao, long utilizadorID, bool reativaCartao)
@@ -75,6 +75,7 @@ namespace SIGE.Business.Data
             using (var scope = App.DB2.GetTransationScope())
             {
                 cartao.refUtilizador = null;
+                cartao.Tipo = CartaoTipos.Visitante;
                 Result gravado = App.DB2.Save(cartao);
                 var proprio = App.DB2.Query<DOCartao>().Where("refUtilizador = @Utilizador and Estado = @Anulado and Tipo <> @Temporario")
                     .Parameters(new { Utilizador = utilizadorID, Anulado = (int)CartaoEstados.Anulado, Temporario = (int)CartaoTipos.TemporarioSubstituicao })

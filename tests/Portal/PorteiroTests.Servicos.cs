@@ -289,7 +289,7 @@ namespace SIGE.Tests.Portal
         public void ACardIsReplacedByATemporaryOneForAReasonAndReturnedWhichReactivatesTheUsersOwn()
         {
             var portao = new HubTests.Portao();
-            var temporario = new DOCartao { CardNumber = new Random().Next(100000000, int.MaxValue), Estado = CartaoEstados.Activo };
+            var temporario = new DOCartao { CardNumber = new Random().Next(100000000, int.MaxValue), Tipo = CartaoTipos.Visitante, Estado = CartaoEstados.Activo };
             Assert.True(App.DB2.Insert(temporario).Ok);
             var motivo = new DOMotivo { Nome = HubTests.Nome("Perdido") };
             Assert.True(App.DB2.Insert(motivo).Ok);
@@ -319,6 +319,7 @@ namespace SIGE.Tests.Portal
             Assert.Null(App.DB2.FindByKey<DOCartao>(temporario.ID).refUtilizador);
             Assert.Equal(CartaoEstados.Activo, App.DB2.FindByKey<DOCartao>(portao.Cartao.ID).Estado);
             Assert.Equal(0, temporarios());
+            Assert.Equal(temporario.ID, (long)((JArray)Post("Grids/GridProcuraVisitantesAtribuirCartao_Read", "numCartao=" + temporario.CardNumber, cookie)["Data"]).Single()["Value1"]);
             Assert.Equal("O utilizador não tem cartão de substituição", Valor(valida("WizardUserId=" + portao.Aluno.ID + "&command=Devolver")));
         }
 
