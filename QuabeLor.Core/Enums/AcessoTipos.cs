@@ -12,6 +12,9 @@ namespace QuabeLor.Core.Enums
         /// <summary>No direction (the SQL's "Indefinido").</summary>
         Indefinido = Unknown,
         Entrada = 1,
+        /// <summary>An escorted pupil's entry or exit (below), recorded at the gatehouse with the escort; the two aliases' places
+        /// make Mono's ToString name the values Entrada and Saida.</summary>
+        AcompanhadoEntrada = Entrada,
         /// <summary>Either direction (a door opened by hand lets one through either way).</summary>
         Ambos = 2,
         Fora = 3,
@@ -34,8 +37,6 @@ namespace QuabeLor.Core.Enums
         Identificacao = ERRO_IDENTIFICACAO,
         /// <summary>The door was left open.</summary>
         ERRO_AOPEN = 14,
-        /// <summary>An escorted pupil's entry or exit, recorded at the gatehouse with the escort.</summary>
-        AcompanhadoEntrada = Entrada,
         AcompanhadoSaida = Saida
     }
 

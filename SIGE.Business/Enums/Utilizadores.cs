@@ -1,12 +1,10 @@
 namespace SIGE.Business.Enums
 {
-    /// <summary>The kind of a user (tblUtilizador.Tipo).</summary>
+    /// <summary>The kind of a user (tblUtilizador.Tipo); Aluno and Docente follow their aliases, so Mono's ToString names them so.</summary>
     public enum UtilizadorGrupoTipos
     {
         /// <summary>No kind given.</summary>
         Grupo = 0,
-        Aluno = 1,
-        Docente = 2,
         /// <summary>Staff, as the teachers' lookups search them.</summary>
         DocenteOuColaborador = Docente,
         NaoDocente = 3,
@@ -18,8 +16,10 @@ namespace SIGE.Business.Enums
         Visitante = 8,
         /// <summary>A teacher, as the timetable's queries name the teaching staff.</summary>
         Professor = Docente,
+        Docente = 2,
         /// <summary>A pupil with a guardian (the pupil's timetable is the class's unless it has its own).</summary>
         AlunoEncarregado = Aluno,
+        Aluno = 1,
         /// <summary>A user whose timetable is always its own.</summary>
         Zalreno = NaoDocente
     }
