@@ -147,7 +147,7 @@ var quabelor = quabelor || {};
     especializa("WizardHistoricoDeAcessos", {
         updateUserInfo: function (id, acessoID) {
             return $.ajax({ url: this.options.ajaxUrl, data: { ID: id, AcessoID: acessoID }, cache: false }).then(function (r) {
-                preenche(r.Value).find(".user-photo-container").html($("<img/>").attr("src", r.Value ? r.Value.ImageURL : ""));
+                preenche(r.Value).find(".user-photo-container").html($("<img/>").attr("src", r.Value && r.Value.ImageURL || quabelor.siteRoot() + "/Content/images/utilizador_foto_desconhecido_padding.svg"));
                 return true;
             });
         },
