@@ -158,8 +158,8 @@ var quabelor = quabelor || {};
 
     // the meetings' form tells whether the class director was told with these toasts: the page's messages
     quabelor.widget = quabelor.widget || {};
-    quabelor.widget.showToastSuccess = quabelor.widget.showToastSuccess || quabelor.showAlertSuccess;
-    quabelor.widget.showToastError = quabelor.widget.showToastError || quabelor.showAlertError;
+    quabelor.widget.showToastSuccess = quabelor.showAlertSuccess;
+    quabelor.widget.showToastError = quabelor.showAlertError;
 
     // the meetings: the meeting chosen in its grid (its row, with the direction, sent to ajaxUrl fills step 2's fields), the
     // guardian in or out
