@@ -27,9 +27,19 @@ namespace Microsoft.Owin.Host.SystemWeb
         static readonly Lazy<Func<IDictionary<string, object>, Task>> App =
             new Lazy<Func<IDictionary<string, object>, Task>>(BuildApp, LazyThreadSafetyMode.ExecutionAndPublication);
 
+        // The request's thread waits for the OWIN application within the step: Mono's pipeline waits for the whole request
+        // on that thread anyway, and an asynchronous step's answer called back from another thread just after the step's
+        // call returned, before the pipeline's wait, was lost (the request never ended: a hub call's answer never came).
+        // The step has no execution timeout, as a long poll waits up to 110 s for a message.
         public void Init(HttpApplication application)
         {
-            application.AddOnPostAuthenticateRequestAsync(BeginRequest, EndRequest);
+            application.PostAuthenticateRequest += (sender, e) =>
+            {
+                var context = ((HttpApplication)sender).Context;
+                if (!IsOwinPath(context.Request)) return;
+                context.Server.ScriptTimeout = int.MaxValue;
+                Run(context).GetAwaiter().GetResult();
+            };
         }
 
         public void Dispose()
@@ -50,47 +60,6 @@ namespace Microsoft.Owin.Host.SystemWeb
             startup.StartupType.GetMethod(string.IsNullOrEmpty(startup.MethodName) ? "Configuration" : startup.MethodName, new[] { typeof(IAppBuilder) })
                 .Invoke(Activator.CreateInstance(startup.StartupType), new object[] { app });
             return (Func<IDictionary<string, object>, Task>)app.Build(typeof(Func<IDictionary<string, object>, Task>));
-        }
-
-        static IAsyncResult BeginRequest(object sender, EventArgs e, AsyncCallback callback, object state)
-        {
-            var context = ((HttpApplication)sender).Context;
-            if (!IsOwinPath(context.Request))
-            {
-                var nothing = new CompletedSynchronously(state);
-                if (callback != null) callback(nothing); // (Mono's pipeline goes on when called back, also from within here)
-                return nothing;
-            }
-            var done = new TaskCompletionSource<object>(state);
-            Action<Task> finish = t =>
-            {
-                if (t.IsFaulted) done.SetException(t.Exception.InnerExceptions);
-                else done.SetResult(null);
-                HttpContext.Current = context; // the rest of the request's pipeline runs on this thread
-                if (callback != null) callback(done.Task);
-            };
-            // an answer done within this call is called back from here: from another thread, between this call's return and
-            // the pipeline's wait, it would run the rest of the pipeline on both threads (two answers, headers in the body)
-            var run = Run(context);
-            if (run.IsCompleted) finish(run);
-            else run.ContinueWith(finish);
-            return done.Task;
-        }
-
-        static void EndRequest(IAsyncResult result)
-        {
-            var task = result as Task;
-            if (task != null) task.GetAwaiter().GetResult();
-        }
-
-        /// <summary>The step of a request that is not the OWIN application's: nothing to wait for.</summary>
-        class CompletedSynchronously : IAsyncResult
-        {
-            public CompletedSynchronously(object state) { AsyncState = state; }
-            public object AsyncState { get; private set; }
-            public WaitHandle AsyncWaitHandle { get { return new ManualResetEvent(true); } }
-            bool IAsyncResult.CompletedSynchronously { get { return true; } }
-            public bool IsCompleted { get { return true; } }
         }
 
         static bool IsOwinPath(HttpRequest request)
