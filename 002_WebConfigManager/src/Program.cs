@@ -351,8 +351,7 @@ namespace WebConfigManager
         /// <summary>
         /// The rule matches every URL while HTTPS is off and issues a permanent redirect to the
         /// same host and path. appendQueryString is false because REQUEST_URI already carries the
-        /// query string. Each call appends another rule with the same name, and no check for an
-        /// existing one is made.
+        /// query string. When a rule with the same name already exists, nothing is appended.
         /// </summary>
         public void AddRedirectHttps()
         {
@@ -393,6 +392,11 @@ namespace WebConfigManager
             {
                 rulesNode = _doc.CreateElement("rules", _systemWebServer.NamespaceURI);
                 rewriteNode.AppendChild(rulesNode);
+            }
+            foreach (XmlNode existingRule in rulesNode.ChildNodes)
+            {
+                if (existingRule.Name == "rule" && string.Equals(existingRule.Attributes?["name"]?.Value, "Redirect to https", StringComparison.OrdinalIgnoreCase))
+                    return;
             }
             rulesNode.AppendChild(ruleNode);
         }

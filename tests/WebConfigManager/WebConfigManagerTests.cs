@@ -111,6 +111,10 @@ namespace SIGE.Tests.WebConfigManager
             Assert.Equal("{HTTPS}", rule.Element("conditions").Element("add").Attribute("input").Value);
             Assert.NotEmpty(doc.Descendants("elmah"));
             Assert.Equal("Off", doc.Root.Element("system.web").Element("customErrors").Attribute("mode").Value);
+
+            // a second run adds no second rule of the same name
+            doc = RunTool(dir, "add-https");
+            Assert.Single(doc.Root.Element("system.webServer").Element("rewrite").Element("rules").Elements("rule"));
         }
 
         [Fact]
