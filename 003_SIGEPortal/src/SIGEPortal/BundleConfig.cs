@@ -712,8 +712,8 @@ namespace SIGEPortal
                 .Include(bundleJqueryUI)
                 );
 
-            /* Bundles PDFJS Less */
-            bundles.Add(new LessBundle("~/bundles/pdf")
+            /* Bundles PDFJS */
+            bundles.Add(new ScriptBundle("~/bundles/pdf")
                           .Include("~/Scripts/pdfjs/viewer.js"));
 
             // Clearing first drops the framework's default ignore patterns, so only the three
