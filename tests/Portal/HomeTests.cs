@@ -169,7 +169,7 @@ namespace SIGE.Tests.Portal
         [Fact]
         public void KioskListsAUsersMessagesNewestFirstAndReadsOne()
         {
-            SignIn("Quiosque Operador", false);
+            SignIn("Quiosque Operador", false, new[] { "AppQuiosque" });
             var aluno = new DOUtilizador { Nome = "Aluno Quiosque" };
             Assert.True(App.DB2.Insert(aluno).Ok);
             var antiga = Mensagem("Antiga", aluno.ID, DateTime.Now.AddDays(-2));
@@ -186,6 +186,11 @@ namespace SIGE.Tests.Portal
             var alheia = Json(_site.Get("/Home/Mensagem_Read?mid=" + nova, cookie: _cookie));
             Assert.False((bool)alheia["Ok"]);
             Assert.Equal("Mensagem não encontrada", (string)alheia["Message"]);
+
+            // an operator without the kiosk's key reads no other user's messages
+            SignIn("Gestor Operador", false, new[] { "AppGestor" });
+            Assert.Equal(403, _site.Get("/Home/MensagensQuiosque_Read?userId=" + aluno.ID, cookie: _cookie).Status);
+            Assert.False((bool)Json(_site.Get("/Home/Mensagem_Read?mid=" + nova + "&userId=" + aluno.ID, cookie: _cookie))["Ok"]);
         }
 
         [Fact]

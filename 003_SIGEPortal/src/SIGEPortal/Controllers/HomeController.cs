@@ -381,6 +381,8 @@ namespace SIGEPortal.Controllers
                 UserInfo ui = ((SigeWebIdentity)User.Identity).UserInfo;
                 userId = ui.UserId;
             }
+            else if (userId != ((SigeWebIdentity)User.Identity).UserInfo.UserId && !App.CheckSecurity("AppQuiosque"))
+                return new HttpStatusCodeResult(403);
             var query = DOMensagemDestino.GetMensagensRecebidasByUtilizadorID(userId).OrderByDescending("DataEnvio");
             var result = query.ToDataSourceResult(request, m => new MensagemSimplesViewModel(m.MensagemDestinoID, m.DataEnvio, m.NomeRemetente, m.refImagemUtilizador,
                                                                                              m.Assunto, m.FlagLida, m.MensagemOrigemID));
@@ -424,6 +426,8 @@ namespace SIGEPortal.Controllers
                 UserInfo ui = ((SigeWebIdentity)User.Identity).UserInfo;
                 userId = ui.UserId;
             }
+            else if (userId != ((SigeWebIdentity)User.Identity).UserInfo.UserId && !App.CheckSecurity("AppQuiosque"))
+                return Json(Result.Error<MensagemCompletaViewModel>(Strings.Mensagem_nao_encontrada), JsonRequestBehavior.AllowGet);
 
             var mensagemViewModel = DOMensagemDestino.GetMensagensRecebidasByUtilizadorID(userId).Where("tblMensagemDestino.ID = @MensagemID").Parameters(new { MensagemID = mid })
                         .ToList().Select(m => new MensagemCompletaViewModel(m.MensagemDestinoID, m.DataEnvio, m.NomeRemetente, m.refImagemUtilizador,
