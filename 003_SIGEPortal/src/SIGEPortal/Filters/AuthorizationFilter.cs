@@ -273,7 +273,7 @@ namespace SIGEPortal.Filters
                     prop.PropertyType == typeof(Type))
                     continue;
 
-                var idAttr = ParameterValidationAttribute.Get(prop.PropertyType);
+                var idAttr = ParameterValidationAttribute.Get(prop);
                 if (IsInteger(prop.PropertyType))
                 {
                     if (idAttr != null)
@@ -300,8 +300,7 @@ namespace SIGEPortal.Filters
                 }
                 else if (prop.PropertyType.IsClass)
                 {
-                    recursionLevel++;
-                    idValue.AddRange(GetObjectParameterValidationAttribute(prop.GetValue(obj), recursionLevel));
+                    idValue.AddRange(GetObjectParameterValidationAttribute(prop.GetValue(obj), recursionLevel + 1));
                 }
             }
             return idValue;
@@ -315,6 +314,8 @@ namespace SIGEPortal.Filters
                 return ((Int64?)value).Value == id || ((Int64?)value) == 0;
             if (value.GetType() == typeof(Int64))
                 return ((Int64)value) == id || ((Int64)value) == 0;
+            if (value.GetType() == typeof(Int32))
+                return ((Int32)value) == id || ((Int32)value) == 0;
 
             return false;
         }
