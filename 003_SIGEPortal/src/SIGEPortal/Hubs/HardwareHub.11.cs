@@ -222,7 +222,7 @@ namespace SIGEPortal.Hubs
                 result.reason = MioResources.Strings.Aluno_nao_esta_matriculado_no_ano_letivo_atual;
                 return Tuple.Create(false, result);
             }
-            else if (Utilizador.CartaoAtivo.Tipo == CartaoTipos.Utilizador || Utilizador.CartaoAtivo.Tipo == CartaoTipos.Grupo)
+            else if (Utilizador.CartaoAtivo != null && (Utilizador.CartaoAtivo.Tipo == CartaoTipos.Utilizador || Utilizador.CartaoAtivo.Tipo == CartaoTipos.Grupo) && Utilizador.CartaoAtivo.Utilizador == null)
             {
                 LogDebug("NewCard: Cartão sem utilizador atribuído");
                 result.reason = MioResources.Strings.CartaoSemUtilizadorAtribuido;
