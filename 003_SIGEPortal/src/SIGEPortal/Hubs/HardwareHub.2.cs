@@ -36,7 +36,7 @@ namespace SIGEPortal.Hubs
         {
             DOBioTerminal terminal = DOBioTerminal.GetById(terminalID);
             DOCartao cartao = DOCartao.GetBySerial(cardSerial);
-            DOUtilizador Utilizador = cartao.Utilizador;
+            DOUtilizador Utilizador = cartao?.Utilizador;
             UserBlob ub;
 
             // Se for de terminais ou Dispositivos para grupo de Postos
@@ -68,6 +68,8 @@ namespace SIGEPortal.Hubs
                 LogDebug($"{refeicaoResultado.ToString()} ---> Sent to: {StartGroupNameRefeitorio + refeitorioID.ToString()}");
             }
 
+            if (Utilizador == null)
+                return new Tuple<bool, UserBlob>(false, null);
             ub = LoadUserBlob(Utilizador, 0);
                         
             return new Tuple<bool, UserBlob>(true, ub);
