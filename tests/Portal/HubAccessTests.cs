@@ -508,6 +508,10 @@ namespace SIGE.Tests.Portal
                 Assert.True(servico.Call<bool>("SupremaAcessos", terminal.ID, portao.Ponto.ID, new[] { evento }));
                 Assert.Single(App.DB2.FindByReference<DOBioLogAcesso>("refTerminal", terminal.ID).ToList(), l => l.refUtilizadorID == portao.Aluno.ID && l.SupremaLogID == 31);
                 Assert.Equal(AccessValidation.Nenhuma, portao.Acessos().Single().TipoAcesso);
+                // an event without a TNA key is an access too
+                var semTecla = new { ID = 32L, UserID = portao.Aluno.ID.ToString(), TnaKey = (int?)null, Time = DateTime.Now, Code = 55, Image = false, InOut = AcessoTipos.Entrada, AccessAllowed = (bool?)true };
+                Assert.True(servico.Call<bool>("SupremaAcessos", terminal.ID, portao.Ponto.ID, new[] { semTecla }));
+                Assert.Equal(2, portao.Acessos().Count);
                 using (Parametro("BiometriaUsaVariosCartoes", "true"))
                 using (Parametro("BiometriaUsaProcesso", "true"))
                     Assert.False(servico.Call<bool>("SupremaAcessos", terminal.ID, portao.Ponto.ID, new[] { evento }));

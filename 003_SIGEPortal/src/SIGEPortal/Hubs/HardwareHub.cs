@@ -403,7 +403,7 @@ namespace SIGEPortal.Hubs
                 }
                 if (utilizador == null) // Utilizador desactivado, utilizador enviado com processo t no inicio
                     continue;
-                var inOut = ObterTipoAcesso(tnas, e.TnaKey.Value, e.InOut, terminal.Sentido.GetValueOrDefault(), pontoAcesso.refAcessoLocal.GetValueOrDefault(), utilizador.ID, e.Time);
+                var inOut = ObterTipoAcesso(tnas, e.TnaKey, e.InOut, terminal.Sentido.GetValueOrDefault(), pontoAcesso.refAcessoLocal.GetValueOrDefault(), utilizador.ID, e.Time);
                 DOUtilizadorAcesso acesso = new DOUtilizadorAcesso()
                 {
                     Data = e.Time,
@@ -440,7 +440,7 @@ namespace SIGEPortal.Hubs
             return true;
         }
 
-        private AcessoTipos? ObterTipoAcesso(List<DOBioCodigoTna> tnaEventos, int tna, AcessoTipos sentido, AcessoTipos forcaSentido, long localID, long utilizadorID, DateTime data)
+        private AcessoTipos? ObterTipoAcesso(List<DOBioCodigoTna> tnaEventos, int? tna, AcessoTipos sentido, AcessoTipos forcaSentido, long localID, long utilizadorID, DateTime data)
         {
             if (sentido == AcessoTipos.Entrada || sentido == AcessoTipos.Fora)
                 return sentido;//Resultado final
