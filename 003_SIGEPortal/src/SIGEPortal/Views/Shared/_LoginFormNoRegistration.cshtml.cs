@@ -896,7 +896,7 @@ WriteLiteral("></button>\r\n");
 	#line hidden
 WriteLiteral("                        <button");
 
-WriteLiteral(" onclick=\"amaLogin()\"");
+WriteLiteral(" type=\"button\" onclick=\"amaLogin()\"");
 
 WriteLiteral(" style=\" background: #90B404; font-family: Arial; font-style: normal; font-weight" +
 ": bold; font-size: 21px; line-height: 24px; color: #FFFFFF; width: 43px; height:" +
