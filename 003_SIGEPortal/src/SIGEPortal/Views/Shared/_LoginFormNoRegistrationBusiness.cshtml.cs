@@ -344,6 +344,8 @@ WriteLiteral(" />\r\n");
 
 WriteLiteral("                                <button");
 
+WriteLiteral(" type=\"button\"");
+
 WriteLiteral(" onclick=\"amaLogin()\"");
 
 WriteLiteral(" style=\" background: #90B404; font-family: Arial; font-style: normal; font-weight" +
