@@ -74,7 +74,7 @@ public class ConnectionMapping
         var ListToReturn = new List<SignalRClientInfo>();
         _connections.Locked(list =>
         {
-            ListToReturn = list;
+            ListToReturn = list.ToList();
         });
         return ListToReturn;
     }
