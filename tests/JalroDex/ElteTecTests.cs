@@ -344,6 +344,10 @@ namespace SIGE.Tests.JalroDex
             Assert.Equal(new[] { "MB-2", " " }, erros.Select(e => (string)e["MyBrivozaID"]));
             Assert.Empty((JArray)Json(Call("POST", "Brivoza/UpdateMyBrivozaID", Inovar, new[] { entrada(aluno.NContribuinte, aluno.ExternalID, "MB-9") }, true))["Value"]);
             Assert.Equal("MB-9", App.DB2.FindByReference<DOUtilizadorMyBrivoza>("refUtilizador", aluno.ID).ToList().Single().MyBrivozaID);
+            // entries of two user types: each is checked against its own type's users
+            var misto = (JArray)Json(Call("POST", "Brivoza/UpdateMyBrivozaID", Inovar, new[] { entrada(aluno.NContribuinte, aluno.ExternalID, "MB-9"),
+                new { TipoUtilizador = 2, NIF = outro.NContribuinte, ExternalID = outro.ExternalID, MyBrivozaID = "MB-3" } }, true))["Value"];
+            Assert.Equal(new[] { "MB-3" }, misto.Select(e => (string)e["MyBrivozaID"]));
 
             var dados = (JArray)Json(Call("GET", "Brivoza/GetDadosMobiBrivoza?ano=" + ano.Ano, Inovar, null, true))["Value"];
             Assert.True((bool)dados.Single()["Bicas"]);

@@ -29,24 +29,21 @@ namespace ElteTec.Controllers
             if (alunosInovar == null || !alunosInovar.Any()) return Result.NewOk("");
 
             var errors = new List<AlunosInovar>();
-            // Entries are grouped by user type, but each pass still loops over the whole input,
-            // not just the current group.
+            // Entries are grouped by user type, and each pass loops over the current group only.
             foreach (var alunos in alunosInovar.GroupBy(x => x.TipoUtilizador))
             {
                 // A null user type falls back to the enum default through GetValueOrDefault.
                 var tipoInovar = alunos.First().TipoUtilizador.GetValueOrDefault();
                 var tipo = SincronizarInovarService.TipoUtilizadorInovarParaTipoUtilizadorSige(tipoInovar);
 
-                // NIFs are collected from the whole input and deduplicated, so the lookup queries
-                // every NIF once per type group.
-                var allNIFs = alunosInovar.Where(x => !string.IsNullOrWhiteSpace(x.NIF)).Select(x => x.NIF).Distinct().ToList();
+                // NIFs are collected from the current group and deduplicated.
+                var allNIFs = alunos.Where(x => !string.IsNullOrWhiteSpace(x.NIF)).Select(x => x.NIF).Distinct().ToList();
 
                 var externalIDsBrivoza = GetExternalIDsByTipoAndNIFs(tipo, allNIFs).ToLookup(k => k.NContribuinte);
-                // If no user matches, the method returns Ok with an empty string and drops any
-                // errors already gathered in earlier groups.
-                if (externalIDsBrivoza == null || !externalIDsBrivoza.Any()) return Result.NewOk("");
+                // If no user matches, every entry of the group is reported and the next group is processed.
+                if (externalIDsBrivoza == null || !externalIDsBrivoza.Any()) { errors.AddRange(alunos); continue; }
 
-                foreach (var aluno in alunosInovar)
+                foreach (var aluno in alunos)
                 {
                     // Each entry needs a NIF, an ExternalID and a MyBrivozaID; missing any of
                     // these marks it as an error.
