@@ -276,8 +276,10 @@ namespace ElteTec.Controllers
             Result<DODocumento> result = DocOperations.AutorizacaoDeCredito(valor, utilizadorSIGE.GetUtilizadorContaNormal().ID,
                                                                             App.Parametros.Multibanco.SerieAutorizacaoDeCredito, App.Parametros.Multibanco.PlanoAutorizacaoDeCredito);
 
-            // result.Ok is not checked, so a failed authorisation leaves Value unset and reading
-            // Total throws instead of returning an error.
+            // A failed authorisation returns the platform's message as an error.
+            if (!result.Ok)
+                return Result.Error<ApiCarregamentosResposta>(result.Message);
+
             return Result.NewOk(new ApiCarregamentosResposta()
             {
                 Montante = result.Value.Total.Value.ToString("C")
