@@ -165,7 +165,9 @@ namespace ElteTec.Controllers
         [HttpGet]
         public Result<Models.ApiUtilizadorMagic> GetUserInfoV2_Docente(string externalId)
         {
-            Models.ApiUtilizadorMagic apiUtilizador = GetUserInfo_ImplementationV2(externalId, null, 0, false).Value;
+            var res = GetUserInfo_ImplementationV2(externalId, null, 0, false);
+            if (!res.Ok) return res;
+            Models.ApiUtilizadorMagic apiUtilizador = res.Value;
             return Result<Models.ApiUtilizadorMagic>.NewOk(apiUtilizador);
         }
 
