@@ -373,6 +373,7 @@ namespace SIGE.Tests.JalroDex
 
             var credito = Json(Api("Carregamento/CarregamentoAutorizacaoCredito?" + u + "&valor=12.5", token, ""));
             Assert.True((bool)credito["Ok"], credito.ToString());
+            Assert.False((bool)Json(Api("Carregamento/CarregamentoAutorizacaoCredito?" + u + "&valor=0", token, ""))["Ok"]);
             Assert.Equal(12.5m, Json(Api("Utilizador/GetSaldoByUtilizadorID?" + u + "&tipoConta=1", token)).Value<decimal>());
 
             Assert.Equal("Não tem registo ativo na unicarwallet", (string)Json(Api("Carregamento/GetReferenciaMultibanco?" + u, token))["Message"]);

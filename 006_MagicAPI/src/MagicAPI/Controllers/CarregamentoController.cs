@@ -184,6 +184,8 @@ namespace MagicAPI.Controllers
             if (utilizador == null)
                 return Result.Error<ApiCarregamentoResposta>("Utilizador não encontrado");
             var r = DocOperations.AutorizacaoDeCredito(valor, utilizador.GetUtilizadorContaNormal().ID, App.Parametros.Multibanco.SerieAutorizacaoDeCredito, App.Parametros.Multibanco.PlanoAutorizacaoDeCredito);
+            if (!r.Ok)
+                return Result.Error<ApiCarregamentoResposta>(r.Message);
             return Result.NewOk(new ApiCarregamentoResposta() { Montante = r.Value.Total.Value.ToString("C") }, "Autorização de crédito realizada com sucesso");
         }
 
