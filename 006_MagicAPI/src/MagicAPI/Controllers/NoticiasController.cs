@@ -26,6 +26,8 @@ namespace MagicAPI.Controllers
         public HttpResponseMessage GetImagem(long imagemID)
         {
             DOImagem foto = App.DB2.Query<DOImagem>().Where("Tipo = 2 and ImagemID = @ID").Parameters(new { ID = imagemID }).FirstOrDefault(); ;
+            if (foto == null)
+                return new HttpResponseMessage(HttpStatusCode.NotFound);
 
             MemoryStream stream = new MemoryStream();
             foto.Foto.Save(stream, ImageFormat.Jpeg);
