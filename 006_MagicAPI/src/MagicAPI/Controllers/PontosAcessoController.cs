@@ -23,7 +23,7 @@ namespace MagicAPI.Controllers
             DOUtilizador u = DOUtilizador.GetById(utilizadorID);
             List<DOAcessoRegra> pontosAcesso = DOAcessoRegra.RegrasUtilizador(utilizadorID).Union(DOAcessoRegra.RegrasGrupo(utilizadorID)).ToList();
 
-            if (u.UsaAcessoEscolar == true) //Ponto acesso escolar
+            if (u != null && u.UsaAcessoEscolar == true) //Ponto acesso escolar
             {
                 DOAcessoRegra regra = App.DB2.FindByKey<DOAcessoRegra>(u.refAcessoRegraEscolar);
                 if (regra != null)
