@@ -65,6 +65,8 @@ namespace MagicAPI.Controllers
                                        .FirstOrDefault(p => p.Refeitorios.Any(r => r.ID == refeitorioID)
                                                          && p.Produto.ID == produtoID
                                                          && p.Periodo.ID == periodoID);
+            if (agenda == null)
+                return new ApiEmenta();
             DORefeicaoAgenda DOagenda = App.DB2.FindByKey<DORefeicaoAgenda>(agenda.ID, true);
             var RegraID = DOagenda.refRefeicaoRegra;
             DORefeicaoRegra regra = App.DB2.FindByKey<DORefeicaoRegra>(RegraID);
