@@ -165,10 +165,7 @@ namespace JalroDex
                 .Include("~/Content/kendo/kendo.common-bootstrap.min.css")
                 .Include("~/Content/quabelor.kendo.bootstrap.css")
                 .Include("~/Content/jquery-ui.min.css")
-                .Include("~/Content/vegas.min.css")
-                .IncludeDirectory("~/Content/kendo/Bootstrap/", "*.png")
-                .IncludeDirectory("~/Content/Bootstrap/", "*.png")
-                .IncludeDirectory("~/Content/kendo/Bootstrap/", "*.gif"));
+                .Include("~/Content/vegas.min.css"));
 
             // LessBundle compiles Site.less through dotless, which is also where the ie8-rotate
             // function becomes available.
