@@ -48,8 +48,8 @@ namespace JalroDex.Controllers
             var userId = ((SigeWebIdentity)this.User.Identity).UserInfo.UserId;
             var anoLectivo = DOAnoLectivo.GetAnoLectivoActivo();
             // Reads the standing exit permissions for the current user in the active school year.
-            // FirstOrDefault can yield null when no row exists for that year, and the next
-            // assignment would then fail.
+            // FirstOrDefault can yield null when no row exists for that year; the view then says
+            // there is nothing to show.
             var acessos = App.DB2.Query<DOUtilizadorAnoLectivo>().Where("refUtilizador = @refUtilizador AND refAnoLectivo = @refAnoLectivo")
                 .Parameters(new { refUtilizador = userId, refAnoLectivo = anoLectivo.ID })
                 .Columns(new[] { "tblUtilizadorAnoLectivo.refUtilizador", "tblUtilizadorAnoLectivo.AcessoLivre AS PermissaoTotal", "tblUtilizadorAnoLectivo.AcessoUltimoTempo AS UltimosTempos"
@@ -59,7 +59,8 @@ namespace JalroDex.Controllers
                 .WithNoLock().FirstOrDefault<GeneralAuthModel>();
 
             var acompanhantes = DOAcessosAcompanhados.GetAcompanhantes(userId);
-            acessos.Acompanhantes = acompanhantes;
+            if (acessos != null)
+                acessos.Acompanhantes = acompanhantes;
 
             if (this.IsAjaxRequest())
                 return PartialView("~/Views/Access/_GeneralAuths.cshtml", acessos);
