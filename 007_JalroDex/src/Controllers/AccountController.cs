@@ -538,7 +538,7 @@ namespace JalroDex.Controllers
         myCookie.Expires = DateTime.Now.AddDays(-1d);
         Response.Cookies.Add(myCookie);
       }
-      if (!string.IsNullOrEmpty(returnUrl))
+      if (!string.IsNullOrEmpty(returnUrl) && Url.IsLocalUrl(returnUrl))
       {
         Log.Debug("Logout->redirect to :" + returnUrl);
         return Redirect(returnUrl);
