@@ -168,6 +168,8 @@ namespace SIGE.Tests.JalroDex
             var documento = Rows(_site.Get("/Candidaturas/GetDocumentosCandidatura?idCandidatura=" + aberta.ID, cookie: cookie)).Single();
             var download = _site.Get("/Candidaturas/DownloadDocumentoCandidatura?NomeFicheiro=" + (string)documento["Ficheiro"], cookie: cookie);
             Assert.Equal("Declaração", download.Body.Trim());
+            DOUtilizador outro;
+            Assert.Equal(404, _site.Get("/Candidaturas/DownloadDocumentoCandidatura?NomeFicheiro=" + (string)documento["Ficheiro"], cookie: Aluno("4646", out outro)).Status);
             Assert.Contains("sg-grid-documentos-candidatura", _site.Get("/Candidaturas/DocumentosCandidatura?idCandidatura=" + aberta.ID, cookie: cookie).Body);
             Assert.Equal((int)EstadoCandidaturaFichaTipos.Submetida, (int)Rows(_site.Get("/Candidaturas/GetCandidaturasDisponiveis?page=1&pageSize=100", cookie: cookie)).Single(c => (long)c["ID"] == aberta.ID)["Estado"]);
 

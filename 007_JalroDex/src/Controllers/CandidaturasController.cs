@@ -96,7 +96,32 @@ namespace JalroDex.Controllers
                 HostingEnvironment.MapPath("~/") :
                 HttpContext.Server.MapPath("~/");
 
-            var fullPath = Path.Combine(Path.Combine(appBaseDir, "Candidaturas"), Path.GetFileName(NomeFicheiro));
+            var nomeFicheiroBase = Path.GetFileName(NomeFicheiro);
+            long userID = App.UtilizadorID;
+
+            var isDocumentoCandidatura = App.DB2.Query<DOCandidaturaFichaDocumento>()
+                          .InnerJoin<DOCandidaturaFicha>("tblCandidaturaFichaDocumento.refCandidaturaFicha = tblCandidaturaFicha.ID")
+                          .Where("tblCandidaturaFicha.refUtilizador = @uid AND tblCandidaturaFichaDocumento.Ficheiro = @ficheiro")
+                          .Parameters(new { uid = userID, ficheiro = nomeFicheiroBase })
+                          .Any();
+
+            var isDocumentoAtividade = App.DB2.Query<DOAFAtividadeInscricaoDocumento>()
+                            .InnerJoin<DOAFAtividadeInscricao>("tblAFAtividadeInscricaoDocumento.refAFAtividadeInscricao = tblAFAtividadeInscricao.ID")
+                            .Where("tblAFAtividadeInscricao.refUtilizador = @uid AND tblAFAtividadeInscricaoDocumento.Ficheiro = @ficheiro")
+                            .Parameters(new { uid = userID, ficheiro = nomeFicheiroBase })
+                            .Any();
+
+            var isFicheiroNormas = App.DB2.Query<DOCandidatura>()
+                            .Where("FicheiroNormas = @ficheiro")
+                            .Parameters(new { ficheiro = nomeFicheiroBase })
+                            .Any();
+
+            if (!isDocumentoCandidatura && !isDocumentoAtividade && !isFicheiroNormas)
+            {
+                return HttpNotFound();
+            }
+
+            var fullPath = Path.Combine(Path.Combine(appBaseDir, "Candidaturas"), nomeFicheiroBase);
 
             var stream = new FileStream(fullPath, FileMode.Open, FileAccess.Read);
             var mimeType = MimeMapping.GetMimeMapping(fullPath);
@@ -188,6 +213,14 @@ namespace JalroDex.Controllers
             return App.DB2.Save(his);
         }
 
+        private static readonly string[] ExtensoesPermitidas = { ".pdf", ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".tif", ".tiff", ".heic", ".heif", ".webp", ".doc", ".docx", ".odt", ".rtf", ".xls", ".xlsx", ".ods", ".txt" };
+
+        private static bool ExtensaoPermitida(string fileName)
+        {
+            var ext = Path.GetExtension(fileName);
+            return string.IsNullOrEmpty(ext) || ExtensoesPermitidas.Contains(ext.ToLowerInvariant());
+        }
+
 
         public ActionResult SubmeterCandidaturaASE(IEnumerable<HttpPostedFileBase> ficheirosDeclaracao, CandidaturaFicha candidaturaFichaModel)
         {
@@ -233,6 +266,9 @@ namespace JalroDex.Controllers
                 //Save ficheiros
                 if (ficheirosDeclaracao != null && ficheirosDeclaracao.Any())
                 {
+
+                    if (ficheirosDeclaracao.Any(f => f != null && !ExtensaoPermitida(f.FileName)))
+                        return Json(Result.Error("O tipo de ficheiro não é permitido."));
 
                     int i = 0;
                     foreach (var file in ficheirosDeclaracao)
@@ -329,6 +365,9 @@ namespace JalroDex.Controllers
                 //Save ficheiros
                 if (ficheirosDeclaracao != null && ficheirosDeclaracao.Any())
                 {
+                    if (ficheirosDeclaracao.Any(f => f != null && !ExtensaoPermitida(f.FileName)))
+                        return Json(Result.Error("O tipo de ficheiro não é permitido."));
+
                     int i = 0;
 
                     foreach (var file in ficheirosDeclaracao)
@@ -516,6 +555,9 @@ namespace JalroDex.Controllers
             List<string> ficheiros = new List<string>();
             if (ficheiroDeclaracao != null)
             {
+                if (ficheiroDeclaracao.Any(f => f != null && !ExtensaoPermitida(f.FileName)))
+                    return Json(Result.Error("O tipo de ficheiro não é permitido."));
+
                 int i = 0;
                 string dataActual = DateTime.Now.ToString("ddMMyyyyHHmmss");
 
@@ -546,7 +588,7 @@ namespace JalroDex.Controllers
 
             if (periodosPendentesAssinaturaBD > periodosSelecionadosGridCount)//O utilizador desmarcou períodos pendentes
             {
-                saldoUtilizador = saldoUtilizador + (saldoUtilizador + precoProduto * (periodosPendentesAssinaturaBD - periodosSelecionadosGridCount));
+                saldoUtilizador = saldoUtilizador + precoProduto * periodosPendentesBD.Count(x => !periodosSelecionadosGrid.Contains(x.ID));
                 if (totalInscricao > saldoUtilizador)
                 {
                     return Json(Result.Error("O aluno não tem saldo em cartão suficiente para realizar a inscrição."));
