@@ -255,6 +255,12 @@ namespace SIGE.Tests.JalroDex
                 Assert.Equal(32m, aluno.GetSaldoNormal());
                 Assert.Equal(200, notificar("codigo-easypay").Status);
                 Assert.Equal(42m, aluno.GetSaldoNormal());
+
+                // an invoice paid over its amount: the receipt of what it owed and an advance of the rest
+                var aMais = fatura();
+                Assert.True(App.DB2.Insert(new DODocumentoMultibanco { refDocumento = aMais.ID, Entidade = "11604", Referencia = "555" + aMais.ID }).Ok);
+                Ok(_site.Post("/Charging/CallbackIfThenMultibanco", "chave=YOUR_CALLBACK_KEY&entidade=11604&referencia=555" + aMais.ID + "&valor=10&data=&terminal="));
+                Assert.Equal(10m, RecibosDepois(aMais.ID));
             }
         }
 

@@ -178,7 +178,7 @@ namespace JalroDex.Controllers
                 PortalUserInfo portalIdentity = App.Operador as PortalUserInfo;
 					var user =
 						(portalIdentity.AccountType == AuthenticationTypes.Titular &&
-						 portalIdentity.AccountSelected == 0)
+						 portalIdentity.AccountSelected != 0)
 							? SIGE.Business.Apps.App.DB2.FindByKey<DOUtilizador>(portalIdentity.AccountSelected, true)
 							: SIGE.Business.Apps.App.DB2.FindByKey<DOUtilizador>(App.UtilizadorID, true);
 				
@@ -419,12 +419,11 @@ namespace JalroDex.Controllers
                     if (resultPagamento.Ok)
                         transaction.Complete();
                 }
-                
-                
-                return Json(res.ToResult());
+                if (montanteAdiantado <= 0)
+                    return Json(res.ToResult());
 
             }
-            else if (montanteAdiantado > 0)
+            if (montanteAdiantado > 0)
             {
                 using (var transaction = App.DB2.GetTransationScope())
                 {
@@ -1336,7 +1335,7 @@ namespace JalroDex.Controllers
             var inovarApiService = new InovarApiService(true);
             var resulDados = inovarApiService.PreInscricao_GetDadosFaturar(inscricaoId);
             if (!resulDados.Ok)
-                return Result.NewOk("falha a obter dados...");
+                return Result.Error("falha a obter dados...");
 
             var terceiro = DOTerceiro.GetClienteByNIF(resulDados.Value.Nif);
             if (terceiro == null)
