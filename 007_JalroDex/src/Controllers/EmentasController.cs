@@ -25,7 +25,7 @@ namespace JalroDex.Controllers
                     html = html.Replace("<script src=\"https://ajax.googleapis.com/ajax/libs/jquery/3.5.1/jquery.min.js\"></script>", "");
                 }
                 ViewBag.EmbedHTML = html;
-                return View("IndexPRINEBEX.cshtml");
+                return View("IndexPRINEBEX");
             }
             else
             {
