@@ -101,6 +101,8 @@ namespace SIGE.Tests.JalroDex
             var eventos = Rows(_site.Get("/Horario/ReadHorarioUtilizador?userId=" + aluno.ID, cookie: cookie));
             Assert.Equal("Português", (string)eventos.Single()["Title"]);
             Assert.Contains("BYDAY=TU", (string)eventos.Single()["RecurrenceRule"]);
+            // a portal user asking for another user's timetable gets its own
+            Assert.Contains("BYDAY=TU", (string)Rows(_site.Get("/Horario/ReadHorarioUtilizador?userId=" + professor.ID, cookie: cookie)).Single()["RecurrenceRule"]);
             Assert.Equal("Português", (string)Rows(_site.Get("/Horario/ReadHorarioTurma?turmaId=" + matricula.refTurma, cookie: cookie)).Single()["Title"]);
             // The timetable's edits need the key MenuHorarios of an operator: a portal user has none.
             var criar = Json(_site.Post("/Horario/CreateHorarioUtilizadorItem", "OwnerID=" + aluno.ID + "&Start=2026-01-05T09:00:00&End=2026-01-05T10:00:00", cookie: cookie));

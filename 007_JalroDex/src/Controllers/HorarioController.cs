@@ -78,6 +78,8 @@ namespace JalroDex.Controllers
 
 		public ActionResult ReadHorarioUtilizador([DataSourceRequest] DataSourceRequest request, long userId)
 		{
+			if (this.GetUserInfo() != null)
+				userId = this.UserID();
 			JsonResult json = new JsonResult();
 			json = Json(GetEventosUtilizador(userId).ToDataSourceResult(request),JsonRequestBehavior.AllowGet);			
 			return json;
@@ -118,7 +120,9 @@ namespace JalroDex.Controllers
 		{
 			ViewBag.uid = id;
 			DOUtilizador u = App.DB2.FindByKey<DOUtilizador>(id, true);
-			if (u.PertenceAoTipoGrupo(UtilizadorGrupoTipos.AlunoEncarregado))
+			if (u == null)
+				ViewBag.HorarioEditable = false;
+			else if (u.PertenceAoTipoGrupo(UtilizadorGrupoTipos.AlunoEncarregado))
 			{
 				ViewBag.HorarioEditable = !u.UsaHorarioTurma;
 			}
