@@ -133,7 +133,7 @@ namespace JalroDex.Controllers
                     // No `continue` here, so a status class from the branches below can be
                     // appended after not-available, giving the element two status classes.
                     if (value.Agendas.Count == 0)
-                        eventJson.@class += "sg-meals-not-available";
+                        eventJson.@class += "sg-meals-not-available ";
                     
 
                     if (data.Data.Date < currentDate)
