@@ -141,6 +141,9 @@ namespace SIGE.Tests.JalroDex
             var compra = _site.Post("/ScheduledMeals/ConfirmarCompra", escolha, cookie: cookie).Body;
             Assert.Contains("Efetuar pagamento - compra de refei", compra);
             Assert.Contains("\"url\":\"/ScheduledMeals/GetModosDePagamento\"", compra);
+            // nothing chosen: both ask for a meal
+            foreach (var confirmar in new[] { "ConfirmarMarcacoes", "ConfirmarCompra" })
+                Assert.Contains("Tem que seleccionar uma refei", _site.Post("/ScheduledMeals/" + confirmar, "", cookie: cookie).Body);
         }
 
         [Fact]

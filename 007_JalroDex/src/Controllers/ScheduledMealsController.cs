@@ -41,6 +41,7 @@ namespace JalroDex.Controllers
 
         [HttpPost]
         public ActionResult ConfirmarMarcacoes(List<RefeicoesInfo> meals = null) {
+            meals = meals ?? new List<RefeicoesInfo>();
             foreach (var entidade in App.ConnectionList)
             {
                 var filteredMeals = meals.Where(i => i.EntidadeID == entidade.ID).ToList();
@@ -68,6 +69,7 @@ namespace JalroDex.Controllers
         [HttpPost]
         public ActionResult ConfirmarCompra(List<RefeicoesInfo> meals = null)
         {
+            meals = meals ?? new List<RefeicoesInfo>();
             return PartialView("_ConfirmarCompra", meals);
         }
 
