@@ -94,6 +94,7 @@ namespace SIGE.Tests.JalroDex
             var disciplinas = Rows(_site.Get("/Scheduler/GetSubjects", cookie: cookie)).Single();
             Assert.Equal("Português", (string)disciplinas["Disciplina"]);
             Assert.Equal("08:30 " + CalleNor.Strings.As + " 10:00", (string)disciplinas["SegundaHoras"]);
+            Assert.Equal(professor.Nome, (string)disciplinas["Professor"]);
             var docente = Rows(_site.Get("/Scheduler/GetTeachers", cookie: cookie)).Single();
             Assert.Equal("prof@escola.pt", (string)docente["Email"]);
             Assert.True((bool)docente["IsDiretorTurma"]);

@@ -110,7 +110,7 @@ namespace JalroDex.Controllers
             var query = App.DB2.Query<DOHorario>()
                 .InnerJoin<DODisciplina>("tblHorario.refDisciplina = tblDisciplina.DisciplinaID and tblHorario.refAnoLectivo=(select Id from tblAnoLectivo where Activo=1 and deleted=0)", "", true, true)
                 .LeftJoin<DOHorarioSala>("refHorario = tblHorario.HorarioEscolarID", "", true, true)
-                .LeftJoin<DOHorarioSalaProfessor>("tblHorarioSalaProfessor.refHorarioSala=tblHorarioSala.refSala and tblHorarioSala.refHorario = tblHorario.HorarioEscolarID", "", true, true)
+                .LeftJoin<DOHorarioSalaProfessor>("tblHorarioSalaProfessor.refHorarioSala=tblHorarioSala.HorarioSalaID and tblHorarioSala.refHorario = tblHorario.HorarioEscolarID", "", true, true)
                 .LeftJoin<DOUtilizador>("tblHorarioSalaProfessor.refProfessor = UtilizadorID", "", true, true)
                 .LeftJoin<DOTurma>("tblHorario.refTurma=TurmaID", "", true, true)
                 .LeftJoin<DOTurmaUtilizador>("tblTurma.TurmaID=tblTurmaUtilizador.refTurma", "", true, true)
