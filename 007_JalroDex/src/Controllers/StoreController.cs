@@ -71,6 +71,7 @@ namespace JalroDex.Controllers
         /// Saves the basket as a single order on the user's TAO account and returns the new
         /// document ID.
         /// </summary>
+        [HttpPost]
         public ActionResult FinalizarEncomenda(long pontoID = 0, List<SIGE.Business.Data2.Projections.ItemVendaIV> items = null)
         {
             Log.Info("Finalizar Venda");
@@ -225,9 +226,8 @@ namespace JalroDex.Controllers
         public ActionResult _CheckOutStep2(long pontoID)
         {
             ViewBag.PontoID = pontoID;
-            // This fails when the pickup point ID does not exist, because the lookup result is
-            // used without a null check.
-            ViewBag.Ponto = App.DB2.FindByKey<DOPontoEntrega>(pontoID).Descricao;
+            // A pickup point ID that does not exist leaves the point's description empty.
+            ViewBag.Ponto = App.DB2.FindByKey<DOPontoEntrega>(pontoID)?.Descricao;
             // The first terms and conditions found for the school are used, and the model is null
             // when there are none.
             var _tco = App.DB2.FindByReference<DOTermosCondicoes>("refEscola", DOEscola.Get().EscolaID).FirstOrDefault();
@@ -283,8 +283,8 @@ namespace JalroDex.Controllers
                     DisponivelParaOsTiposDeConta = p.DisponivelParaOsTiposDeConta.Select(produto => produto.Translate()).ToList(),
                     PontoEntrega = new PostoLoja
                     {
-                        Descricao = pontoEntrega.Descricao,
-                        ID = pontoEntrega.ID
+                        Descricao = pontoEntrega?.Descricao,
+                        ID = pontoEntrega?.ID ?? pontoID
                     },
                     EntidadeID=pagina?.refEntidade
                 })
