@@ -66,6 +66,7 @@ namespace JalroDex.Controllers
             return this.Json(result, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public ActionResult Consumir(long ID)
         {
             var encomendas = App.DB2.Query<DOTakeawayEncomendas>()
@@ -86,6 +87,7 @@ namespace JalroDex.Controllers
             return Json(QuabeLor.Core.Types.Result.NewOk(""));
         }
 
+        [HttpPost]
         public ActionResult ConsumirPorCartao(string cartao)
         {
 
@@ -94,6 +96,7 @@ namespace JalroDex.Controllers
             return Json(QuabeLor.Core.Types.Result.Error(MioResources.Strings.Sem_informacao_para_apresentar));
         }
 
+        [HttpPost]
         public ActionResult PesquisarPorProcesso(long processo)
         {
             DOUtilizador utilizador = App.DB2.FindByReference<DOUtilizador>("Processo", processo).FirstOrDefault();
