@@ -177,7 +177,7 @@ namespace JalroDex.Controllers
         foreach (var entidade in App.ConnectionList)
         {
           // The principal entity is skipped because its documents are already in res.
-          if (entidade.Principal.HasValue && entidade.Principal.Value)
+          if (uc == null || (entidade.Principal.HasValue && entidade.Principal.Value))
             continue;
 
           // Queries inside this block run against the entity's connection until the scope is
