@@ -289,10 +289,10 @@ namespace JalroDex
                     .Parameters(new { id = dateInvalida.ID })
                     .FirstOrDefault();
 
-                if (escalaoDoDateInvalido == null) return;
+                if (escalaoDoDateInvalido == null) continue;
 
                 var validDate = result.FirstOrDefault(x => x.refProduto == dateInvalida.refProduto && x.refEncomendaSchedule == dateInvalida.refEncomendaSchedule);
-                if (validDate == null) return;
+                if (validDate == null) continue;
 
                 escalaoDoDateInvalido.refEncomendaScheduleProduto = validDate.ID;
                 SIGE.Business.Apps.App.DB2.Save(escalaoDoDateInvalido);
