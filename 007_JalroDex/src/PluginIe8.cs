@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Web;
 using dotless.Core.Parser.Functions;
 using dotless.Core.Parser.Infrastructure.Nodes;
@@ -30,11 +31,12 @@ namespace JalroDex
             var radiansPerDegree = Math.PI / 180;
             degrees = degrees * radiansPerDegree;
 
-            // M12 is the negated sine; the values are formatted with ten decimals in the current
+            // M12 is the negated sine; the values are formatted with ten decimals in the invariant
             // culture.
-            var matrixString = string.Format("\"progid:DXImageTransform.Microsoft.Matrix(M11 = {0},M12 = -{1},M21 = {1},M22 = {0},SizingMethod = 'auto expand')\"",
-                                             Math.Cos(degrees).ToString("n10"), 
-                                             Math.Sin(degrees).ToString("n10"));
+            var matrixString = string.Format("\"progid:DXImageTransform.Microsoft.Matrix(M11 = {0},M12 = {2},M21 = {1},M22 = {0},SizingMethod = 'auto expand')\"",
+                                             Math.Cos(degrees).ToString("F10", CultureInfo.InvariantCulture), 
+                                             Math.Sin(degrees).ToString("F10", CultureInfo.InvariantCulture),
+                                             (-Math.Sin(degrees)).ToString("F10", CultureInfo.InvariantCulture));
 
             return new TextNode(matrixString);
         }
