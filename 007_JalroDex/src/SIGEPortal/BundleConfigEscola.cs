@@ -772,8 +772,8 @@ namespace SIGEPortal
                 .Include(cssLogViewerLessFiles));
 
             // Registers a second bundle under the same virtual path as the earlier "~/bundles/pdf"
-            // script bundle, but as a LessBundle around a .js file.
-            bundles.Add(new LessBundle("~/bundles/pdf")
+            // script bundle, with the same ScriptBundle type and the same .js file.
+            bundles.Add(new ScriptBundle("~/bundles/pdf")
                    .Include("~/Scripts/pdfjs/viewer.js"));
 
         // Clearing the ignore list drops any defaults, so the only files filtered out of wildcard
