@@ -53,7 +53,7 @@ namespace JalroDex.Views.Home
             
             if (agenda.Count == 0)
             {
-                color_style += "sg-meals-not-available";
+                color_style += "sg-meals-not-available ";
             }
             
             if (data.Date < SIGE.Business.Apps.App.DB2.Now.Date)
