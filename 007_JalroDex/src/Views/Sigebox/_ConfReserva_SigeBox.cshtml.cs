@@ -32,7 +32,7 @@ WriteLiteral(">\r\n    function SaveReserva(id) {\r\n      // quabelor.showAlert
 
            Write(MioResources.Strings.PorFavorAguarde);
 
-WriteLiteral("\");\r\n\r\n        $(this).prop(\'disabled\', true);\r\n\r\n        var boxId = id;\r\n        var reservas = ");
+WriteLiteral("\");\r\n\r\n        if ($(\'#saveButton\').data(\'busy\')) return;\r\n        $(\'#saveButton\').data(\'busy\', true);\r\n\r\n        var boxId = id;\r\n        var reservas = ");
 
       Write(ViewBag.Quantidade);
 
@@ -40,7 +40,7 @@ WriteLiteral(";\r\n        //var refUtilizadorClasse = 101;\r\n        //var ref
 
       Write(Url.Action("SaveReservas", "SigeBoxes"));
 
-WriteLiteral("\",\r\n        type: \"POST\",\r\n        contentType: \"application/json\",\r\n        data: JSON.stringify(requestData),\r\n        success: function (result) {\r\n            if (result.Ok === false) {\r\n                quabelor.showAlertError(result.Message);\r\n            } else {\r\n                quabelor.showAlertSuccess(\"");
+WriteLiteral("\",\r\n        type: \"POST\",\r\n        contentType: \"application/json\",\r\n        data: JSON.stringify(requestData),\r\n        success: function (result) {\r\n            if (result.Ok === false) {\r\n                $(\'#saveButton\').data(\'busy\', false);\r\n                quabelor.showAlertError(result.Message);\r\n            } else {\r\n                quabelor.showAlertSuccess(\"");
 
                                  Write(MioResources.Strings.OperacaoEfectuadaComSucesso.Raw());
 
@@ -48,7 +48,7 @@ WriteLiteral("\");\r\n                window.location.href = \'");
 
                                  Write(Url.Action("Index", "SigeBoxes"));
 
-WriteLiteral("\';\r\n            }\r\n        },\r\n        error: function (jqXHR, textStatus) {\r\n            quabelor.showAlertError(\"");
+WriteLiteral("\';\r\n            }\r\n        },\r\n        error: function (jqXHR, textStatus) {\r\n            $(\'#saveButton\').data(\'busy\', false);\r\n            quabelor.showAlertError(\"");
 
                                  Write(MioResources.Strings.Pedido_Falhou);
 
