@@ -175,7 +175,7 @@ WriteLiteral(@""").kendoNumericTextBox({
                 });
         }
 
-        $("".product #sg-confirm-item"").on(""click"", function () {
+        $("".product #sg-confirm-item"").off(""click"").on(""click"", function () {
             var id = $(this).closest("".product"").data(""id"");
             var descricao = $(this).closest("".product"").data(""descricao"");
             var precoNormal = $(this).closest("".product"").data(""preco-normal"");
