@@ -178,6 +178,8 @@ namespace SIGE.Tests.Portal
             Assert.Equal(new[] { (int)global::QuabeLor.Core.Hardware.AcessoTerminalTipos.Ethernet, (int)global::QuabeLor.Core.Hardware.AcessoTerminalTipos.Bioterminal }, terminais.Select(t => (int)t["Tipo"]).OrderBy(t => t));
             Assert.Equal("Pedido enviado com sucesso", (string)Post("Porteiro/AbrirPorta", "ID=1&DeviceID=5&Tipo=Ethernet", cookie)["Value"]);
             Assert.Equal("Funcionalidade não suportada pelo terminal.", (string)Post("Porteiro/AbrirPorta", "ID=2&DeviceID=6&Tipo=Bioterminal", cookie)["Message"]);
+            // without the door's key the door is not opened
+            Assert.False((bool)Post("Porteiro/AbrirPorta", "ID=1&DeviceID=5&Tipo=Ethernet", Porteiro(portao, "AppPorteiro"))["Ok"]);
         }
 
         [Fact]

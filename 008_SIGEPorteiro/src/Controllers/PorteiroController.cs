@@ -499,10 +499,13 @@ namespace SIGEPorteiro.Controllers
 
         public ActionResult AbrirPorta(TerminalInfo terminal)
         {
-            HardwareHubInvoker.Instance.OpenDoor(terminal);
+            if (!App.CheckSecurity("AbrirPorta"))
+                return Json(Result.Error("Sem permissão."));
 
             if (terminal.Tipo != AcessoTerminalTipos.Ethernet)
                 return Json(Result.Error("Funcionalidade não suportada pelo terminal."));
+
+            HardwareHubInvoker.Instance.OpenDoor(terminal);
 
 
             return Json(Result.NewOk("Pedido enviado com sucesso"));
