@@ -283,6 +283,9 @@ namespace SIGE.Tests.Portal
                 Assert.Equal("AA-00-BB", DOUtilizadorAcessoInfo.GetByUtilizadorAcesso(registo.ID).Matricula);
                 Assert.True(App.DB2.Query<DOMotivo>().Where("Nome = 'Esqueceu o cartão'").Any());
                 Assert.False(DOChamadaAcompanhantes.ChamadaAtiva(portao.Aluno.ID));
+                // an access the database refuses to store (observations over its 400 characters) is not said to be recorded
+                var recusada = Post("WizardEntradaManual/ValidarSubmeter", "WizardUserId=" + portao.Aluno.ID + "&CardNumber=" + portao.Cartao.CardNumber + "&Direction=1&Observations=" + new string('x', 401), cookie);
+                Assert.Equal(new object[] { false, "Erro ao introduzir o registo" }, new[] { "Ok", "Message" }.Select(k => ((JValue)recusada[k]).Value));
 
                 var motivoID = App.DB2.Query<DOMotivo>().Where("Nome = 'Esqueceu o cartão'").FirstOrDefault().ID;
                 var saida = Post("WizardEntradaManual/ValidarSubmeter", "WizardUserId=" + portao.Aluno.ID + "&CardNumber=" + portao.Cartao.CardNumber + "&Direction=9&Reason=" + motivoID, cookie);

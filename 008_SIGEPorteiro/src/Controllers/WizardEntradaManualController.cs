@@ -193,6 +193,10 @@ namespace SIGEPorteiro.Controllers
                 try
                 {
                     Result<long> rsltUA = App.DB2.Save(ua);
+                    if (!rsltUA.Ok)
+                    {
+                        return Json(new Result<AccessResult>() { Ok = false, Message = CalteviaResources.Strings.ErroIntroduzirRegisto }, JsonRequestBehavior.AllowGet);
+                    }
                     // The saved record's key is passed into the result so it can refer to the
                     // stored entry.
                     arrslt.Load(uar, cartao, "", App.Parametros.Porteiro.PorteiroLocalManual, rsltUA.Value);
