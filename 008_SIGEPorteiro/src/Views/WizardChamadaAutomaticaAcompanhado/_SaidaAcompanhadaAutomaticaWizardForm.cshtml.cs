@@ -43,7 +43,7 @@ WriteLiteral(">\r\n    var _data;\r\n    function saidaClick()\r\n    {\r\n     
 "bmit\').on(\'click\', function () {\r\n        $(\'#ajax-result-test\').html(\"\");\r\n    });" +
 "\r\n    \r\n    $(\"#mio-wizard-form\").submit(function () {\r\n        var grid = $(\"#gri" +
 "d-utilizadores-acompanhados-by-acompanhante\").data(\"kendoGrid\");\r\n        var da" +
-"ta = grid.select();\r\n        for(i=0;i<data.length;i++){\r\n            $(this)." +
+"ta = grid.select();\r\n        $(this).find(\"input[name^='SelectedAcompanhadosIDs']\").remove();\r\n        for(i=0;i<data.length;i++){\r\n            $(this)." +
 "append(\"<input type=\'hidden\' name=\'SelectedAcompanhadosIDs[\" + i + \"]\' value=\'" +
 "\" + grid.dataItem(data[i]).ID + \"\'>\");\r\n        }\r\n    });\r\n\r\n   \r\n</script>\r" +
 "\n\r\n");
