@@ -192,7 +192,7 @@ WriteLiteral("\");\r\n        else if (val == \"5\") gk_filterList(\"UNKOWN\", n
             
             #line default
             #line hidden
-WriteLiteral("/?id=\" + data.ID + \"&dataAcesso=\" + data.Time,\r\n            type: \"GET\"" +
+WriteLiteral("/?id=\" + data.ID + \"&dataAcesso=\" + encodeURIComponent(data.Time),\r\n            type: \"GET\"" +
 "\r\n        });\r\n\r\n        window.open();\r\n        return true;\r\n    }\r\n\r\n</s" +
 "cript>\r\n<div");
 
