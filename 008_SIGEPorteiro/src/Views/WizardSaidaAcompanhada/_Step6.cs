@@ -87,7 +87,7 @@ WriteLiteral("                ");
                 columns.Bound(p => p.refSala).Hidden();
                 columns.Bound(p => p.refUtilizadorAcesso).Hidden();
             })
-                .ClientRowTemplate(" # if(!window.altRow) { #<tr class='k-alt'># } else { #<tr># } #" +
+                .ClientRowTemplate(" # if(!window.altRow) { #<tr class='k-alt' data-uid='#: uid #'># } else { #<tr data-uid='#: uid #'># } #" +
                         "<td><div class='user-photo-container'><img src='" +
                         Url.Action("View", "Imagem") +
                         "/#:data.refImagemUtilizador#' width='50' /></div></td><td><span>#: Nome #</span>" +
