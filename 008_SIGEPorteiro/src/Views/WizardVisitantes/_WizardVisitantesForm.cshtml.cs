@@ -938,7 +938,7 @@ WriteLiteral("\"+\"?BI=\" + $(\"#NewVisitor_BI\").val(), function (data) {\r\n  
             
             #line default
             #line hidden
-WriteLiteral(")\r\n            } else {\r\n                 wizV.accessButtonEntrar(");
+WriteLiteral(")\r\n            } else {\r\n                $(\"#SelectCartao\").val(id[0]);\r\n                 wizV.accessButtonEntrar(");
 
             
             #line 274 "..\..\Views\WizardVisitantes\_WizardVisitantesForm.cshtml"
