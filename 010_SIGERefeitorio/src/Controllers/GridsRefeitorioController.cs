@@ -41,9 +41,8 @@ namespace SIGERefeitorio.Controllers
         /// </summary>
         public ActionResult GridProcuraUtilizadoresComRefeicaoRefeitorio_Read([DataSourceRequest] DataSourceRequest request, long? anoId, long? turmaId, long? escalaoId, [ParameterValidation(FilterTypes.Refeitorio)] long? refeitorioId, long? periodoId, long? turnoId, long? produtoId)
         {
-            // turnoId is accepted but null is passed in its place, so the shift filter never
-            // narrows the result.
-            var resultado = DOUtilizador.GetUtilizadoresActivosComRefeicaoMarcada(anoId, turmaId, escalaoId, refeitorioId, periodoId, null, produtoId)
+            // turnoId is passed through, so the shift filter narrows the result when selected.
+            var resultado = DOUtilizador.GetUtilizadoresActivosComRefeicaoMarcada(anoId, turmaId, escalaoId, refeitorioId, periodoId, turnoId, produtoId)
                 .Columns(new[]
                 {
                     "tblRefeicao.ID as ID",
