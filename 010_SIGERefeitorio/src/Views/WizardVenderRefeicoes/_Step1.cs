@@ -279,7 +279,7 @@ WriteLiteral(": #= (Name == null)? \"");
             
             #line default
             #line hidden
-WriteLiteral("\" : Name # </div>\r\n            <div class=\"float-right\">");
+WriteLiteral("\" : kendo.htmlEncode(Name) # </div>\r\n            <div class=\"float-right\">");
 
             
             #line 114 "..\..\Views\WizardVenderRefeicoes\_Step1.cshtml"
