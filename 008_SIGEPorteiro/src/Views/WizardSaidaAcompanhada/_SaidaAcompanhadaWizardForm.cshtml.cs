@@ -278,12 +278,14 @@ WriteLiteral(@""");
     $(""#mio-wizard-form"").submit(function () {
         var grid = $(""#grid-utilizadores-acompanhados-by-acompanhante"").data(""kendoGrid"");
         var data = grid.select();
+        $(this).find(""input[name^='SelectedAcompanhadosIDs']"").remove();
         for(i=0;i<data.length;i++){
             $(this).append(""<input type='hidden' name='SelectedAcompanhadosIDs["" + i + ""]' value='"" + grid.dataItem(data[i]).ID + ""'>"");
         }
 
         var grid2 = $(""#grid-utilizadores-acompanhantes-by-acompanhado"").data(""kendoGrid"");
         var data2 = grid2.select();
+        $(this).find(""input[name^='SelectedAcompanhantesIDs']"").remove();
         for (i = 0; i < data2.length; i++) {
             $(this).append(""<input type='hidden' name='SelectedAcompanhantesIDs["" + i + ""]' value='"" + grid2.dataItem(data2[i]).ID + ""'>"");
         }
