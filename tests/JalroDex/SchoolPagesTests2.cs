@@ -94,6 +94,7 @@ namespace SIGE.Tests.JalroDex
             var disciplinas = Rows(_site.Get("/Scheduler/GetSubjects", cookie: cookie)).Single();
             Assert.Equal("Português", (string)disciplinas["Disciplina"]);
             Assert.Equal("08:30 " + CalleNor.Strings.As + " 10:00", (string)disciplinas["SegundaHoras"]);
+            Assert.Equal(professor.Nome, (string)disciplinas["Professor"]);
             var docente = Rows(_site.Get("/Scheduler/GetTeachers", cookie: cookie)).Single();
             Assert.Equal("prof@escola.pt", (string)docente["Email"]);
             Assert.True((bool)docente["IsDiretorTurma"]);
@@ -101,6 +102,8 @@ namespace SIGE.Tests.JalroDex
             var eventos = Rows(_site.Get("/Horario/ReadHorarioUtilizador?userId=" + aluno.ID, cookie: cookie));
             Assert.Equal("Português", (string)eventos.Single()["Title"]);
             Assert.Contains("BYDAY=TU", (string)eventos.Single()["RecurrenceRule"]);
+            // a portal user asking for another user's timetable gets its own
+            Assert.Contains("BYDAY=TU", (string)Rows(_site.Get("/Horario/ReadHorarioUtilizador?userId=" + professor.ID, cookie: cookie)).Single()["RecurrenceRule"]);
             Assert.Equal("Português", (string)Rows(_site.Get("/Horario/ReadHorarioTurma?turmaId=" + matricula.refTurma, cookie: cookie)).Single()["Title"]);
             // The timetable's edits need the key MenuHorarios of an operator: a portal user has none.
             var criar = Json(_site.Post("/Horario/CreateHorarioUtilizadorItem", "OwnerID=" + aluno.ID + "&Start=2026-01-05T09:00:00&End=2026-01-05T10:00:00", cookie: cookie));
@@ -168,6 +171,8 @@ namespace SIGE.Tests.JalroDex
             var documento = Rows(_site.Get("/Candidaturas/GetDocumentosCandidatura?idCandidatura=" + aberta.ID, cookie: cookie)).Single();
             var download = _site.Get("/Candidaturas/DownloadDocumentoCandidatura?NomeFicheiro=" + (string)documento["Ficheiro"], cookie: cookie);
             Assert.Equal("Declaração", download.Body.Trim());
+            DOUtilizador outro;
+            Assert.Equal(404, _site.Get("/Candidaturas/DownloadDocumentoCandidatura?NomeFicheiro=" + (string)documento["Ficheiro"], cookie: Aluno("4646", out outro)).Status);
             Assert.Contains("sg-grid-documentos-candidatura", _site.Get("/Candidaturas/DocumentosCandidatura?idCandidatura=" + aberta.ID, cookie: cookie).Body);
             Assert.Equal((int)EstadoCandidaturaFichaTipos.Submetida, (int)Rows(_site.Get("/Candidaturas/GetCandidaturasDisponiveis?page=1&pageSize=100", cookie: cookie)).Single(c => (long)c["ID"] == aberta.ID)["Estado"]);
 
