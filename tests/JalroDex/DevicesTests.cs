@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SIGE.Tests.JalroDex
 {
-    /// <summary>The users' portal's device events (J3): another SIGE server's accesses and a vending machine's sessions.</summary>
+    /// <summary>The users' portal's device events: another SIGE server's accesses and a vending machine's sessions.</summary>
     public partial class JalroDexTests
     {
         [Fact]

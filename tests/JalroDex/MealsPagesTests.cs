@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SIGE.Tests.JalroDex
 {
-    /// <summary>The users' portal's meals pages (J2): the menu booking, the week's menus, the schedules to book; the shop's checkout.</summary>
+    /// <summary>The users' portal's meals pages: the menu booking, the week's menus, the schedules to book; the shop's checkout.</summary>
     public partial class JalroDexTests
     {
         /// <summary>A period, canteen (the user's main one) and, for each product, a schedule of the days with its cancelling rule.</summary>

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace SIGE.Tests.JalroDex
 {
-    /// <summary>The users' portal's money pages (J2): statements, top-ups, the shop, meals.</summary>
+    /// <summary>The users' portal's money pages: statements, top-ups, the shop, meals.</summary>
     public partial class JalroDexTests
     {
         [Fact]

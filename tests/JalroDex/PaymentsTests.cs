@@ -14,7 +14,7 @@ using Xunit;
 
 namespace SIGE.Tests.JalroDex
 {
-    /// <summary>The users' portal's top-ups and payments (J2): the gateways' pages, the wallet, the requests, callbacks and SIGE v3's calls.</summary>
+    /// <summary>The users' portal's top-ups and payments: the gateways' pages, the wallet, the requests, callbacks and SIGE v3's calls.</summary>
     public partial class JalroDexTests
     {
         const string Pagamentos = "Pagamentos.Servico, Pagamentos";

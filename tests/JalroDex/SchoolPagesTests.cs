@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SIGE.Tests.JalroDex
 {
-    /// <summary>The users' portal's school pages (J3): accesses and attendance, exit authorisations, doors, documents, grades.</summary>
+    /// <summary>The users' portal's school pages: accesses and attendance, exit authorisations, doors, documents, grades.</summary>
     public partial class JalroDexTests
     {
         /// <summary>A pupil signed in: its cookie.</summary>

@@ -38,7 +38,7 @@ namespace SIGE.Tests.Portal
         }
     }
 
-    /// <summary>The hub's card reads, QR codes and access decisions (H2), played by a device's service and the screens.</summary>
+    /// <summary>The hub's card reads, QR codes and access decisions, played by a device's service and the screens.</summary>
     public partial class HubTests
     {
         /// <summary>A gate: a place and its access point, with a rule that lets everyone through; a workstation whose screens

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SIGE.Tests.Portal
 {
-    /// <summary>The gatehouse's other panels (P008b): histories, who is inside, escorted exits, card replacement, visitors,
+    /// <summary>The gatehouse's other panels: histories, who is inside, escorted exits, card replacement, visitors,
     /// meetings and early release.</summary>
     public partial class PorteiroTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace SIGE.Tests.JalroDex
 {
-    /// <summary>The users' portal's school pages (J3): messages, timetables, mobility, applications.</summary>
+    /// <summary>The users' portal's school pages: messages, timetables, mobility, applications.</summary>
     public partial class JalroDexTests
     {
         [Fact]
