@@ -23,7 +23,7 @@ namespace HardwareInterface
 
         private IDisposable _owinServer = null;
 		private IDisposable _owinServerHttp = null;
-        HardwareInterfaceComponent HardawareComponent = new HardwareInterfaceComponent();
+        HardwareInterfaceComponent HardwareComponent = new HardwareInterfaceComponent();
         System.Timers.Timer timerCleanLogs = new System.Timers.Timer(60000);
         DateTime lastCleanLog = new DateTime(2000, 1, 1);
         public HardwareInterfaceSrv()
@@ -236,7 +236,7 @@ namespace HardwareInterface
             try
             {
 				Log.Debug("DoStart start: Hardaware Component");
-				HardawareComponent.Start();
+				HardwareComponent.Start();
 			}
 			catch (Exception ex)
 			{
@@ -291,7 +291,7 @@ namespace HardwareInterface
 			});
 
 			Log.Debug("DoStop: Hardaware Component");
-            HardawareComponent.Stop();
+            HardwareComponent.Stop();
 
 			Execute.Try(() =>
             {

@@ -325,9 +325,9 @@ namespace JalroDex
             //Faz delete lógico dos registos
             SIGE.Business.Apps.App.DB2.SoftDeleteRange(listaComErro);
 
-            List<DONumerario> listaNumeraios = SIGE.Business.Apps.App.DB2.Query<SIGE.Business.Data.DONumerario>().ToList();
+            List<DONumerario> listaNumerarios = SIGE.Business.Apps.App.DB2.Query<SIGE.Business.Data.DONumerario>().ToList();
 
-            foreach (var numerario in listaNumeraios)
+            foreach (var numerario in listaNumerarios)
             {
                 if (new decimal[] { 5, 10 }.Contains(numerario.ValorNumerico.GetValueOrDefault()))
                 {

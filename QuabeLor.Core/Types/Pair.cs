@@ -1,9 +1,9 @@
 namespace QuabeLor.Core.Types
 {
     /// <summary>A compact pair of values (JSON "a" and "b").</summary>
-    public class z<T1, T2>
+    public class CompactPair<T1, T2>
     {
-        public z(T1 a, T2 b)
+        public CompactPair(T1 a, T2 b)
         {
             this.a = a;
             this.b = b;

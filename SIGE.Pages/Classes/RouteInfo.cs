@@ -40,7 +40,7 @@ namespace SIGE.Pages.Classes
             return Newtonsoft.Json.JsonConvert.ToString(path);
         }
 
-        private static string P(QuiosqueRoutePaths path)
+        private static string PathOf(QuiosqueRoutePaths path)
         {
             return SPARoutePathsGetter.GetPath(path);
         }
@@ -55,48 +55,48 @@ namespace SIGE.Pages.Classes
             var standby = "_quiosqueStandBy";
             var routes = new List<RouteInfo>
             {
-                Full(P(QuiosqueRoutePaths.Empty), standby, "quiosque-standby-template"),
-                Full(P(QuiosqueRoutePaths.StandBy), standby, "quiosque-standby-template"),
-                Full(P(QuiosqueRoutePaths.StandbyMenu), standby, "quiosque-standby-template"),
+                Full(PathOf(QuiosqueRoutePaths.Empty), standby, "quiosque-standby-template"),
+                Full(PathOf(QuiosqueRoutePaths.StandBy), standby, "quiosque-standby-template"),
+                Full(PathOf(QuiosqueRoutePaths.StandbyMenu), standby, "quiosque-standby-template"),
                 Full("/Publicidade", "_quiosqueStandbyPublicidade", "quiosque-standby-publicidade-template"),
                 Full("/Login", "_quiosqueLogin", "quiosque-login-template"),
                 Full("/EntradaManual", "_quiosqueEntradaManual", "quiosque-entrada-manual-template"),
-                Full(P(QuiosqueRoutePaths.EscolhaConta), "_quiosqueEscolhaConta", "quiosque-escolhaconta-template"),
-                Full(P(QuiosqueRoutePaths.UserMenu), "_quiosqueUserMenu", "quiosque-user-menu-template"),
-                Full(P(QuiosqueRoutePaths.Lanchonete), "_quiosqueUserMenu", "quiosque-user-menu-template"),
-                Full(P(QuiosqueRoutePaths.AlterarPin), "_quiosqueAlterarPin", "quiosque-alterar-pin-template"),
-                Full(P(QuiosqueRoutePaths.ConsultarSaldo), "_quiosqueSaldo", "quiosque-saldo-template"),
-                Full(P(QuiosqueRoutePaths.Mensagens), "_quiosqueMensagens", "quiosque-mensagens-template"),
-                Full(P(QuiosqueRoutePaths.Horarios), "_quiosqueHorario", "quiosque-horario-template"),
-                Full(P(QuiosqueRoutePaths.Acessos), "_quiosqueAcessos", "quiosque-acessos-template"),
-                Full(P(QuiosqueRoutePaths.Movimentos), "_quiosqueMovimentos", "quiosque-movimentos-template"),
+                Full(PathOf(QuiosqueRoutePaths.EscolhaConta), "_quiosqueEscolhaConta", "quiosque-escolhaconta-template"),
+                Full(PathOf(QuiosqueRoutePaths.UserMenu), "_quiosqueUserMenu", "quiosque-user-menu-template"),
+                Full(PathOf(QuiosqueRoutePaths.Lanchonete), "_quiosqueUserMenu", "quiosque-user-menu-template"),
+                Full(PathOf(QuiosqueRoutePaths.AlterarPin), "_quiosqueAlterarPin", "quiosque-alterar-pin-template"),
+                Full(PathOf(QuiosqueRoutePaths.ConsultarSaldo), "_quiosqueSaldo", "quiosque-saldo-template"),
+                Full(PathOf(QuiosqueRoutePaths.Mensagens), "_quiosqueMensagens", "quiosque-mensagens-template"),
+                Full(PathOf(QuiosqueRoutePaths.Horarios), "_quiosqueHorario", "quiosque-horario-template"),
+                Full(PathOf(QuiosqueRoutePaths.Acessos), "_quiosqueAcessos", "quiosque-acessos-template"),
+                Full(PathOf(QuiosqueRoutePaths.Movimentos), "_quiosqueMovimentos", "quiosque-movimentos-template"),
                 Full("/PreviewDoc", "_quiosquePreVisualizarDocumento", "quiosque-pre-visualizar-documento-template"),
-                Full(P(QuiosqueRoutePaths.PedirDocumentos), "_quiosquePedirDocumentos", "quiosque-pedir-documentos-template"),
-                Full(P(QuiosqueRoutePaths.AssociarCartao), "_quiosqueAssociarCartao", "quiosque-associar-cartao-template"),
-                Full(P(QuiosqueRoutePaths.Assiduidade), "_quiosqueRegistoAssiduidade", "quiosque-registo-assiduidade-template"),
-                Full(P(QuiosqueRoutePaths.RegistoAssiduidade), "_quiosqueRegistoAssiduidade", "quiosque-registo-assiduidade-template"),
-                Full(P(QuiosqueRoutePaths.Comprar), "_quiosquePay", "quiosque-pay-template"),
-                Full(P(QuiosqueRoutePaths.SocialRecharge), "_quiosquePay", "quiosque-pay-template"),
-                Sale(P(QuiosqueRoutePaths.VendasComCartao)),
-                Sale(P(QuiosqueRoutePaths.VendaDireta)),
-                Full(P(QuiosqueRoutePaths.SemPaginas), "_quiosqueSemPaginas", "quiosque-sem-paginas-template"),
+                Full(PathOf(QuiosqueRoutePaths.PedirDocumentos), "_quiosquePedirDocumentos", "quiosque-pedir-documentos-template"),
+                Full(PathOf(QuiosqueRoutePaths.AssociarCartao), "_quiosqueAssociarCartao", "quiosque-associar-cartao-template"),
+                Full(PathOf(QuiosqueRoutePaths.Assiduidade), "_quiosqueRegistoAssiduidade", "quiosque-registo-assiduidade-template"),
+                Full(PathOf(QuiosqueRoutePaths.RegistoAssiduidade), "_quiosqueRegistoAssiduidade", "quiosque-registo-assiduidade-template"),
+                Full(PathOf(QuiosqueRoutePaths.Comprar), "_quiosquePay", "quiosque-pay-template"),
+                Full(PathOf(QuiosqueRoutePaths.SocialRecharge), "_quiosquePay", "quiosque-pay-template"),
+                Sale(PathOf(QuiosqueRoutePaths.VendasComCartao)),
+                Sale(PathOf(QuiosqueRoutePaths.VendaDireta)),
+                Full(PathOf(QuiosqueRoutePaths.SemPaginas), "_quiosqueSemPaginas", "quiosque-sem-paginas-template"),
                 Full("/DadosVendaDireta", "_quiosqueDadosVendaDireta", "quiosque-dados-venda-direta-template"),
                 Full("/PagamentoVendaDireta", "_quiosquePagamentoVendaDireta", "quiosque-pagamento-venda-direta-template"),
                 new RouteInfo
                 {
-                    Path = Js(P(QuiosqueRoutePaths.MarcarRefeicoes)),
+                    Path = Js(PathOf(QuiosqueRoutePaths.MarcarRefeicoes)),
                     LeftSideTemplateFilename = "_quiosqueMarcarRefeicoes", LeftSideTemplateIdToUse = "quiosque-marcar-refeicoes-template",
                     RightSideTemplateFilename = "_quiosqueMarcarRefeicoesRightSide", RightSideTemplateIdToUse = "quiosque-marcar-refeicoes-right-side-template"
                 },
                 Full("/DesmarcarRefeicoes", "_quiosqueDesmarcarRefeicoes", "quiosque-desmarcar-refeicoes-template"),
-                Full(P(QuiosqueRoutePaths.RefeicoesSIGA), "_quiosqueRefeicoesSIGA", "quiosque-refeicoes-siga-template"),
-                Full(P(QuiosqueRoutePaths.MenuMeals), "_quiosqueMenuMeals", "quiosque-menumeals-template"),
-                Full(P(QuiosqueRoutePaths.Ementas), "_quiosqueMenuMeals", "quiosque-menumeals-template"),
-                Full(P(QuiosqueRoutePaths.TakeAway), "_quiosqueTakeAway", "quiosque-takeaway-template"),
-                Full(P(QuiosqueRoutePaths.OperadorMenu), "_quiosqueOperadorMenu", "quiosque-operador-menu-template"),
-                Full(P(QuiosqueRoutePaths.OperadorMovimentos), "_quiosqueOperadorMovimentos", "quiosque-movimentos-operador-template"),
+                Full(PathOf(QuiosqueRoutePaths.RefeicoesSIGA), "_quiosqueRefeicoesSIGA", "quiosque-refeicoes-siga-template"),
+                Full(PathOf(QuiosqueRoutePaths.MenuMeals), "_quiosqueMenuMeals", "quiosque-menumeals-template"),
+                Full(PathOf(QuiosqueRoutePaths.Ementas), "_quiosqueMenuMeals", "quiosque-menumeals-template"),
+                Full(PathOf(QuiosqueRoutePaths.TakeAway), "_quiosqueTakeAway", "quiosque-takeaway-template"),
+                Full(PathOf(QuiosqueRoutePaths.OperadorMenu), "_quiosqueOperadorMenu", "quiosque-operador-menu-template"),
+                Full(PathOf(QuiosqueRoutePaths.OperadorMovimentos), "_quiosqueOperadorMovimentos", "quiosque-movimentos-operador-template"),
                 Full("/SaldoCaixa", "_quiosqueConsultarSaldo", "quiosque-consultar-saldo-template"),
-                Full(P(QuiosqueRoutePaths.FecharCaixa), "_quiosqueFecharCaixa", "quiosque-fechar-caixa-template", "FecharCaixa"),
+                Full(PathOf(QuiosqueRoutePaths.FecharCaixa), "_quiosqueFecharCaixa", "quiosque-fechar-caixa-template", "FecharCaixa"),
                 Full("/TesteMoneyReaders", "_quiosqueTesteMoneyReaders", "quiosque-teste-moneyreader-template", "TestarMoneyReader")
             };
             var operador = DOOperador.GetOperadorById(operadorID);

@@ -57,7 +57,7 @@ namespace SIGEPortal
 
             bundles.Add(new ScriptBundle("~/bundles/language-en-US").Include(languageBundleEN));
 
-            var bundleCodMensagensValidationPT = new string[]
+            var languageBundleES = new string[]
             {
                 "~/Scripts/localization/messages_es.js",
                 "~/Scripts/cultures/kendo.culture.es-ES.min.js",
@@ -65,9 +65,7 @@ namespace SIGEPortal
                 "~/Scripts/kendo/messages/kendo.messages.es-ES.min.js"
             };
 
-            // The variable name says PT, but the array holds the Spanish message and culture
-            // files, and it is registered as the es-ES bundle.
-            bundles.Add(new ScriptBundle("~/bundles/language-es-ES").Include(bundleCodMensagensValidationPT));
+            bundles.Add(new ScriptBundle("~/bundles/language-es-ES").Include(languageBundleES));
 
 
             bundles.Add(new StyleBundle("~/bundles/calendarCSS").Include("~/Content/bootstrap-calendar/calendar.css"));

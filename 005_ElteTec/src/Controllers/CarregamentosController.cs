@@ -100,15 +100,15 @@ namespace ElteTec.Controllers
 
             // When the entity pays the fees, every mode is shown with no fee and an empty
             // commission list, whatever item.Taxa says.
-            bool isEEncarregado = PlataformaCarregamento.EntidadePagaTaxas(utilizadorSIGE); 
+            bool entidadePagaTaxas = PlataformaCarregamento.EntidadePagaTaxas(utilizadorSIGE); 
 
             List<ApiCarregamentosTipo> listTipoCarregamentos = new List<ApiCarregamentosTipo>();
             foreach (TiposCarregamentoVM item in resultModos.Value)
             {
-                List<string> comicoesInfo = new List<string>();
+                List<string> comissoesInfo = new List<string>();
 
                 bool taxa = item.Taxa;
-                if (isEEncarregado)
+                if (entidadePagaTaxas)
                     taxa = false;
 
                 if (item.Comissoes != null && taxa)
@@ -119,7 +119,7 @@ namespace ElteTec.Controllers
                         // in the server culture's format; for example "Entre 5,00 € e 50,00 € -
                         // 2%".
                         string valorTipo = (itemComissao.TipoValor == ValorTipos.Euros) ? itemComissao.Valor.ToString("C") : itemComissao.Valor.ToString() + "%";
-                        comicoesInfo.Add("Entre " + itemComissao.Minimo.ToString("C") + " e " + itemComissao.Maximo.ToString("C") + " - " + valorTipo);
+                        comissoesInfo.Add("Entre " + itemComissao.Minimo.ToString("C") + " e " + itemComissao.Maximo.ToString("C") + " - " + valorTipo);
                     }
                 }
 
@@ -137,7 +137,7 @@ namespace ElteTec.Controllers
                     Taxa = taxa,
                     ValorMaximo = item.ValorMaximo,
                     ValorMinimo = item.ValorMinimo,
-                    Comissoes = comicoesInfo,
+                    Comissoes = comissoesInfo,
                     Montantes = montantes
                 });
             }

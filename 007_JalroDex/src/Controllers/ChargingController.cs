@@ -1316,7 +1316,7 @@ namespace JalroDex.Controllers
 
             if (documentoAPI.Tipo == (int) TipoPreInscricoesAPI.PreInscricoesInovar)
             {
-                return ProcessarPreIncricoesInovar(documentoAPI, paymentStatus);
+                return ProcessarPreInscricoesInovar(documentoAPI, paymentStatus);
             }
 
             return GatewayPagamento.Pagamento(documentoAPI, paymentStatus, false);
@@ -1327,7 +1327,7 @@ namespace JalroDex.Controllers
 
         #region INOVAR
         
-        private static Result ProcessarPreIncricoesInovar(DODocumentoAPI documentoAPI, string status)
+        private static Result ProcessarPreInscricoesInovar(DODocumentoAPI documentoAPI, string status)
         {
             var inscricaoId = Convert.ToInt64(documentoAPI.Identificador);
             

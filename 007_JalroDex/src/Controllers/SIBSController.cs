@@ -50,7 +50,7 @@ namespace JalroDex.Controllers
         public ActionResult CarregarMBWay()
         {
             var Utilizador = DOUtilizador.GetById(App.Operador.UserId);
-            var carteire = DOReferenciaUtilizador.GetAtivoByUtilizador(Utilizador.ID);
+            var carteira = DOReferenciaUtilizador.GetAtivoByUtilizador(Utilizador.ID);
             var viewModel = new CarregarMBTiposViewModel()
             {
                 TipoCarregamento = new TiposCarregamentoVM()

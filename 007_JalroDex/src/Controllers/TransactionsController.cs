@@ -194,7 +194,7 @@ namespace JalroDex.Controllers
               continue;
 
             //encontrar os documentos que tenham contaPROPRIA associada
-            var projectedarq = App.DB2.Query<DODocumento>()
+            var documentos = App.DB2.Query<DODocumento>()
               .Where("refUtilizadorConta = @UtilizadorConta and status = @Status")
               .Parameters(new {UtilizadorConta = conta.ID, Status = DocumentoStatus.DocsNormal})
               .Columns(new string[]
@@ -203,7 +203,7 @@ namespace JalroDex.Controllers
                 "tblDocumento.Descricao"
               });
 
-            List<TransactionInfo> lst = projectedarq.ToList<TransactionInfo>();
+            List<TransactionInfo> lst = documentos.ToList<TransactionInfo>();
 
             lstExtended.AddRange(lst);
           }

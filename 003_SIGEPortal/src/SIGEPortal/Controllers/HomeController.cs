@@ -119,7 +119,7 @@ namespace SIGEPortal.Controllers
 
             if (userApps.Count == 1)
             {
-                string OSamaAction = "Apps";
+                string appsArea = "Apps";
                 switch (userApps.First())
                 {
                     case "AppGestor":
@@ -127,15 +127,15 @@ namespace SIGEPortal.Controllers
                     case "AppKids":
                         return Redirect(Url.Action("Index", "Main", new { area = "Kids" }));
                     case "AppPorteiro":
-                        return Redirect(Url.Action("Index", "Porteiro", new { area = OSamaAction }));
+                        return Redirect(Url.Action("Index", "Porteiro", new { area = appsArea }));
                     case "AppChamadaAcompanhada":
-                        return Redirect(Url.Action("Index", "ChamadaAcompanhada", new { area = OSamaAction }));
+                        return Redirect(Url.Action("Index", "ChamadaAcompanhada", new { area = appsArea }));
                     case "AppPOS":
-                        return Redirect(Url.Action("Index", "POS", new { area = OSamaAction }));
+                        return Redirect(Url.Action("Index", "POS", new { area = appsArea }));
                     case "AppRefeitorio":
-                        return Redirect(Url.Action("Index", "Refeitorio", new { area = OSamaAction }));
+                        return Redirect(Url.Action("Index", "Refeitorio", new { area = appsArea }));
                     case "AppQuiosque":
-                        return Redirect(Url.Action("Index", "Quiosque", new { area = OSamaAction }));
+                        return Redirect(Url.Action("Index", "Quiosque", new { area = appsArea }));
 
                 }
             }

@@ -42,12 +42,12 @@ namespace SIGEPortal.Filters
                 var cookie = filterContext.HttpContext.Request.Cookies["AUTH"];
                 if (null != cookie)
                 {
-                    var folederoTicket = FormsAuthenticationTicketFactory.Create(cookie.Value);
+                    var ticket = FormsAuthenticationTicketFactory.Create(cookie.Value);
                     var json = new JavaScriptSerializer();
-                    if (folederoTicket.UserData == "OAuth")
+                    if (ticket.UserData == "OAuth")
                         return;
-                    var uInfo = json.Deserialize<UserInfo>(folederoTicket.UserData);
-                    var identity = new SigeWebIdentity(folederoTicket.Name, uInfo);
+                    var uInfo = json.Deserialize<UserInfo>(ticket.UserData);
+                    var identity = new SigeWebIdentity(ticket.Name, uInfo);
                     var sigeWebPrincipal = new SigeWebPrincipal(identity);
                     HttpContext.Current.User = sigeWebPrincipal;
                     Thread.CurrentPrincipal = sigeWebPrincipal;
@@ -72,7 +72,7 @@ namespace SIGEPortal.Filters
             {
                 if (!filterContext.Controller.ToString().StartsWith("JalroDex"))
                 {
-                    SetUnautorizedReponse(filterContext);
+                    SetUnauthorizedResponse(filterContext);
                     return;
                 }
             }
@@ -108,12 +108,12 @@ namespace SIGEPortal.Filters
                 return;
 
             if (!ParametersValidation(filterContext))
-                SetUnautorizedReponse(filterContext);
+                SetUnauthorizedResponse(filterContext);
             else
                 base.OnActionExecuting(filterContext);
         }
 
-        private void SetUnautorizedReponse(ActionExecutingContext filterContext)
+        private void SetUnauthorizedResponse(ActionExecutingContext filterContext)
         {
             var isGet = filterContext.HttpContext.Request.HttpMethod.ToLower() == "get";
             var secAtt = filterContext.ActionDescriptor.GetCustomAttributes(typeof (SecureAttribute), true)

@@ -31,7 +31,7 @@ namespace SIGEPortal.Hubs
     {
         NLog.Logger Log = NLog.LogManager.GetCurrentClassLogger();
 
-        private static Dictionary<long, Dictionary<string, DateTime>> SupemaLogEventos = new Dictionary<long, Dictionary<string, DateTime>>();
+        private static Dictionary<long, Dictionary<string, DateTime>> SupremaLogEventos = new Dictionary<long, Dictionary<string, DateTime>>();
         public static ListaDuplaPassagem DuplaPassagem = new ListaDuplaPassagem();
         /// <summary>The rooms' repeated reads, apart from the access points' (their IDs are of another table).</summary>
         public static ListaDuplaPassagem DuplaPassagemSalas = new ListaDuplaPassagem();

@@ -27,8 +27,8 @@ namespace SIGEPortal.Hubs
         public void IniciarSessaoByApp(long utilizadorID, long postoID, long aplicacaoID)
         {
             var p = App.DB2.FindByKey<DOPosto>(postoID, true);
-            var carao = DOUtilizador.GetById(utilizadorID).CartaoAtivo;
-            var result = GetOutroResult(carao.Serial, carao);
+            var cartao = DOUtilizador.GetById(utilizadorID).CartaoAtivo;
+            var result = GetOutroResult(cartao.Serial, cartao);
             result.Value.SemPin = true;
             Clients.OthersInGroup("HardwareHub-app-" + p.Nome.ToLower()).NewCardDetected(result);
         }

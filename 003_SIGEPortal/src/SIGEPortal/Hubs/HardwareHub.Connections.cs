@@ -160,7 +160,7 @@ namespace SIGEPortal.Hubs
             }
 
 
-            SupemaLogEventos[terminalID] = DictLog;
+            SupremaLogEventos[terminalID] = DictLog;
 
             return dtMax;
         }

@@ -34,13 +34,13 @@ namespace SIGEPortal.Hubs
                    .Parameters(new { Email = email })
                    .FirstOrDefault();
 
-            List<IvAcompanhados> acompnhados = DOAcessosAcompanhados.GetAcompanhadosByAcompanhanteEmail(email, pin);
+            List<IvAcompanhados> acompanhados = DOAcessosAcompanhados.GetAcompanhadosByAcompanhanteEmail(email, pin);
 
-            Log.Debug("ChamadaAcompanhados acompnhados:" + acompnhados.Count);
+            Log.Debug("ChamadaAcompanhados acompanhados:" + acompanhados.Count);
 
             //Para cada aompanhado lanço uma chamada nos postos das salas onde ele está
 
-            acompnhados.ForEach((acompanhado) =>
+            acompanhados.ForEach((acompanhado) =>
             {
                 List<DOPosto> postos = DOPostoSala.GetPostoSalaByUserID(acompanhado.ID);
                 DOSala sala = DOPostoSala.GetSalaByUserID(acompanhado.ID).FirstOrDefault();
@@ -115,13 +115,13 @@ namespace SIGEPortal.Hubs
         //Saida Acompanhados
         public void DarSaidaAcompanhados(long id)
         {
-            var ChamadaAco = App.DB2.FindByKey<DOChamadaAcompanhantes>(id);
+            var chamada = App.DB2.FindByKey<DOChamadaAcompanhantes>(id);
 
-            if (ChamadaAco.Finalizado == 0)
+            if (chamada.Finalizado == 0)
 
             {
-                DOUtilizador acompanhado = DOUtilizador.GetById(ChamadaAco.refAcompanhado.GetValueOrDefault());
-                DOUtilizador acompanhante = DOUtilizador.GetById(ChamadaAco.refAcompanhante.GetValueOrDefault());
+                DOUtilizador acompanhado = DOUtilizador.GetById(chamada.refAcompanhado.GetValueOrDefault());
+                DOUtilizador acompanhante = DOUtilizador.GetById(chamada.refAcompanhante.GetValueOrDefault());
 
 
                 //regista saida caso não esteja definido no parãmetro de acompanhados
@@ -174,9 +174,9 @@ namespace SIGEPortal.Hubs
 
                 //registar hora de saída
 
-                ChamadaAco.DataSaida = App.DB2.Now;
-                ChamadaAco.Finalizado = 1;
-                App.DB2.Save(ChamadaAco);
+                chamada.DataSaida = App.DB2.Now;
+                chamada.Finalizado = 1;
+                App.DB2.Save(chamada);
 
                 Clients.Group(StartGroupNamePontoAcesso + App.Parametros.Porteiro.PorteiroLocalManual.ID).NewAcess(result);
             }

@@ -171,7 +171,7 @@ namespace SIGEPortal.Hubs
                     result.cards = new List<string>();
                     for (int i = 0; i < cartoes.Count; i++)
                     {
-                        string serial = App.Parametros.Biometria.BiometriaLeitor125 ? cartoes[i].Serial : SerialReserse(cartoes[i].Serial);
+                        string serial = App.Parametros.Biometria.BiometriaLeitor125 ? cartoes[i].Serial : SerialReverse(cartoes[i].Serial);
                         if (!string.IsNullOrEmpty(serial))
                             result.cards.Add(serial);
                     }
@@ -228,15 +228,14 @@ namespace SIGEPortal.Hubs
             return result;
         }
 
-        private static string SerialReserse(string serial)
+        private static string SerialReverse(string serial)
         {
             try
             {
-                string strToLog = serial;
                 string inverse = "";
-                for (int i = 0; i < strToLog.Length; i = i + 2)
+                for (int i = 0; i < serial.Length; i = i + 2)
                 {
-                    inverse = strToLog.Substring(i, 2) + inverse;
+                    inverse = serial.Substring(i, 2) + inverse;
                 }
                 return inverse;
             }
@@ -250,11 +249,10 @@ namespace SIGEPortal.Hubs
         {
             try
             {
-                string strToLog = serial;
                 string inverse = "";
-                for (int i = 0; i < strToLog.Length; i = i + 2)
+                for (int i = 0; i < serial.Length; i = i + 2)
                 {
-                    inverse = strToLog.Substring(i, 2) + inverse;
+                    inverse = serial.Substring(i, 2) + inverse;
                 }
                 return ulong.Parse(inverse, System.Globalization.NumberStyles.AllowHexSpecifier);
             }
@@ -301,12 +299,12 @@ namespace SIGEPortal.Hubs
             bool isV1 = SupremaModel.IsV1(terminal.Tipo);
             if(isV1)
             {
-                if(SupemaLogEventos.ContainsKey(terminal.ID))
+                if(SupremaLogEventos.ContainsKey(terminal.ID))
                 {
-                    var props = SupemaLogEventos[terminal.ID];
+                    var props = SupremaLogEventos[terminal.ID];
                     var currentItens = props.ToList();
                     if (currentItens.Count > 0)
-                        dataMinimaNaCache = SupemaLogEventos[terminal.ID].Min(o => o.Value);
+                        dataMinimaNaCache = SupremaLogEventos[terminal.ID].Min(o => o.Value);
                 }
             }
 
@@ -319,7 +317,7 @@ namespace SIGEPortal.Hubs
                         dataMinimaNaCache = CacheEventByTerminal(terminal.ID, e.Time.AddMinutes(-60));
                     }
 
-                    if(SupemaLogEventos[terminal.ID].ContainsKey(e.GetKey()))
+                    if(SupremaLogEventos[terminal.ID].ContainsKey(e.GetKey()))
                     {
                         continue;
                     }
@@ -423,7 +421,7 @@ namespace SIGEPortal.Hubs
                 if (isV1)
                 {
                     //Adiciona Log á cache
-                    SupemaLogEventos[terminal.ID][e.GetKey()] = e.Time;
+                    SupremaLogEventos[terminal.ID][e.GetKey()] = e.Time;
                 }
                
                 if (e.AccessAllowed.Value && DOLicenca.GetChaveUtilizacao(AppIDs.MinhaEscola) != null)

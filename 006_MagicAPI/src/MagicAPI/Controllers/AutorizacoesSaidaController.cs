@@ -12,14 +12,14 @@ namespace MagicAPI.Controllers
         [ApiSecurity]
         public ApiAutorizacoesSaida GetAutorizacoes(long utilizadorID)
         {
-            var ola = DOAnoLectivo.GetAnoLectivoActivo();
+            var anoLectivo = DOAnoLectivo.GetAnoLectivoActivo();
 
             return App.DB2.Query<DOUtilizadorAnoLectivo>()
                 .Where("refUtilizador = @refUtilizador AND refAnoLectivo = @refAnoLectivo")
                 .Parameters(new
                 {
                     refUtilizador  = utilizadorID,
-                    refAnoLectivo = ola.ID
+                    refAnoLectivo = anoLectivo.ID
                 })
                 .Columns(
                     "tblUtilizadorAnoLectivo.refUtilizador",
@@ -44,15 +44,15 @@ namespace MagicAPI.Controllers
         public Result UpdateAutorizacoes(ApiAutorizacoesSaida model)
         {
             // determinar o ano lectivo activo
-            var ola = DOAnoLectivo.GetAnoLectivoActivo();
-            var olaID = ola.ID;
+            var anoLectivo = DOAnoLectivo.GetAnoLectivoActivo();
+            var anoLectivoID = anoLectivo.ID;
 
             var aux = App.DB2.Query<DOUtilizadorAnoLectivo>()
                 .Where("refUtilizador = @refUtilizador AND refAnoLectivo = @refAnoLectivo")
                 .Parameters(new
                 {
                     refUtilizador = model.refUtilizador,
-                    refAnoLectivo = olaID
+                    refAnoLectivo = anoLectivoID
                 })
                 .WithNoLock()
                 .FirstOrDefault();
@@ -100,7 +100,7 @@ namespace MagicAPI.Controllers
                 AcessoQui = model.Quinta,
                 AcessoSex = model.Sexta,
                 refUtilizador = model.refUtilizador,
-                refAnoLetivo = olaID,
+                refAnoLetivo = anoLectivoID,
                 Data = App.DB2.Now,
                 Tipo = 1
             };

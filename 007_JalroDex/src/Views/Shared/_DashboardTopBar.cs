@@ -143,15 +143,15 @@ public class _DashboardTopBar : System.Web.Mvc.WebViewPage<System.Collections.Ge
     decimal SaldoSiga = 0;
     bool IntegracaoSigaActiva = SIGE.Business.Apps.App.Parametros.Integracao.IntegracaoSIGAActiva;
     bool SaldoSigaActiva = false;
-    var opertador = SIGE.Business.Apps.App.Operador as PortalUserInfo;
+    var operador = SIGE.Business.Apps.App.Operador as PortalUserInfo;
 
-    if (opertador.AccountType == SIGE.Business.Enums.AuthenticationTypes.Terceiro && opertador.AccountSelected == 0)
+    if (operador.AccountType == SIGE.Business.Enums.AuthenticationTypes.Terceiro && operador.AccountSelected == 0)
     {
-        SaldoAtual = DOTerceiro.GetTerceiro(opertador.UserId).Plano.GetSaldo();
+        SaldoAtual = DOTerceiro.GetTerceiro(operador.UserId).Plano.GetSaldo();
     }
     else
     {
-        DOUtilizador obj = DOUtilizador.GetById(opertador.AccountSelected);
+        DOUtilizador obj = DOUtilizador.GetById(operador.AccountSelected);
         SaldoAtual = obj.GetSaldoNormal();
         SaldoSigaActiva = obj.SIGA.TemWallet ?? false;
 

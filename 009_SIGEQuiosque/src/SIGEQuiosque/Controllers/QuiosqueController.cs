@@ -129,16 +129,16 @@ namespace SIGEQuiosque.Controllers
         [HttpGet]
         public ActionResult GetNotPermitedOptions(Int64 operadorid)
         {
-            string[] Keyvalues = { "FecharCaixa", "RegistoDeAssiduidade", "TestarImpressora", "TestarMoneyReader", "DesligarPosto", "DesligarAplicacao", "MudarDeOperador" };
+            string[] securityKeys = { "FecharCaixa", "RegistoDeAssiduidade", "TestarImpressora", "TestarMoneyReader", "DesligarPosto", "DesligarAplicacao", "MudarDeOperador" };
             var key = App.DB2.Query<DOSecurityProfileKey>()
                    .InnerJoin<DOSecurityKey>("tblSecurityProfileKey.SecurityKey = tblSecurityKey.Value AND Disponivel=1")
                    .InnerJoin<DOSecurityOperatorProfile>(@"tblSecurityOperatorProfile.refSecurityProfile = tblSecurityProfileKey.refSecurityProfile AND 
                    tblSecurityOperatorProfile.refOperador=@refOperador").Parameters(new { refOperador = operadorid })
                    .Columns("tblSecurityProfileKey.SecurityKey")
-                   .Where("tblSecurityProfileKey.SecurityKey in (" + string.Join(",", Keyvalues.Select(j => "'" + j + "'")) + ")");
+                   .Where("tblSecurityProfileKey.SecurityKey in (" + string.Join(",", securityKeys.Select(j => "'" + j + "'")) + ")");
             var inOperatorSecurityKeys = key.ToValueList("", true);
             //trouxe as que tem
-            var securitiesNotProvided = Keyvalues.Where(j => !inOperatorSecurityKeys.Contains(j));
+            var securitiesNotProvided = securityKeys.Where(j => !inOperatorSecurityKeys.Contains(j));
             return Json(securitiesNotProvided, JsonRequestBehavior.AllowGet);
         }
 
