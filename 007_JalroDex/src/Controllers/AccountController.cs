@@ -178,7 +178,7 @@ namespace JalroDex.Controllers
         .Parameters(new { token = token.Replace(" ", "+") })
         .FirstOrDefault();
       if (ut == null) return View("Login");
-      var utz = DOUtilizador.GetById((long)ut.refutilizador.GetValueOrDefault());
+      var utz = DOUtilizador.GetById(ut.refutilizador.GetValueOrDefault());
       if (utz == null) return View("Login");
 
       long? cardNumber = utz.CartaoAtivo?.CardNumber;

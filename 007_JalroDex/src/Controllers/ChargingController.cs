@@ -350,7 +350,7 @@ namespace JalroDex.Controllers
 
                 var db = DODocumento.GetByID(processo);
                 var faturaSimplificada = DocumentBase.FromDbDocument(db) as FaturaSimplificada;
-                return CallbackMultibanco((decimal)task.Result.Amount, faturaSimplificada, task.Result.OperationId.ToString());
+                return CallbackMultibanco(task.Result.Amount, faturaSimplificada, task.Result.OperationId.ToString());
             }
             catch (Exception ex)
             {

@@ -30,9 +30,7 @@ namespace JalroDex.Controllers
 		{
 			UtilizadorJson x = new UtilizadorJson();
 			x.Nome = GetNome(userId);
-			JsonResult json = new JsonResult();
-			json = Json(x, JsonRequestBehavior.AllowGet);
-			return json;
+			return Json(x, JsonRequestBehavior.AllowGet);
 
 		}
 
@@ -45,10 +43,9 @@ namespace JalroDex.Controllers
 
 		private static IEnumerable<HorarioViewModel> GetEventosUtilizador(long userID)
 		{
-			DOUtilizador user = new DOUtilizador();
 			List<DOHorario> horarios = new List<DOHorario>();
 			DOAnoLectivo anoLectivo = DOAnoLectivo.GetAnoLectivoActivo();
-			user = App.DB2.FindByKey<DOUtilizador>(userID, true);
+			DOUtilizador user = App.DB2.FindByKey<DOUtilizador>(userID, true);
 			if (user == null)
 				return SIGE.Pages.Controllers.HorarioController.ConstroiHorario(horarios, anoLectivo.Inicio.Value, anoLectivo.Fim.Value, "");
 			horarios = DOHorario.GetByUtilizadorDataBetweenDates(user, anoLectivo.Inicio.Value, anoLectivo.Fim.Value);
@@ -62,10 +59,9 @@ namespace JalroDex.Controllers
 
 		private static IEnumerable<HorarioViewModel> GetEventosTurma(int turmaID)
 		{
-			DOTurma turma = new DOTurma();
 			List<DOHorario> horarios = new List<DOHorario>();
 			DOAnoLectivo anoLectivo = DOAnoLectivo.GetAnoLectivoActivo();
-			turma = App.DB2.FindByKey<DOTurma>(turmaID, true);
+			DOTurma turma = App.DB2.FindByKey<DOTurma>(turmaID, true);
 			if (turma == null)
 				return SIGE.Pages.Controllers.HorarioController.ConstroiHorario(horarios, anoLectivo.Inicio.Value, anoLectivo.Fim.Value, "", HorarioOwnerTipos.Turma);
 			horarios = DOHorario.GetByTurma(turma);
@@ -80,9 +76,7 @@ namespace JalroDex.Controllers
 		{
 			if (this.GetUserInfo() != null)
 				userId = this.UserID();
-			JsonResult json = new JsonResult();
-			json = Json(GetEventosUtilizador(userId).ToDataSourceResult(request),JsonRequestBehavior.AllowGet);			
-			return json;
+			return Json(GetEventosUtilizador(userId).ToDataSourceResult(request),JsonRequestBehavior.AllowGet);
 		}
 
 		[SIGE.Business.Apps.Security.Secure("MenuHorarios", QuabeLor.Pages.Enums.ActionResultType.Save)]
@@ -138,9 +132,7 @@ namespace JalroDex.Controllers
 
 		public ActionResult ReadHorarioTurma([DataSourceRequest] DataSourceRequest request, int turmaId)
 		{
-			JsonResult json = new JsonResult();
-			json = Json(GetEventosTurma(turmaId).ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
-			return json;
+			return Json(GetEventosTurma(turmaId).ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
 		}
 
 		[SIGE.Business.Apps.Security.Secure("MenuHorarios", QuabeLor.Pages.Enums.ActionResultType.Save)]

@@ -28,8 +28,8 @@ namespace JalroDex.Controllers
                 TipoCarregamento = new TiposCarregamentoVM()
                 {
                     Tipo = TiposCarregamentosMultibanco.MB,
-                    ValorMinimo = (decimal)App.Parametros.Multibanco.MontanteMinimo,
-                    ValorMaximo = (decimal)App.Parametros.Multibanco.MontanteMaximo
+                    ValorMinimo = App.Parametros.Multibanco.MontanteMinimo,
+                    ValorMaximo = App.Parametros.Multibanco.MontanteMaximo
                 }
             };
             // REFERENCIA MB 
@@ -56,8 +56,8 @@ namespace JalroDex.Controllers
                 TipoCarregamento = new TiposCarregamentoVM()
                 {
                     Tipo = TiposCarregamentosMultibanco.MBWAY,
-                    ValorMinimo = (decimal)App.Parametros.Multibanco.MontanteMinimo,
-                    ValorMaximo = (decimal)App.Parametros.Multibanco.MontanteMaximo,
+                    ValorMinimo = App.Parametros.Multibanco.MontanteMinimo,
+                    ValorMaximo = App.Parametros.Multibanco.MontanteMaximo,
                     NumeroTelemovel = Utilizador.GetCustomUtilizador()?.TelemovelMBWay ?? ""
                 }
             };

@@ -368,8 +368,7 @@ namespace JalroDex.Controllers
                     foreach (var r in refeitoriosPorEntidade)
                     {
                         var listaMarcacao = new ListaParaMarcacao();
-                        var refeicaolista = new List<AgendasETotais>();
-                        refeicaolista = listaMarcacao.GetByUtilizadorDatas(utilizador, startOfWeek, endOfWeek, null,
+                        var refeicaolista = listaMarcacao.GetByUtilizadorDatas(utilizador, startOfWeek, endOfWeek, null,
                                                         r.ID);
 
                         if (refeicaolista.Any(dia => dia.Agendas != null))

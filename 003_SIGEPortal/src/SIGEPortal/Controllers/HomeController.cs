@@ -170,9 +170,7 @@ namespace SIGEPortal.Controllers
 
         private IList<ModuloAplicacaoViewModel> GetModulosGestor()
         {
-            var rolesConf = new List<ModuloAplicacaoViewModel>();
-
-            return rolesConf;
+            return new List<ModuloAplicacaoViewModel>();
         }
 
         public ActionResult Mensagens_Read_POS([DataSourceRequest] DataSourceRequest request)

@@ -30,13 +30,10 @@ namespace SIGEPortal.Hubs
         public void DisplayGoToStandbyMode(long hardwareId)
         {
             LogDebug(string.Format("DisplayGoToStandbyMode:hardwareId={0}", hardwareId));
-            string parametroMsg = "";
-            string licenca = "";
-            DateTime now = new DateTime();
-            parametroMsg = App.Parametros.POS.MensagemDisplaysDefault;
+            string parametroMsg = App.Parametros.POS.MensagemDisplaysDefault;
             parametroMsg = parametroMsg != null && parametroMsg != "" ? parametroMsg : "Exemplo Display - Exemplo+"; 
-            licenca = DOLicenca.getNome();
-            now = App.DB2.Now;
+            string licenca = DOLicenca.getNome();
+            DateTime now = App.DB2.Now;
 
             LogDebug(string.Format("DisplayGoToStandbyMode:parametroMsg={0}, licenca={1}, now={2}", parametroMsg, licenca, now));
             Clients.OthersInGroup(StartGroupHardwareHub + hardwareId).DisplayGoToStandbyMode(parametroMsg, licenca, now);

@@ -263,8 +263,7 @@ namespace SIGEPortal.Hubs
 					return;
 
 				Log.Debug("GetLoginResult");
-				Result<NameTypeIdentity<string>> loginResult = new Result<NameTypeIdentity<string>>();
-				loginResult = GetLoginResult(cartao);
+				Result<NameTypeIdentity<string>> loginResult = GetLoginResult(cartao);
 
 				if (IsBrowser)
 				{

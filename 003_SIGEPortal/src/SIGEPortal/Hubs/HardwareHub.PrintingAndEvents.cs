@@ -143,7 +143,7 @@ namespace SIGEPortal.Hubs
             var postoObj = DOPosto.GetByName(nomePosto);
             if (postoObj == null) return new System.Collections.Generic.List<HardwareConfig>();
             var lst = DOPostoHardware.GetByPosto(postoObj.ID);
-            var lstHardware = lst.Select(p => new HardwareConfig {  ID = p.ID, Tipo= (int)p.Tipo.Value,PortName=p.Porta,CodigoAtivacao=p.CodigoAtivacao }).ToList();
+            var lstHardware = lst.Select(p => new HardwareConfig {  ID = p.ID, Tipo= p.Tipo.Value,PortName=p.Porta,CodigoAtivacao=p.CodigoAtivacao }).ToList();
             return lstHardware;
         }
         public void LogErrorInServer(long hardwareID, string error)

@@ -61,8 +61,8 @@ namespace MagicAPI.Controllers
             {
                 dados.Interface = InterfacePagamento.Gateway;
                 dados.Tipos = new List<ApiCarregamentoTipo>();
-                dados.Tipos.Add(new ApiCarregamentoTipo() { Tipo = TiposCarregamentosMultibanco.Multibanco, Taxa = false, ValorMinimo = (decimal)App.Parametros.Multibanco.MontanteMinimo, ValorMaximo = (decimal)App.Parametros.Multibanco.MontanteMaximo });
-                dados.Tipos.Add(new ApiCarregamentoTipo() { Tipo = TiposCarregamentosMultibanco.MBWay, Taxa = false, ValorMinimo = (decimal)App.Parametros.Multibanco.MontanteMinimo, ValorMaximo = (decimal)App.Parametros.Multibanco.MontanteMaximo });
+                dados.Tipos.Add(new ApiCarregamentoTipo() { Tipo = TiposCarregamentosMultibanco.Multibanco, Taxa = false, ValorMinimo = App.Parametros.Multibanco.MontanteMinimo, ValorMaximo = App.Parametros.Multibanco.MontanteMaximo });
+                dados.Tipos.Add(new ApiCarregamentoTipo() { Tipo = TiposCarregamentosMultibanco.MBWay, Taxa = false, ValorMinimo = App.Parametros.Multibanco.MontanteMinimo, ValorMaximo = App.Parametros.Multibanco.MontanteMaximo });
                 return Result.NewOk(dados);
             }
             dados.Interface = InterfacePagamento.ValnotraWallet;
