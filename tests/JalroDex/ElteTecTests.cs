@@ -363,9 +363,9 @@ namespace SIGE.Tests.JalroDex
             var dia = new DateTime(2040, 1, 1).AddDays(Numbers.Next(0, 20000));
             var aluno = Utilizador();
             var normal = aluno.CriarContaSeNaoExistir(UtilizadorContaTipos.Normal).Value;
-            var siga = Novo(new DOUtilizadorConta { refUtilizador = aluno.ID, Tipo = (UtilizadorContaTipos)9 });
+            var siga = Novo(new DOUtilizadorConta { refUtilizador = aluno.ID, Tipo = UtilizadorContaTipos.MagicMoney });
             Func<int, decimal, DOUtilizadorConta, DODocumento> documento = (tipo, total, conta) =>
-                Novo(new DODocumento { Data = dia.AddHours(10), TipoDocumentoTipo = tipo, Total = total, Status = 30, refUtilizadorConta = conta.ID });
+                Novo(new DODocumento { Data = dia.AddHours(10), TipoDocumentoTipo = tipo, Total = total, Status = SIGE.Business.Logica.Documentos.Bases.DocOperations.Fechado, refUtilizadorConta = conta.ID });
             documento(9, 20, normal);
             documento(-9, 5, normal);
             documento(9, 100, siga);

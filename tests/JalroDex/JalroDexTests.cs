@@ -380,7 +380,7 @@ namespace SIGE.Tests.JalroDex
 
             var produto = new DOProduto { Descricao = "Deferido", LancamentoDeferido = true, Stock = 10 };
             Assert.True(App.DB2.Insert(produto).Ok);
-            var documento = new DODocumento { Status = 30, Data = DateTime.Now };
+            var documento = new DODocumento { Status = SIGE.Business.Logica.Documentos.Bases.DocOperations.Fechado, Data = DateTime.Now };
             Assert.True(App.DB2.Insert(documento).Ok);
             Assert.True(App.DB2.Insert(new DODocumentoLinha { refDocumento = documento.ID, refProduto = produto.ID, Quant = 2 }).Ok);
             typeof(global::JalroDex.MvcApplication).GetField("timerMinuto", flags).SetValue(app, new System.Timers.Timer(60000));

@@ -592,7 +592,7 @@ namespace SIGE.Tests.JalroDex
 
             var produto = new DOProduto { Descricao = "Senha " + card, ValidadeDias = 30 };
             Assert.True(App.DB2.Insert(produto).Ok);
-            var compra = new DODocumento { Data = DateTime.Now, Descricao = "Compra " + card, Status = 30, refUtilizador = utilizador.ID };
+            var compra = new DODocumento { Data = DateTime.Now, Descricao = "Compra " + card, Status = SIGE.Business.Logica.Documentos.Bases.DocOperations.Fechado, refUtilizador = utilizador.ID };
             Assert.True(App.DB2.Insert(compra).Ok);
             var linha = new DODocumentoLinha { refDocumento = compra.ID, refProduto = produto.ID, Quant = 3, PrecoUnitario = 1.5m };
             var entrega = new DOEntregaIncremental { refDocumento = compra.ID };

@@ -9,6 +9,7 @@ using SIGE.Business.Data;
 using SIGE.Business.Data2.Projections;
 using SIGE.Business.Enums;
 using SIGE.Business.Logica.Documentos.Bases;
+using SIGE.Business.Logica.Documentos.Faturacao;
 using SIGE.Tests.Portal;
 using Xunit;
 
@@ -268,7 +269,8 @@ namespace SIGE.Tests.JalroDex
         static decimal RecibosDepois(long faturaID)
         {
             var fatura = App.DB2.FindByKey<DODocumento>(faturaID);
-            return App.DB2.Query<DODocumento>().Where("refUtilizador = @U and DocumentoID > @ID and TipoDocumentoTipo in (4, 6)").Parameters(new { U = fatura.refUtilizador, ID = faturaID })
+            return App.DB2.Query<DODocumento>().Where("refUtilizador = @U and DocumentoID > @ID and TipoDocumentoTipo in (@Recibo, @Adiantamento)")
+                .Parameters(new { U = fatura.refUtilizador, ID = faturaID, Recibo = DocumentBase.TipoRecibo, Adiantamento = DocumentBase.TipoAdiantamento })
                 .ToList().Sum(d => d.Total.GetValueOrDefault());
         }
 

@@ -118,7 +118,7 @@ namespace SIGE.Tests.Portal
             DOPosto posto;
             HubClient service;
             var leitor = PostoComLeitores(out posto, out service).First();
-            var tipo = new DOTipoDocumento { Descricao = "Carregamento", Tipo = 9 };
+            var tipo = new DOTipoDocumento { Descricao = "Carregamento", Tipo = SIGE.Business.Logica.Documentos.Bases.DocOperations.TipoDocumentoCarregamento };
             Assert.True(App.DB2.Insert(tipo).Ok);
             Assert.True(App.DB2.Insert(new DOTipoDocumentoSerie { refTipoDocumento = tipo.ID, Serie = "C", Activa = true }).Ok);
             var caixa = new DOPlano { Nome = Nome("Caixa") };
