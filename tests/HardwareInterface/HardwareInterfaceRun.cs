@@ -22,7 +22,7 @@ namespace SIGE.Tests.HardwareInterface
         public HardwareInterfaceRun(bool useSsl, string signalrBaseAddress)
         {
             string built = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar); // tests/bin/<configuration>
-            string source = Path.GetFullPath(Path.Combine(built, "..", "..", "..", "004_HardwareInterface", "bin", new DirectoryInfo(built).Name));
+            string source = Path.GetFullPath(Path.Combine(built, "..", "..", "..", "HardwareInterface", "bin", new DirectoryInfo(built).Name));
             foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
                 string target = Path.Combine(Dir, file.Substring(source.Length + 1));

@@ -20,7 +20,7 @@ using Xunit;
 
 namespace SIGE.Tests.JalroDex
 {
-    /// <summary>The users' portal (007_JalroDex/Site) hosted in-process, its licence filter removed for the jobs it guards.</summary>
+    /// <summary>The users' portal (JalroDex/Site) hosted in-process, its licence filter removed for the jobs it guards.</summary>
     [Collection("Database")]
     public partial class JalroDexTests : IClassFixture<JalroDexTests.Site>
     {
@@ -29,7 +29,7 @@ namespace SIGE.Tests.JalroDex
         {
             public readonly PortalSite BackOffice;
             public Site() : this(new PortalSite(false)) { }
-            Site(PortalSite backOffice) : base(false, "007_JalroDex", "/PortalServerInfo/GetVersion", Hub(backOffice.Serve())) { BackOffice = backOffice; }
+            Site(PortalSite backOffice) : base(false, "JalroDex", "/PortalServerInfo/GetVersion", Hub(backOffice.Serve())) { BackOffice = backOffice; }
 
             static Action<string> Hub(string url)
             {
@@ -192,7 +192,7 @@ namespace SIGE.Tests.JalroDex
             Assert.True(App.DB2.Insert(removido).Ok);
             Assert.True(App.DB2.SoftDelete(removido).Ok);
             App.DB2.Execute("delete from corConfigParam where Chave in ('VersaoSite', 'RGPDMigrado')", null);
-            using (new PortalSite(false, "007_JalroDex", "/PortalServerInfo/GetVersion"))
+            using (new PortalSite(false, "JalroDex", "/PortalServerInfo/GetVersion"))
             {
                 Assert.Equal(VersionInfo.Versao, DOConfigParam.GetStringValue("VersaoSite"));
                 Assert.Equal("True", DOConfigParam.GetStringValue("RGPDMigrado"));
@@ -419,7 +419,7 @@ namespace SIGE.Tests.JalroDex
         {
             var repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(repo.FullName, "SIGE.sln"))) repo = repo.Parent;
-            var script = Process.Start(new ProcessStartInfo("bash", "007_JalroDex/start-site.sh")
+            var script = Process.Start(new ProcessStartInfo("bash", "JalroDex/start-site.sh")
             {
                 WorkingDirectory = repo.FullName, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
             });

@@ -32,7 +32,7 @@ namespace SIGE.Tests.JalroDex
             public Sites()
             {
                 HubUrl = BackOffice.Serve();
-                Site = new PortalSite(false, "007_JalroDex", "/PortalServerInfo/GetVersion", root =>
+                Site = new PortalSite(false, "JalroDex", "/PortalServerInfo/GetVersion", root =>
                 {
                     var config = Path.Combine(root, "Web.config");
                     File.WriteAllText(config, File.ReadAllText(config).Replace("value=\"http://localhost:8080/\"", "value=\"" + HubUrl + "\""));

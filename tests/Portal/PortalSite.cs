@@ -14,7 +14,7 @@ using System.Web.Security;
 namespace SIGE.Tests.Portal
 {
     /// <summary>
-    /// The portal's site folder (003_SIGEPortal/Site, as the build leaves it) copied to a temporary folder and hosted in
+    /// The portal's site folder (SIGEPortal/Site, as the build leaves it) copied to a temporary folder and hosted in
     /// its own application domain; requests go through HttpRuntime as the web server hands them on.
     /// </summary>
     public class PortalSite : IDisposable
@@ -32,11 +32,11 @@ namespace SIGE.Tests.Portal
             ThreadPool.SetMinThreads(100, 100);
         }
 
-        public PortalSite(bool withLicenseFilter) : this(withLicenseFilter, "003_SIGEPortal", "/Home/GetVersion")
+        public PortalSite(bool withLicenseFilter) : this(withLicenseFilter, "SIGEPortal", "/Home/GetVersion")
         {
         }
 
-        /// <summary>The site folder of a part (e.g. 007_JalroDex), started by a first request to <paramref name="warmUp"/>.</summary>
+        /// <summary>The site folder of a part (e.g. JalroDex), started by a first request to <paramref name="warmUp"/>.</summary>
         public PortalSite(bool withLicenseFilter, string part, string warmUp, Action<string> prepare = null)
         {
             var repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);

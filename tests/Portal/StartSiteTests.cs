@@ -29,7 +29,7 @@ namespace SIGE.Tests.Portal
         {
             var repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(repo.FullName, "SIGE.sln"))) repo = repo.Parent;
-            _script = Process.Start(new ProcessStartInfo("bash", "003_SIGEPortal/start-site.sh")
+            _script = Process.Start(new ProcessStartInfo("bash", "SIGEPortal/start-site.sh")
             {
                 WorkingDirectory = repo.FullName, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
             });

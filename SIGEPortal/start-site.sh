@@ -4,7 +4,7 @@
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 dotnet build "$here/SIGEPortal.csproj" -c Release -nologo -v q
-dotnet build "$here/../010_SIGERefeitorio/SIGERefeitorio.csproj" -c Release -nologo -v q
+dotnet build "$here/../SIGERefeitorio/SIGERefeitorio.csproj" -c Release -nologo -v q
 bash "$here/../database/setup.sh"
 mkdir -p /tmp/sige-portal-nginx
 fastcgi-mono-server4 --applications=/:"$here/Site" --socket=tcp:127.0.0.1:9000 &
