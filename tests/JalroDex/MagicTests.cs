@@ -32,7 +32,7 @@ namespace SIGE.Tests.JalroDex
             public Sites()
             {
                 HubUrl = BackOffice.Serve();
-                Site = new PortalSite(false, "007_JalroDex", "/PortalServerInfo/GetVersion", root =>
+                Site = new PortalSite(false, "JalroDex", "/PortalServerInfo/GetVersion", root =>
                 {
                     var config = Path.Combine(root, "Web.config");
                     File.WriteAllText(config, File.ReadAllText(config).Replace("value=\"http://localhost:8080/\"", "value=\"" + HubUrl + "\""));
@@ -592,7 +592,7 @@ namespace SIGE.Tests.JalroDex
 
             var produto = new DOProduto { Descricao = "Senha " + card, ValidadeDias = 30 };
             Assert.True(App.DB2.Insert(produto).Ok);
-            var compra = new DODocumento { Data = DateTime.Now, Descricao = "Compra " + card, Status = 30, refUtilizador = utilizador.ID };
+            var compra = new DODocumento { Data = DateTime.Now, Descricao = "Compra " + card, Status = SIGE.Business.Logica.Documentos.Bases.DocOperations.Fechado, refUtilizador = utilizador.ID };
             Assert.True(App.DB2.Insert(compra).Ok);
             var linha = new DODocumentoLinha { refDocumento = compra.ID, refProduto = produto.ID, Quant = 3, PrecoUnitario = 1.5m };
             var entrega = new DOEntregaIncremental { refDocumento = compra.ID };

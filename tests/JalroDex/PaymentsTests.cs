@@ -9,12 +9,13 @@ using SIGE.Business.Data;
 using SIGE.Business.Data2.Projections;
 using SIGE.Business.Enums;
 using SIGE.Business.Logica.Documentos.Bases;
+using SIGE.Business.Logica.Documentos.Faturacao;
 using SIGE.Tests.Portal;
 using Xunit;
 
 namespace SIGE.Tests.JalroDex
 {
-    /// <summary>The users' portal's top-ups and payments (J2): the gateways' pages, the wallet, the requests, callbacks and SIGE v3's calls.</summary>
+    /// <summary>The users' portal's top-ups and payments: the gateways' pages, the wallet, the requests, callbacks and SIGE v3's calls.</summary>
     public partial class JalroDexTests
     {
         const string Pagamentos = "Pagamentos.Servico, Pagamentos";
@@ -268,7 +269,8 @@ namespace SIGE.Tests.JalroDex
         static decimal RecibosDepois(long faturaID)
         {
             var fatura = App.DB2.FindByKey<DODocumento>(faturaID);
-            return App.DB2.Query<DODocumento>().Where("refUtilizador = @U and DocumentoID > @ID and TipoDocumentoTipo in (4, 6)").Parameters(new { U = fatura.refUtilizador, ID = faturaID })
+            return App.DB2.Query<DODocumento>().Where("refUtilizador = @U and DocumentoID > @ID and TipoDocumentoTipo in (@Recibo, @Adiantamento)")
+                .Parameters(new { U = fatura.refUtilizador, ID = faturaID, Recibo = DocumentBase.TipoRecibo, Adiantamento = DocumentBase.TipoAdiantamento })
                 .ToList().Sum(d => d.Total.GetValueOrDefault());
         }
 
