@@ -276,7 +276,7 @@ namespace ElteTec.Controllers
             Result<DODocumento> result = DocOperations.AutorizacaoDeCredito(valor, utilizadorSIGE.GetUtilizadorContaNormal().ID,
                                                                             App.Parametros.Multibanco.SerieAutorizacaoDeCredito, App.Parametros.Multibanco.PlanoAutorizacaoDeCredito);
 
-            // A failed authorisation returns the platform's message as an error.
+            // A failed authorisation returns its message as an error.
             if (!result.Ok)
                 return Result.Error<ApiCarregamentosResposta>(result.Message);
 
