@@ -93,6 +93,8 @@ namespace SIGE.Business.Apps
         public string ApiKeyOperadorVending { get { return Parametros.Get("ApiKeyOperadorVending", ""); } }
         public string ApiKeyPedidoCartao { get { return Parametros.Get("ApiKeyPedidoCartao", ""); } }
         public string ApiKeyDGESTE { get { return Parametros.Get("ApiKeyDGESTE", ""); } }
+        /// <summary>The key the SSO system sends to SSO/Login and SSO/LogOut; empty refuses every call.</summary>
+        public string ApiKeySSO { get { return Parametros.Get("ApiKeySSO", ""); } }
         public bool AutenticacaoShibboleth { get { return Parametros.Get("AutenticacaoShibboleth", false); } }
         public bool CarregamentoSocial { get { return Parametros.Get("CarregamentoSocial", false); } }
         public string GefAPIUrl { get { return Parametros.Get("GefAPIUrl", ""); } }

@@ -245,6 +245,7 @@ namespace SIGE.Tests.JalroDex
             utilizador.Processo = utilizador.ID + 1000;
             Assert.True(App.DB2.Save(utilizador).Ok);
             DOConfigParam.SaveParam("UrlSistemaSSO", "https://inovar.example/sige");
+            DOConfigParam.SaveParam("ApiKeySSO", "chave-do-sso-dos-testes");
             var cookie = PortalCookie(Login(card, "8080"));
 
             _site.Get("/SSO/RedirecToExternalSystem", cookie: cookie);
@@ -257,10 +258,11 @@ namespace SIGE.Tests.JalroDex
             var errada = _site.Get("/SSO/Login?ApiKey=errada&Token=" + token);
             Assert.Equal(500, errada.Status);
             Assert.DoesNotContain("Processo", errada.Body);
-            Assert.Equal(utilizador.Processo, (long)Json(_site.Get("/SSO/Login?ApiKey=YOUR_SSO_API_KEY&Token=" + token))["Processo"]);
-            Assert.Equal("", _site.Get("/SSO/Login?ApiKey=YOUR_SSO_API_KEY&Token=outro").Body);
+            Assert.Equal("\"\"", _site.Post("/SSO/Login", "ApiKey=YOUR_SSO_API_KEY&Token=" + token).Body);
+            Assert.Equal(utilizador.Processo, (long)Json(_site.Get("/SSO/Login?ApiKey=chave-do-sso-dos-testes&Token=" + token))["Processo"]);
+            Assert.Equal("", _site.Get("/SSO/Login?ApiKey=chave-do-sso-dos-testes&Token=outro").Body);
             Assert.Equal("", _site.Get("/SSO/LogOut?ApiKey=errada", cookie: cookie).Body);
-            Assert.Contains("Access-Control-Allow-Origin: *", _site.Get("/SSO/LogOut?ApiKey=YOUR_SSO_API_KEY", cookie: cookie).Headers);
+            Assert.Contains("Access-Control-Allow-Origin: *", _site.Get("/SSO/LogOut?ApiKey=chave-do-sso-dos-testes", cookie: cookie).Headers);
 
             DOUtilizador naoInovar;
             var outro = Utilizador("8181", out naoInovar);

@@ -74,13 +74,13 @@ namespace JalroDex.Controllers
 
         /// <summary>
         /// Called by the external system without a session. Access is controlled only by the API
-        /// key.
+        /// key (setting ApiKeySSO; none refuses every call).
         /// </summary>
         [AllowAnonymous]
         public ActionResult Login(string ApiKey, string Token)
         {
             Log.Debug("Login");
-            if (ApiKey != "YOUR_SSO_API_KEY")
+            if (string.IsNullOrEmpty(App.Parametros.Integracao.ApiKeySSO) || ApiKey != App.Parametros.Integracao.ApiKeySSO)
             {
                 Log.Debug("ApiKey invalid");
 
@@ -132,7 +132,7 @@ namespace JalroDex.Controllers
         {
             Log.Debug("LogOut");
 
-            if (ApiKey != "YOUR_SSO_API_KEY")
+            if (string.IsNullOrEmpty(App.Parametros.Integracao.ApiKeySSO) || ApiKey != App.Parametros.Integracao.ApiKeySSO)
                 return;
 
             Log.Debug("LogOut .... ");
