@@ -229,6 +229,7 @@ namespace SIGE.Tests.Portal
             Assert.Equal("%PDF-1.4 grafico", pdf.Body);
             Assert.Contains("Content-Type: application/pdf", pdf.Headers);
             Assert.Contains("filename=grafico.pdf", pdf.Headers);
+            Assert.Contains("attachment; filename=Export", Send("/Apps/Gestor/Main/Pdf_Export_Save", "contentType=text%2Fhtml&base64=PGI%2BPC9iPg%3D%3D").Headers);
 
             Assert.Equal(100, JArray.Parse(Ok(Send("/Apps/Gestor/Main/_BoeingStockData", "")).Body).Count);
         }

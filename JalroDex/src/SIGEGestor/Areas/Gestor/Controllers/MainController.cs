@@ -602,7 +602,7 @@ namespace SIGEGestor.Areas.Gestor.Controllers
         {
             var fileContents = Convert.FromBase64String(base64);
 
-            return File(fileContents, contentType, fileName);
+            return File(fileContents, contentType, string.IsNullOrEmpty(fileName) ? "Export" : fileName);
         }
 
         // Teste BreadCrumb
