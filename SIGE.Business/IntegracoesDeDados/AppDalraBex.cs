@@ -28,10 +28,10 @@ namespace IntegracoesDeDados.Logica.Inovar
             return new JwtSecurityTokenHandler().WriteToken(token);
         }
 
-        /// <summary>The key that refreshes the JWT made for the user at those ticks (operator "0").</summary>
+        /// <summary>The key that refreshes the JWT made for the user at those ticks (operator "0"), hashed with MagicApiSecretKey.</summary>
         public static string CreateRefreshToken(string utilizadorID, long ticks)
         {
-            return GetHashString(utilizadorID + "0" + ticks);
+            return GetHashString(utilizadorID + "0" + ticks + App.Parametros.Integracao.MagicApiSecretKey);
         }
 
         /// <summary>The SHA-256 of the text (UTF-8), as upper-case hex.</summary>

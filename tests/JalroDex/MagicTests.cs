@@ -217,6 +217,7 @@ namespace SIGE.Tests.JalroDex
             var novo = Json(Api("Autenticacao/RefreshJwt?refreshToken=" + AppDalraBex.CreateRefreshToken(utilizador.ID.ToString(), 12345), expirado));
             Assert.Equal(200, Api("Sistema/Versao", (string)novo["Value"]).Status);
             Assert.Equal(401, Api("Autenticacao/RefreshJwt?refreshToken=errada", expirado).Status);
+            Assert.Equal(401, Api("Autenticacao/RefreshJwt?refreshToken=" + AppDalraBex.GetHashString(utilizador.ID + "012345"), expirado).Status);
 
             var hash = AppDalraBex.GetHashString(utilizador.ID + "" + utilizador.Processo + DateTime.Now.ToString("yyyy-mm-dd"));
             var jwt = Json(Api("Autenticacao/GetJwt?hashKey=" + hash + "&utilizadorID=" + utilizador.ID));

@@ -412,7 +412,7 @@ namespace MagicAPI.Controllers
             var dtnow = DateTime.UtcNow.Ticks;
 
             var jwt = AppDalraBex.CreateJwt("0", op.ID.ToString(), dtnow);
-            var refreshKey = AppDalraBex.GetHashString($"{0}{op.ID}{dtnow}");
+            var refreshKey = AppDalraBex.GetHashString($"{0}{op.ID}{dtnow}{SIGE.Business.Apps.App.Parametros.Integracao.MagicApiSecretKey}");
 
             return Result.NewOk(new ApiOperador
             {
@@ -449,7 +449,7 @@ namespace MagicAPI.Controllers
 
             var refreshKey = refreshToken;
 
-            if (refreshKey != AppDalraBex.GetHashString($"{utilizadorID}{operadorID}{claimTime}")) return Unauthorized();
+            if (refreshKey != AppDalraBex.GetHashString($"{utilizadorID}{operadorID}{claimTime}{SIGE.Business.Apps.App.Parametros.Integracao.MagicApiSecretKey}")) return Unauthorized();
 
             return Ok(Result.NewOk(AppDalraBex.CreateJwt(utilizadorID, operadorID, long.Parse(claimTime))));
         }
