@@ -104,7 +104,13 @@ namespace SIGE.Tests.JalroDex
             Assert.Contains("BYDAY=TU", (string)eventos.Single()["RecurrenceRule"]);
             // a portal user asking for another user's timetable gets its own
             Assert.Contains("BYDAY=TU", (string)Rows(_site.Get("/Horario/ReadHorarioUtilizador?userId=" + professor.ID, cookie: cookie)).Single()["RecurrenceRule"]);
-            Assert.Equal("Português", (string)Rows(_site.Get("/Horario/ReadHorarioTurma?turmaId=" + matricula.refTurma, cookie: cookie)).Single()["Title"]);
+            // a class's timetable is read by an operator holding MenuHorarios, not by a portal user
+            Assert.NotEmpty((JArray)Json(_site.Get("/Horario/ReadHorarioTurma?turmaId=" + matricula.refTurma, cookie: cookie))["Errors"]);
+            DOOperador operador;
+            var cartaoOperador = SIGE.Tests.Portal.SignInTests.Operador("5151", out operador);
+            SIGE.Tests.Portal.SignInTests.GiveKeys(operador, "MenuHorarios");
+            var operadorCookie = SIGE.Tests.Portal.SignInTests.AuthCookie(SIGE.Tests.Portal.SignInTests.Login(_site, cartaoOperador, "5151"));
+            Assert.Equal("Português", (string)Rows(_site.Get("/Apps/Horario/ReadHorarioTurma?turmaId=" + matricula.refTurma, cookie: operadorCookie)).Single()["Title"]);
             // The timetable's edits need the key MenuHorarios of an operator: a portal user has none.
             var criar = Json(_site.Post("/Horario/CreateHorarioUtilizadorItem", "OwnerID=" + aluno.ID + "&Start=2026-01-05T09:00:00&End=2026-01-05T10:00:00", cookie: cookie));
             Assert.NotEmpty((JArray)criar["Errors"]);

@@ -130,6 +130,7 @@ namespace JalroDex.Controllers
 			return View("HorarioUtilizadorView");
 		}
 
+		[SIGE.Business.Apps.Security.Secure("MenuHorarios", QuabeLor.Pages.Enums.ActionResultType.Read)]
 		public ActionResult ReadHorarioTurma([DataSourceRequest] DataSourceRequest request, int turmaId)
 		{
 			return Json(GetEventosTurma(turmaId).ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
