@@ -156,6 +156,7 @@ namespace SIGE.Tests.Portal
 
             var sync = Json(_site.Get("/ServerInfo/SyncTime?ct=1000"));
             Assert.Equal((long)sync["b"] - 1000, (long)sync["a"]);
+            Assert.True(Math.Abs((long)sync["b"] - DateTimeOffset.UtcNow.ToUnixTimeSeconds()) < 300); // the Unix time, in any zone
 
             var info = Json(_site.Get("/ServerInfo/GetUpdateInfo"));
             Assert.Equal("ValnotraSIGE", (string)info["UpdateFolder"]);

@@ -66,9 +66,8 @@ namespace SIGEPortal.Controllers
 
         public static double ConvertToUnixTimestamp(DateTime value)
         {
-            // The epoch is converted to UTC first, so on a server east of UTC the epoch moves back
-            // and the result grows by that offset.
-            TimeSpan span = (value - new DateTime(1970, 1, 1, 0, 0, 0, 0).ToUniversalTime());
+            // The value (local, or UTC) is taken to UTC before the epoch is subtracted.
+            TimeSpan span = (value.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, 0));
             return span.TotalSeconds;
         }
 
