@@ -85,8 +85,8 @@ namespace SIGE.Tests.JalroDex
             Assert.Contains(produto.Descricao, vista);
             Assert.Contains("/ScheduledMeals/GetAlergenicos", vista);
 
-            var hoje = JArray.Parse(_site.Get("/Meals/GetRefeicoesSemanaAtual", cookie: cookie).Body).Single(d => (DateTime)d["Data"] == DateTime.Today);
-            Assert.Equal(agenda.ID, (long)hoje["Periodos"].Single(p => (long)p["Periodo"]["ID"] == agenda.refPeriodo)["Agendas"].Single()["ID"]);
+            var semana = (JArray)Json(_site.Get("/Meals/GetRefeicoesSemanaAtual", cookie: cookie))["result"];
+            Assert.Contains(semana, e => (string)e["id"] == "event-" + agenda.refPeriodo && ((string)e["class"]).Contains("sg-meals-available"));
             Assert.Contains("Almoco " + aluno.ID, _site.Get("/Meals/_MealsWeek", ajax: true, cookie: cookie).Body);
         }
 

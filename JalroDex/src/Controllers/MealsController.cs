@@ -212,8 +212,7 @@ namespace JalroDex.Controllers
         }
 
         /// <summary>
-        /// Builds classed events, but the raw period collection is returned and the view model is
-        /// discarded, so the classes computed here never reach the caller.
+        /// The events of this week's meals, classed by their state, as GetRefeicoes gives them.
         /// </summary>
         public ActionResult GetRefeicoesSemanaAtual()
         {
@@ -271,7 +270,7 @@ namespace JalroDex.Controllers
                     }
                 }
             }
-            return Json(refCollection, JsonRequestBehavior.AllowGet);
+            return Json(view, JsonRequestBehavior.AllowGet);
 
         }
 
