@@ -169,13 +169,14 @@ namespace SIGEPortal.Hubs
                                 using (var ms = new MemoryStream(img))
                                 {
                                     image = System.Drawing.Image.FromStream(ms, false, false);
+                                    // the image reads its stream until it is saved
+                                    App.DB2.Save(new DOUtilizadorAcessoInfo()
+                                        {
+                                            refUtilizadorAcesso = p.ID,
+                                            Matricula = plate.PlateNumber,
+                                            Imagem = image
+                                        });
                                 }
-                                App.DB2.Save(new DOUtilizadorAcessoInfo()
-                                    {
-                                        refUtilizadorAcesso = p.ID,
-                                        Matricula = plate.PlateNumber,
-                                        Imagem = image
-                                    });
                             }
                             else
                             {
