@@ -198,6 +198,9 @@ namespace SIGE.Tests.Portal
                 using (var screen = Browser(posto.Nome))
                 using (var service = Service(posto.Nome))
                 {
+                    // a biometric terminal lists the users with a meal left to serve at its canteen, not at another
+                    Assert.Contains(aluno.ID.ToString(), service.Call<JArray>("SupremaRefeicoesParaConsumir", refeitorio.ID).Select(u => (string)u));
+                    Assert.DoesNotContain(aluno.ID.ToString(), service.Call<JArray>("SupremaRefeicoesParaConsumir", outro.ID).Select(u => (string)u));
                     screen.Call<JObject>("JoinGroupsRefeitorios", periodo.ID, -1);
                     Thread.Sleep(1000);
                     service.Call("NewCard", leitor.ID, cartao.Serial, true);

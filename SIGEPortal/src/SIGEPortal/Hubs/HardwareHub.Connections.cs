@@ -86,7 +86,7 @@ namespace SIGEPortal.Hubs
             if (periodoTurno == null)
                 return refeicoesParaConsumir;
 
-            var refeicoesQuery = DORefeicao.GetRefeicoes(DateTime.Now.Date, DateTime.Now.Date, null, null, null, periodoTurno, null).Where("RefeicoesConsumidas < RefeicoesMarcadas");
+            var refeicoesQuery = DORefeicao.GetRefeicoes(DateTime.Now.Date, DateTime.Now.Date, null, refeitorio, null, periodoTurno, null).Where("RefeicoesConsumidas < RefeicoesMarcadas");
 
             var utilizadores = App.DB2.Query<DOUtilizador>()
                                       .InnerJoin<DORefeicao>(refeicoesQuery, "refeicoes", "refeicoes.refUtilizador = tblUtilizador.UtilizadorID")
