@@ -5,6 +5,7 @@ using Newtonsoft.Json.Linq;
 using SIGE.Business.Apps;
 using SIGE.Business.Data;
 using SIGE.Business.Enums;
+using SIGE.Tests.Portal;
 using Xunit;
 
 namespace SIGE.Tests.JalroDex
@@ -107,9 +108,9 @@ namespace SIGE.Tests.JalroDex
             // a class's timetable is read by an operator holding MenuHorarios, not by a portal user
             Assert.NotEmpty((JArray)Json(_site.Get("/Horario/ReadHorarioTurma?turmaId=" + matricula.refTurma, cookie: cookie))["Errors"]);
             DOOperador operador;
-            var cartaoOperador = SIGE.Tests.Portal.SignInTests.Operador("5151", out operador);
-            SIGE.Tests.Portal.SignInTests.GiveKeys(operador, "MenuHorarios");
-            var operadorCookie = SIGE.Tests.Portal.SignInTests.AuthCookie(SIGE.Tests.Portal.SignInTests.Login(_site, cartaoOperador, "5151"));
+            var cartaoOperador = SignInTests.Operador("5151", out operador);
+            SignInTests.GiveKeys(operador, "MenuHorarios");
+            var operadorCookie = SignInTests.AuthCookie(SignInTests.Login(_site, cartaoOperador, "5151"));
             Assert.Equal("Português", (string)Rows(_site.Get("/Apps/Horario/ReadHorarioTurma?turmaId=" + matricula.refTurma, cookie: operadorCookie)).Single()["Title"]);
             // The timetable's edits need the key MenuHorarios of an operator: a portal user has none.
             var criar = Json(_site.Post("/Horario/CreateHorarioUtilizadorItem", "OwnerID=" + aluno.ID + "&Start=2026-01-05T09:00:00&End=2026-01-05T10:00:00", cookie: cookie));
